@@ -1,0 +1,8 @@
+namespace TALLENEX.Applications.Cam.BatchProcessing
+{
+	public enum ActionOperation
+	{
+		SetEqual,
+		Add
+	}
+}

@@ -1,0 +1,13 @@
+namespace TALLENEX.Applications.Cam.BatchProcessing
+{
+	public enum ActionType
+	{
+		Delete,
+		ChangeParameter,
+		ExtendCentre,
+		ExtendLeft,
+		ExtendRight,
+		CutsToScribes,
+		VShapeEndToMitreCutAndMitreScribe
+	}
+}

@@ -1,0 +1,10 @@
+namespace TALLENEX.Applications.Cam.BatchProcessing
+{
+	public enum CutsFilters
+	{
+		CutType,
+		PrimaryCutFace,
+		PrimaryCutFaceSide,
+		PrimaryCutFaceSpan
+	}
+}

@@ -1,0 +1,9 @@
+namespace TALLENEX.Applications.Cam.BatchProcessing
+{
+	public enum CutsToScribesParameters
+	{
+		DrillHolesAtNotchRoundingRadius,
+		DefaultNotchRoundingRadius,
+		UseDashedScribeLines
+	}
+}

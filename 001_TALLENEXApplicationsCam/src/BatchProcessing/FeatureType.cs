@@ -1,0 +1,10 @@
+namespace TALLENEX.Applications.Cam.BatchProcessing
+{
+	public enum FeatureType
+	{
+		PieceDimensions,
+		Hole,		
+		Scribe,
+		Cuts
+	}
+}

@@ -1,0 +1,12 @@
+namespace TALLENEX.Applications.Cam.BatchProcessing
+{
+	public enum FilterOperation
+	{
+		EqualTo,
+		NotEqualTo,
+		GreaterThan,
+		GreaterThanOrEqualTo,
+		LessThan,
+		LessThanOrEqualTo
+	}
+}

@@ -1,0 +1,13 @@
+namespace TALLENEX.Applications.Cam.BatchProcessing
+{
+	public enum HoleParameters
+	{
+		HoleType,
+		Diameter,
+		PositionX,
+		PositionY,
+		SlotLength,
+		SlotAngle,
+		Face
+	}
+}

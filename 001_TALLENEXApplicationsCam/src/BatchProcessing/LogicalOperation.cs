@@ -1,0 +1,8 @@
+namespace TALLENEX.Applications.Cam.BatchProcessing
+{
+	public enum LogicalOperation
+	{
+		And,
+		Or
+	}
+}

@@ -1,0 +1,9 @@
+namespace TALLENEX.Applications.Cam.BatchProcessing
+{
+	public enum ScribeParameters
+	{
+		TextSizeBatch,
+		TextRotationBatch,
+		TextContentBatch
+	}
+}

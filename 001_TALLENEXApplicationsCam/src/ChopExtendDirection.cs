@@ -1,0 +1,8 @@
+namespace TALLENEX.Applications.Cam
+{
+	public enum ChopExtendDirection
+	{
+		X,
+		Y
+	}
+}

@@ -1,0 +1,8 @@
+namespace TALLENEX.Applications.Cam.Controls
+{
+	public enum DisplayMode
+	{
+		StruCad,
+		Dstv
+	}
+}

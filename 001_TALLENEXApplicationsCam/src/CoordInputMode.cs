@@ -1,0 +1,10 @@
+namespace TALLENEX.Applications.Cam
+{
+	public enum CoordInputMode
+	{
+		None,
+		RelativeLast,
+		RelativeSnap,
+		RelativeLint
+	}
+}

@@ -1,0 +1,4 @@
+namespace TALLENEX.Applications.Cam
+{
+	public delegate void DelegateVariableGet(CopeVariable var);
+}

@@ -1,0 +1,3 @@
+namespace TALLENEX.Applications.Cam
+{
+}

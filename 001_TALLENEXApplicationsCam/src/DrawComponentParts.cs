@@ -1,0 +1,22 @@
+namespace TALLENEX.Applications.Cam
+{
+	internal enum DrawComponentParts: int
+	{
+		Profiles          = 1    <<  0,
+		ProfileOrigins    = 1    <<  1,
+		Stamps            = 1    <<  2,
+		Scribes           = 1    <<  3,
+		Splits            = 1    <<  4,
+		Holes             = 1    <<  5,
+		Measurements      = 1    <<  6,
+		HoleDimensions    = 1    <<  7,
+		ProfileDimensions = 1    <<  8,
+		FaceNameLabel     = 1    <<  9,
+		CopeLabels        = 1    << 10,
+		/// <summary>
+		/// 2047 is every bit from 0 to 10, that is (1 &lt;&lt; 11) - 1. Update it when adding a
+		/// part.
+		/// </summary>
+		All               = 2047
+	};
+}

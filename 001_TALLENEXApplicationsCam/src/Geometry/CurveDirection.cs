@@ -1,0 +1,8 @@
+namespace TALLENEX.Applications.Cam.Geometry
+{
+  public enum CurveDirection
+  { 
+		Clockwise,
+    AntiClockwise
+  }
+}
