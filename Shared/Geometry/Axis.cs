@@ -1,0 +1,12 @@
+namespace TALLENEX.Shared.Geometry
+{
+    /// <summary>
+    /// A coordinate axis.
+    /// </summary>
+    public enum Axis
+    {
+        X,
+        Y,
+        Z
+    }
+}
