@@ -1,0 +1,386 @@
+// Stand-in for the control suite's dock manager (outside code not available here): shows each dock area's pane controls at its side of the host control.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinDock
+{
+    public enum DockedLocation { DockedLeft, DockedRight, DockedTop, DockedBottom, Floating }
+    public enum ChildPaneStyle { Default, HorizontalSplit, VerticalSplit, TabGroup, SlidingGroup }
+    public enum CaptionStyle { Default, Office2007 }
+    public enum DragIndicatorStyle { Default, RoundedArrows }
+    public enum DragWindowStyle { Default, LayeredWindowWithIndicators, SolidDrag }
+    public enum WindowStyle { Default, Office2007 }
+
+    public class BeforeDockChangeEventArgs : CancelEventArgs
+    {
+        public BeforeDockChangeEventArgs(DockablePaneBase pane)
+        {
+            Pane = pane;
+        }
+
+        public DockablePaneBase Pane { get; }
+    }
+
+    public delegate void BeforeDockChangeEventHandler(object sender, BeforeDockChangeEventArgs e);
+
+    public class DockablePaneBase
+    {
+        public DockablePaneBase(string key)
+        {
+            Key = key;
+        }
+
+        public string Key { get; }
+        public string Text { get; set; }
+        public Size Size { get; set; }
+        public Size MinimumSize { get; set; }
+    }
+
+    /// <summary>Panes of a dock area, by key.</summary>
+    public class DockablePanesCollection : System.Collections.ObjectModel.Collection<DockablePaneBase>
+    {
+        private readonly DockAreaPane _area;
+
+        internal DockablePanesCollection(DockAreaPane area)
+        {
+            _area = area;
+        }
+
+        public DockablePaneBase this[string key] => this.First(p => p.Key == key);
+
+        public bool Exists(string key)
+        {
+            return this.Any(p => p.Key == key);
+        }
+
+        public void AddRange(DockablePaneBase[] panes)
+        {
+            foreach (DockablePaneBase pane in panes)
+            {
+                Add(pane);
+            }
+        }
+
+        protected override void InsertItem(int index, DockablePaneBase item)
+        {
+            if (item is DockableControlPane controlPane)
+            {
+                controlPane.DockAreaPane = _area;
+            }
+            base.InsertItem(index, item);
+            _area.Manager?.Arrange();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            base.RemoveItem(index);
+            _area.Manager?.Arrange();
+        }
+    }
+
+    /// <summary>A pane holding one control.</summary>
+    public class DockableControlPane : DockablePaneBase
+    {
+        private bool _closed;
+
+        public DockableControlPane(Guid id, Guid parentId, int parentIndex, Guid groupId, int groupIndex)
+            : base(id.ToString())
+        {
+        }
+
+        public DockableControlPane(string key, string text, Control control)
+            : base(key)
+        {
+            Text = text;
+            Control = control;
+        }
+
+        public Control Control { get; set; }
+        public DockAreaPane DockAreaPane { get; internal set; }
+        public Size FlyoutSize { get; set; }
+        public Rectangle OriginalControlBounds { get; set; }
+        public bool Pinned { get; set; } = true;
+        public bool IsVisible => !_closed && DockAreaPane != null && !DockAreaPane.Closed && Control != null && Control.Visible;
+
+        public void Close()
+        {
+            _closed = true;
+            DockAreaPane?.Manager?.Arrange();
+        }
+
+        public void Show()
+        {
+            _closed = false;
+            if (DockAreaPane != null)
+            {
+                DockAreaPane.Closed = false;
+            }
+            DockAreaPane?.Manager?.Arrange();
+        }
+
+        /// <summary>Shows the pane and brings its control forward.</summary>
+        public void Flyout()
+        {
+            Show();
+            Control?.BringToFront();
+            Control?.Focus();
+        }
+
+        internal bool Shown => !_closed && Control != null;
+    }
+
+    /// <summary>An area docked at one side of the host holding panes.</summary>
+    public class DockAreaPane
+    {
+        private bool _closed;
+
+        public DockAreaPane(DockedLocation location, Guid id)
+            : this(location, id.ToString())
+        {
+        }
+
+        public DockAreaPane(DockedLocation location, string key)
+        {
+            DockedLocation = location;
+            Key = key;
+            Panes = new DockablePanesCollection(this);
+        }
+
+        public string Key { get; }
+        public DockedLocation DockedLocation { get; set; }
+        public UltraDockManager Manager { get; internal set; }
+        public DockablePanesCollection Panes { get; }
+        public ChildPaneStyle ChildPaneStyle { get; set; }
+        public Guid DockedBefore { get; set; }
+        public Point FloatingLocation { get; set; }
+        public Size Size { get; set; }
+        public bool Closed { get => _closed; set { _closed = value; Manager?.Arrange(); } }
+    }
+
+    public class DockAreasCollection : System.Collections.ObjectModel.Collection<DockAreaPane>
+    {
+        private readonly UltraDockManager _manager;
+
+        internal DockAreasCollection(UltraDockManager manager)
+        {
+            _manager = manager;
+        }
+
+        public DockAreaPane this[string key] => this.First(a => a.Key == key);
+
+        public bool Exists(string key)
+        {
+            return this.Any(a => a.Key == key);
+        }
+
+        public void AddRange(DockAreaPane[] areas)
+        {
+            foreach (DockAreaPane area in areas)
+            {
+                Add(area);
+            }
+        }
+
+        protected override void InsertItem(int index, DockAreaPane item)
+        {
+            item.Manager = _manager;
+            base.InsertItem(index, item);
+            _manager.Arrange();
+        }
+    }
+
+    /// <summary>All control panes of the manager, by key.</summary>
+    public class ControlPanesCollection
+    {
+        private readonly UltraDockManager _manager;
+
+        internal ControlPanesCollection(UltraDockManager manager)
+        {
+            _manager = manager;
+        }
+
+        public void Remove(string key)
+        {
+            foreach (DockAreaPane area in _manager.DockAreas)
+            {
+                if (area.Panes.Exists(key))
+                {
+                    area.Panes.Remove(area.Panes[key]);
+                }
+            }
+        }
+    }
+
+    /// <summary>Places the pane controls of each open dock area in a panel docked at the area's side of the host control.</summary>
+    public class UltraDockManager : Component, ISupportInitialize
+    {
+        private readonly Dictionary<DockAreaPane, Panel> _hosts = new Dictionary<DockAreaPane, Panel>();
+        private int _updateDepth;
+
+        public UltraDockManager(IContainer container)
+        {
+            container?.Add(this);
+            DockAreas = new DockAreasCollection(this);
+            ControlPanes = new ControlPanesCollection(this);
+        }
+
+        public event BeforeDockChangeEventHandler BeforeDockChange;
+
+        public DockAreasCollection DockAreas { get; }
+        public ControlPanesCollection ControlPanes { get; }
+        public Control HostControl { get; set; }
+        public bool AnimationEnabled { get; set; }
+        public UIElementBorderStyle BorderStyleUnpinnedTabArea { get; set; }
+        public UIElementButtonStyle CaptionButtonStyle { get; set; }
+        public CaptionStyle CaptionStyle { get; set; }
+        public bool CompressUnpinnedTabs { get; set; }
+        public DragIndicatorStyle DragIndicatorStyle { get; set; }
+        public DragWindowStyle DragWindowStyle { get; set; }
+        public bool ShowCloseButton { get; set; }
+        public DefaultableBoolean ShowMenuButton { get; set; }
+        public Appearance UnpinnedTabAreaAppearance { get; } = new Appearance();
+        public UltraWinTabs.TabStyle UnpinnedTabStyle { get; set; }
+        public WindowStyle WindowStyle { get; set; }
+
+        public void BeginInit()
+        {
+            BeginUpdate();
+        }
+
+        public void EndInit()
+        {
+            EndUpdate();
+        }
+
+        public void BeginUpdate()
+        {
+            _updateDepth++;
+        }
+
+        public void EndUpdate()
+        {
+            if (_updateDepth > 0)
+            {
+                _updateDepth--;
+            }
+            Arrange();
+        }
+
+        public DockableControlPane PaneFromControl(Control control)
+        {
+            return DockAreas.SelectMany(a => a.Panes).OfType<DockableControlPane>().FirstOrDefault(p => p.Control == control);
+        }
+
+        public void HideAll()
+        {
+            foreach (DockableControlPane pane in DockAreas.SelectMany(a => a.Panes).OfType<DockableControlPane>().ToList())
+            {
+                pane.Close();
+            }
+        }
+
+        /// <summary>Puts every shown pane's control into its area's panel (tabs when an area has several), and removes panels of empty areas.</summary>
+        internal void Arrange()
+        {
+            if (_updateDepth > 0 || HostControl == null)
+            {
+                return;
+            }
+            HostControl.SuspendLayout();
+            foreach (DockAreaPane area in DockAreas)
+            {
+                List<DockableControlPane> panes = area.Panes.OfType<DockableControlPane>().Where(p => p.Shown).ToList();
+                if (!_hosts.TryGetValue(area, out Panel host))
+                {
+                    host = new Panel { Size = area.Size };
+                    _hosts.Add(area, host);
+                }
+                foreach (Control old in host.Controls.Cast<Control>().ToList())
+                {
+                    host.Controls.Remove(old);
+                    if (old is TabControl tabs)
+                    {
+                        foreach (TabPage page in tabs.TabPages)
+                        {
+                            page.Controls.Clear();
+                        }
+                        tabs.Dispose();
+                    }
+                }
+                if (area.Closed || panes.Count == 0)
+                {
+                    HostControl.Controls.Remove(host);
+                    continue;
+                }
+                if (panes.Count == 1)
+                {
+                    panes[0].Control.Dock = DockStyle.Fill;
+                    host.Controls.Add(panes[0].Control);
+                }
+                else
+                {
+                    TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+                    foreach (DockableControlPane pane in panes)
+                    {
+                        TabPage page = new TabPage(pane.Text ?? pane.Key);
+                        pane.Control.Dock = DockStyle.Fill;
+                        page.Controls.Add(pane.Control);
+                        tabs.TabPages.Add(page);
+                    }
+                    host.Controls.Add(tabs);
+                }
+                host.Dock = area.DockedLocation == DockedLocation.DockedLeft ? DockStyle.Left : area.DockedLocation == DockedLocation.DockedRight ? DockStyle.Right : area.DockedLocation == DockedLocation.DockedTop ? DockStyle.Top : DockStyle.Bottom;
+                if (host.Parent != HostControl)
+                {
+                    HostControl.Controls.Add(host);
+                    host.SendToBack();
+                }
+            }
+            HostControl.ResumeLayout();
+        }
+    }
+
+    /// <summary>The containers the designer creates around pane controls; the manager moves the controls into its own panels, so these stay hidden.</summary>
+    public class DockContainerControl : Control
+    {
+        public DockContainerControl()
+        {
+            Visible = false;
+        }
+
+        public UltraDockManager Owner { get; set; }
+    }
+
+    public class DockableWindow : DockContainerControl
+    {
+        private Control _content;
+
+        public DockablePaneBase Pane => _content == null ? null : Owner?.PaneFromControl(_content);
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            _content = e.Control;
+        }
+    }
+
+    public class WindowDockingArea : DockContainerControl
+    {
+    }
+
+    public class AutoHideControl : DockContainerControl
+    {
+    }
+
+    public class UnpinnedTabArea : DockContainerControl
+    {
+    }
+
+    public class FloatingWindowContainer : Form
+    {
+    }
+}

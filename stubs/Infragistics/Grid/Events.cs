@@ -1,0 +1,148 @@
+// Stand-in for the control suite's grid event data (outside code not available here).
+using System;
+using System.ComponentModel;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+    public delegate void AfterRowFilterChangedEventHandler(object sender, AfterRowFilterChangedEventArgs e);
+    public delegate void AfterSelectChangeEventHandler(object sender, AfterSelectChangeEventArgs e);
+    public delegate void BeforeExitEditModeEventHandler(object sender, BeforeExitEditModeEventArgs e);
+    public delegate void BeforeRowFilterChangedEventHandler(object sender, BeforeRowFilterChangedEventArgs e);
+    public delegate void BeforeRowFilterDropDownEventHandler(object sender, BeforeRowFilterDropDownEventArgs e);
+    public delegate void BeforeRowInsertEventHandler(object sender, BeforeRowInsertEventArgs e);
+    public delegate void BeforeRowsDeletedEventHandler(object sender, BeforeRowsDeletedEventArgs e);
+    public delegate void BeforeCellActivateEventHandler(object sender, CancelableCellEventArgs e);
+    public delegate void CellEventHandler(object sender, CellEventArgs e);
+    public delegate void ClickCellEventHandler(object sender, ClickCellEventArgs e);
+    public delegate void InitializeLayoutEventHandler(object sender, InitializeLayoutEventArgs e);
+    public delegate void InitializeRowEventHandler(object sender, InitializeRowEventArgs e);
+    public delegate void RowEventHandler(object sender, RowEventArgs e);
+
+    public class AfterRowFilterChangedEventArgs : EventArgs
+    {
+        internal AfterRowFilterChangedEventArgs(ColumnFilter filter)
+        {
+            NewColumnFilter = filter;
+        }
+
+        public ColumnFilter NewColumnFilter { get; }
+    }
+
+    public class BeforeRowFilterChangedEventArgs : CancelEventArgs
+    {
+        internal BeforeRowFilterChangedEventArgs(ColumnFilter filter)
+        {
+            NewColumnFilter = filter;
+        }
+
+        public ColumnFilter NewColumnFilter { get; }
+    }
+
+    public class BeforeRowFilterDropDownEventArgs : CancelEventArgs
+    {
+        internal BeforeRowFilterDropDownEventArgs(UltraGridColumn column)
+        {
+            Column = column;
+        }
+
+        public UltraGridColumn Column { get; }
+    }
+
+    public class AfterSelectChangeEventArgs : EventArgs
+    {
+        internal AfterSelectChangeEventArgs(Type type)
+        {
+            Type = type;
+        }
+
+        public Type Type { get; }
+    }
+
+    public class BeforeExitEditModeEventArgs : CancelEventArgs
+    {
+    }
+
+    public class BeforeRowInsertEventArgs : CancelEventArgs
+    {
+        internal BeforeRowInsertEventArgs(UltraGridBand band, UltraGridRow parentRow)
+        {
+            Band = band;
+            ParentRow = parentRow;
+        }
+
+        public UltraGridBand Band { get; }
+        public UltraGridRow ParentRow { get; }
+    }
+
+    public class BeforeRowsDeletedEventArgs : CancelEventArgs
+    {
+        internal BeforeRowsDeletedEventArgs(UltraGridRow[] rows, bool displayPromptMsg)
+        {
+            Rows = rows;
+            DisplayPromptMsg = displayPromptMsg;
+        }
+
+        public UltraGridRow[] Rows { get; }
+        public bool DisplayPromptMsg { get; set; }
+    }
+
+    public class CellEventArgs : EventArgs
+    {
+        internal CellEventArgs(UltraGridCell cell)
+        {
+            Cell = cell;
+        }
+
+        public UltraGridCell Cell { get; }
+    }
+
+    public class ClickCellEventArgs : CellEventArgs
+    {
+        internal ClickCellEventArgs(UltraGridCell cell)
+            : base(cell)
+        {
+        }
+    }
+
+    public class CancelableCellEventArgs : CancelEventArgs
+    {
+        internal CancelableCellEventArgs(UltraGridCell cell)
+        {
+            Cell = cell;
+        }
+
+        public UltraGridCell Cell { get; }
+    }
+
+    public class InitializeLayoutEventArgs : EventArgs
+    {
+        internal InitializeLayoutEventArgs(UltraGridLayout layout)
+        {
+            Layout = layout;
+        }
+
+        public UltraGridLayout Layout { get; }
+    }
+
+    public class InitializeRowEventArgs : EventArgs
+    {
+        internal InitializeRowEventArgs(UltraGridRow row, bool reInitialize)
+        {
+            Row = row;
+            ReInitialize = reInitialize;
+        }
+
+        public UltraGridRow Row { get; }
+        public bool ReInitialize { get; }
+    }
+
+    public class RowEventArgs : EventArgs
+    {
+        internal RowEventArgs(UltraGridRow row)
+        {
+            Row = row;
+        }
+
+        public UltraGridRow Row { get; }
+    }
+}

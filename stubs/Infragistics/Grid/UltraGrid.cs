@@ -1,0 +1,951 @@
+// Stand-in for the control suite's grid control (outside code not available here): binds to a DataTable, a list or an
+// UltraDataSource, keeps rows, selection and the active row/cell, raises the events the callers handle, and shows the
+// rows (band 0 and expanded child rows) in a plain DataGridView inside.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinDataSource;
+
+namespace Infragistics.Win.UltraWinGrid
+{
+    public class UltraGridBase : Control, ISupportInitialize
+    {
+        private readonly DataGridView _view;
+        private object _dataSource;
+        private string _dataMember = string.Empty;
+        private UltraGridRow _activeRow;
+        private UltraGridCell _activeCell;
+        private int _updateDepth;
+        private bool _syncing;
+        private bool _loading;
+        private bool _refreshPosted;
+        private IBindingList _watchedList;
+        private UltraDataSource _watchedSource;
+        private UIElement _hoverElement;
+
+        public UltraGridBase()
+        {
+            DisplayLayout = new UltraGridLayout(this);
+            Selected = new Selected(this);
+            _view = new DataGridView
+            {
+                Dock = DockStyle.Fill,
+                AllowUserToAddRows = false,
+                AllowUserToResizeRows = false,
+                AutoGenerateColumns = false,
+                RowHeadersWidth = 24,
+                BackgroundColor = SystemColors.Window,
+            };
+            Controls.Add(_view);
+            _view.CellValueChanged += View_CellValueChanged;
+            _view.CurrentCellDirtyStateChanged += View_CurrentCellDirtyStateChanged;
+            _view.CellBeginEdit += View_CellBeginEdit;
+            _view.CellValidating += View_CellValidating;
+            _view.CellEndEdit += (s, e) => AfterExitEditMode?.Invoke(this, EventArgs.Empty);
+            _view.CurrentCellChanged += View_CurrentCellChanged;
+            _view.SelectionChanged += View_SelectionChanged;
+            _view.CellClick += View_CellClick;
+            _view.CellContentClick += View_CellContentClick;
+            _view.UserDeletingRow += View_UserDeletingRow;
+            _view.RowHeaderMouseDoubleClick += View_RowHeaderMouseDoubleClick;
+            _view.CellMouseEnter += View_CellMouseEnter;
+            _view.CellMouseLeave += (s, e) => SetHoverElement(null);
+            _view.DataError += (s, e) => e.ThrowException = false;
+            _view.KeyDown += (s, e) => OnKeyDown(e);
+            _view.MouseDown += (s, e) => OnMouseDown(e);
+            _view.MouseUp += (s, e) => OnMouseUp(e);
+            _view.DoubleClick += (s, e) => OnDoubleClick(e);
+            _view.LostFocus += (s, e) => OnLostFocus(e);
+            _view.ColumnHeaderMouseClick += View_ColumnHeaderMouseClick;
+        }
+
+        public UltraGridLayout DisplayLayout { get; }
+        public Selected Selected { get; }
+        public RowsCollection Rows => DisplayLayout.Rows;
+        public UpdateMode UpdateMode { get; set; }
+        public GridKeyActionMappings KeyActionMappings { get; } = new GridKeyActionMappings();
+        public RowScrollRegion ActiveRowScrollRegion => new RowScrollRegion(this);
+
+        public object DataSource
+        {
+            get => _dataSource;
+            set => SetDataBinding(value, _dataMember);
+        }
+
+        public string DataMember
+        {
+            get => _dataMember;
+            set => SetDataBinding(_dataSource, value);
+        }
+
+        public UltraGridRow ActiveRow
+        {
+            get => _activeRow;
+            set => SetActiveRow(value);
+        }
+
+        public UltraGridCell ActiveCell
+        {
+            get => _activeCell;
+            set => SetActiveCell(value);
+        }
+
+        internal UltraGridCell EditingCell => _view.IsCurrentCellInEditMode ? _activeCell : null;
+
+        internal string EditingText => _view.IsCurrentCellInEditMode ? _view.EditingControl?.Text : null;
+
+        public event InitializeLayoutEventHandler InitializeLayout;
+        public event InitializeRowEventHandler InitializeRow;
+        public event EventHandler AfterRowActivate;
+        public event EventHandler AfterCellActivate;
+        public event BeforeCellActivateEventHandler BeforeCellActivate;
+        public event AfterSelectChangeEventHandler AfterSelectChange;
+        public event CancelEventHandler BeforeEnterEditMode;
+        public event EventHandler AfterEnterEditMode;
+        public event BeforeExitEditModeEventHandler BeforeExitEditMode;
+        public event EventHandler AfterExitEditMode;
+        public event CellEventHandler CellChange;
+        public event CellEventHandler AfterCellUpdate;
+        public event CellEventHandler ClickCellButton;
+        public event ClickCellEventHandler ClickCell;
+        public event RowEventHandler AfterRowUpdate;
+        public event RowEventHandler AfterRowInsert;
+        public event RowEventHandler AfterRowExpanded;
+        public event RowEventHandler AfterRowCollapsed;
+        public event BeforeRowInsertEventHandler BeforeRowInsert;
+        public event BeforeRowsDeletedEventHandler BeforeRowsDeleted;
+        public event BeforeRowFilterChangedEventHandler BeforeRowFilterChanged;
+        public event AfterRowFilterChangedEventHandler AfterRowFilterChanged;
+        public event BeforeRowFilterDropDownEventHandler BeforeRowFilterDropDown;
+        public event UIElementEventHandler MouseEnterElement;
+        public event UIElementEventHandler MouseLeaveElement;
+
+        void ISupportInitialize.BeginInit() => BeginUpdate();
+
+        void ISupportInitialize.EndInit() => EndUpdate();
+
+        public void SetDataBinding(object dataSource, string dataMember)
+        {
+            _dataSource = dataSource;
+            _dataMember = dataMember ?? string.Empty;
+            Rebind();
+        }
+
+        public void BeginUpdate() => _updateDepth++;
+
+        public void EndUpdate() => EndUpdate(true);
+
+        public void EndUpdate(bool invalidate)
+        {
+            _updateDepth = Math.Max(0, _updateDepth - 1);
+            RefreshView();
+        }
+
+        /// <summary>Commits the cell being edited.</summary>
+        public void UpdateData() => _view.EndEdit();
+
+        public override void Refresh()
+        {
+            RefreshView();
+            base.Refresh();
+        }
+
+        public bool PerformAction(UltraGridAction action) => PerformAction(action, false, false);
+
+        public bool PerformAction(UltraGridAction action, bool shiftKeyDown, bool ctlKeyDown)
+        {
+            switch (action)
+            {
+                case UltraGridAction.EnterEditMode:
+                case UltraGridAction.ToggleDropdown:
+                    BuildViewNow();
+                    return _view.CurrentCell != null && _view.BeginEdit(true);
+                case UltraGridAction.ExitEditMode:
+                    return _view.EndEdit();
+                default:
+                    return MoveActiveCell(action);
+            }
+        }
+
+        /// <summary>Lays out bands and columns from the data and loads the rows.</summary>
+        internal void Rebind()
+        {
+            if (_watchedList != null)
+            {
+                _watchedList.ListChanged -= Watched_ListChanged;
+                _watchedList = null;
+            }
+            if (_watchedSource != null)
+            {
+                _watchedSource.DataChanged -= Watched_DataChanged;
+                _watchedSource = null;
+            }
+            _activeRow = null;
+            _activeCell = null;
+            Selected.Rows.Set(new UltraGridRow[0]);
+            Selected.Cells.Set(new UltraGridCell[0]);
+            if (_dataSource == null)
+            {
+                Rows.Load(null);
+                RefreshView();
+                return;
+            }
+            IList list = BuildBands();
+            InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(DisplayLayout));
+            LoadRows(list);
+            _watchedSource = _dataSource as UltraDataSource;
+            if (_watchedSource != null)
+            {
+                _watchedSource.DataChanged += Watched_DataChanged;
+            }
+            else
+            {
+                _watchedList = list as IBindingList;
+                if (_watchedList != null)
+                {
+                    _watchedList.ListChanged += Watched_ListChanged;
+                }
+            }
+        }
+
+        /// <summary>Reloads the rows from the bound data, keeping the rows of unchanged list objects.</summary>
+        internal void Reload()
+        {
+            if (_dataSource != null && !_loading)
+            {
+                LoadRows(BuildBands());
+            }
+        }
+
+        private IList BuildBands()
+        {
+            object list = ListBindingHelper.GetList(_dataSource, _dataMember);
+            IList items = list as IList ?? (list is IEnumerable e ? e.Cast<object>().ToList() : null);
+            UltraGridBand band0 = DisplayLayout.Bands.FirstOrDefault(b => b.ParentBand == null && b.ParentIndex < 0);
+            if (band0 == null)
+            {
+                band0 = new UltraGridBand(items is ITypedList typed ? typed.GetListName(null) : "Band 0", -1);
+                DisplayLayout.Bands.Add(band0);
+            }
+            Rows.Band = band0;
+            BuildBand(band0, items, new PropertyDescriptor[0]);
+            return items;
+        }
+
+        private void BuildBand(UltraGridBand band, IList root, PropertyDescriptor[] accessors)
+        {
+            PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(root, accessors);
+            foreach (UltraGridColumn column in band.Columns)
+            {
+                column.Descriptor = null;
+            }
+            foreach (PropertyDescriptor property in properties)
+            {
+                if (IsChildList(property.PropertyType) && accessors.Length < 8)
+                {
+                    UltraGridBand child = DisplayLayout.Bands.FirstOrDefault(b => string.Equals(b.Key, property.Name, StringComparison.OrdinalIgnoreCase) && b.ParentIndex >= 0);
+                    if (child == null)
+                    {
+                        child = new UltraGridBand(property.Name, band.Index);
+                        DisplayLayout.Bands.Add(child);
+                    }
+                    child.ParentBand = band;
+                    child.ListProperty = property;
+                    BuildBand(child, root, accessors.Concat(new[] { property }).ToArray());
+                }
+                else
+                {
+                    UltraGridColumn column = band.Columns.Find(property.Name) ?? band.Columns.Add(property.Name);
+                    column.Descriptor = property;
+                }
+            }
+        }
+
+        private static bool IsChildList(Type type) => !type.IsArray && type != typeof(string) && (typeof(IList).IsAssignableFrom(type) || typeof(IListSource).IsAssignableFrom(type));
+
+        private void LoadRows(IList list)
+        {
+            _loading = true;
+            try
+            {
+                Rows.Load(list);
+            }
+            finally
+            {
+                _loading = false;
+            }
+            if (_activeRow != null && _activeRow.IsDeleted)
+            {
+                _activeRow = null;
+                _activeCell = null;
+            }
+            RefreshView();
+        }
+
+        private void Watched_DataChanged(object sender, EventArgs e) => Reload();
+
+        private void Watched_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.ItemChanged)
+            {
+                RefreshView();
+            }
+            else
+            {
+                Reload();
+            }
+        }
+
+        internal void OnInitializeRow(UltraGridRow row, bool reInitialize) => InitializeRow?.Invoke(this, new InitializeRowEventArgs(row, reInitialize));
+
+        internal void OnCellUpdated(UltraGridCell cell)
+        {
+            AfterCellUpdate?.Invoke(this, new CellEventArgs(cell));
+            RefreshView();
+        }
+
+        internal void OnRowUpdated(UltraGridRow row) => AfterRowUpdate?.Invoke(this, new RowEventArgs(row));
+
+        internal void OnRowExpandedChanged(UltraGridRow row)
+        {
+            (row.IsExpanded ? AfterRowExpanded : AfterRowCollapsed)?.Invoke(this, new RowEventArgs(row));
+            RefreshView();
+        }
+
+        internal void SetActiveRow(UltraGridRow row)
+        {
+            if (row == _activeRow)
+            {
+                return;
+            }
+            _activeRow = row;
+            if (_activeCell != null && _activeCell.Row != row)
+            {
+                _activeCell = null;
+            }
+            AfterRowActivate?.Invoke(this, EventArgs.Empty);
+            SyncCurrentCell();
+        }
+
+        internal bool SetActiveCell(UltraGridCell cell)
+        {
+            if (cell == _activeCell)
+            {
+                return true;
+            }
+            if (cell != null)
+            {
+                var e = new CancelableCellEventArgs(cell);
+                BeforeCellActivate?.Invoke(this, e);
+                if (e.Cancel)
+                {
+                    SyncCurrentCell();
+                    return false;
+                }
+            }
+            _activeCell = cell;
+            if (cell != null && cell.Row != _activeRow)
+            {
+                _activeRow = cell.Row;
+                AfterRowActivate?.Invoke(this, EventArgs.Empty);
+            }
+            AfterCellActivate?.Invoke(this, EventArgs.Empty);
+            SyncCurrentCell();
+            return true;
+        }
+
+        /// <summary>Removes the rows' list objects from their lists after BeforeRowsDeleted allows it.</summary>
+        internal bool DeleteRows(UltraGridRow[] rows, bool displayPrompt)
+        {
+            var e = new BeforeRowsDeletedEventArgs(rows, displayPrompt);
+            BeforeRowsDeleted?.Invoke(this, e);
+            if (e.Cancel || (e.DisplayPromptMsg && MessageBox.Show(this, "Delete " + rows.Length + " row(s)?", Text, MessageBoxButtons.YesNo) != DialogResult.Yes))
+            {
+                return false;
+            }
+            _loading = true;
+            try
+            {
+                foreach (UltraGridRow row in rows)
+                {
+                    IList list = row.ParentRow == null ? Rows.List : row.ParentRow.ChildBands.First(c => c.Band == row.Band).Rows.List;
+                    if (row.ListObject is System.Data.DataRowView drv)
+                    {
+                        drv.Delete();
+                    }
+                    else
+                    {
+                        list?.Remove(row.ListObject);
+                    }
+                }
+            }
+            finally
+            {
+                _loading = false;
+            }
+            Reload();
+            return true;
+        }
+
+        private bool MoveActiveCell(UltraGridAction action)
+        {
+            List<UltraGridRow> rows = DisplayedRows().ToList();
+            UltraGridRow row = _activeCell?.Row ?? _activeRow ?? rows.FirstOrDefault();
+            if (row == null)
+            {
+                return false;
+            }
+            List<UltraGridColumn> columns = row.Band.VisibleColumns;
+            int c = _activeCell == null ? 0 : Math.Max(0, columns.IndexOf(_activeCell.Column));
+            int r = rows.IndexOf(row);
+            if (action == UltraGridAction.NextCell)
+            {
+                c++;
+            }
+            else if (action == UltraGridAction.PrevCell)
+            {
+                c--;
+            }
+            else
+            {
+                r++;
+            }
+            if (c >= columns.Count)
+            {
+                c = 0;
+                r++;
+            }
+            else if (c < 0)
+            {
+                r--;
+                c = r >= 0 && r < rows.Count ? rows[r].Band.VisibleColumns.Count - 1 : 0;
+            }
+            if (r < 0 || r >= rows.Count || c < 0)
+            {
+                return false;
+            }
+            List<UltraGridColumn> target = rows[r].Band.VisibleColumns;
+            return target.Count > 0 && SetActiveCell(rows[r].Cells[target[Math.Min(c, target.Count - 1)]]);
+        }
+
+        private IEnumerable<UltraGridRow> DisplayedRows() => Displayed(Rows);
+
+        private IEnumerable<UltraGridRow> Displayed(RowsCollection rows)
+        {
+            rows.Sort();
+            foreach (UltraGridRow row in rows)
+            {
+                if (row.Hidden || row.IsFilteredOut || row.Band.Hidden)
+                {
+                    continue;
+                }
+                yield return row;
+                if (row.IsExpanded)
+                {
+                    foreach (UltraGridChildBand child in row.ChildBands)
+                    {
+                        foreach (UltraGridRow descendant in Displayed(child.Rows))
+                        {
+                            yield return descendant;
+                        }
+                    }
+                }
+            }
+        }
+
+        // ---- the DataGridView that shows the rows ----
+
+        /// <summary>Rebuilds the shown rows soon (once per burst of changes).</summary>
+        internal void RefreshView()
+        {
+            if (_updateDepth > 0 || _refreshPosted || !IsHandleCreated)
+            {
+                return;
+            }
+            _refreshPosted = true;
+            BeginInvoke((Action)BuildViewNow);
+        }
+
+        internal void RefreshSelection() => RefreshView();
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            RefreshView();
+        }
+
+        private void BuildViewNow()
+        {
+            _refreshPosted = false;
+            if (_syncing)
+            {
+                return;
+            }
+            _syncing = true;
+            try
+            {
+                List<UltraGridRow> rows = DisplayedRows().ToList();
+                List<UltraGridColumn> headers = Rows.Band?.VisibleColumns ?? new List<UltraGridColumn>();
+                int count = Math.Max(headers.Count, rows.Count == 0 ? 0 : rows.Max(r => r.Band.VisibleColumns.Count));
+                UltraGridOverride o = DisplayLayout.Override;
+                _view.Rows.Clear();
+                _view.Columns.Clear();
+                for (int i = 0; i < count; i++)
+                {
+                    _view.Columns.Add(new DataGridViewTextBoxColumn
+                    {
+                        HeaderText = i < headers.Count ? headers[i].Header.Caption : string.Empty,
+                        Width = i < headers.Count ? Math.Max(headers[i].Width, 20) : 100,
+                        SortMode = DataGridViewColumnSortMode.NotSortable,
+                    });
+                }
+                _view.ReadOnly = o.AllowUpdate == DefaultableBoolean.False;
+                _view.AllowUserToDeleteRows = o.AllowDelete != DefaultableBoolean.False;
+                _view.MultiSelect = o.SelectTypeRow != SelectType.Single;
+                _view.SelectionMode = o.CellClickAction == CellClickAction.RowSelect ? DataGridViewSelectionMode.FullRowSelect : DataGridViewSelectionMode.RowHeaderSelect;
+                _view.AutoSizeColumnsMode = DisplayLayout.AutoFitStyle == AutoFitStyle.ResizeAllColumns ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                foreach (UltraGridRow row in rows)
+                {
+                    _view.Rows.Add(MakeViewRow(row, count));
+                }
+                foreach (DataGridViewRow viewRow in _view.Rows)
+                {
+                    viewRow.Selected = Selected.Rows.Contains((UltraGridRow)viewRow.Tag);
+                }
+            }
+            finally
+            {
+                _syncing = false;
+            }
+            SyncCurrentCell();
+        }
+
+        private DataGridViewRow MakeViewRow(UltraGridRow row, int count)
+        {
+            var viewRow = new DataGridViewRow { Tag = row };
+            List<UltraGridColumn> columns = row.Band.VisibleColumns;
+            for (int i = 0; i < count; i++)
+            {
+                if (i >= columns.Count)
+                {
+                    viewRow.Cells.Add(new DataGridViewTextBoxCell { Value = string.Empty });
+                    continue;
+                }
+                UltraGridCell cell = row.Cells[columns[i]];
+                DataGridViewCell viewCell;
+                List<KeyValuePair<object, string>> items = ValueListItems(cell.ValueList ?? cell.Column.ValueList);
+                if (items != null)
+                {
+                    var combo = new DataGridViewComboBoxCell { FlatStyle = FlatStyle.Flat };
+                    combo.Items.AddRange(items.Select(p => (object)p.Value).Distinct().ToArray());
+                    if (!combo.Items.Contains(cell.Text))
+                    {
+                        combo.Items.Add(cell.Text);
+                    }
+                    combo.Value = cell.Text;
+                    viewCell = combo;
+                }
+                else if (cell.Column.DataType == typeof(bool) || cell.Style == ColumnStyle.CheckBox || cell.Column.Style == ColumnStyle.CheckBox)
+                {
+                    viewCell = new DataGridViewCheckBoxCell { Value = cell.Value is bool b && b };
+                }
+                else
+                {
+                    viewCell = new DataGridViewTextBoxCell { Value = cell.Text };
+                }
+                viewRow.Cells.Add(viewCell);
+                if (cell.Appearance.BackColor != Color.Empty)
+                {
+                    viewCell.Style.BackColor = cell.Appearance.BackColor;
+                }
+                if (i == 0 && row.ParentRow != null)
+                {
+                    viewCell.Style.Padding = new Padding(16 * Depth(row), 0, 0, 0);
+                }
+                viewCell.ReadOnly = !IsEditable(cell);
+            }
+            if (row.Appearance.BackColor != Color.Empty)
+            {
+                viewRow.DefaultCellStyle.BackColor = row.Appearance.BackColor;
+            }
+            if (row.Appearance.ForeColor != Color.Empty)
+            {
+                viewRow.DefaultCellStyle.ForeColor = row.Appearance.ForeColor;
+            }
+            return viewRow;
+        }
+
+        private static int Depth(UltraGridRow row) => row.ParentRow == null ? 0 : 1 + Depth(row.ParentRow);
+
+        private bool IsEditable(UltraGridCell cell)
+        {
+            Activation activation = cell.Activation > cell.Column.CellActivation ? cell.Activation : cell.Column.CellActivation;
+            return activation == Activation.AllowEdit && !cell.Column.IsReadOnly && DisplayLayout.Override.AllowUpdate != DefaultableBoolean.False && cell.Band.Override.AllowUpdate != DefaultableBoolean.False;
+        }
+
+        /// <summary>The (value, text) pairs of a value list, or null when there is none.</summary>
+        internal static List<KeyValuePair<object, string>> ValueListItems(IValueList list)
+        {
+            if (list is ValueList valueList)
+            {
+                return valueList.ValueListItems.Select(i => new KeyValuePair<object, string>(i.DataValue, i.DisplayText)).ToList();
+            }
+            if (list is UltraDropDown dropDown)
+            {
+                return dropDown.Rows.Select(r => new KeyValuePair<object, string>(dropDown.ValueOf(r), Convert.ToString(dropDown.ValueOf(r)))).ToList();
+            }
+            return null;
+        }
+
+        private UltraGridCell CellAt(int rowIndex, int columnIndex)
+        {
+            if (rowIndex < 0 || columnIndex < 0 || rowIndex >= _view.Rows.Count)
+            {
+                return null;
+            }
+            var row = (UltraGridRow)_view.Rows[rowIndex].Tag;
+            List<UltraGridColumn> columns = row.Band.VisibleColumns;
+            return columnIndex < columns.Count ? row.Cells[columns[columnIndex]] : null;
+        }
+
+        private void SyncCurrentCell()
+        {
+            if (_syncing || _refreshPosted)
+            {
+                return;
+            }
+            UltraGridRow row = _activeCell?.Row ?? _activeRow;
+            DataGridViewRow viewRow = _view.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Tag == row);
+            if (viewRow == null || _view.Columns.Count == 0)
+            {
+                return;
+            }
+            int column = _activeCell == null ? 0 : Math.Max(0, row.Band.VisibleColumns.IndexOf(_activeCell.Column));
+            _syncing = true;
+            try
+            {
+                _view.CurrentCell = viewRow.Cells[Math.Min(column, viewRow.Cells.Count - 1)];
+            }
+            catch (InvalidOperationException)
+            {
+            }
+            finally
+            {
+                _syncing = false;
+            }
+        }
+
+        private void View_CurrentCellChanged(object sender, EventArgs e)
+        {
+            if (_syncing || _view.CurrentCell == null)
+            {
+                return;
+            }
+            UltraGridCell cell = CellAt(_view.CurrentCell.RowIndex, _view.CurrentCell.ColumnIndex);
+            if (cell != null)
+            {
+                SetActiveCell(cell);
+            }
+            else
+            {
+                SetActiveRow((UltraGridRow)_view.Rows[_view.CurrentCell.RowIndex].Tag);
+            }
+        }
+
+        private void View_SelectionChanged(object sender, EventArgs e)
+        {
+            if (_syncing)
+            {
+                return;
+            }
+            Selected.Rows.Set(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => (UltraGridRow)r.Tag));
+            Selected.Cells.Set(_view.SelectedCells.Cast<DataGridViewCell>().Where(c => !c.OwningRow.Selected).Select(c => CellAt(c.RowIndex, c.ColumnIndex)).Where(c => c != null));
+            AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
+        }
+
+        private void View_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            var args = new CancelEventArgs();
+            BeforeEnterEditMode?.Invoke(this, args);
+            e.Cancel = args.Cancel;
+            if (!e.Cancel)
+            {
+                AfterEnterEditMode?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        private void View_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        {
+            if (_syncing || !_view.IsCurrentCellInEditMode)
+            {
+                return;
+            }
+            var args = new BeforeExitEditModeEventArgs();
+            BeforeExitEditMode?.Invoke(this, args);
+            e.Cancel = args.Cancel;
+        }
+
+        private void View_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        {
+            if (_syncing || !_view.IsCurrentCellDirty)
+            {
+                return;
+            }
+            UltraGridCell cell = CellAt(_view.CurrentCell.RowIndex, _view.CurrentCell.ColumnIndex);
+            if (_view.CurrentCell is DataGridViewComboBoxCell || _view.CurrentCell is DataGridViewCheckBoxCell)
+            {
+                _view.CommitEdit(DataGridViewDataErrorContexts.Commit);
+            }
+            if (cell != null)
+            {
+                CellChange?.Invoke(this, new CellEventArgs(cell));
+            }
+        }
+
+        /// <summary>Writes an edit made in the view back to the bound value.</summary>
+        private void View_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            UltraGridCell cell = _syncing ? null : CellAt(e.RowIndex, e.ColumnIndex);
+            if (cell == null)
+            {
+                return;
+            }
+            object shown = _view.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+            List<KeyValuePair<object, string>> items = ValueListItems(cell.ValueList ?? cell.Column.ValueList);
+            object value = items?.FirstOrDefault(p => p.Value == shown as string).Key ?? shown;
+            try
+            {
+                cell.SetValue(value, false);
+                OnRowUpdated(cell.Row);
+            }
+            catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is ArgumentException || ex is NotSupportedException)
+            {
+                RefreshView();
+            }
+        }
+
+        private void View_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            UltraGridCell cell = CellAt(e.RowIndex, e.ColumnIndex);
+            if (cell != null)
+            {
+                ClickCell?.Invoke(this, new ClickCellEventArgs(cell));
+            }
+        }
+
+        private void View_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            UltraGridCell cell = CellAt(e.RowIndex, e.ColumnIndex);
+            if (cell != null && cell.Column.ButtonDisplayStyle == ButtonDisplayStyle.Always)
+            {
+                ClickCellButton?.Invoke(this, new CellEventArgs(cell));
+            }
+        }
+
+        private void View_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
+        {
+            e.Cancel = true;
+            if (!_syncing)
+            {
+                DeleteRows(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => (UltraGridRow)r.Tag).Distinct().ToArray(), false);
+            }
+        }
+
+        private void View_RowHeaderMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            var row = (UltraGridRow)_view.Rows[e.RowIndex].Tag;
+            if (row.ChildBands.Any(c => c.Rows.Count > 0))
+            {
+                row.Expanded = !row.Expanded;
+            }
+        }
+
+        /// <summary>A right click on a header opens the filter menu of the provider, then applies the filter.</summary>
+        private void View_ColumnHeaderMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            var provider = DisplayLayout.Override.FilterUIProvider;
+            List<UltraGridColumn> columns = Rows.Band?.VisibleColumns;
+            if (e.Button != MouseButtons.Right || provider == null || columns == null || e.ColumnIndex >= columns.Count)
+            {
+                return;
+            }
+            UltraGridColumn column = columns[e.ColumnIndex];
+            var dropDown = new BeforeRowFilterDropDownEventArgs(column);
+            BeforeRowFilterDropDown?.Invoke(this, dropDown);
+            if (dropDown.Cancel)
+            {
+                return;
+            }
+            ColumnFilter filter = column.Band.ColumnFilters[column];
+            SupportDialogs.FilterUIProvider.ButtonToolClickEventHandler applied = null;
+            applied = (s, a) =>
+            {
+                provider.ButtonToolClick -= applied;
+                BeginInvoke((Action)(() =>
+                {
+                    BeforeRowFilterChanged?.Invoke(this, new BeforeRowFilterChangedEventArgs(filter));
+                    AfterRowFilterChanged?.Invoke(this, new AfterRowFilterChangedEventArgs(filter));
+                    RefreshView();
+                }));
+            };
+            provider.ButtonToolClick += applied;
+            provider.ShowMenu(filter, _view, _view.PointToClient(Cursor.Position));
+        }
+
+        private void View_CellMouseEnter(object sender, DataGridViewCellEventArgs e) => SetHoverElement(ElementAt(e.RowIndex, e.ColumnIndex));
+
+        private void SetHoverElement(UIElement element)
+        {
+            if (_hoverElement != null)
+            {
+                MouseLeaveElement?.Invoke(this, new UIElementEventArgs(_hoverElement));
+            }
+            _hoverElement = element;
+            if (element != null)
+            {
+                MouseEnterElement?.Invoke(this, new UIElementEventArgs(element));
+            }
+        }
+
+        /// <summary>The cell element (child of its row element) at a view position, or the grid's element.</summary>
+        internal UIElement ElementAt(int rowIndex, int columnIndex)
+        {
+            if (rowIndex < 0 || rowIndex >= _view.Rows.Count)
+            {
+                return DisplayLayout.UIElement;
+            }
+            var row = (UltraGridRow)_view.Rows[rowIndex].Tag;
+            var rowElement = new RowUIElement(DisplayLayout.UIElement, row) { Rect = _view.GetRowDisplayRectangle(rowIndex, false) };
+            UltraGridCell cell = CellAt(rowIndex, columnIndex);
+            if (cell == null)
+            {
+                return rowElement;
+            }
+            return new CellUIElement(rowElement, cell) { Rect = _view.GetCellDisplayRectangle(columnIndex, rowIndex, false) };
+        }
+
+        internal UIElement ElementFromPoint(Point point)
+        {
+            DataGridView.HitTestInfo hit = _view.HitTest(point.X, point.Y);
+            return ElementAt(hit.RowIndex, hit.ColumnIndex);
+        }
+
+        internal void ScrollRowIntoView(UltraGridRow row)
+        {
+            DataGridViewRow viewRow = _view.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => r.Tag == row);
+            if (viewRow != null && viewRow.Displayed == false)
+            {
+                _view.FirstDisplayedScrollingRowIndex = viewRow.Index;
+            }
+        }
+
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            Keys key = keyData & Keys.KeyCode;
+            SpecialKeys special = ((keyData & Keys.Alt) != 0 ? SpecialKeys.Alt : 0) | ((keyData & Keys.Control) != 0 ? SpecialKeys.Ctrl : 0) | ((keyData & Keys.Shift) != 0 ? SpecialKeys.Shift : 0);
+            UltraGridState state = _view.IsCurrentCellInEditMode ? UltraGridState.InEdit : 0;
+            foreach (GridKeyActionMapping mapping in KeyActionMappings)
+            {
+                if (mapping.KeyCode == key && (state & mapping.StateDisallowed) == 0 && (state & mapping.StateRequired) == mapping.StateRequired
+                    && (special & mapping.SpecialKeysDisallowed) == 0 && (special & mapping.SpecialKeysRequired) == mapping.SpecialKeysRequired)
+                {
+                    PerformAction(mapping.ActionCode);
+                    return true;
+                }
+            }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
+    }
+
+    public class UltraGrid : UltraGridBase
+    {
+    }
+
+    /// <summary>A grid used as a cell's value list: its rows' objects are the values.</summary>
+    public class UltraDropDown : UltraGridBase, IValueList
+    {
+        public string ValueMember { get; set; }
+
+        public int SelectedItemIndex { get; set; } = -1;
+
+        public object GetValue(int index) => ValueOf(Rows[index]);
+
+        internal object ValueOf(UltraGridRow row) => string.IsNullOrEmpty(ValueMember) ? row.ListObject : row.Cells[ValueMember].Value;
+    }
+
+    public class RowScrollRegion
+    {
+        private readonly UltraGridBase _grid;
+
+        internal RowScrollRegion(UltraGridBase grid)
+        {
+            _grid = grid;
+        }
+
+        public void ScrollRowIntoView(UltraGridRow row) => _grid.ScrollRowIntoView(row);
+    }
+
+    public class GridKeyActionMapping
+    {
+        public GridKeyActionMapping(Keys keyCode, UltraGridAction actionCode, UltraGridState stateDisallowed, UltraGridState stateRequired, SpecialKeys specialKeysDisallowed, SpecialKeys specialKeysRequired)
+        {
+            KeyCode = keyCode;
+            ActionCode = actionCode;
+            StateDisallowed = stateDisallowed;
+            StateRequired = stateRequired;
+            SpecialKeysDisallowed = specialKeysDisallowed;
+            SpecialKeysRequired = specialKeysRequired;
+        }
+
+        public Keys KeyCode { get; }
+        public UltraGridAction ActionCode { get; }
+        public UltraGridState StateDisallowed { get; }
+        public UltraGridState StateRequired { get; }
+        public SpecialKeys SpecialKeysDisallowed { get; }
+        public SpecialKeys SpecialKeysRequired { get; }
+    }
+
+    public class GridKeyActionMappings : IEnumerable<GridKeyActionMapping>
+    {
+        private readonly List<GridKeyActionMapping> _items = new List<GridKeyActionMapping>();
+
+        public void Add(GridKeyActionMapping mapping) => _items.Insert(0, mapping);
+
+        public IEnumerator<GridKeyActionMapping> GetEnumerator() => _items.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class UltraGridUIElement : UIElement
+    {
+        private readonly UltraGridBase _grid;
+
+        internal UltraGridUIElement(UltraGridBase grid)
+            : base(null, grid)
+        {
+            _grid = grid;
+        }
+
+        public UIElement ElementFromPoint(Point point) => _grid.ElementFromPoint(point);
+    }
+
+    public class RowUIElement : UIElement
+    {
+        internal RowUIElement(UIElement parent, UltraGridRow row)
+            : base(parent, row)
+        {
+        }
+    }
+
+    public class CellUIElement : UIElement
+    {
+        internal CellUIElement(UIElement parent, UltraGridCell cell)
+            : base(parent, cell)
+        {
+        }
+    }
+}

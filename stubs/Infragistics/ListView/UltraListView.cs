@@ -1,0 +1,311 @@
+// Stand-in for the control suite's list view (outside code not available here): items by key with value, sub-items per
+// column, check state and selection, shown in a plain ListView inside; raises selection, check and double-click events.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Infragistics.Win.UltraWinListView
+{
+    public enum AutoFitColumns { None, ResizeAllColumns }
+    public enum LassoSelectMode { None, Advanced }
+    public enum SelectionType { Default, Single }
+    public enum UltraListViewAction { SelectFirst, AppendSelectLast }
+    public enum UltraListViewStyle { Details, List, Icons, Tiles, Thumbnails }
+
+    public delegate void ItemSelectionChangedEventHandler(object sender, ItemSelectionChangedEventArgs e);
+    public delegate void ItemCheckStateChangedEventHandler(object sender, ItemCheckStateChangedEventArgs e);
+    public delegate void ItemDoubleClickEventHandler(object sender, ItemDoubleClickEventArgs e);
+
+    public class ItemSelectionChangedEventArgs : EventArgs
+    {
+        internal ItemSelectionChangedEventArgs(List<UltraListViewItem> items)
+        {
+            SelectedItems = items;
+        }
+
+        public List<UltraListViewItem> SelectedItems { get; }
+    }
+
+    public class ItemCheckStateChangedEventArgs : EventArgs
+    {
+        internal ItemCheckStateChangedEventArgs(UltraListViewItem item)
+        {
+            Item = item;
+        }
+
+        public UltraListViewItem Item { get; }
+    }
+
+    public class ItemDoubleClickEventArgs : ItemCheckStateChangedEventArgs
+    {
+        internal ItemDoubleClickEventArgs(UltraListViewItem item)
+            : base(item)
+        {
+        }
+    }
+
+    public class ListSettings
+    {
+        public bool MultiColumn { get; set; }
+        public Size ImageSize { get; set; }
+        public ImageList ImageList { get; set; }
+        public CheckBoxStyle CheckBoxStyle { get; set; }
+    }
+
+    public class DetailsSettings
+    {
+        public AutoFitColumns AutoFitColumns { get; set; }
+        public bool FullRowSelect { get; set; }
+        public bool AllowColumnSizing { get; set; }
+        public bool AllowColumnMoving { get; set; }
+        public bool SubItemColumnsVisibleByDefault { get; set; } = true;
+        public Size ImageSize { get; set; }
+        public Size ColumnHeaderImageSize { get; set; }
+    }
+
+    public class ItemSettings
+    {
+        public DefaultableBoolean AllowEdit { get; set; }
+        public DefaultableBoolean HideSelection { get; set; }
+        public SelectionType SelectionType { get; set; }
+        public LassoSelectMode LassoSelectMode { get; set; }
+    }
+
+    public class UltraListViewMainColumn
+    {
+        public string Text { get; set; }
+        public DefaultableBoolean AllowSorting { get; set; }
+    }
+
+    public class UltraListViewSubItemColumn
+    {
+        public UltraListViewSubItemColumn(string key)
+        {
+            Key = key;
+        }
+
+        public string Key { get; set; }
+        public string Text { get; set; }
+        public Type DataType { get; set; }
+        public Appearance SubItemAppearance { get; set; }
+        public int VisiblePositionInDetailsView { get; set; }
+    }
+
+    public class UltraListViewSubItem
+    {
+        public object Value { get; set; }
+    }
+
+    public class UltraListViewItem
+    {
+        private readonly Dictionary<string, UltraListViewSubItem> _subItems = new Dictionary<string, UltraListViewSubItem>();
+
+        public UltraListViewItem(object value, UltraListViewSubItem[] subItems)
+        {
+            Value = value;
+            for (int i = 0; subItems != null && i < subItems.Length; i++)
+            {
+                _subItems[i.ToString()] = subItems[i];
+            }
+        }
+
+        internal UltraListView Owner { get; set; }
+        public string Key { get; set; }
+        public object Value { get; set; }
+        public string Text => Value?.ToString() ?? string.Empty;
+        public object Tag { get; set; }
+        public Appearance Appearance { get; set; } = new Appearance();
+        public int Index => Owner?.Items.IndexOf(this) ?? -1;
+        public bool IsSelected => Owner?.SelectedItems.Contains(this) == true;
+        public CheckState CheckState { get; set; }
+        public UltraListViewItem SubItems => this;
+
+        /// <summary>The sub-item of a column, by key or by column index.</summary>
+        public UltraListViewSubItem this[string columnKey]
+        {
+            get
+            {
+                if (!_subItems.TryGetValue(columnKey, out UltraListViewSubItem subItem))
+                {
+                    subItem = new UltraListViewSubItem();
+                    _subItems[columnKey] = subItem;
+                }
+                return subItem;
+            }
+        }
+
+        public UltraListViewSubItem this[int index] => this[Owner?.SubItemColumns.ElementAtOrDefault(index)?.Key ?? index.ToString()];
+    }
+
+    public class UltraListViewItemsCollection : IEnumerable<UltraListViewItem>
+    {
+        private readonly List<UltraListViewItem> _items = new List<UltraListViewItem>();
+        private readonly UltraListView _owner;
+
+        internal UltraListViewItemsCollection(UltraListView owner)
+        {
+            _owner = owner;
+        }
+
+        public int Count => _items.Count;
+        public UltraListViewItem this[int index] => _items[index];
+        public UltraListViewItem this[string key] => _items.FirstOrDefault(i => i.Key == key);
+
+        public UltraListViewItem Add(string key, object value) => Add(new UltraListViewItem(value, null) { Key = key });
+
+        public UltraListViewItem Add(UltraListViewItem item)
+        {
+            Insert(_items.Count, item);
+            return item;
+        }
+
+        public void AddRange(UltraListViewItem[] items)
+        {
+            foreach (UltraListViewItem item in items)
+            {
+                Add(item);
+            }
+        }
+
+        public void Insert(int index, UltraListViewItem item)
+        {
+            item.Owner = _owner;
+            _items.Insert(index, item);
+            _owner.RefreshView();
+        }
+
+        public void Remove(UltraListViewItem item)
+        {
+            _items.Remove(item);
+            _owner.SelectedItems.Remove(item);
+            _owner.RefreshView();
+        }
+
+        public void Clear()
+        {
+            _items.Clear();
+            _owner.SelectedItems.Clear();
+            _owner.RefreshView();
+        }
+
+        public int IndexOf(UltraListViewItem item) => _items.IndexOf(item);
+
+        public IEnumerator<UltraListViewItem> GetEnumerator() => _items.ToList().GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+    }
+
+    public class UltraListView : Control, ISupportInitialize
+    {
+        private readonly ListView _view;
+        private bool _syncing;
+
+        public UltraListView()
+        {
+            Items = new UltraListViewItemsCollection(this);
+            _view = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true, HideSelection = false };
+            Controls.Add(_view);
+            _view.SelectedIndexChanged += (s, e) =>
+            {
+                if (_syncing)
+                {
+                    return;
+                }
+                SelectedItems.Clear();
+                SelectedItems.AddRange(_view.SelectedItems.Cast<ListViewItem>().Select(i => (UltraListViewItem)i.Tag));
+                ItemSelectionChanged?.Invoke(this, new ItemSelectionChangedEventArgs(SelectedItems.ToList()));
+            };
+            _view.ItemChecked += (s, e) =>
+            {
+                if (!_syncing)
+                {
+                    var item = (UltraListViewItem)e.Item.Tag;
+                    item.CheckState = e.Item.Checked ? CheckState.Checked : CheckState.Unchecked;
+                    ItemCheckStateChanged?.Invoke(this, new ItemCheckStateChangedEventArgs(item));
+                }
+            };
+            _view.DoubleClick += (s, e) =>
+            {
+                if (_view.FocusedItem?.Tag is UltraListViewItem item)
+                {
+                    ItemDoubleClick?.Invoke(this, new ItemDoubleClickEventArgs(item));
+                }
+            };
+            _view.MouseDown += (s, e) => OnMouseDown(e);
+        }
+
+        public UltraListViewItemsCollection Items { get; }
+        public List<UltraListViewItem> SelectedItems { get; } = new List<UltraListViewItem>();
+        public List<UltraListViewSubItemColumn> SubItemColumns { get; } = new List<UltraListViewSubItemColumn>();
+        public UltraListViewMainColumn MainColumn { get; } = new UltraListViewMainColumn();
+        public ListSettings ViewSettingsList { get; } = new ListSettings();
+        public DetailsSettings ViewSettingsDetails { get; } = new DetailsSettings();
+        public ItemSettings ItemSettings { get; } = new ItemSettings();
+        public UltraListViewStyle View { get; set; }
+        public bool ShowGroups { get; set; }
+        public bool GroupHeadersVisible { get; set; }
+
+        public event ItemSelectionChangedEventHandler ItemSelectionChanged;
+        public event ItemCheckStateChangedEventHandler ItemCheckStateChanged;
+        public event ItemDoubleClickEventHandler ItemDoubleClick;
+
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit() => RefreshView();
+
+        public bool PerformAction(UltraListViewAction action)
+        {
+            if (Items.Count == 0)
+            {
+                return false;
+            }
+            UltraListViewItem item = action == UltraListViewAction.SelectFirst ? Items[0] : Items[Items.Count - 1];
+            if (action == UltraListViewAction.SelectFirst)
+            {
+                SelectedItems.Clear();
+            }
+            SelectedItems.Add(item);
+            RefreshView();
+            ItemSelectionChanged?.Invoke(this, new ItemSelectionChangedEventArgs(SelectedItems.ToList()));
+            return true;
+        }
+
+        public override void Refresh()
+        {
+            RefreshView();
+            base.Refresh();
+        }
+
+        /// <summary>Shows the items: the main column, then one column per sub-item column.</summary>
+        internal void RefreshView()
+        {
+            _syncing = true;
+            _view.BeginUpdate();
+            _view.Columns.Clear();
+            _view.Items.Clear();
+            _view.CheckBoxes = ViewSettingsList.CheckBoxStyle == CheckBoxStyle.CheckBox;
+            _view.Columns.Add(MainColumn.Text ?? string.Empty, 200);
+            foreach (UltraListViewSubItemColumn column in SubItemColumns.OrderBy(c => c.VisiblePositionInDetailsView))
+            {
+                _view.Columns.Add(column.Text ?? column.Key, 100);
+            }
+            foreach (UltraListViewItem item in Items)
+            {
+                var viewItem = new ListViewItem(item.Text) { Tag = item, Checked = item.CheckState == CheckState.Checked, Selected = SelectedItems.Contains(item) };
+                foreach (UltraListViewSubItemColumn column in SubItemColumns.OrderBy(c => c.VisiblePositionInDetailsView))
+                {
+                    viewItem.SubItems.Add(Convert.ToString(item.SubItems[column.Key].Value));
+                }
+                _view.Items.Add(viewItem);
+            }
+            _view.EndUpdate();
+            _syncing = false;
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for the control suite's core type (outside code not available here): GradientStyle enum.
+namespace Infragistics.Win
+{
+    public enum GradientStyle { Default, None, Vertical, Horizontal, ForwardDiagonal, BackwardDiagonal, DiagonalLeft, HorizontalCenter, VerticalBump }
+}

@@ -1,0 +1,35 @@
+// Stand-in for the control suite's value list item collection (outside code not available here): an ordered list of items.
+using System.Collections.ObjectModel;
+
+namespace Infragistics.Win
+{
+    public class ValueListItemsCollection : Collection<ValueListItem>
+    {
+        public ValueListItem Add(object dataValue, string displayText)
+        {
+            ValueListItem item = new ValueListItem(dataValue, displayText);
+            Add(item);
+            return item;
+        }
+
+        public ValueListItem Add(object dataValue)
+        {
+            ValueListItem item = new ValueListItem(dataValue);
+            Add(item);
+            return item;
+        }
+
+        public void Remove(int index)
+        {
+            RemoveAt(index);
+        }
+
+        public void AddRange(ValueListItem[] items)
+        {
+            foreach (ValueListItem item in items)
+            {
+                Add(item);
+            }
+        }
+    }
+}
