@@ -1,0 +1,429 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Infragistics.Win;
+using Infragistics.Win.UltraWinGrid;
+using Infragistics.Win.UltraWinToolbars;
+using TALLENEX.Shared.Controls.BaseControls;
+using TALLENEX.Shared.Controls.Forms;
+using TALLENEX.Shared.Controls.Resources;
+
+namespace TALLENEX.Shared.Controls
+{
+    /// <summary>
+    /// Panel around a grid (<see cref="BoundGrid"/>) with a "GridOptions" toolbar whose
+    /// "GridDropDown" menu offers the standard grid jobs: select all, expand/collapse, export,
+    /// copy, auto fit, group by, filters, summaries, columns, layouts and sort order.
+    /// Derived panels add their own tools to <see cref="ToolbarsManager"/> and override the
+    /// virtual jobs.
+    /// </summary>
+    public class ACGridOptionsControl : BaseControl
+    {
+        private readonly IContainer mBaseComponents;
+        private UltraToolbarsDockArea mTopDockArea;
+        private bool _filterColumnsEnabled;
+
+        protected UltraToolbarsManager mGridOptionsToolbarsManager;
+
+        private static readonly string[] StandardTools =
+        {
+            "SelectAll", "ExpandAll", "CollapseAll", "PrintPreview", "Export", "CopyToClipboard",
+            "AutoFitColumns", "GroupBy", "FilterColumns", "RowSummaries", "ShowHideColumns",
+            "SaveGridLayout", "LoadGridLayout", "ResetGridLayout", "ResetSortOrder", "SavedFilters"
+        };
+
+        private static readonly string[] StateTools = { "AutoFitColumns", "GroupBy", "FilterColumns", "RowSummaries" };
+
+        public ACGridOptionsControl()
+        {
+            this.mBaseComponents = new Container();
+            this.mGridOptionsToolbarsManager = new UltraToolbarsManager(this.mBaseComponents);
+            ((ISupportInitialize)this.mGridOptionsToolbarsManager).BeginInit();
+            this.mGridOptionsToolbarsManager.DockWithinContainer = this;
+            this.mGridOptionsToolbarsManager.DockWithinContainerBaseType = typeof(ACGridOptionsControl);
+
+            PopupMenuTool dropDown = new PopupMenuTool("GridDropDown");
+            dropDown.SharedProps.Caption = ControlStrings.GridOptionsCaption;
+            this.mGridOptionsToolbarsManager.Tools.Add(dropDown);
+            foreach (string key in StandardTools)
+            {
+                ToolBase tool = StateTools.Contains(key) ? (ToolBase)new StateButtonTool(key, string.Empty) : new ButtonTool(key);
+                tool.SharedProps.Caption = key;
+                this.mGridOptionsToolbarsManager.Tools.Add(tool);
+                dropDown.Tools.AddTool(key);
+            }
+            this.mGridOptionsToolbarsManager.Tools["SavedFilters"].SharedProps.Visible = false;
+
+            UltraToolbar toolbar = new UltraToolbar("GridOptions");
+            this.mGridOptionsToolbarsManager.Toolbars.Add(toolbar);
+            toolbar.Tools.AddTool("GridDropDown");
+            this.mGridOptionsToolbarsManager.ToolClick += this.GridOptionsToolbarsManager_ToolClick;
+
+            this.mTopDockArea = new UltraToolbarsDockArea();
+            this.mTopDockArea.Name = "_ACGridOptionsControl_Toolbars_Dock_Area_Top";
+            this.mTopDockArea.DockedPosition = DockedPosition.Top;
+            this.mTopDockArea.ToolbarsManager = this.mGridOptionsToolbarsManager;
+            this.Controls.Add(this.mTopDockArea);
+            ((ISupportInitialize)this.mGridOptionsToolbarsManager).EndInit();
+        }
+
+        #region Properties
+
+        /// <summary>
+        /// The grid the options work on.
+        /// </summary>
+        [DefaultValue(null)]
+        public ACUltraGrid BoundGrid { get; set; }
+
+        [Browsable(false)]
+        public UltraToolbarsManager ToolbarsManager
+        {
+            get { return this.mGridOptionsToolbarsManager; }
+        }
+
+        /// <summary>
+        /// The grid options menu.
+        /// </summary>
+        [Browsable(false)]
+        public PopupMenuTool PopupMenu
+        {
+            get { return (PopupMenuTool)this.mGridOptionsToolbarsManager.Tools["GridDropDown"]; }
+        }
+
+        /// <summary>
+        /// Whether the column filters are switched on (the "FilterColumns" tool).
+        /// </summary>
+        [Browsable(false)]
+        public bool FilterColumnsEnabled
+        {
+            get { return _filterColumnsEnabled; }
+        }
+
+        /// <summary>
+        /// Shows or hides the tools that reset the grid layout.
+        /// </summary>
+        [DefaultValue(true)]
+        public bool ResetGridLayoutsVisible
+        {
+            get { return this.mGridOptionsToolbarsManager.Tools["ResetGridLayout"].SharedProps.Visible; }
+            set { this.mGridOptionsToolbarsManager.Tools["ResetGridLayout"].SharedProps.Visible = value; }
+        }
+
+        #endregion
+
+        #region Public methods
+
+        public void SetToolVisible(string key, bool visible)
+        {
+            this.mGridOptionsToolbarsManager.Tools[key].SharedProps.Visible = visible;
+        }
+
+        /// <summary>
+        /// Applies a layout saved by <see cref="SaveGridLayout"/>: column visibility, width,
+        /// position and sort of each band. A file name without a folder is looked up in the
+        /// user's grid layouts folder. False when the file is missing or unreadable.
+        /// </summary>
+        public bool LoadGridLayout(string fileName)
+        {
+            string path = LayoutPath(fileName);
+            if (this.BoundGrid == null || !File.Exists(path))
+            {
+                return false;
+            }
+            try
+            {
+                XDocument document = XDocument.Load(path);
+                foreach (XElement bandElement in document.Root.Elements("Band"))
+                {
+                    UltraGridBand band = this.BoundGrid.DisplayLayout.Bands.FirstOrDefault(b => b.Key == (string)bandElement.Attribute("Key"));
+                    if (band == null)
+                    {
+                        continue;
+                    }
+                    band.SortedColumns.Clear();
+                    foreach (XElement columnElement in bandElement.Elements("Column"))
+                    {
+                        string key = (string)columnElement.Attribute("Key");
+                        if (!band.Columns.Exists(key))
+                        {
+                            continue;
+                        }
+                        UltraGridColumn column = band.Columns[key];
+                        column.Hidden = (bool)columnElement.Attribute("Hidden");
+                        column.Width = (int)columnElement.Attribute("Width");
+                        column.Header.VisiblePosition = (int)columnElement.Attribute("Position");
+                        SortIndicator sort = (SortIndicator)Enum.Parse(typeof(SortIndicator), (string)columnElement.Attribute("Sort"));
+                        if (sort == SortIndicator.Ascending || sort == SortIndicator.Descending)
+                        {
+                            band.SortedColumns.Add(key, sort == SortIndicator.Descending);
+                        }
+                    }
+                }
+                return true;
+            }
+            catch (Exception exception) when (exception is IOException || exception is System.Xml.XmlException || exception is FormatException || exception is ArgumentException || exception is NullReferenceException)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// Saves the grid's column visibility, width, position and sort of each band.
+        /// </summary>
+        public void SaveGridLayout(string fileName)
+        {
+            if (this.BoundGrid == null)
+            {
+                return;
+            }
+            string path = LayoutPath(fileName);
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            XElement root = new XElement("GridLayout");
+            foreach (UltraGridBand band in this.BoundGrid.DisplayLayout.Bands)
+            {
+                XElement bandElement = new XElement("Band", new XAttribute("Key", band.Key ?? string.Empty));
+                foreach (UltraGridColumn column in band.Columns)
+                {
+                    bandElement.Add(new XElement("Column",
+                        new XAttribute("Key", column.Key),
+                        new XAttribute("Hidden", column.Hidden),
+                        new XAttribute("Width", column.Width),
+                        new XAttribute("Position", column.Header.VisiblePosition),
+                        new XAttribute("Sort", column.SortIndicator)));
+                }
+                root.Add(bandElement);
+            }
+            new XDocument(root).Save(path);
+        }
+
+        /// <summary>
+        /// Shows every column again and clears the sort order.
+        /// </summary>
+        public void ResetLayout()
+        {
+            if (this.BoundGrid == null)
+            {
+                return;
+            }
+            foreach (UltraGridBand band in this.BoundGrid.DisplayLayout.Bands)
+            {
+                band.SortedColumns.Clear();
+                foreach (UltraGridColumn column in band.Columns)
+                {
+                    column.Hidden = false;
+                    column.Header.VisiblePosition = -1;
+                }
+            }
+            this.BoundGrid.Refresh();
+        }
+
+        #endregion
+
+        #region Virtual jobs
+
+        /// <summary>
+        /// Shows or hides row summaries.
+        /// </summary>
+        protected virtual void RowSummaries(bool show)
+        {
+            if (this.BoundGrid != null)
+            {
+                this.BoundGrid.DisplayLayout.Override.AllowRowSummaries = show ? AllowRowSummaries.True : AllowRowSummaries.False;
+            }
+        }
+
+        /// <summary>
+        /// Lets the user choose the visible columns.
+        /// </summary>
+        protected virtual void ShowHideColumns()
+        {
+            if (this.BoundGrid != null)
+            {
+                using (GridOptionsForm form = new GridOptionsForm(this.BoundGrid))
+                {
+                    form.ShowDialog(this);
+                }
+            }
+        }
+
+        public virtual void userSaveGridLayout()
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = ControlStrings.GridLayoutFilter })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.SaveGridLayout(dialog.FileName);
+                }
+            }
+        }
+
+        public virtual void userLoadGridLayout()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog { Filter = ControlStrings.GridLayoutFilter })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    this.LoadGridLayout(dialog.FileName);
+                }
+            }
+        }
+
+        protected virtual void OnResetGridLayout()
+        {
+            this.ResetLayout();
+        }
+
+        #endregion
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.mBaseComponents.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Private methods
+
+        private static string LayoutPath(string fileName)
+        {
+            if (Path.IsPathRooted(fileName))
+            {
+                return fileName;
+            }
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TALLENEX", "GridLayouts", fileName);
+        }
+
+        private void GridOptionsToolbarsManager_ToolClick(object sender, ToolClickEventArgs e)
+        {
+            ACUltraGrid grid = this.BoundGrid;
+            if (grid == null)
+            {
+                return;
+            }
+            StateButtonTool stateTool = e.Tool as StateButtonTool;
+            switch (e.Tool.Key)
+            {
+                case "SelectAll":
+                    grid.Selected.Rows.Clear();
+                    foreach (UltraGridRow row in grid.Rows.GetRowEnumerator(GridRowType.DataRow, null, null).Where(r => !r.Hidden))
+                    {
+                        row.Selected = true;
+                    }
+                    break;
+                case "ExpandAll":
+                    grid.Rows.ExpandAll(true);
+                    break;
+                case "CollapseAll":
+                    foreach (UltraGridRow row in grid.Rows.GetRowEnumerator(GridRowType.DataRow, null, null))
+                    {
+                        row.Expanded = false;
+                    }
+                    break;
+                case "Export":
+                    this.ExportToCsv(grid);
+                    break;
+                case "CopyToClipboard":
+                    Clipboard.SetText(GridText(grid, '\t', grid.Selected.Rows.Count != 0));
+                    break;
+                case "AutoFitColumns":
+                    grid.DisplayLayout.AutoFitStyle = stateTool.Checked ? AutoFitStyle.ResizeAllColumns : AutoFitStyle.None;
+                    break;
+                case "GroupBy":
+                    grid.DisplayLayout.GroupByBox.Hidden = !stateTool.Checked;
+                    break;
+                case "FilterColumns":
+                    _filterColumnsEnabled = stateTool.Checked;
+                    grid.DisplayLayout.Override.AllowRowFiltering = _filterColumnsEnabled ? DefaultableBoolean.True : DefaultableBoolean.False;
+                    foreach (UltraGridBand band in grid.DisplayLayout.Bands)
+                    {
+                        foreach (UltraGridColumn column in band.Columns)
+                        {
+                            column.AllowRowFiltering = grid.DisplayLayout.Override.AllowRowFiltering;
+                        }
+                    }
+                    break;
+                case "RowSummaries":
+                    this.RowSummaries(stateTool.Checked);
+                    break;
+                case "ShowHideColumns":
+                    this.ShowHideColumns();
+                    break;
+                case "SaveGridLayout":
+                    this.userSaveGridLayout();
+                    break;
+                case "LoadGridLayout":
+                    this.userLoadGridLayout();
+                    break;
+                case "ResetGridLayout":
+                    this.OnResetGridLayout();
+                    break;
+                case "ResetSortOrder":
+                    foreach (UltraGridBand band in grid.DisplayLayout.Bands)
+                    {
+                        band.SortedColumns.Clear();
+                    }
+                    grid.Refresh();
+                    break;
+            }
+        }
+
+        private void ExportToCsv(ACUltraGrid grid)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = ControlStrings.CsvFilter })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    File.WriteAllText(dialog.FileName, GridText(grid, ',', false), Encoding.UTF8);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The visible columns of the first band and its visible rows (or only the selected
+        /// rows) as separated text, a header line first.
+        /// </summary>
+        internal static string GridText(ACUltraGrid grid, char separator, bool selectedOnly)
+        {
+            StringBuilder text = new StringBuilder();
+            if (grid.DisplayLayout.Bands.Count == 0)
+            {
+                return string.Empty;
+            }
+            UltraGridBand band = grid.DisplayLayout.Bands[0];
+            UltraGridColumn[] columns = band.Columns.Where(c => !c.Hidden).ToArray();
+            text.AppendLine(string.Join(separator.ToString(), columns.Select(c => Quote(c.Header.Caption, separator))));
+            var rows = selectedOnly ? grid.Selected.Rows.Cast<UltraGridRow>() : grid.Rows.Where(r => !r.Hidden);
+            foreach (UltraGridRow row in rows.Where(r => r.Band == band))
+            {
+                text.AppendLine(string.Join(separator.ToString(), columns.Select(c => Quote(DisplayText(row.Cells[c]), separator))));
+            }
+            return text.ToString();
+        }
+
+        private static string DisplayText(UltraGridCell cell)
+        {
+            object value = cell.Value;
+            IEditorDataFilter filter = cell.Column.Editor != null ? cell.Column.Editor.DataFilter : null;
+            if (filter != null && value != null)
+            {
+                value = filter.Convert(new EditorDataFilterConvertArgs(value, ConversionDirection.EditorToDisplay));
+            }
+            return Convert.ToString(value, CultureInfo.CurrentCulture);
+        }
+
+        private static string Quote(string value, char separator)
+        {
+            value = value ?? string.Empty;
+            return value.IndexOf(separator) >= 0 || value.IndexOf('"') >= 0 ? "\"" + value.Replace("\"", "\"\"") + "\"" : value;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+using Infragistics.Win.UltraWinListView;
+
+namespace TALLENEX.Shared.Controls
+{
+    /// <summary>
+    /// The product's list view.
+    /// </summary>
+    public class ACUltraListView : UltraListView
+    {
+    }
+}
