@@ -24,12 +24,6 @@ namespace Infragistics.Win.UltraWinEditors
 
     public class BeforeEditorButtonDropDownEventArgs : EventArgs
     {
-        public BeforeEditorButtonDropDownEventArgs(EditorButtonBase button)
-        {
-            Button = button;
-        }
-
-        public EditorButtonBase Button { get; }
     }
 
     public abstract class EditorButtonBase
@@ -100,7 +94,7 @@ namespace Infragistics.Win.UltraWinEditors
             {
                 return;
             }
-            Owner?.OnBeforeEditorButtonDropDown(new BeforeEditorButtonDropDownEventArgs(this));
+            Owner?.OnBeforeEditorButtonDropDown(new BeforeEditorButtonDropDownEventArgs());
             ToolStripDropDown drop = new ToolStripDropDown { Padding = Padding.Empty };
             drop.Items.Add(new ToolStripControlHost(Control) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = Control.Size });
             if (Owner != null)

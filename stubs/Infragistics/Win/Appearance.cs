@@ -33,5 +33,10 @@ namespace Infragistics.Win
         {
             BackColor = Color.Empty;
         }
+
+        public void ResetBackColor2()
+        {
+            BackColor2 = Color.Empty;
+        }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for the control suite's text editor (outside code not available here).
 namespace Infragistics.Win
 {
-    public class EditorWithText : EmbeddableEditorBase
+    public class EditorWithText : UltraWinEditors.EmbeddableEditorButtonBase
     {
     }
 }

@@ -8,14 +8,14 @@ namespace Infragistics.Win
         public ValueListItem Add(object dataValue, string displayText)
         {
             ValueListItem item = new ValueListItem(dataValue, displayText);
-            Add(item);
+            base.Add(item);
             return item;
         }
 
         public ValueListItem Add(object dataValue)
         {
             ValueListItem item = new ValueListItem(dataValue);
-            Add(item);
+            base.Add(item);
             return item;
         }
 
@@ -28,7 +28,7 @@ namespace Infragistics.Win
         {
             foreach (ValueListItem item in items)
             {
-                Add(item);
+                base.Add(item);
             }
         }
     }
