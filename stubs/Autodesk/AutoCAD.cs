@@ -93,6 +93,18 @@ namespace Autodesk.AutoCAD.DatabaseServices
             File.WriteAllLines( fileName, objects.OfType<Entity>().Select( e =>
                 "box " + string.Join( " ", e.Minimum.Concat( e.Maximum ).Select( v => v.ToString( System.Globalization.CultureInfo.InvariantCulture ) ) ) ) );
         }
+
+        /// <summary>Reads a body file written by <see cref="AcisOut"/> back into solids, one per "box" line.</summary>
+        public static DBObjectCollection AcisIn( string fileName )
+        {
+            var objects = new DBObjectCollection();
+            foreach ( var line in File.ReadAllLines( fileName ).Where( l => l.StartsWith( "box " ) ) )
+            {
+                var v = line.Substring( 4 ).Split( ' ' ).Select( t => double.Parse( t, System.Globalization.CultureInfo.InvariantCulture ) ).ToArray();
+                objects.Add( new Entity { Minimum = v.Take( 3 ).ToArray(), Maximum = v.Skip( 3 ).ToArray() } );
+            }
+            return objects;
+        }
     }
 }
 

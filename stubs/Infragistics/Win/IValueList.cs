@@ -5,6 +5,10 @@ namespace Infragistics.Win
     {
         int SelectedItemIndex { get; set; }
 
+        int ItemCount { get; }
+
         object GetValue(int index);
+
+        string GetText(int index);
     }
 }

@@ -21,5 +21,10 @@ namespace Infragistics.Win
         {
             return ValueListItems[index].DataValue;
         }
+
+        public string GetText(int index)
+        {
+            return ValueListItems[index].DisplayText;
+        }
     }
 }
