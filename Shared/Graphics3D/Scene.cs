@@ -212,6 +212,9 @@ namespace TALLENEX.Shared.Graphics3D
     {
         public bool Enabled { get; set; }
 
+        /// <summary>Set by whoever holds the plane in use; nothing here sets it.</summary>
+        public bool Active { get; set; }
+
         public Vector3 Origin { get; set; }
 
         public Vector3 Normal { get; set; } = Vector3.ZAxis;

@@ -27,7 +27,7 @@ namespace TALLENEX.Shared.StruCad
 		/// The text of an enum value is the string "{value}Caption"; without one, the value's name
 		/// split into words (SquareHollowSection gives "Square hollow section").
 		/// </summary>
-		public static string GetLocalisedEnumValue(object enumValue)
+		public static string GetLocalisedEnumValue(this object enumValue)
 		{
 			if (enumValue == null)
 			{

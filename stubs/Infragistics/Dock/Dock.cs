@@ -9,7 +9,7 @@ using System.Windows.Forms;
 namespace Infragistics.Win.UltraWinDock
 {
     public enum DockedLocation { DockedLeft, DockedRight, DockedTop, DockedBottom, Floating }
-    public enum ChildPaneStyle { Default, HorizontalSplit, VerticalSplit, TabGroup, SlidingGroup }
+    public enum ChildPaneStyle { Default, HorizontalSplit, TabGroup }
     public enum CaptionStyle { Default, Office2007 }
     public enum DragIndicatorStyle { Default, RoundedArrows }
     public enum DragWindowStyle { Default, LayeredWindowWithIndicators, SolidDrag }

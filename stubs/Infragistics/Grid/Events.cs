@@ -40,12 +40,16 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class BeforeRowFilterDropDownEventArgs : CancelEventArgs
     {
-        internal BeforeRowFilterDropDownEventArgs(UltraGridColumn column)
+        internal BeforeRowFilterDropDownEventArgs(UltraGridColumn column, ValueList valueList)
         {
             Column = column;
+            ValueList = valueList;
         }
 
         public UltraGridColumn Column { get; }
+
+        /// <summary>The values offered in the filter menu (the column's distinct cell texts); handlers may change them.</summary>
+        public ValueList ValueList { get; }
     }
 
     public class AfterSelectChangeEventArgs : EventArgs

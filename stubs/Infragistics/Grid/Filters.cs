@@ -10,7 +10,7 @@ namespace Infragistics.Win.UltraWinGrid
 {
     public enum FilterComparisionOperator { Equals, NotEquals, DoesNotEqual, LessThan, LessThanOrEqualTo, GreaterThan, GreaterThanOrEqualTo, Like }
 
-    public enum FilterLogicalOperator { And, Or }
+    public enum FilterLogicalOperator { And }
 
     [Flags]
     public enum FilterOperatorDropDownItems { None = 0, NotEquals = 1, LessThan = 2, LessThanOrEqualTo = 4, GreaterThan = 8, GreaterThanOrEqualTo = 16, Like = 32 }
@@ -120,6 +120,16 @@ namespace Infragistics.Win.UltraWinGrid
         {
             ComparisionOperator = (FilterComparisionOperator)info.GetInt32("Operator");
             CompareValue = info.GetValue("Value", typeof(object));
+        }
+
+        /// <summary>The compare value standing for "empty cell".</summary>
+        public class BlanksClass
+        {
+            private BlanksClass()
+            {
+            }
+
+            public static readonly BlanksClass Value = new BlanksClass();
         }
 
         public UltraGridColumn Column { get; internal set; }

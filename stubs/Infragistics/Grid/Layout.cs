@@ -207,6 +207,9 @@ namespace Infragistics.Win.UltraWinGrid
         internal List<UltraGridColumn> VisibleColumns => Columns.Where(c => !c.Hidden).OrderBy(c => c.Header.VisiblePosition).ToList();
 
         public IEnumerable<UltraGridRow> GetRowEnumerator(GridRowType rowType) => Layout.Rows.GetRowEnumerator(rowType, this, null);
+
+        /// <summary>Adds a new object to the band's list (after BeforeRowInsert allows it) and activates its row.</summary>
+        public UltraGridRow AddNew() => Layout.Grid.AddNew(this);
     }
 
     public class ColumnsCollection : IEnumerable<UltraGridColumn>
@@ -373,7 +376,16 @@ namespace Infragistics.Win.UltraWinGrid
         public ExcludeFromColumnChooser ExcludeFromColumnChooser { get; set; }
         public FilterComparisonStyle FilterComparisonStyle { get; set; }
         public FilterOperatorDropDownItems FilterOperatorDropDownItems { get; set; }
-        public EmbeddableEditorBase Editor { get; set; }
+        public bool TabStop { get; set; } = true;
+
+        /// <summary>The column's editor; a text editor until another is set.</summary>
+        public EmbeddableEditorBase Editor
+        {
+            get => _editor ?? (_editor = new EditorWithText());
+            set => _editor = value;
+        }
+
+        private EmbeddableEditorBase _editor;
         public object EditorComponent { get; set; }
         public IComparer SortComparer { get; set; }
 
@@ -403,7 +415,7 @@ namespace Infragistics.Win.UltraWinGrid
         public int OriginY { get; set; }
         public int SpanX { get; set; }
         public int SpanY { get; set; }
-        public int WeightX { get; set; }
+        public float WeightX { get; set; }
         public int LabelSpan { get; set; }
         public LabelPosition LabelPosition { get; set; }
         public RowLayoutSizing AllowLabelSizing { get; set; }
@@ -430,10 +442,14 @@ namespace Infragistics.Win.UltraWinGrid
         public string Caption { get; set; }
     }
 
-    public class GroupsCollection
+    public class GroupsCollection : IEnumerable<UltraGridGroup>
     {
         private readonly List<UltraGridGroup> _groups = new List<UltraGridGroup>();
 
         public void AddRange(UltraGridGroup[] groups) => _groups.AddRange(groups);
+
+        public IEnumerator<UltraGridGroup> GetEnumerator() => _groups.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 }

@@ -153,6 +153,9 @@ namespace Infragistics.Win.UltraWinGrid
         public bool IsAddRow => false;
         public bool IsDataRow => true;
         public bool IsGroupByRow => false;
+
+        /// <summary>False: this grid has no data-scroll enumeration of rows.</summary>
+        public bool IsEnumeratedForDataScroll => false;
         public bool IsDeleted { get; internal set; }
         public bool IsExpanded => _expanded;
 
@@ -323,6 +326,15 @@ namespace Infragistics.Win.UltraWinGrid
         }
     }
 
+    /// <summary>A row heading a group of rows; this grid does not group rows, so none is made.</summary>
+    public class UltraGridGroupByRow : UltraGridRow
+    {
+        private UltraGridGroupByRow(UltraGridBase grid, UltraGridBand band, UltraGridRow parentRow)
+            : base(grid, band, parentRow, null)
+        {
+        }
+    }
+
     public class ChildBandsCollection : IEnumerable<UltraGridChildBand>
     {
         private readonly List<UltraGridChildBand> _items = new List<UltraGridChildBand>();
@@ -426,7 +438,7 @@ namespace Infragistics.Win.UltraWinGrid
             set => SetValue(value, false);
         }
 
-        /// <summary>The display text: the value list's text for the value, else the value's text.</summary>
+        /// <summary>The display text: the value list's text for the value, else the editor's data filter text, else the value's text.</summary>
         public string Text
         {
             get
@@ -438,13 +450,23 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 if ((ValueList ?? Column.ValueList) is ValueList list)
                 {
-                    ValueListItem item = list.ValueListItems.FirstOrDefault(i => Equals(i.DataValue, value));
+                    ValueListItem item = list.ValueListItems.FirstOrDefault(i => SameValue(i.DataValue, value));
                     if (item != null)
                     {
                         return item.DisplayText;
                     }
                 }
-                return value.ToString();
+                IEditorDataFilter filter = Column.Editor.DataFilter;
+                if (filter != null)
+                {
+                    var args = new EditorDataFilterConvertArgs(value, ConversionDirection.OwnerToEditor);
+                    object shown = filter.Convert(args);
+                    if (args.Handled)
+                    {
+                        return System.Convert.ToString(shown);
+                    }
+                }
+                return !string.IsNullOrEmpty(Column.Format) && value is IFormattable formattable ? formattable.ToString(Column.Format, null) : value.ToString();
             }
         }
 
@@ -457,10 +479,20 @@ namespace Infragistics.Win.UltraWinGrid
                 if (list is ValueList valueList)
                 {
                     object value = Value;
-                    valueList.SelectedItem = valueList.ValueListItems.FirstOrDefault(i => Equals(i.DataValue, value) || Equals(i.DisplayText, value as string));
+                    valueList.SelectedItem = valueList.ValueListItems.FirstOrDefault(i => SameValue(i.DataValue, value) || Equals(i.DisplayText, value as string));
                 }
                 return list;
             }
+        }
+
+        /// <summary>Equal values; an enum item also matches its number (a data table may hold an enum column's values as numbers).</summary>
+        internal static bool SameValue(object itemValue, object value)
+        {
+            if (Equals(itemValue, value))
+            {
+                return true;
+            }
+            return itemValue is Enum && value != null && value.GetType().IsPrimitive && System.Convert.ToInt64(itemValue) == System.Convert.ToInt64(value);
         }
 
         public void SetValue(object value, bool storeInUndo)

@@ -391,6 +391,62 @@ namespace Infragistics.Win.UltraWinGrid
             return true;
         }
 
+        /// <summary>Adds a new object to a band's list: the active row's child list for a child band.</summary>
+        internal UltraGridRow AddNew(UltraGridBand band)
+        {
+            UltraGridRow parentRow = _activeRow;
+            while (band.ParentBand != null && parentRow != null && parentRow.Band != band.ParentBand)
+            {
+                parentRow = parentRow.ParentRow;
+            }
+            RowsCollection rows = band.ParentBand == null ? Rows : parentRow?.ChildBands.FirstOrDefault(c => c.Band == band)?.Rows;
+            var e = new BeforeRowInsertEventArgs(band, band.ParentBand == null ? null : parentRow);
+            BeforeRowInsert?.Invoke(this, e);
+            if (e.Cancel || rows?.List == null)
+            {
+                return null;
+            }
+            object item;
+            _loading = true;
+            try
+            {
+                if (rows.List is UltraDataRowsCollection dataRows)
+                {
+                    item = dataRows.Add();
+                }
+                else if (rows.List is IBindingList bindingList)
+                {
+                    item = bindingList.AddNew();
+                    (item as IEditableObject)?.EndEdit();
+                }
+                else
+                {
+                    item = Activator.CreateInstance(ListBindingHelper.GetListItemType(rows.List));
+                    rows.List.Add(item);
+                }
+            }
+            finally
+            {
+                _loading = false;
+            }
+            Reload();
+            UltraGridRow row = rows.FirstOrDefault(r => r.ListObject == item || (r.ListObject as System.Data.DataRowView)?.Row == (item as System.Data.DataRowView)?.Row && item is System.Data.DataRowView);
+            if (row != null)
+            {
+                AfterRowInsert?.Invoke(this, new RowEventArgs(row));
+                List<UltraGridColumn> columns = band.VisibleColumns;
+                if (columns.Count > 0)
+                {
+                    SetActiveCell(row.Cells[columns[0]]);
+                }
+                else
+                {
+                    SetActiveRow(row);
+                }
+            }
+            return row;
+        }
+
         private bool MoveActiveCell(UltraGridAction action)
         {
             List<UltraGridRow> rows = DisplayedRows().ToList();
@@ -548,6 +604,10 @@ namespace Infragistics.Win.UltraWinGrid
                     }
                     combo.Value = cell.Text;
                     viewCell = combo;
+                }
+                else if (cell.Style == ColumnStyle.Button || cell.Column.Style == ColumnStyle.Button)
+                {
+                    viewCell = new DataGridViewButtonCell { Value = cell.Text };
                 }
                 else if (cell.Column.DataType == typeof(bool) || cell.Style == ColumnStyle.CheckBox || cell.Column.Style == ColumnStyle.CheckBox)
                 {
@@ -717,6 +777,18 @@ namespace Infragistics.Win.UltraWinGrid
             object shown = _view.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
             List<KeyValuePair<object, string>> items = ValueListItems(cell.ValueList ?? cell.Column.ValueList);
             object value = items?.FirstOrDefault(p => p.Value == shown as string).Key ?? shown;
+            IEditorDataFilter filter = items == null ? cell.Column.Editor.DataFilter : null;
+            if (filter != null && value is string)
+            {
+                var args = new EditorDataFilterConvertArgs(value, ConversionDirection.EditorToOwner);
+                object converted = filter.Convert(args);
+                if (args.Handled && !args.IsValid)
+                {
+                    RefreshView();
+                    return;
+                }
+                value = args.Handled ? converted : value;
+            }
             try
             {
                 cell.SetValue(value, false);
@@ -740,7 +812,7 @@ namespace Infragistics.Win.UltraWinGrid
         private void View_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
             UltraGridCell cell = CellAt(e.RowIndex, e.ColumnIndex);
-            if (cell != null && cell.Column.ButtonDisplayStyle == ButtonDisplayStyle.Always)
+            if (cell != null && (cell.Column.ButtonDisplayStyle == ButtonDisplayStyle.Always || _view.Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewButtonCell))
             {
                 ClickCellButton?.Invoke(this, new CellEventArgs(cell));
             }
@@ -774,26 +846,24 @@ namespace Infragistics.Win.UltraWinGrid
                 return;
             }
             UltraGridColumn column = columns[e.ColumnIndex];
-            var dropDown = new BeforeRowFilterDropDownEventArgs(column);
+            var values = new ValueList();
+            foreach (string text in column.Band.GetRowEnumerator(GridRowType.DataRow).Select(r => r.Cells[column].Text).Distinct().OrderBy(t => t))
+            {
+                values.ValueListItems.Add(text, text);
+            }
+            var dropDown = new BeforeRowFilterDropDownEventArgs(column, values);
             BeforeRowFilterDropDown?.Invoke(this, dropDown);
             if (dropDown.Cancel)
             {
                 return;
             }
             ColumnFilter filter = column.Band.ColumnFilters[column];
-            SupportDialogs.FilterUIProvider.ButtonToolClickEventHandler applied = null;
-            applied = (s, a) =>
+            provider.ShowMenu(filter, values, _view, _view.PointToClient(Cursor.Position), () => BeginInvoke((Action)(() =>
             {
-                provider.ButtonToolClick -= applied;
-                BeginInvoke((Action)(() =>
-                {
-                    BeforeRowFilterChanged?.Invoke(this, new BeforeRowFilterChangedEventArgs(filter));
-                    AfterRowFilterChanged?.Invoke(this, new AfterRowFilterChangedEventArgs(filter));
-                    RefreshView();
-                }));
-            };
-            provider.ButtonToolClick += applied;
-            provider.ShowMenu(filter, _view, _view.PointToClient(Cursor.Position));
+                BeforeRowFilterChanged?.Invoke(this, new BeforeRowFilterChangedEventArgs(filter));
+                AfterRowFilterChanged?.Invoke(this, new AfterRowFilterChangedEventArgs(filter));
+                RefreshView();
+            })));
         }
 
         private void View_CellMouseEnter(object sender, DataGridViewCellEventArgs e) => SetHoverElement(ElementAt(e.RowIndex, e.ColumnIndex));
@@ -811,7 +881,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        /// <summary>The cell element (child of its row element) at a view position, or the grid's element.</summary>
+        /// <summary>The text element of the cell (inside the cell's and the row's elements) at a view position, or the grid's element.</summary>
         internal UIElement ElementAt(int rowIndex, int columnIndex)
         {
             if (rowIndex < 0 || rowIndex >= _view.Rows.Count)
@@ -825,7 +895,8 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return rowElement;
             }
-            return new CellUIElement(rowElement, cell) { Rect = _view.GetCellDisplayRectangle(columnIndex, rowIndex, false) };
+            Rectangle rect = _view.GetCellDisplayRectangle(columnIndex, rowIndex, false);
+            return new EditorWithTextDisplayTextUIElement(new CellUIElement(rowElement, cell) { Rect = rect }) { Rect = rect };
         }
 
         internal UIElement ElementFromPoint(Point point)
@@ -872,7 +943,11 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int SelectedItemIndex { get; set; } = -1;
 
+        public int ItemCount => Rows.Count;
+
         public object GetValue(int index) => ValueOf(Rows[index]);
+
+        public string GetText(int index) => Convert.ToString(GetValue(index));
 
         internal object ValueOf(UltraGridRow row) => string.IsNullOrEmpty(ValueMember) ? row.ListObject : row.Cells[ValueMember].Value;
     }

@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinListView
 {
@@ -62,6 +63,7 @@ namespace Infragistics.Win.UltraWinListView
         public bool FullRowSelect { get; set; }
         public bool AllowColumnSizing { get; set; }
         public bool AllowColumnMoving { get; set; }
+        public bool AllowColumnSorting { get; set; }
         public bool SubItemColumnsVisibleByDefault { get; set; } = true;
         public Size ImageSize { get; set; }
         public Size ColumnHeaderImageSize { get; set; }
@@ -70,7 +72,8 @@ namespace Infragistics.Win.UltraWinListView
     public class ItemSettings
     {
         public DefaultableBoolean AllowEdit { get; set; }
-        public DefaultableBoolean HideSelection { get; set; }
+        public bool HideSelection { get; set; }
+        public Appearance ActiveAppearance { get; set; } = new Appearance();
         public SelectionType SelectionType { get; set; }
         public LassoSelectMode LassoSelectMode { get; set; }
     }
@@ -78,7 +81,31 @@ namespace Infragistics.Win.UltraWinListView
     public class UltraListViewMainColumn
     {
         public string Text { get; set; }
+        public Type DataType { get; set; }
+        public int Width { get; set; } = 200;
+        public int VisiblePositionInDetailsView { get; set; }
+        public DefaultableBoolean AllowMoving { get; set; }
+        public DefaultableBoolean AllowSizing { get; set; }
         public DefaultableBoolean AllowSorting { get; set; }
+    }
+
+    /// <summary>The element of an item, handed to draw filters as the ancestor of the item's image area.</summary>
+    public class UltraListViewItemUIElement : UIElement
+    {
+        internal UltraListViewItemUIElement(UltraListViewItem item)
+            : base(null, item)
+        {
+        }
+
+        public UltraListViewItem Item => (UltraListViewItem)Context;
+    }
+
+    public class UltraListViewIconicImageAreaUIElement : UIElement
+    {
+        internal UltraListViewIconicImageAreaUIElement(UIElement parent)
+            : base(parent)
+        {
+        }
     }
 
     public class UltraListViewSubItemColumn
@@ -155,6 +182,8 @@ namespace Infragistics.Win.UltraWinListView
         public UltraListViewItem this[int index] => _items[index];
         public UltraListViewItem this[string key] => _items.FirstOrDefault(i => i.Key == key);
 
+        public bool Exists(string key) => this[key] != null;
+
         public UltraListViewItem Add(string key, object value) => Add(new UltraListViewItem(value, null) { Key = key });
 
         public UltraListViewItem Add(UltraListViewItem item)
@@ -202,12 +231,19 @@ namespace Infragistics.Win.UltraWinListView
     public class UltraListView : Control, ISupportInitialize
     {
         private readonly ListView _view;
+        private readonly ImageList _smallImages = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
+        private readonly ImageList _largeImages = new ImageList { ColorDepth = ColorDepth.Depth32Bit, ImageSize = new Size(48, 48) };
+        private UltraListViewStyle _style;
+        private int _updateDepth;
         private bool _syncing;
 
         public UltraListView()
         {
             Items = new UltraListViewItemsCollection(this);
-            _view = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true, HideSelection = false };
+            _view = new ListView { Dock = DockStyle.Fill, View = System.Windows.Forms.View.Details, FullRowSelect = true, HideSelection = false, SmallImageList = _smallImages, LargeImageList = _largeImages };
+            _view.DrawItem += View_DrawItem;
+            _view.DrawSubItem += (s, e) => e.DrawDefault = true;
+            _view.DrawColumnHeader += (s, e) => e.DrawDefault = true;
             Controls.Add(_view);
             _view.SelectedIndexChanged += (s, e) =>
             {
@@ -217,6 +253,7 @@ namespace Infragistics.Win.UltraWinListView
                 }
                 SelectedItems.Clear();
                 SelectedItems.AddRange(_view.SelectedItems.Cast<ListViewItem>().Select(i => (UltraListViewItem)i.Tag));
+                _activeItem = (_view.FocusedItem ?? _view.SelectedItems.Cast<ListViewItem>().FirstOrDefault())?.Tag as UltraListViewItem ?? _activeItem;
                 ItemSelectionChanged?.Invoke(this, new ItemSelectionChangedEventArgs(SelectedItems.ToList()));
             };
             _view.ItemChecked += (s, e) =>
@@ -245,13 +282,65 @@ namespace Infragistics.Win.UltraWinListView
         public ListSettings ViewSettingsList { get; } = new ListSettings();
         public DetailsSettings ViewSettingsDetails { get; } = new DetailsSettings();
         public ItemSettings ItemSettings { get; } = new ItemSettings();
-        public UltraListViewStyle View { get; set; }
         public bool ShowGroups { get; set; }
-        public bool GroupHeadersVisible { get; set; }
+        public DefaultableBoolean GroupHeadersVisible { get; set; }
+        public bool AutoKeyboardSearch { get; set; } = true;
+        public UIElementBorderStyle BorderStyle { get; set; }
+        public ScrollBarLook ScrollBarLook { get; } = new ScrollBarLook();
+
+        /// <summary>The item with the focus; setting it shows it focused and in view.</summary>
+        public UltraListViewItem ActiveItem
+        {
+            get => _activeItem != null && Items.IndexOf(_activeItem) >= 0 ? _activeItem : null;
+            set
+            {
+                _activeItem = value;
+                RefreshView();
+            }
+        }
+
+        private UltraListViewItem _activeItem;
+
+        /// <summary>Draws the image area of the items in the iconic views through the filter.</summary>
+        public IUIElementDrawFilter DrawFilter
+        {
+            get => _drawFilter;
+            set
+            {
+                _drawFilter = value;
+                _view.OwnerDraw = value != null;
+                _view.Invalidate();
+            }
+        }
+
+        private IUIElementDrawFilter _drawFilter;
+
+        public UltraListViewStyle View
+        {
+            get => _style;
+            set
+            {
+                if (_style != value)
+                {
+                    _style = value;
+                    RefreshView();
+                    ViewChanged?.Invoke(this, EventArgs.Empty);
+                }
+            }
+        }
 
         public event ItemSelectionChangedEventHandler ItemSelectionChanged;
         public event ItemCheckStateChangedEventHandler ItemCheckStateChanged;
         public event ItemDoubleClickEventHandler ItemDoubleClick;
+        public event EventHandler ViewChanged;
+
+        public void BeginUpdate() => _updateDepth++;
+
+        public void EndUpdate()
+        {
+            _updateDepth = Math.Max(0, _updateDepth - 1);
+            RefreshView();
+        }
 
         void ISupportInitialize.BeginInit()
         {
@@ -271,6 +360,7 @@ namespace Infragistics.Win.UltraWinListView
                 SelectedItems.Clear();
             }
             SelectedItems.Add(item);
+            _activeItem = item;
             RefreshView();
             ItemSelectionChanged?.Invoke(this, new ItemSelectionChangedEventArgs(SelectedItems.ToList()));
             return true;
@@ -282,30 +372,74 @@ namespace Infragistics.Win.UltraWinListView
             base.Refresh();
         }
 
-        /// <summary>Shows the items: the main column, then one column per sub-item column.</summary>
+        /// <summary>Shows the items in the view style: the main column, then one column per sub-item column.</summary>
         internal void RefreshView()
         {
+            if (_updateDepth > 0)
+            {
+                return;
+            }
             _syncing = true;
             _view.BeginUpdate();
             _view.Columns.Clear();
             _view.Items.Clear();
+            _smallImages.Images.Clear();
+            _largeImages.Images.Clear();
+            _view.View = _style == UltraListViewStyle.Details ? System.Windows.Forms.View.Details
+                : _style == UltraListViewStyle.List ? System.Windows.Forms.View.List
+                : _style == UltraListViewStyle.Icons ? System.Windows.Forms.View.SmallIcon
+                : _style == UltraListViewStyle.Tiles ? System.Windows.Forms.View.Tile : System.Windows.Forms.View.LargeIcon;
             _view.CheckBoxes = ViewSettingsList.CheckBoxStyle == CheckBoxStyle.CheckBox;
-            _view.Columns.Add(MainColumn.Text ?? string.Empty, 200);
-            foreach (UltraListViewSubItemColumn column in SubItemColumns.OrderBy(c => c.VisiblePositionInDetailsView))
+            _view.HideSelection = ItemSettings.HideSelection;
+            _view.MultiSelect = ItemSettings.SelectionType != SelectionType.Single;
+            List<UltraListViewSubItemColumn> columns = SubItemColumns.OrderBy(c => c.VisiblePositionInDetailsView).ToList();
+            _view.Columns.Add(MainColumn.Text ?? string.Empty, MainColumn.Width);
+            foreach (UltraListViewSubItemColumn column in columns)
             {
                 _view.Columns.Add(column.Text ?? column.Key, 100);
             }
             foreach (UltraListViewItem item in Items)
             {
-                var viewItem = new ListViewItem(item.Text) { Tag = item, Checked = item.CheckState == CheckState.Checked, Selected = SelectedItems.Contains(item) };
-                foreach (UltraListViewSubItemColumn column in SubItemColumns.OrderBy(c => c.VisiblePositionInDetailsView))
+                var viewItem = new ListViewItem(item.Text) { Tag = item, Checked = item.CheckState == CheckState.Checked, Selected = SelectedItems.Contains(item), Focused = item == _activeItem };
+                if (item.Appearance.Image is Image image)
+                {
+                    _smallImages.Images.Add(image);
+                    _largeImages.Images.Add(image);
+                    viewItem.ImageIndex = _smallImages.Images.Count - 1;
+                }
+                foreach (UltraListViewSubItemColumn column in columns)
                 {
                     viewItem.SubItems.Add(Convert.ToString(item.SubItems[column.Key].Value));
                 }
                 _view.Items.Add(viewItem);
             }
             _view.EndUpdate();
+            _view.Items.Cast<ListViewItem>().FirstOrDefault(i => i.Tag == _activeItem)?.EnsureVisible();
             _syncing = false;
+        }
+
+        /// <summary>In the iconic views the draw filter may draw an item's image area; the item's text is drawn below it.</summary>
+        private void View_DrawItem(object sender, DrawListViewItemEventArgs e)
+        {
+            if (_drawFilter == null || _view.View == System.Windows.Forms.View.Details || !(e.Item.Tag is UltraListViewItem item))
+            {
+                e.DrawDefault = true;
+                return;
+            }
+            var imageArea = new UltraListViewIconicImageAreaUIElement(new UltraListViewItemUIElement(item)) { Rect = e.Item.GetBounds(ItemBoundsPortion.Icon) };
+            var drawParams = new UIElementDrawParams(imageArea, e.Graphics);
+            DrawPhase phases = _drawFilter.GetPhasesToFilter(ref drawParams);
+            if ((phases & DrawPhase.BeforeDrawChildElements) == 0 || !_drawFilter.DrawElement(DrawPhase.BeforeDrawChildElements, ref drawParams))
+            {
+                e.DrawDefault = true;
+                return;
+            }
+            Rectangle label = e.Item.GetBounds(ItemBoundsPortion.Label);
+            if (e.Item.Selected)
+            {
+                e.Graphics.FillRectangle(SystemBrushes.Highlight, label);
+            }
+            TextRenderer.DrawText(e.Graphics, e.Item.Text, Font, label, e.Item.Selected ? SystemColors.HighlightText : ForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.WordBreak);
         }
     }
 }

@@ -94,17 +94,32 @@ namespace Infragistics.Win.SupportDialogs.FilterUIProvider
         public event AfterMenuPopulateEventHandler AfterMenuPopulate;
         public event ButtonToolClickEventHandler ButtonToolClick;
 
-        /// <summary>Called by the grid when a column's filter button is pressed.</summary>
-        internal void ShowMenu(ColumnFilter columnFilter, Control owner, Point location)
+        /// <summary>Called by the grid when a column's filter button is pressed; <paramref name="applied"/> runs after a pick.</summary>
+        internal void ShowMenu(ColumnFilter columnFilter, ValueList values, Control owner, Point location, Action applied)
         {
             List<FilterTool> tools = new List<FilterTool> { new FilterButtonTool("Clear Filter", "Clear Filter"), new FilterTreeTool() };
             AfterMenuPopulate?.Invoke(this, new AfterMenuPopulateEventArgs(columnFilter, tools));
             ContextMenuStrip menu = new ContextMenuStrip();
-            AddTools(menu.Items, tools, columnFilter);
+            AddTools(menu.Items, tools, columnFilter, values, applied);
             menu.Show(owner, location);
         }
 
-        private void AddTools(ToolStripItemCollection items, List<FilterTool> tools, ColumnFilter columnFilter)
+        /// <summary>The "(Values)" tool lists the values; picking one filters the column to it.</summary>
+        private static void AddValues(ToolStripMenuItem item, ColumnFilter columnFilter, ValueList values, Action applied)
+        {
+            foreach (ValueListItem value in values.ValueListItems)
+            {
+                ValueListItem picked = value;
+                item.DropDownItems.Add(value.DisplayText, null, (s, e) =>
+                {
+                    columnFilter.ClearFilterConditions();
+                    columnFilter.FilterConditions.Add(FilterComparisionOperator.Equals, picked.DataValue);
+                    applied();
+                });
+            }
+        }
+
+        private void AddTools(ToolStripItemCollection items, List<FilterTool> tools, ColumnFilter columnFilter, ValueList values, Action applied)
         {
             foreach (FilterTool tool in tools)
             {
@@ -116,11 +131,24 @@ namespace Infragistics.Win.SupportDialogs.FilterUIProvider
                 ToolStripMenuItem item = new ToolStripMenuItem(tool.Caption) { Checked = tool.Checked };
                 if (tool is FilterMenuTool menuTool)
                 {
-                    AddTools(item.DropDownItems, menuTool.Tools, columnFilter);
+                    AddTools(item.DropDownItems, menuTool.Tools, columnFilter, values, applied);
+                }
+                else if (tool is FilterTreeTool)
+                {
+                    AddValues(item, columnFilter, values, applied);
                 }
                 else
                 {
-                    item.Click += (s, e) => ButtonToolClick?.Invoke(this, new ButtonToolClickEventArgs(columnFilter, clicked));
+                    item.Click += (s, e) =>
+                    {
+                        var args = new ButtonToolClickEventArgs(columnFilter, clicked);
+                        ButtonToolClick?.Invoke(this, args);
+                        if (!args.Handled && clicked.Id == "Clear Filter")
+                        {
+                            columnFilter.ClearFilterConditions();
+                        }
+                        applied();
+                    };
                 }
                 items.Add(item);
             }

@@ -8,8 +8,8 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinTabs
 {
-    public enum TabCloseButtonLocation { None, Tabs, HeaderArea }
-    public enum TabOrientation { Default, LeftTop, TopLeft, BottomLeft }
+    public enum TabCloseButtonLocation { None, Tabs }
+    public enum TabOrientation { Default, LeftTop }
     public enum TabStyle { Default, Office2007Ribbon }
 }
 
@@ -59,6 +59,23 @@ namespace Infragistics.Win.UltraWinTabControl
         public DefaultableBoolean AllowClosing { get; set; }
         public UltraTabPageControl TabPage { get; set; }
         public int Index => Owner?.Tabs.IndexOf(this) ?? -1;
+
+        /// <summary>A hidden tab has no button in the strip.</summary>
+        public bool Visible { get => _visible; set { _visible = value; Owner?.BuildHeader(); } }
+
+        private bool _visible = true;
+
+        public bool Selected
+        {
+            get => Owner?.SelectedTab == this;
+            set
+            {
+                if (value && Owner != null)
+                {
+                    Owner.SelectedTab = this;
+                }
+            }
+        }
     }
 
     public class UltraTabPageControl : Panel
@@ -181,7 +198,7 @@ namespace Infragistics.Win.UltraWinTabControl
         internal void BuildHeader()
         {
             _header.Items.Clear();
-            foreach (UltraTab tab in Tabs)
+            foreach (UltraTab tab in Tabs.Where(t => t.Visible))
             {
                 UltraTab shown = tab;
                 _header.Items.Add(new ToolStripButton(tab.Text ?? tab.Key, null, (s, e) => SelectedTab = shown) { Checked = tab == _selectedTab });

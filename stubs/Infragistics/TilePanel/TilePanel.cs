@@ -9,10 +9,10 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {
-    public enum LargeTilePosition { Default, First, Left, Top, Right, Bottom }
+    public enum LargeTilePosition { Default, First, Left }
     public enum TileHeaderPosition { Auto, Top, Bottom }
     public enum TileOrientation { Default, Horizontal, Vertical }
-    public enum TileState { Normal, Large, Minimized }
+    public enum TileState { Normal, Large }
 
     public class TileStateChangingEventArgs : CancelEventArgs
     {

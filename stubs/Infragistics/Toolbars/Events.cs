@@ -4,15 +4,15 @@ using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
-    public enum DockedPosition { Top, Bottom, Left, Right, Floating }
-    public enum DropDownArrowStyle { Default, None, Segmented, SeparateDropDown, Standard }
-    public enum FileMenuStyle { Default, ApplicationMenu, ApplicationMenu2010 }
+    public enum DockedPosition { Top, Bottom, Left, Right }
+    public enum DropDownArrowStyle { Default, None, Segmented, SeparateDropDown }
+    public enum FileMenuStyle { Default, ApplicationMenu2010 }
     public enum GrabHandleStyle { Default, Hidden, NoGrabHandle, None, NotPresent, Standard }
     public enum MiniToolbarAutoShow { Never, AboveOnSelection }
     public enum RibbonGroupLayoutAlignment { Default, Horizontal, Vertical }
-    public enum RibbonToolSize { Default, ImageOnly, Normal, Large }
+    public enum RibbonToolSize { Default, ImageOnly, Large }
     public enum RuntimeCustomizationOptions { Default, None }
-    public enum StateButtonMenuDisplayStyle { Default, DisplayCheckmark, DisplayToolImage }
+    public enum StateButtonMenuDisplayStyle { Default, DisplayToolImage }
     public enum ToolbarStyle { Default, Office2003, Office2007, WindowsXP }
     public enum ToolDisplayStyle { Default, ImageAndText, ImageOnlyOnToolbars, TextOnlyAlways, TextOnlyInMenus }
 

@@ -57,7 +57,7 @@ namespace Infragistics.Win.UltraWinToolbars
         public DefaultableBoolean Visible { get => _visible; set { _visible = value; _tool.SharedPropsInternal.OnChanged(); } }
         public bool IsFirstInGroup { get; set; }
         public RibbonToolSize PreferredSizeOnRibbon { get; set; }
-        public int ButtonGroup { get; set; }
+        public string ButtonGroup { get; set; }
         public int Width { get; set; }
     }
 
@@ -563,12 +563,24 @@ namespace Infragistics.Win.UltraWinToolbars
 
     public class ListToolItem
     {
-        public ListToolItem(string text)
+        internal ListToolItem(string key, string text)
         {
+            Key = key;
             Text = text;
         }
 
+        public string Key { get; }
         public string Text { get; set; }
+    }
+
+    public class ListToolItemsCollection : List<ListToolItem>
+    {
+        public ListToolItem Add(string key, string text)
+        {
+            var item = new ListToolItem(key, text);
+            Add(item);
+            return item;
+        }
     }
 
     public class ListTool : ToolBase
@@ -578,7 +590,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
         }
 
-        public List<ListToolItem> ListToolItems { get; } = new List<ListToolItem>();
+        public ListToolItemsCollection ListToolItems { get; } = new ListToolItemsCollection();
         public string MoreItemsText { get; set; } = "More...";
 
         internal override ToolStripItem CreateItem()
@@ -612,7 +624,18 @@ namespace Infragistics.Win.UltraWinToolbars
         public bool AllowAllUp { get; set; } = true;
 
         /// <summary>The manager's state buttons of this set.</summary>
-        public List<StateButtonTool> Tools => Manager == null ? new List<StateButtonTool>() : Manager.Tools.OfType<StateButtonTool>().Where(t => t.OptionSetKey == Key).ToList();
+        public KeyedList<StateButtonTool> Tools
+        {
+            get
+            {
+                var tools = new KeyedList<StateButtonTool>(t => t.Key, null);
+                foreach (StateButtonTool tool in Manager?.Tools.OfType<StateButtonTool>().Where(t => t.OptionSetKey == Key) ?? Enumerable.Empty<StateButtonTool>())
+                {
+                    tools.Add(tool);
+                }
+                return tools;
+            }
+        }
 
         public StateButtonTool SelectedTool
         {
@@ -652,6 +675,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             item.Manager = _manager;
             base.InsertItem(index, item);
+        }
+
+        public OptionSet Add(bool allowAllUp, string key)
+        {
+            var set = new OptionSet(key) { AllowAllUp = allowAllUp };
+            Add(set);
+            return set;
         }
 
         internal OptionSet Find(string key)

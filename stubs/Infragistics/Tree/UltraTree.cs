@@ -101,7 +101,12 @@ namespace Infragistics.Win.UltraWinTree
                 AfterLabelEdit?.Invoke(this, new NodeEventArgs((UltraTreeNode)e.Node.Tag));
             };
             _view.MouseDown += (s, e) => OnMouseDown(e);
-            _view.MouseMove += (s, e) => OnMouseMove(e);
+            _view.MouseMove += (s, e) =>
+            {
+                SetElementEntered(_view.GetNodeAt(e.Location)?.Tag as UltraTreeNode);
+                OnMouseMove(e);
+            };
+            _view.MouseLeave += (s, e) => SetElementEntered(null);
             _view.DoubleClick += (s, e) => OnDoubleClick(e);
             _view.DragOver += (s, e) => OnDragOver(e);
             _view.DragDrop += (s, e) => OnDragDrop(e);
@@ -118,7 +123,14 @@ namespace Infragistics.Win.UltraWinTree
         public Color NodeConnectorColor { get; set; }
         public NodeConnectorStyle NodeConnectorStyle { get; set; }
         public ScrollBarLook ScrollBarLook { get; set; }
-        public UIElement UIElement { get; }
+        public ScrollBounds ScrollBounds { get; set; }
+        public UltraTreeUIElement UIElement { get; } = new UltraTreeUIElement();
+
+        public bool HideSelection
+        {
+            get => _view.HideSelection;
+            set => _view.HideSelection = value;
+        }
 
         public bool ShowRootLines
         {
@@ -136,6 +148,8 @@ namespace Infragistics.Win.UltraWinTree
         public event AfterNodeChangedEventHandler AfterLabelEdit;
         public event AfterNodeSelectEventHandler AfterSelect;
         public event BeforeNodeChangedEventHandler BeforeLabelEdit;
+        public event UIElementEventHandler MouseEnterElement;
+        public event UIElementEventHandler MouseLeaveElement;
 
         void ISupportInitialize.BeginInit()
         {
@@ -150,6 +164,29 @@ namespace Infragistics.Win.UltraWinTree
         public void EndUpdate() => _view.EndUpdate();
 
         public UltraTreeNode GetNodeFromPoint(Point point) => _view.GetNodeAt(point)?.Tag as UltraTreeNode;
+
+        public UltraTreeNode GetNodeFromPoint(int x, int y) => GetNodeFromPoint(new Point(x, y));
+
+        public void ExpandAll() => _view.ExpandAll();
+
+        /// <summary>The mouse moved onto another node's text (or off the nodes): raises leave, then enter.</summary>
+        private void SetElementEntered(UltraTreeNode node)
+        {
+            UIElement last = UIElement.LastElementEntered;
+            if (last?.Context == node)
+            {
+                return;
+            }
+            UIElement.LastElementEntered = node == null ? null : new NodeTextUIElement(UIElement, node) { Rect = node.ViewNode.Bounds };
+            if (last != null)
+            {
+                MouseLeaveElement?.Invoke(this, new UIElementEventArgs(last));
+            }
+            if (UIElement.LastElementEntered != null)
+            {
+                MouseEnterElement?.Invoke(this, new UIElementEventArgs(UIElement.LastElementEntered));
+            }
+        }
 
         public DragDropEffects DoDragDrop(UltraTreeNode node, DragDropEffects effects) => _view.DoDragDrop(node, effects);
 
@@ -196,6 +233,25 @@ namespace Infragistics.Win.UltraWinTree
                 SelectedNodes.Add(node);
                 AfterSelect?.Invoke(this, new SelectEventArgs(SelectedNodes.ToList()));
             }
+        }
+    }
+
+    public class UltraTreeUIElement : UIElement
+    {
+        internal UltraTreeUIElement()
+            : base(null)
+        {
+        }
+
+        /// <summary>The node text element the mouse is over, or null.</summary>
+        public UIElement LastElementEntered { get; internal set; }
+    }
+
+    public class NodeTextUIElement : UIElement
+    {
+        internal NodeTextUIElement(UIElement parent, UltraTreeNode node)
+            : base(parent, node)
+        {
         }
     }
 
@@ -280,6 +336,8 @@ namespace Infragistics.Win.UltraWinTree
 
         public void Remove() => ViewNode.Remove();
 
+        public void ExpandAll() => ViewNode.ExpandAll();
+
         public UltraTreeNode GetSibling(NodePosition position) => (position == NodePosition.Next ? ViewNode.NextNode : ViewNode.PrevNode)?.Tag as UltraTreeNode;
     }
 
@@ -303,6 +361,8 @@ namespace Infragistics.Win.UltraWinTree
         }
 
         public UltraTreeNode Add(string key, string text) => Add(new UltraTreeNode(key, text));
+
+        public UltraTreeNode Add(string key) => Add(key, key);
 
         public void AddRange(UltraTreeNode[] nodes)
         {

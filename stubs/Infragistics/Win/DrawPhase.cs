@@ -2,5 +2,5 @@
 namespace Infragistics.Win
 {
     [System.Flags]
-    public enum DrawPhase { None = 0, BeforeDrawElement = 1, BeforeDrawChildElements = 2, AfterDrawElement = 4 }
+    public enum DrawPhase { None = 0, BeforeDrawChildElements = 2, AfterDrawElement = 4 }
 }

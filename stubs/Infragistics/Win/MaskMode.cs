@@ -1,5 +1,5 @@
 // Stand-in for the control suite's masked edit MaskMode enum (outside code not available here).
 namespace Infragistics.Win.UltraWinMaskedEdit
 {
-    public enum MaskMode { Raw, IncludeLiterals, IncludePromptChars, IncludeBoth }
+    public enum MaskMode { Raw, IncludeLiterals, IncludeBoth }
 }

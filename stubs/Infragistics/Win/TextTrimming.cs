@@ -1,5 +1,5 @@
 // Stand-in for the control suite's core type (outside code not available here): TextTrimming enum.
 namespace Infragistics.Win
 {
-    public enum TextTrimming { Default, None, Character, Word, EllipsisCharacter, EllipsisWord, EllipsisPath }
+    public enum TextTrimming { Default, EllipsisCharacter }
 }

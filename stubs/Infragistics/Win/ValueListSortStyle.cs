@@ -1,5 +1,5 @@
 // Stand-in for the control suite's core type (outside code not available here): ValueListSortStyle enum.
 namespace Infragistics.Win
 {
-    public enum ValueListSortStyle { None, Ascending, Descending }
+    public enum ValueListSortStyle { None, Ascending }
 }
