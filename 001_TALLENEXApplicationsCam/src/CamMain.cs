@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using TALLENEX.Shared.Utility.Collections;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Geometry;
-using TALLENEX.Applications.Cam.Machine;
 using Infragistics.Win.Printing;
 using System.ComponentModel;
 using TALLENEX.Applications.Cam.Controls;

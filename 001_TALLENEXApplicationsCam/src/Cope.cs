@@ -317,7 +317,7 @@ namespace TALLENEX.Applications.Cam
                     {
                         foreach ( var face in AllFaces )
                         {
-                            copeParams.IntersectionData[face] = copeParams.GatherInternalPlateIntersectionData( face, InternalPlateIntersection.TypeMask.Intersect | InternalPlateIntersection.TypeMask.Touch );
+                            copeParams.IntersectionData[face] = copeParams.GatherInternalPlateIntersectionData( face, InternalPlateIntersection.TypeMask.Origins | InternalPlateIntersection.TypeMask.Bevels );
                         }
                     }
                 }

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 namespace TALLENEX.Applications.Cam
 {
     using Controls;
-    using Windows;
 
     /// <summary>
     /// Provides the Cope Edit dialog to end users.

@@ -1,12 +1,5 @@
 using System;
 using System.Collections.Generic;
-using TALLENEX.Geometry;
-using TALLENEX.Geometry.TwoD;
-using TALLENEX.Geometry.ThreeD;
-using TALLENEX.Geometry.DrawingExtensions;
-using StruCad.Interface.Cam;
-using StruCad.Interface.Dstv;
-using StruCad.Interface;
 
 namespace TALLENEX.Applications.Cam
 {

@@ -149,7 +149,7 @@ namespace TALLENEX.Applications.Cam
             BuildFicepLibrary();
             BuildNotchSquareCentreLibrary();
             BuildNotchSquareCentreRatholeLibrary();
-            BuildHadFabLibrary();
+            BuildGalvoLinLibrary(); // the built library of the IDFicepHFL patterns
             BuildBevelledDoubleChamferLibrary();
             BuildNotchSquareCornerLibrary();
             BuildNotchSquareCornerRatholeLibrary();
@@ -633,7 +633,7 @@ namespace TALLENEX.Applications.Cam
             return (changed);
         }
 
-        private void DelegateSet_Bevel(CopeVariable var, int bevelIndex, string bevelAngleVariableName, string bevelDepthVariableName, string innerPlateHeightTopName, string innerPlateHeightMidName, string innerPlateHeightBotName, string innerPlateWidthTopName, string innerPlateWidthBotName)
+        private void DelegateSet_Bevel(CopeVariable var, int bevelIndex, string bevelAngleVariableName, string bevelDepthVariableName, string innerPlateHeightTopName = null, string innerPlateHeightMidName = null, string innerPlateHeightBotName = null, string innerPlateWidthTopName = null, string innerPlateWidthBotName = null)
         {
             if (var.NameIs(bevelAngleVariableName) || var.NameIs(bevelDepthVariableName))
             {

@@ -4,13 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using TALLENEX.Shared.Controls;
-using TALLENEX.Shared.DRX;
-using TALLENEX.Shared.Dstv.Functions;
-using TALLENEX.Shared.Dstv.Shapes;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Graphics3D;
-using TALLENEX.Shared.Imports.Profiles.Dstv;
-using TALLENEX.Shared.PrimaryData;
 using TALLENEX.Shared.Utility;
 
 using Infragistics.Win.UltraWinTabControl;

@@ -14,6 +14,7 @@ namespace TALLENEX.Applications.Cam
         #region FIELDS
 
         #region Private Fields
+#if CAM_REPEATED_MEMBERS // repeats of the fields of CopeLibrary.cs: that copy is built
         private EdgePattern mEdgeLineVerticalDown;
         private EdgePattern mEdgeLineSkewLeft;
         private EdgePattern mEdgeLineSkewRight;
@@ -53,11 +54,13 @@ namespace TALLENEX.Applications.Cam
         private DSTVShapeType mProfilesU;
         private DSTVShapeType mProfilesL;
         private DSTVShapeType mProfilesUL;
+#endif
         #endregion
         #endregion
 
         #region PROPERTIES
         #region Static Public Properties
+#if CAM_REPEATED_MEMBERS // repeats of CopeLibrary.4.cs (IDs), CopeLibrary.7.cs (NotchComponent*) and CopeLibrary.10.cs (SpanVariableNames): those copies are built
         // SHARED
         public static string[] SpanVariableNames = new[]
                                                        {
@@ -172,6 +175,7 @@ namespace TALLENEX.Applications.Cam
             get { return "Notch_H"; }
         }
 
+#endif
         // T
         public static String IDNotchChamferedWebFrontTop_T
         {

@@ -28,7 +28,7 @@ namespace TALLENEX.Applications.Cam
             // This pattern matches only when the edge crosses both web faces of an inner plate;
             // the bottom-notch variant below uses the opposite test, so exactly one of the pair
             // applies to a given edge.
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, CopeSpan.Unknown });
             AddChamferedNotch(0);
 
             // Plain CornerNotchChamfered, not the full-depth flag, and no flange profiles are
@@ -37,7 +37,7 @@ namespace TALLENEX.Applications.Cam
             mBuildCopePattern.AddProfilePattern(mNotchChamferedWFBotProfileCutThrough);
             mBuildCopePattern.AddProfilePattern(mNotchChamferedWRTopProfileCutThrough);
             mBuildCopePattern.AddEdgeComponents(new string[]{ mNotchChamferedWFBotComponents.Width, mNotchChamferedWFBotComponents.Depth});
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate, new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate, new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, CopeSpan.Unknown });
             AddChamferedNotch(0);
 
             // Flange-axis variants pair a bottom-flange profile with the opposite top-flange
@@ -48,7 +48,7 @@ namespace TALLENEX.Applications.Cam
             mBuildCopePattern.AddProfilePattern(mNotchChamferedBFTopProfileCutThrough);
             mBuildCopePattern.AddProfilePattern(mNotchChamferedTFBotProfileCutThrough);
             mBuildCopePattern.AddEdgeComponents(new string[] { mNotchChamferedBFTopComponents.Width, mNotchChamferedBFTopComponents.Depth });
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.Unknown });
 
             // These two full-depth flange variants pass 0.5 to AddChamferedNotch where every other
             // T and M pattern passes 0.
@@ -60,7 +60,7 @@ namespace TALLENEX.Applications.Cam
             mBuildCopePattern.AddProfilePattern(mNotchChamferedBFBotProfileCutThrough);
             mBuildCopePattern.AddProfilePattern(mNotchChamferedTFTopProfileCutThrough);
             mBuildCopePattern.AddEdgeComponents(new string[] { mNotchChamferedBFBotComponents.Width, mNotchChamferedBFBotComponents.Depth });
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.Unknown });
 
             AddChamferedNotch(0.5);
 
@@ -69,7 +69,7 @@ namespace TALLENEX.Applications.Cam
             mBuildCopePattern.AddProfilePattern(mNotchChamferedBFTopProfileCutThrough);
             mBuildCopePattern.AddProfilePattern(mNotchChamferedTFBotProfileCutThrough);
             mBuildCopePattern.AddEdgeComponents(new string[] { mNotchChamferedBFTopComponents.Width, mNotchChamferedBFTopComponents.Depth });
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.Unknown });
             // The flange-only variants register just the two cut-through profiles and no full-span
             // web lines, and they match only when the edge meets no inner plate face.
             AddChamferedNotch(0);
@@ -78,7 +78,7 @@ namespace TALLENEX.Applications.Cam
             mBuildCopePattern.AddProfilePattern(mNotchChamferedBFBotProfileCutThrough);
             mBuildCopePattern.AddProfilePattern(mNotchChamferedTFTopProfileCutThrough);
             mBuildCopePattern.AddEdgeComponents(new string[] { mNotchChamferedBFBotComponents.Width, mNotchChamferedBFBotComponents.Depth });
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.Unknown });
             AddChamferedNotch(0);
         }
 
@@ -95,7 +95,7 @@ namespace TALLENEX.Applications.Cam
             mBuildCopePattern.AddProfilePattern(mNotchChamferedBFTopProfileCutThrough);
             mBuildCopePattern.AddProfilePattern(mNotchChamferedTFBotProfileCutThrough);
             mBuildCopePattern.AddEdgeComponents(new string[] { mNotchChamferedBFTopComponents.Width, mNotchChamferedBFTopComponents.Depth });
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.Unknown });
             AddChamferedNotch(0);
 
             mBuildCopePattern = new CopePattern(IDNotchChamferedBotFlangeBot_Full_M, CutTypeFlags.CornerNotchChamferedFullDepth, mProfilesM, mSidesLeftRight, mCopingAxisFlanges, CopePattern.Flags.None);
@@ -103,7 +103,7 @@ namespace TALLENEX.Applications.Cam
             mBuildCopePattern.AddProfilePattern(mNotchChamferedBFBotProfileCutThrough);
             mBuildCopePattern.AddProfilePattern(mNotchChamferedTFTopProfileCutThrough);
             mBuildCopePattern.AddEdgeComponents(new string[] { mNotchChamferedBFBotComponents.Width, mNotchChamferedBFBotComponents.Depth });
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, CopeSpan.Unknown });
             AddChamferedNotch(0);
 
             mBuildCopePattern = new CopePattern(IDNotchChamferedWebFrontTop_Full_M, CutTypeFlags.CornerNotchChamferedFullDepth, mProfilesM, mSidesLeftRight, mCopingAxisWeb, CopePattern.Flags.None);
@@ -111,7 +111,7 @@ namespace TALLENEX.Applications.Cam
             mBuildCopePattern.AddProfilePattern(mNotchChamferedWFTopProfileCutThrough);
             mBuildCopePattern.AddProfilePattern(mNotchChamferedWRBotProfileCutThrough);
             mBuildCopePattern.AddEdgeComponents(new string[]{ mNotchChamferedWFTopComponents.Width, mNotchChamferedWFTopComponents.Depth});
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, CopeSpan.Unknown });
             AddChamferedNotch(0);
 
             mBuildCopePattern = new CopePattern(IDNotchChamferedWebFrontBot_Full_M, CutTypeFlags.CornerNotchChamferedFullDepth, mProfilesM, mSidesLeftRight, mCopingAxisWeb, CopePattern.Flags.None);
@@ -119,7 +119,7 @@ namespace TALLENEX.Applications.Cam
             mBuildCopePattern.AddProfilePattern(mNotchChamferedWFBotProfileCutThrough);
             mBuildCopePattern.AddProfilePattern(mNotchChamferedWRTopProfileCutThrough);
             mBuildCopePattern.AddEdgeComponents(new string[]{ mNotchChamferedWFBotComponents.Width, mNotchChamferedWFBotComponents.Depth});
-            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, CopeSpan.None });
+            mBuildCopePattern.AddDelegateMatch(DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, CopeSpan.Unknown });
             AddChamferedNotch(0);
 
         }

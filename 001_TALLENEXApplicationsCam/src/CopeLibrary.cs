@@ -392,15 +392,15 @@ namespace TALLENEX.Applications.Cam
         /// CopeSide is combined with bitwise OR, so this one value stands for all four sides: BF,
         /// TF, WF and WR. A side can be tested against it with a mask.
         /// </summary>
-        CopeSide mSidesAll = CopeSide.BF | CopeSide.TF | CopeSide.WF | CopeSide.WR;
+        CopeSide mSidesAll = CopeSide.Left | CopeSide.Right | CopeSide.Top | CopeSide.Bot;
 
         /// <summary>
         /// BF and TF are grouped here as the left/right sides, while WF and WR below form the
         /// top/bottom pair. Patterns that only apply to one pair should use these masks rather than
         /// mSidesAll.
         /// </summary>
-        CopeSide mSidesLeftRight = CopeSide.BF | CopeSide.TF;
-        CopeSide mSidesTopBot = CopeSide.WR | CopeSide.WF;
+        CopeSide mSidesLeftRight = CopeSide.Left | CopeSide.Right;
+        CopeSide mSidesTopBot = CopeSide.Top | CopeSide.Bot;
 
         /// <summary>
         /// These are bitwise sets of DSTV shape types. Each set lists the section shapes a pattern

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using TALLENEX.Shared.Geometry;
 
-using TALLENEX.Applications.Cam.StruCam;
 using TALLENEX.Applications.Cam.Geometry;
 
 namespace TALLENEX.Applications.Cam

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using TALLENEX.Shared.Utility;
-using TALLENEX.Shared.CoordinateSystems;
-using TALLENEX.Shared.Curves.Simple;
-using TALLENEX.Shared.Curves.Complex;
 using TALLENEX.Shared.Const;
 
 namespace TALLENEX.Applications.Cam

@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using TALLENEX.Shared.Utility;
-using TALLENEX.Shared.CoordinateSystems;
 using TALLENEX.Shared.Geometry;
-using TALLENEX.Shared.Utility.Drawing;
 using TALLENEX.Shared.StruCad;
-using TALLENEX.Shared.Curves.Simple;
-using TALLENEX.Shared.Curves.Complex;
 using TALLENEX.Shared.Const;
 
 namespace TALLENEX.Applications.Cam

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using TALLENEX.Applications.Cam.Entities;
 using TALLENEX.Shared.Geometry;
-using StruCad.Interface;
 using Vector2 = TALLENEX.Shared.Geometry.Vector2;
 
 namespace TALLENEX.Applications.Cam

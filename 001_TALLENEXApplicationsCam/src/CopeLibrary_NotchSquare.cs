@@ -1,17 +1,7 @@
-extern alias Dstv;
 using System.Collections.Generic;
 using System;
-using DstvCopePattern = Dstv::TALLENEX.Imports.CamDstv.CopePattern;
-using Dstv::TALLENEX.Imports.CamDstv;
-using DstvAlias = Dstv::TALLENEX.Imports.DSTV;
 
-using TALLENEX.Graphics;
-using TALLENEX.Items;
-using TALLENEX.Utility;
-using TALLENEX.Geometry;
-using TALLENEX.Shared.CamDef;
 using TALLENEX.Shared.StruCad;
-using TALLENEX.Math;
 
 namespace TALLENEX.Applications.Cam
 {

@@ -1,6 +1,4 @@
-using TALLENEX.Applications.Cam.Entities;
 using TALLENEX.Shared.Geometry;
-using StruCad.Interface;
 using Vector2 = TALLENEX.Shared.Geometry.Vector2;
 
 namespace TALLENEX.Applications.Cam

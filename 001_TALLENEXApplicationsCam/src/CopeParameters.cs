@@ -42,7 +42,7 @@ namespace TALLENEX.Applications.Cam
 
         //== Construction ==
 
-        public CopeParameters(Cope cope, CopePattern pattern, CopeSide copeSide, Vector2 midOrigin,
+        public CopeParameters(Cope cope, CopePattern pattern, CopeSide copeSide, Vector2 midOrigin = default(Vector2),
             Dictionary<FaceType, int> midCopeStartingEdgeIndices = null, int UID = -1)
         {
             //If the UID has been specified, then another (clone) parent cope referrs to the Master cope

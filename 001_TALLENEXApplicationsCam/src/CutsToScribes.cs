@@ -8,7 +8,7 @@ using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Controls;
 using TALLENEX.StruCam;
 using TALLENEX.CamDstv;
-using TALLENEX.DSTV.DstvUtility;
+using static TALLENEX.DSTV.DstvUtility;
 using TALLENEX.Applications.Cam.Geometry;
 
 namespace TALLENEX.Applications.Cam
@@ -246,7 +246,7 @@ namespace TALLENEX.Applications.Cam
                             {
                                 foreach (Loop2D loop in face.Loops)
                                 {
-                                    if (loop.ProfileType != Profile.ProfileType.Pierced)
+                                    if (loop.ProfileType != Profile.ProfileType.INSIDE)
                                     {
                                         List<Edge2D> edges = loop.Edges;
                                         retBool &= edges != null;
@@ -575,7 +575,7 @@ namespace TALLENEX.Applications.Cam
             TALLENEX.StruCam.Face dstvFace = PieceView.FaceTypeToStruCamFace[face];
             // For Tee shapes the face is mapped to its Tee equivalent before asking for clash
             // dimensions.
-            if (dstvPieceShape == Shape.Z90Tee)
+            if (dstvPieceShape == Shape.T)
             {
                 dstvFace = CamDstvPostProcessor.CamFaceToDstvTeeFace(dstvFace);
                 webThickness = mPieceView.OriginalPiece.Section.WebThickness;
@@ -612,7 +612,7 @@ namespace TALLENEX.Applications.Cam
             {
                 foreach (Loop2D loop2d in face2d.Loops)
                 {
-                    if (loop2d.ProfileType == Profile.ProfileType.Pierced)
+                    if (loop2d.ProfileType == Profile.ProfileType.INSIDE)
                     {
                         List<Edge2D> edges = loop2d.Edges;
                         // The bounds start from the first edge, so a pierced loop must have at

@@ -9,6 +9,9 @@ namespace TALLENEX.Applications.Cam
         Parallel,
 
         /// <summary>Indicates that the text will be positioned perpendicular to the measurement line.</summary>
-        Perpendicular
+        Perpendicular,
+
+        /// <summary>Text centred on the measured points (used by PieceView.DrawDimension).</summary>
+        Centre
     }
 }

@@ -17,6 +17,10 @@ namespace TALLENEX.Applications.Cam
 		/// 2047 is every bit from 0 to 10, that is (1 &lt;&lt; 11) - 1. Update it when adding a
 		/// part.
 		/// </summary>
-		All               = 2047
+		HoleArea          = 1    << 11, // members used by CamControl and CamPrintDocument
+		CutProfile        = 1    << 12,
+		CutOutsides       = 1    << 13,
+		UCS               = 1    << 14,
+		All               = 32767
 	};
 }

@@ -1,5 +1,4 @@
 using TALLENEX.Shared.Utility;
-using TALLENEX.Applications.Cam.Settings;
 
 namespace TALLENEX.Applications.Cam
 {

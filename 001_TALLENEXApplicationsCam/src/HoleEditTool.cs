@@ -1119,7 +1119,7 @@ namespace TALLENEX.Applications.Cam
                     {
                         CamParent.HoleEditControl.SelectUpdatingReferencePointMode();
                     }
-                    else if (CamParent.HoleEditControl.Mode == HoleEditControl.HoleEditMode.NOGROUPSELECTED ||
+                    else if (CamParent.HoleEditControl.Mode == HoleEditControl.HoleEditMode.SELECTLOCATION ||
                             CamParent.HoleEditControl.Mode == HoleEditControl.HoleEditMode.UPDATINGREFERENCEPOINT)
                     {
                         ProfileView profileView;

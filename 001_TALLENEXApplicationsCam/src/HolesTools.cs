@@ -11,15 +11,11 @@ using TALLENEX.Shared.Utility;
 using TALLENEX.Applications.Cam.Geometry;
 using TALLENEX.Applications.Cam.Forms;
 using TALLENEX.Shared.Imports;
-using TALLENEX.Shared.Core;
-using TALLENEX.Applications.Cam.Forms.Reports;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Shared;
 using Infragistics.Win;
 using TALLENEX.StruCam;
 using FeniceWriter;
 using DstvReader;
-using TALLENEX.Applications.Cam.Manufacturers;
 
 namespace TALLENEX.Applications.Cam
 {

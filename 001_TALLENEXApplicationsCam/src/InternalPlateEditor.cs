@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using TALLENEX.Shared.StruCad;
-using TALLENEX.Shared.StruCad.UserControls;
-using TALLENEX.Shared.Winform.Structure;
 using TALLENEX.Shared.Utility;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;

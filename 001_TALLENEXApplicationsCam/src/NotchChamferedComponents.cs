@@ -51,7 +51,7 @@ namespace TALLENEX.Applications.Cam {
         }
 
         public MidNotchSquareComponents ( string widthExpression, string heightExpressionL, string heightExpressionR, 
-                                            string radiusExpressionL, string radiusExpressionR, Boolean isDepthAxis ) {
+                                            string radiusExpressionL, string radiusExpressionR, Boolean isDepthAxis = false ) {
             // The origin entry reuses the width expression with each ".x" replaced by
             // ".midOrigin", e.g. "a.x" becomes "a.midOrigin"; the width entry keeps ".x".
             string withX = string.Copy ( widthExpression );

@@ -643,7 +643,7 @@ namespace TALLENEX.Applications.Cam
 		/// <summary>
 		/// Refreshes the copes.
 		/// </summary>
-		public void RefreshCopes(Controls.CamControl camControl)
+		public void RefreshCopes(Controls.CamControl camControl = null)
 		{
 			if (mCope != null)
 			{
@@ -679,7 +679,7 @@ namespace TALLENEX.Applications.Cam
 			scribeTypes   = new List<ScribeType>();
 
 			// We only read the outer contours - so that's all we need to project onto the polygon cutter models. Inner contours are stored within the Bevel2D - and as both rendering & modelling extracts the outer contours only - we'll still see the inner contour (for rendering)
-			Profile.WindingOrder wWantedWindingOrder = Profile.WindingOrder.Negative;
+			Profile.WindingOrder wWantedWindingOrder = Profile.WindingOrder.Clockwise;
 			
 
 			// Sort variables for non-rectangular profile case
@@ -746,7 +746,7 @@ namespace TALLENEX.Applications.Cam
 
 
 				profileTypes.Add(Profile.ProfileType.None /** StruCAM: NO_PROFILE **/);
-				scribeTypes.Add(ScribeType.NoScribe /** StruCAM MARKING_NONE **/);
+				scribeTypes.Add(ScribeType.None /** StruCAM MARKING_NONE **/);
 				profileBevels.Add(wDefaultProfileBevels);
 				profilePoints.Add(wDefaultProfilePoints);
 			}
@@ -995,7 +995,7 @@ namespace TALLENEX.Applications.Cam
 					switch (wFittingGroup.TypeOfGroup)
 					{
 						// When group is weld marking...
-						case FittingGroup.GroupType.Markings:
+						case FittingGroup.GroupType.WeldMarking:
 						{
 							FittingGroupWeldMarkingData wWM = wFittingGroup.Data as FittingGroupWeldMarkingData;
 							if (wWM != null)
@@ -1007,7 +1007,7 @@ namespace TALLENEX.Applications.Cam
 						break;
 
 						// When group is layout marking...
-						case FittingGroup.GroupType.Layout:
+						case FittingGroup.GroupType.LayoutMarking:
 						{
 							FittingGroupLayoutMarkingData wData2 = wFittingGroup.Data as FittingGroupLayoutMarkingData;
 							if (wData2 != null)
@@ -1018,7 +1018,7 @@ namespace TALLENEX.Applications.Cam
 						}
 						break;
 
-						case FittingGroup.GroupType.NotGrouped:
+						case FittingGroup.GroupType.Regular:
 							wType = Scribe.GroupType.Default;
 							break;
 					}
@@ -1039,7 +1039,7 @@ namespace TALLENEX.Applications.Cam
 					}
 
 					// Profile mark must stay on the front of the  profile when flipped in emulation.
-					wScribe.TypeOfProfileMark = wFittingGroup.Fittings[0].TypeOfProfileMark == Fitting.ProfileMarkType.Normal ? Scribe.ProfileMarkType.Normal : Scribe.ProfileMarkType.Alternate;
+					wScribe.TypeOfProfileMark = wFittingGroup.Fittings[0].TypeOfProfileMark == Fitting.ProfileMarkType.Scribe ? Scribe.ProfileMarkType.Punch : Scribe.ProfileMarkType.Powder;
 
 
 					mScribes.Add(wScribe);
@@ -1056,7 +1056,7 @@ namespace TALLENEX.Applications.Cam
 				Scribe wScribe = new Scribe(Scribe.GroupType.Default, this, wFaceType, null);
 
 				// Preserving data shared
-				wScribe.TypeOfProfileMark = wFitting.TypeOfProfileMark == Fitting.ProfileMarkType.Normal ? Scribe.ProfileMarkType.Normal : Scribe.ProfileMarkType.Alternate;
+				wScribe.TypeOfProfileMark = wFitting.TypeOfProfileMark == Fitting.ProfileMarkType.Scribe ? Scribe.ProfileMarkType.Punch : Scribe.ProfileMarkType.Powder;
 
 				AddFittingToScribe(wScribe, wFitting);
 

@@ -8,7 +8,6 @@ using TALLENEX.Shared.Utility;
 using TALLENEX.StruCam;
 using TALLENEX.CamDstv;
 using TALLENEX.CamDstv.ParDstv;
-using TALLENEX.Applications.Cam.Commands;
 using TALLENEX.Applications.Cam.Controls;
 using TALLENEX.Applications.Cam.Geometry;
 
@@ -276,10 +275,10 @@ namespace TALLENEX.Applications.Cam
             // the processor's own defaults.
             switch (notchVersion)
             {
-                case ParDstv.NotchVersion.Pre1998:
+                case NotchVersion.Old:
                     postProcessor.Set1990StandardDefaults();
                     break;
-                case ParDstv.NotchVersion.v2:
+                case NotchVersion.New:
                     postProcessor.Set1998StandardDefaults();
                     break;
             }
@@ -609,54 +608,54 @@ namespace TALLENEX.Applications.Cam
                 // The Left and Bottom faces are swapped for holes, profiles, fittings, contours
                 // and polylines alike. Each item must be swapped exactly once, or it lands back on
                 // its own face.
-                if (temphole.Face == TALLENEX.StruCam.Face.Left)
-                    temphole.Face = TALLENEX.StruCam.Face.Bottom;
-                else if (temphole.Face == TALLENEX.StruCam.Face.Bottom)
-                    temphole.Face = TALLENEX.StruCam.Face.Left;
+                if (temphole.Face == TALLENEX.StruCam.Face.TopFlange)
+                    temphole.Face = TALLENEX.StruCam.Face.BotFlange;
+                else if (temphole.Face == TALLENEX.StruCam.Face.BotFlange)
+                    temphole.Face = TALLENEX.StruCam.Face.TopFlange;
             }
 
             List<Profile> positionedProfiles = new List<Profile>();
             foreach (Profile tempprofile in piece.Profiles)
             {
-                if (tempprofile.Face == TALLENEX.StruCam.Face.Left)
+                if (tempprofile.Face == TALLENEX.StruCam.Face.TopFlange)
                 {
-                    tempprofile.Face = TALLENEX.StruCam.Face.Bottom;
+                    tempprofile.Face = TALLENEX.StruCam.Face.BotFlange;
                     positionedProfiles.Add(tempprofile);
                 }
-                else if (tempprofile.Face == TALLENEX.StruCam.Face.Bottom)
+                else if (tempprofile.Face == TALLENEX.StruCam.Face.BotFlange)
                 {
-                    tempprofile.Face = TALLENEX.StruCam.Face.Left;
+                    tempprofile.Face = TALLENEX.StruCam.Face.TopFlange;
                     positionedProfiles.Add(tempprofile);
                 }
             }
 
             foreach (TALLENEX.StruCam.Fitting tempfitting in piece.Fittings)
             {
-                if (tempfitting.Face == TALLENEX.StruCam.Face.Left)
-                    tempfitting.Face = TALLENEX.StruCam.Face.Bottom;
-                else if (tempfitting.Face == TALLENEX.StruCam.Face.Bottom)
-                    tempfitting.Face = TALLENEX.StruCam.Face.Left;
+                if (tempfitting.Face == TALLENEX.StruCam.Face.TopFlange)
+                    tempfitting.Face = TALLENEX.StruCam.Face.BotFlange;
+                else if (tempfitting.Face == TALLENEX.StruCam.Face.BotFlange)
+                    tempfitting.Face = TALLENEX.StruCam.Face.TopFlange;
 
                 foreach (TALLENEX.StruCam.Contour tempcontour in tempfitting.Contours)
                 {
-                    if (tempcontour.Face == TALLENEX.StruCam.Face.Left)
-                        tempcontour.Face = TALLENEX.StruCam.Face.Bottom;
-                    else if (tempcontour.Face == TALLENEX.StruCam.Face.Bottom)
-                        tempcontour.Face = TALLENEX.StruCam.Face.Left;
+                    if (tempcontour.Face == TALLENEX.StruCam.Face.TopFlange)
+                        tempcontour.Face = TALLENEX.StruCam.Face.BotFlange;
+                    else if (tempcontour.Face == TALLENEX.StruCam.Face.BotFlange)
+                        tempcontour.Face = TALLENEX.StruCam.Face.TopFlange;
 
                     // This runs after the swap, so it catches contours that now sit on Left or
                     // Bottom, whichever face they came from.
-                    if(tempcontour.Face == TALLENEX.StruCam.Face.Left || tempcontour.Face == TALLENEX.StruCam.Face.Bottom)
+                    if(tempcontour.Face == TALLENEX.StruCam.Face.TopFlange || tempcontour.Face == TALLENEX.StruCam.Face.BotFlange)
                         tempcontour.FlipInFaceYAxis(false);
                 }
             }
 
             foreach (TALLENEX.StruCam.SLPolyLine tempsl in piece.SLPolyLines)
             {
-                if (tempsl.Face == TALLENEX.StruCam.Face.Left)
-                    tempsl.Face = TALLENEX.StruCam.Face.Bottom;
-                else if (tempsl.Face == TALLENEX.StruCam.Face.Bottom)
-                    tempsl.Face = TALLENEX.StruCam.Face.Left;
+                if (tempsl.Face == TALLENEX.StruCam.Face.TopFlange)
+                    tempsl.Face = TALLENEX.StruCam.Face.BotFlange;
+                else if (tempsl.Face == TALLENEX.StruCam.Face.BotFlange)
+                    tempsl.Face = TALLENEX.StruCam.Face.TopFlange;
             }
 
         }
@@ -736,22 +735,22 @@ namespace TALLENEX.Applications.Cam
 					// their Y.
 					tempappoint.Point.X = pieceLength - tempappoint.Point.X;
 					
-					if (tempprofile.Face == TALLENEX.StruCam.Face.Front)
+					if (tempprofile.Face == TALLENEX.StruCam.Face.WebFront)
 					{
                         mirroredYPos = piece.Section.Depth;
 						tempappoint.Point.Y = mirroredYPos - tempappoint.Point.Y;
 					}
-                    else if (tempprofile.Face == TALLENEX.StruCam.Face.Left)
+                    else if (tempprofile.Face == TALLENEX.StruCam.Face.TopFlange)
                     {
                         mirroredYPos = piece.Section.Width;
                         tempappoint.Point.Y = mirroredYPos - tempappoint.Point.Y;
                     }
-                    else if (tempprofile.Face == TALLENEX.StruCam.Face.Back)
+                    else if (tempprofile.Face == TALLENEX.StruCam.Face.WebRear)
                     {
                         mirroredYPos = piece.Section.Depth;
                         tempappoint.Point.Y = mirroredYPos - tempappoint.Point.Y;
                     }
-                    else if (tempprofile.Face == TALLENEX.StruCam.Face.Bottom)
+                    else if (tempprofile.Face == TALLENEX.StruCam.Face.BotFlange)
                     {
                         mirroredYPos = piece.Section.Width;
                         tempappoint.Point.Y = mirroredYPos - tempappoint.Point.Y;
@@ -768,22 +767,22 @@ namespace TALLENEX.Applications.Cam
 				// about Depth or Width by face.
 				tempfitting.X = pieceLength - tempfitting.X;
 
-				if (tempfitting.Face == TALLENEX.StruCam.Face.Front)
+				if (tempfitting.Face == TALLENEX.StruCam.Face.WebFront)
 				{
                     mirroredYPos = piece.Section.Depth;
 					tempfitting.Y = mirroredYPos - tempfitting.Y;					
 				}
-                else if (tempfitting.Face == TALLENEX.StruCam.Face.Left)
+                else if (tempfitting.Face == TALLENEX.StruCam.Face.TopFlange)
                 {
                     mirroredYPos = piece.Section.Width;
                     tempfitting.Y = mirroredYPos - tempfitting.Y;
                 }
-                else if (tempfitting.Face == TALLENEX.StruCam.Face.Back)
+                else if (tempfitting.Face == TALLENEX.StruCam.Face.WebRear)
                 {
                     mirroredYPos = piece.Section.Depth;
                     tempfitting.Y = mirroredYPos - tempfitting.Y;
                 }
-                else if (tempfitting.Face == TALLENEX.StruCam.Face.Bottom)
+                else if (tempfitting.Face == TALLENEX.StruCam.Face.BotFlange)
                 {
                     mirroredYPos = piece.Section.Width;
                     tempfitting.Y = mirroredYPos - tempfitting.Y;
@@ -805,22 +804,22 @@ namespace TALLENEX.Applications.Cam
 				{
 					tempslpoint.Point.X = pieceLength - tempslpoint.Point.X;
 
-					if (tempslpoint.Face == TALLENEX.StruCam.Face.Front)
+					if (tempslpoint.Face == TALLENEX.StruCam.Face.WebFront)
 					{
                         mirroredYPos = piece.Section.Depth;
 						tempslpoint.Point.Y = mirroredYPos - tempslpoint.Point.Y;
 					}
-                    else if (tempslpoint.Face == TALLENEX.StruCam.Face.Left)
+                    else if (tempslpoint.Face == TALLENEX.StruCam.Face.TopFlange)
                     {
                         mirroredYPos = piece.Section.Width;
                         tempslpoint.Point.Y = mirroredYPos - tempslpoint.Point.Y;
                     }
-                    else if (tempslpoint.Face == TALLENEX.StruCam.Face.Back)
+                    else if (tempslpoint.Face == TALLENEX.StruCam.Face.WebRear)
                     {
                         mirroredYPos = piece.Section.Depth;
                         tempslpoint.Point.Y = mirroredYPos - tempslpoint.Point.Y;
                     }
-                    else if (tempslpoint.Face == TALLENEX.StruCam.Face.Bottom)
+                    else if (tempslpoint.Face == TALLENEX.StruCam.Face.BotFlange)
                     {
                         mirroredYPos = piece.Section.Width;
                         tempslpoint.Point.Y = mirroredYPos - tempslpoint.Point.Y;

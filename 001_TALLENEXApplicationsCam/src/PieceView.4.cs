@@ -12,8 +12,6 @@ using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Graphics3D;
 
-using TALLENEX.StruCam.CadGenerator;
-using TALLENEX.StruCam.CadSource;
 using HoleGroup = TALLENEX.StruCam.HoleGroup;
 using Infragistics.Win.UltraWinMaskedEdit;
 using System.Windows.Forms;
@@ -249,7 +247,7 @@ namespace TALLENEX.Applications.Cam
                     // ordering axis is taken from the first member.
                     if (dictViewToCamHoleGroup.ContainsKey(hv.Group) == false)
                     {
-                        HoleGroup.GroupType camGT = hv.Group.ArrayOrderingAxis == TALLENEX.Shared.Geometry.Axis.X ? HoleGroup.GroupType.LineItemX : HoleGroup.GroupType.LineItemY;
+                        HoleGroup.GroupType camGT = hv.Group.ArrayOrderingAxis == HoleViewGroup.ArrayOrderAxis.XAxis ? HoleGroup.GroupType.LineItemX : HoleGroup.GroupType.LineItemY;
                         hg = new HoleGroup(camGT);
 
                         dictViewToCamHoleGroup.Add(hv.Group, hg);
@@ -461,7 +459,7 @@ namespace TALLENEX.Applications.Cam
                             StruCam.Fitting fitting = new StruCam.Fitting();
                             fitting.Face = ConvertFaceType(sc.Face);
 
-                            fitting.TypeOfProfileMark = sc.TypeOfProfileMark == Scribe.ProfileMarkType.Scribe ? StruCam.Fitting.ProfileMarkType.Scribe : StruCam.Fitting.ProfileMarkType.Line;
+                            fitting.TypeOfProfileMark = sc.TypeOfProfileMark == Scribe.ProfileMarkType.Punch ? StruCam.Fitting.ProfileMarkType.Scribe : StruCam.Fitting.ProfileMarkType.Line;
                             fitting.MarkName = scp.Text != null ? scp.Text.Name : string.Empty;
 
                             fitting.X = scp.Text.Position.X;
@@ -488,7 +486,7 @@ namespace TALLENEX.Applications.Cam
                             StruCam.Fitting fitting = new StruCam.Fitting();
                             fitting.Face = ConvertFaceType(sc.Face);
 
-                            fitting.TypeOfProfileMark = sc.TypeOfProfileMark == Scribe.ProfileMarkType.Scribe ? StruCam.Fitting.ProfileMarkType.Scribe : StruCam.Fitting.ProfileMarkType.Line;
+                            fitting.TypeOfProfileMark = sc.TypeOfProfileMark == Scribe.ProfileMarkType.Punch ? StruCam.Fitting.ProfileMarkType.Scribe : StruCam.Fitting.ProfileMarkType.Line;
 
                             StruCam.ScribeContour contour = new StruCam.ScribeContour(outputPiece, scp.Contour.Face, scp.Contour.DstvDimensionalReference);
 
@@ -574,7 +572,7 @@ namespace TALLENEX.Applications.Cam
                             {
                                 Loop2D loop = cadFace.Loops[loopIndex];
 
-                                bool bExternal = (loop.ProfileType == global::TALLENEX.StruCam.Profile.ProfileType.External);
+                                bool bExternal = (loop.ProfileType == global::TALLENEX.StruCam.Profile.ProfileType.OUTSIDE);
 
                                 global::TALLENEX.StruCam.Profile profile = Loop2DToCamProfile(outputPiece, pv, flipVertically, loop, bExternal);
                                 outputPiece.Profiles.Add(profile);
@@ -597,11 +595,11 @@ namespace TALLENEX.Applications.Cam
 
             if (bExternal)
             {
-                camProfile.ProfileTypeSetting = global::TALLENEX.StruCam.Profile.ProfileType.External;
+                camProfile.ProfileTypeSetting = global::TALLENEX.StruCam.Profile.ProfileType.OUTSIDE;
             }
             else
             {
-                camProfile.ProfileTypeSetting = global::TALLENEX.StruCam.Profile.ProfileType.Internal;
+                camProfile.ProfileTypeSetting = global::TALLENEX.StruCam.Profile.ProfileType.INSIDE;
             }
 
             List<Edge2D> edges = new List<Edge2D>();

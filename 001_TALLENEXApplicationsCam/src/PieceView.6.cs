@@ -6,10 +6,7 @@ namespace TALLENEX.Applications.Cam
   using System.Windows.Forms;
   using Shared.Geometry;
   using StruCam;
-  using StruCam.Components;
-  using Structures;
   using Shared.Utility;
-  using Brep_Conversion;
   using System.Linq;
 
   /// <summary>
@@ -97,15 +94,15 @@ namespace TALLENEX.Applications.Cam
     /// </summary>
     private static readonly Dictionary<ToolType, HoleType> HoleTypeMap = new Dictionary<ToolType, HoleType>()
     {
-      { ToolType.CountersinkHole     , HoleType.CounterSunk},
-      { ToolType.LTBoltHole          , HoleType.LeftThreaded},
+      { ToolType.CounterSunk         , HoleType.CounterSunk},
+      { ToolType.LeftThreaded        , HoleType.LeftThreaded},
       { ToolType.PopMark             , HoleType.PopMark},
-      { ToolType.RTBoltHole          , HoleType.RightThreaded},
-      { ToolType.RegularHole         , HoleType.Regular},
-      { ToolType.SquareHole          , HoleType.Square},
+      { ToolType.RightThreaded       , HoleType.RightThreaded},
+      { ToolType.Regular             , HoleType.Regular},
+      { ToolType.Square              , HoleType.Square},
       { ToolType.SquareSlot          , HoleType.SquareSlot},
       { ToolType.SpecialCountersink  , HoleType.Unknown},
-      { ToolType.Unknown             , HoleType.Unknown},
+      { ToolType.None                , HoleType.Unknown},
       { ToolType.BlindHole           , HoleType.BlindHole } // CAT-1380 - Need to differentiate blind holes from the rest
     };
 
@@ -115,20 +112,20 @@ namespace TALLENEX.Applications.Cam
     /// </summary>
     public static readonly Dictionary<ShapeType, TALLENEX.DSTV.DstvUtility.Shape> StruCamShapeTypeToDSTVShapeType = new Dictionary<ShapeType, DSTV.DstvUtility.Shape>()
     {
-      { ShapeType.Unknown                         ,   DSTV.DstvUtility.Shape.DST_UNDEFINED},
-      { ShapeType.UniversalBeam                   ,   DSTV.DstvUtility.Shape.DST_IPB},
-      { ShapeType.UniversalColumn                 ,   DSTV.DstvUtility.Shape.DST_IPB},
-      { ShapeType.RolledSteelJoists               ,   DSTV.DstvUtility.Shape.DST_IPB},
-      { ShapeType.AsymmetricBeamSection           ,   DSTV.DstvUtility.Shape.DST_IPB},
-      { ShapeType.RolledSteelChannels             ,   DSTV.DstvUtility.Shape.DST_UNP},
-      { ShapeType.ParallelFlangeChannels          ,   DSTV.DstvUtility.Shape.DST_UNP},
-      { ShapeType.RightSquareAngle                ,   DSTV.DstvUtility.Shape.DST_L_ANGLE},
-      { ShapeType.CircularHollowSection           ,   DSTV.DstvUtility.Shape.DST_ROHR},
-      { ShapeType.CircularSection                 ,   DSTV.DstvUtility.Shape.DST_ROUND},
-      { ShapeType.SquareHollowSection             ,   DSTV.DstvUtility.Shape.DST_RECHTECK_ROHR},
-      { ShapeType.RectangularHollowSection        ,   DSTV.DstvUtility.Shape.DST_RECHTECK_ROHR},
-      { ShapeType.TeeSection                      ,   DSTV.DstvUtility.Shape.DST_T_PROFIL},
-      { ShapeType.FlatSection                     ,   DSTV.DstvUtility.Shape.DST_UNDEFINED} // WE ARE UNAWARE OF A DIRECT TYPE FOR THIS SO JUST SET TO UNDEFINED
+      { ShapeType.Unknown                         ,   DSTV.DstvUtility.Shape.Undefined},
+      { ShapeType.UniversalBeam                   ,   DSTV.DstvUtility.Shape.I},
+      { ShapeType.UniversalColumn                 ,   DSTV.DstvUtility.Shape.I},
+      { ShapeType.RolledSteelJoists               ,   DSTV.DstvUtility.Shape.I},
+      { ShapeType.AsymmetricBeamSection           ,   DSTV.DstvUtility.Shape.I},
+      { ShapeType.RolledSteelChannels             ,   DSTV.DstvUtility.Shape.U},
+      { ShapeType.ParallelFlangeChannels          ,   DSTV.DstvUtility.Shape.U},
+      { ShapeType.RightSquareAngle                ,   DSTV.DstvUtility.Shape.Angle},
+      { ShapeType.CircularHollowSection           ,   DSTV.DstvUtility.Shape.CircHollow},
+      { ShapeType.CircularSection                 ,   DSTV.DstvUtility.Shape.Circle},
+      { ShapeType.SquareHollowSection             ,   DSTV.DstvUtility.Shape.RecHollow},
+      { ShapeType.RectangularHollowSection        ,   DSTV.DstvUtility.Shape.RecHollow},
+      { ShapeType.TeeSection                      ,   DSTV.DstvUtility.Shape.T},
+      { ShapeType.FlatSection                     ,   DSTV.DstvUtility.Shape.Undefined} // WE ARE UNAWARE OF A DIRECT TYPE FOR THIS SO JUST SET TO UNDEFINED
     };
     /// <summary>
     /// This is shared by every PieceView instance because it is static and mutable, and it holds
@@ -158,7 +155,7 @@ namespace TALLENEX.Applications.Cam
     /// <param name="newPatternId"></param>
     /// <param name="isUserEdit"></param>
     /// <returns>-1 on failure, otherwise the UID of the new cope that was created</returns>
-    internal int ApplyNewPatternToSelectedCope(string newPatternId, bool isUserEdit)
+    internal int ApplyNewPatternToSelectedCope(string newPatternId, bool isUserEdit = false)
     {
       int uid = -1;
 

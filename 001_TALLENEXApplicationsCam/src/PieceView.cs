@@ -452,7 +452,7 @@ namespace TALLENEX.Applications.Cam
 
 			switch (dstvShape)
 			{
-				case DstvUtility.Shape.RHS:
+				case DstvUtility.Shape.RecHollow:
 					locationDims.Add(new InternalPlateDimension(safetyZoneTopStart, safetyZoneSize, InternalPlateDimension.LocationOnFace.Top));
 					locationDims.Add(new InternalPlateDimension(safetyZoneBotStart, safetyZoneSize, InternalPlateDimension.LocationOnFace.Bot));
 					break;
@@ -463,14 +463,14 @@ namespace TALLENEX.Applications.Cam
 						locationDims.Add(new InternalPlateDimension(safetyZoneBotStart, safetyZoneSize, InternalPlateDimension.LocationOnFace.Bot));
 					}
 					break;
-				case DstvUtility.Shape.RSJ:
+				case DstvUtility.Shape.I:
 					if (faceInDstv == Face.WebFront)
 					{
 						locationDims.Add(new InternalPlateDimension(safetyZoneTopStart, safetyZoneSize, InternalPlateDimension.LocationOnFace.Top));
 						locationDims.Add(new InternalPlateDimension(safetyZoneBotStart, safetyZoneSize, InternalPlateDimension.LocationOnFace.Bot));
 					}
 					break;
-				case DstvUtility.Shape.PFC:
+				case DstvUtility.Shape.U:
 					if (faceInDstv == Face.BotFlange)
 					{
 						locationDims.Add(new InternalPlateDimension(safetyZoneTopStart, safetyZoneSize, InternalPlateDimension.LocationOnFace.Top));
@@ -480,7 +480,7 @@ namespace TALLENEX.Applications.Cam
 						locationDims.Add(new InternalPlateDimension(safetyZoneBotStart, safetyZoneSize, InternalPlateDimension.LocationOnFace.Bot));
 					}
 					break;
-				case DstvUtility.Shape.CHS:
+				case DstvUtility.Shape.CircHollow:
 					if (faceInDstv == Face.WebFront)
 					{
 						// this uses the width of the flange because DST are made from bent flat plate.
@@ -508,7 +508,7 @@ namespace TALLENEX.Applications.Cam
 			{
 				// RHS ignores plate thickness and tool diameter; the zone is only the corner
 				// radius plus the margin.
-				case TALLENEX.DSTV.DstvUtility.Shape.RHS:
+				case TALLENEX.DSTV.DstvUtility.Shape.RecHollow:
 					return rootRadius + toolSafetyMargin;
 				default:
 					// The clearance is whichever is larger, the root radius or the tool radius,
@@ -622,7 +622,7 @@ namespace TALLENEX.Applications.Cam
 						new Bevel2D()});
 
 				// add dummies for number of profile lines
-				profileTypes.Add(Profile.ProfileType.Outer_Profiling);
+				profileTypes.Add(Profile.ProfileType.OUTSIDE);
 
 				// add dummies for number of profile lines
 				scribeTypes.Add(ScribeType.Scribe);
@@ -651,7 +651,7 @@ namespace TALLENEX.Applications.Cam
 
 					// some sections/profiles are defined with the webfront profile being marked as "Undefined"
 					// only do this translation when it's an angle or flatbar
-					if (mShapeType == ShapeType.FlatSection && profile.Face == Face.Undefined)
+					if (mShapeType == ShapeType.FlatSection && profile.Face == Face.Unknown)
                     {
                         faceType = FaceType.WebRear;
 

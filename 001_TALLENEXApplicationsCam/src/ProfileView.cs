@@ -14,7 +14,6 @@ using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.Applications.Cam.Forms;
 using TALLENEX.Shared;
-using TALLENEX.Applications.Cam.Algorithms;
 using TALLENEX.Applications.Cam.Controls;
 
 
@@ -1527,7 +1526,7 @@ namespace TALLENEX.Applications.Cam
         /// </summary>
         public void ChopExtend( double leftOrigin, double leftDistance, double rightOrigin, double rightDistance, ChopExtendDirection direction )
         {
-	        if ( direction == ChopExtendDirection.Horizontal )
+	        if ( direction == ChopExtendDirection.X )
 	        { 
 		        double edgeChopExtend;
 		        bool doChopExtend;
@@ -2821,8 +2820,8 @@ namespace TALLENEX.Applications.Cam
                 {
                     ProfileSide alignSide = Cope.CopeSideToProfileSide( mFaceType, copeSide );
 
-                    Color copeLabelBrushCol = parameters.SelectedSide == CopeSpan.Full ? Palette.SelectableCopeLabel : Palette.NotSelectable;
-                    Brush copeLabelBrush = parameters.SelectedSide == CopeSpan.Full ? Palette.SelectableBrushCopeLabel : Palette.NotSelectableBrush;
+                    Color copeLabelBrushCol = parameters.SelectedSpan == CopeSpan.Full ? Palette.SelectableCopeLabel : Palette.NotSelectable;
+                    Brush copeLabelBrush = parameters.SelectedSpan == CopeSpan.Full ? Palette.SelectableBrushCopeLabel : Palette.NotSelectableBrush;
 
                     float yPos = ( float ) ( mProfileSize.Y * 0.5 );
                     float xOrigin = alignSide == ProfileSide.Left ? -bracketDepth : ( float) mParentPiece.GetShrunkPosition( mProfileSize.X ) + bracketDepth;
@@ -2887,7 +2886,7 @@ namespace TALLENEX.Applications.Cam
                     string pattName = "";
                     float textXPos = 0;
 
-                    if ( parameters.SelectedSide == CopeSpan.Full || topCopeBracketPartOfSelection )
+                    if ( parameters.SelectedSpan == CopeSpan.Full || topCopeBracketPartOfSelection )
                     {
                         textXPos = ( float ) topTextOrigin.X;
 
@@ -2905,7 +2904,7 @@ namespace TALLENEX.Applications.Cam
                         graphics.DrawString( pattName, mParentPiece.DrawFont, topCopeBracketBrush, new PointF( textXPos, topTextOrigin.Y ), sfc );
                     }
 
-                    if ( parameters.SelectedSide == CopeSpan.Full || botCopeBracketPartOfSelection )
+                    if ( parameters.SelectedSpan == CopeSpan.Full || botCopeBracketPartOfSelection )
                     {
                         textXPos = ( float ) botTextOrigin.X;
 
@@ -2953,8 +2952,8 @@ namespace TALLENEX.Applications.Cam
                             boundingEdges = bounds;
                         }
 
-                        Color copeLabelBrushCol = parameters.SelectedSide == CopeSpan.Full ? Palette.SelectableCopeLabel : Palette.NotSelectable;
-                        Brush copeLabelBrush = parameters.SelectedSide == CopeSpan.Full ? Palette.SelectableBrushCopeLabel : Palette.NotSelectableBrush;
+                        Color copeLabelBrushCol = parameters.SelectedSpan == CopeSpan.Full ? Palette.SelectableCopeLabel : Palette.NotSelectable;
+                        Brush copeLabelBrush = parameters.SelectedSpan == CopeSpan.Full ? Palette.SelectableBrushCopeLabel : Palette.NotSelectableBrush;
 
                         float xPos = alignSide == ProfileSide.Top ? -bracketDepth : ( float ) mProfileSize.Y + bracketDepth;
 
@@ -2975,7 +2974,7 @@ namespace TALLENEX.Applications.Cam
                         copeBracketCol = copeBracketExactSelection ? Palette.Selected : copeBracketPartOfSelection ? Palette.Selected : copeLabelBrushCol;
                         copeBracketBrush = copeBracketExactSelection ? Palette.SelectedBrush : copeBracketPartOfSelection ? Palette.SelectedBrush : copeLabelBrush;
 
-                        if ( parameters.SelectedSide == CopeSpan.Full || copeBracketPartOfSelection )
+                        if ( parameters.SelectedSpan == CopeSpan.Full || copeBracketPartOfSelection )
                         {                       
                             if ( ! mMidCopesWithDrawnCopeNames.Contains( profileParams ) )
                             {
@@ -3346,7 +3345,7 @@ namespace TALLENEX.Applications.Cam
                                     list.Add( scribePart );
                                 }
                             }
-                            else if ( pickType == View2DControl.PickType.PathCross )
+                            else if ( pickType == View2DControl.PickType.Cross )
                             {
                                 RectangleF scaledTextRect = new RectangleF( ( float ) ( int ) scribePart.Text.Position.X, ( float ) ( int ) scribePart.Text.Position.Y, ( float ) ( int ) scribePart.Text.RenderedSize.X, ( float ) ( int ) scribePart.Text.RenderedSize.Y );
 
@@ -3395,7 +3394,7 @@ namespace TALLENEX.Applications.Cam
                                 }
                             }
                         }
-                        else if ( pickType == View2DControl.PickType.PathCross )
+                        else if ( pickType == View2DControl.PickType.Cross )
                         {
                             PointF iPoint = rectangle.Location;
                             Rectangle rect = new Rectangle( ( ( int ) iPoint.X ), ( int ) rectangle.Location.Y, ( ( int ) rectangle.Width ), ( ( int ) rectangle.Height ) );
@@ -3458,7 +3457,7 @@ namespace TALLENEX.Applications.Cam
                         list.Add( hole );
                     }
                 }
-                else if ( pickType == View2DControl.PickType.PathCross )
+                else if ( pickType == View2DControl.PickType.Cross )
                 {
                     if ( hole.Intersects( rectangle ) )
                     {
@@ -3514,7 +3513,7 @@ namespace TALLENEX.Applications.Cam
                             list.Add( hole );
                         }
                     }
-                    else if ( pickType == View2DControl.PickType.PathCross )
+                    else if ( pickType == View2DControl.PickType.Cross )
                     {
                         if ( pseudoHole.Intersects( rectangle ) )
                         {

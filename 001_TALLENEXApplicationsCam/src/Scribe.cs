@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Linq;
-using TALLENEX.Applications.Cam.Graphics2D;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.StruCad;

@@ -164,6 +164,8 @@ namespace TALLENEX.Applications.Cam
             set;
         }
 
+        [Browsable(false)] public UnitsOfNthPower UnitsOfNthPower { get; set; } // IUnitsProvider member missing here
+
         #endregion
 
         public ScribeText(ScribePart parent)

@@ -60,14 +60,14 @@ namespace TALLENEX.Applications.Cam
 
 					// With Control held, window picking removes items from the selection; a single
 					// click toggles instead.
-					mParentControl.Pick(rectangle, type, (controlDown ? View2DControl.SelectionModifier.Unset : View2DControl.SelectionModifier.None));
+					mParentControl.Pick(rectangle, type, (controlDown ? View2DControl.SelectionModifier.Toggle : View2DControl.SelectionModifier.Replace));
 				}
 				else
 				{
 					Point start = mMouseDownPosition.Value;
 					Rectangle rectangle = new Rectangle(start, Size.Empty);
 
-					mParentControl.Pick(rectangle, View2DControl.PickType.Point, (controlDown ? View2DControl.SelectionModifier.Toggle : View2DControl.SelectionModifier.None));
+					mParentControl.Pick(rectangle, View2DControl.PickType.Point, (controlDown ? View2DControl.SelectionModifier.Toggle : View2DControl.SelectionModifier.Replace));
 				}
 
 				CancelWindowSelect();

@@ -27,7 +27,7 @@ namespace TALLENEX.Applications.Cam
 		/// </summary>
 		public override Cursor GetCursor()
 		{
-			if (mPickType == View2DControl.PickType.AllOutOfView)
+			if (mPickType == View2DControl.PickType.Cross)
 			{
 				Color back = mParentControl.BackColor;
 				if (back.GetBrightness() > 0.5f)

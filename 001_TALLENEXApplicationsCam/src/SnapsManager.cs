@@ -103,7 +103,7 @@ namespace TALLENEX.Applications.Cam
         /// <param name="snapQuery"></param>
         /// <param name="ignoreSelected">True if the objects that are currently selected should be ignored e.g. when moving around.</param>
         /// <returns>True if a snap position was found.</returns>
-        public bool DoSnapQuery(SnapQuery snapQuery, bool ignoreSelected)
+        public bool DoSnapQuery(SnapQuery snapQuery, bool ignoreSelected = false)
         {
             // All per-query results are reset so that no reference from an earlier query is
             // reported again.

@@ -466,7 +466,7 @@ namespace BIMReviewAdvanceSteelAddin
             else if (args.Name.Contains("Shared.StruCad"))
                 return System.Reflection.Assembly.GetAssembly(typeof(Constants));
             else if (args.Name.Contains("Shared.Graphics3D"))
-                return System.Reflection.Assembly.GetAssembly(typeof(TALLENEX.Shared.Graphics3D.Render));
+                return System.Reflection.Assembly.GetAssembly(typeof(TALLENEX.Render));
             else
                 return null;
         }

@@ -120,12 +120,12 @@ namespace TALLENEX.Shared.Geometry
             return !(a == b);
         }
 
-        public static explicit operator PointF(Vector2 v)
+        public static implicit operator PointF(Vector2 v)
         {
             return new PointF((float)v.X, (float)v.Y);
         }
 
-        public static explicit operator Vector2(PointF p)
+        public static implicit operator Vector2(PointF p)
         {
             return new Vector2(p.X, p.Y);
         }

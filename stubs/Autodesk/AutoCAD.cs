@@ -1,5 +1,5 @@
 // Stand-in for the CAD host's drawing API (the host program can't be had here): documents, an editor that
-// writes to the console, drawing entities with colours and layers, and transactions over them.
+// writes to the console, drawing entities with colours and layers, transactions over them, and body files it writes and reads back.
 using System;
 using System.Collections.Generic;
 using System.IO;

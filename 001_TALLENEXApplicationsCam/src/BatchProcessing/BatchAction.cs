@@ -163,7 +163,7 @@ namespace TALLENEX.Applications.Cam.BatchProcessing
         /// <param name="feature"></param>
         /// <param name="parentOpertaion"></param>
         /// <returns></returns>
-        public bool ApplyAction(Controls.PieceView pieceView, IEnumerable<Object> features, BatchOperation parentOperation, bool FinalCallForDeferredActions, out List<Tuple<BatchProcessor.LogLevel, string>> logMessages)
+        public bool ApplyAction(PieceView pieceView, IEnumerable<Object> features, BatchOperation parentOperation, bool FinalCallForDeferredActions, out List<Tuple<BatchProcessor.LogLevel, string>> logMessages)
         {
             // Set the status to be overwritten based on the logic below
             bool successfulAction = false;
@@ -223,7 +223,7 @@ namespace TALLENEX.Applications.Cam.BatchProcessing
                         Object newValue = null;
                         // Any operation other than SetValue passes null, which resets the property
                         // to its default.
-                        if (this.mOperation == ActionOperation.SetValue)
+                        if (this.mOperation == ActionOperation.SetEqual)
                         {
                             newValue = this.mValue;
                         }
@@ -235,7 +235,7 @@ namespace TALLENEX.Applications.Cam.BatchProcessing
                 {
                     // Extending only runs for the Length parameter with the Add operation. Any
                     // other combination leaves the piece unchanged and returns false.
-                    if (mParameter is ExtendLengthParameters && (ExtendLengthParameters)mParameter == ExtendLengthParameters.Length
+                    if (mParameter is ExtendLengthParameters && (ExtendLengthParameters)mParameter == ExtendLengthParameters.PieceLength
                         && this.mOperation == ActionOperation.Add)
                     {
                         // This is a direct unbox, so the value must be stored as a boxed double;
@@ -312,7 +312,7 @@ namespace TALLENEX.Applications.Cam.BatchProcessing
             return successfulAction;
         }
 
-        public bool ApplyCutsAction(Controls.PieceView pieceView, IEnumerable<Object> features, BatchOperation parentOperation, bool FinalCallForDeferredActions, out List<Tuple<BatchProcessor.LogLevel, string>> logMessages)
+        public bool ApplyCutsAction(PieceView pieceView, IEnumerable<Object> features, BatchOperation parentOperation, bool FinalCallForDeferredActions, out List<Tuple<BatchProcessor.LogLevel, string>> logMessages)
         {
             logMessages = new List<Tuple<BatchProcessor.LogLevel, string>>();
             bool actionSuccessful = false;
@@ -436,20 +436,20 @@ namespace TALLENEX.Applications.Cam.BatchProcessing
                 // causes us to set the dashes value for CTS operation object)
                 if (mParameter != null)
                 {
-                    if (mParameter is CutsToScribesParameters && (CutsToScribesParameters)mParameter == CutsToScribesParameters.DrillHolesForNotchRadius
-                        && mOperation == ActionOperation.SetValue)
+                    if (mParameter is CutsToScribesParameters && (CutsToScribesParameters)mParameter == CutsToScribesParameters.DrillHolesAtNotchRoundingRadius
+                        && mOperation == ActionOperation.SetEqual)
                     {
                         bool parameterValue = (bool)mValue;
                         parentOperation.CutsToScribesOperation.DrillHolesForNotchRoundingRadius = parameterValue;
                     }
                     if (mParameter is CutsToScribesParameters && (CutsToScribesParameters)mParameter == CutsToScribesParameters.DefaultNotchRoundingRadius
-                       && mOperation == ActionOperation.SetValue)
+                       && mOperation == ActionOperation.SetEqual)
                     {
                         double parameterValue = (double)mValue;
                         parentOperation.CutsToScribesOperation.DefaultNotchRoundingRadiusWhereZero = parameterValue;
                     }
                     if (mParameter is CutsToScribesParameters && (CutsToScribesParameters)mParameter == CutsToScribesParameters.UseDashedScribeLines
-                       && mOperation == ActionOperation.SetValue)
+                       && mOperation == ActionOperation.SetEqual)
                     {
                         // The CTS takes a number of dashes per edge, so translate the boolean action value into 1 or 0
                         bool parameterValue = (bool)mValue;

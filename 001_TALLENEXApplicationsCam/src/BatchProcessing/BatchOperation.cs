@@ -151,7 +151,7 @@ namespace TALLENEX.Applications.Cam.BatchProcessing
             return sb.ToString();
         }
 
-        public void Process(out List<Tuple<BatchProcessor.LogLevel, string>> logMessages, Controls.PieceView pieceView)
+        public void Process(out List<Tuple<BatchProcessor.LogLevel, string>> logMessages, PieceView pieceView)
         {
             logMessages = new List<Tuple<BatchProcessor.LogLevel, string>>();
             List<Object> allFeatures = new List<object>();

@@ -153,7 +153,7 @@ namespace TALLENEX.Applications.Cam.BatchProcessing
                     }
                     else if (outputFileType == FileOutputType.DSTV)
                     {
-                        pieceView.SavePieceAsDstv(outputFilePathName, ParDstv.NotchVersion.OnLineBase);
+                        pieceView.SavePieceAsDstv(outputFilePathName, TALLENEX.CamDstv.ParDstv.NotchVersion.OnLineBase);
                         LogMessage(LogLevel.Information, CamViewerStrings.SavedCamFileCaption, outputFilePathName);
                     }
                     else if (outputFileType == FileOutputType.FENICE)

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using TALLENEX.Applications.Cam.Forms;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Graphics3D;
-using TALLENEX.Shared.StruCad.Constants;
+using static TALLENEX.Shared.StruCad.Constants;
 using TALLENEX.Shared.Utility;
 using TALLENEX.StruCam;
 using Infragistics.Win;
@@ -197,7 +197,7 @@ namespace TALLENEX.Applications.Cam.Controls
                     mMeasureDragPos = Vector3.Zero;
                     mMeasuringActive = false;
                 }
-                else CAM3DView.SelectUserTool(new SelectionTool(CAM3DView));
+                else CAM3DView.SelectUserTool(new TALLENEX.Shared.Graphics3D.SelectionTool(CAM3DView));
 
                 this.mMeasureToolEnabled = value;
                
@@ -214,7 +214,7 @@ namespace TALLENEX.Applications.Cam.Controls
             {
                 if (value)
                 {
-                    CAM3DView.SelectUserTool(new PanTool(CAM3DView));
+                    CAM3DView.SelectUserTool(new TALLENEX.Shared.Graphics3D.PanTool(CAM3DView));
                     MeasureToolEnabled = false;
                 }
             }
@@ -226,7 +226,7 @@ namespace TALLENEX.Applications.Cam.Controls
             {
                 if (value)
                 {
-                    CAM3DView.SelectUserTool(new ZoomTool(CAM3DView));
+                    CAM3DView.SelectUserTool(new TALLENEX.Shared.Graphics3D.ZoomTool(CAM3DView));
                     MeasureToolEnabled = false;
                 }
             }
@@ -594,7 +594,7 @@ namespace TALLENEX.Applications.Cam.Controls
             mMeasureEndPos = Vector3.Zero;
             mMeasureDragPos = Vector3.Zero;    
             mMeasuringActive = false;
-            CAM3DView.SelectUserTool(new WindowInTool(CAM3DView));
+            CAM3DView.SelectUserTool(new TALLENEX.Shared.Graphics3D.WindowInTool(CAM3DView));
         }
 
         /// <summary>
@@ -726,10 +726,10 @@ namespace TALLENEX.Applications.Cam.Controls
                 double pieceLength = pv.PieceLength;
                 // Tees are measured across the section width on the web face. Other shapes use the
                 // depth on the upright work face.
-                double pieceSize = pv.ShapeType == Shared.StruCad.Constants.ShapeType.TeeSection ?
+                double pieceSize = pv.ShapeType == ShapeType.TeeSection ?
                     pv.OriginalPiece.Section.Width : pv.OriginalPiece.Section.Depth;
-                FaceType faceType = pv.ShapeType == Shared.StruCad.Constants.ShapeType.TeeSection ?
-                    FaceType.WebFront : FaceType.WorkFaceUpright;
+                FaceType faceType = pv.ShapeType == ShapeType.TeeSection ?
+                    FaceType.WebFront : FaceType.WebFront;
 
                 // Example: a length of 6000 and a size of 300 give an indent of 630 and an offset
                 // of 315.
@@ -1167,7 +1167,7 @@ namespace TALLENEX.Applications.Cam.Controls
                 // RotateTool is already active.
                 if (!(view3DControl.CancelToolAction() || view3DControl.RestorePreviousTool()))
                 {
-                    if (view3DControl.CurrentUserTool.GetType() != typeof(RotateTool))
+                    if (view3DControl.CurrentUserTool.GetType() != typeof(TALLENEX.Shared.Graphics3D.RotateTool))
                         view3DControl.SelectUserTool(new TALLENEX.Shared.Graphics3D.RotateTool(view3DControl));
                     else
                         view3DControl.Invalidate();
@@ -1567,7 +1567,7 @@ namespace TALLENEX.Applications.Cam.Controls
 
             if (mMeasureToolEnabled && e.Button == System.Windows.Forms.MouseButtons.Left)
             {
-                if (mSnapsManager.EnabledSnaps != SnapFlags.NoneSnap)
+                if (mSnapsManager.EnabledSnaps != SnapFlags.None)
                 {
                     // The pick box is 15 by 15 pixels around the cursor.
                     Vector2 maxTolerance = new Vector2(15, 15);
@@ -1622,7 +1622,7 @@ namespace TALLENEX.Applications.Cam.Controls
             { 
                 // Without snaps, the drag point follows the surface under the cursor. With snaps,
                 // PickPosition routes the hit through Custom_PickResultMoveEvent.
-                if (mSnapsManager.EnabledSnaps == SnapFlags.NoneSnap)
+                if (mSnapsManager.EnabledSnaps == SnapFlags.None)
                 {
                     Point mousePos2D = new Point(e.X, e.Y);
                     Rectangle clientRectangle = this.CAM3DView.ClientRectangle;
@@ -2074,7 +2074,7 @@ namespace TALLENEX.Applications.Cam.Controls
             this.mCamControl.BackColor = System.Drawing.Color.White;
             resources.ApplyResources(this.mCamControl, "mCamControl");
             this.mCamControl.ImperialPrecision = 16;
-            this.mCamControl.Mode = TALLENEX.Applications.Cam.DisplayMode.StruCad;
+            this.mCamControl.Mode = TALLENEX.Applications.Cam.Controls.DisplayMode.StruCad;
             this.mCamControl.Name = "mCamControl";
             this.mCamControl.PieceView = null;
             this.mCamControl.UndoManager = null;

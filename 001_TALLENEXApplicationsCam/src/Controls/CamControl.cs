@@ -13,7 +13,6 @@ using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.Shared.Utility;
 using TALLENEX.StruCam;
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinToolbars;
@@ -762,7 +761,7 @@ namespace TALLENEX.Applications.Cam.Controls
 
 			bool changedSelection = false;
 			bool foundVertex = false;
-			if (selectionModifier == SelectionModifier.Select)
+			if (selectionModifier == SelectionModifier.Replace)
 			{
 				changedSelection = DeselectEverything();
 			}

@@ -1,4 +1,3 @@
-using TALLENEX.Shared.Geometry.GeometryPrimitives;
 using TALLENEX.Shared.StruCad;
 using System.ComponentModel;
 

@@ -7,7 +7,6 @@ using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Imports;
-using TALLENEX.Settings;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.StruCam;
 using TALLENEX.Shared.Controls.BaseControls;
@@ -430,7 +429,7 @@ namespace TALLENEX.Applications.Cam.Controls
               // face's angle on the same side is passed along as the co-plate angle.
               if (e.ChangedItem.PropertyDescriptor.Name == "SkewCutAngleWebStart")
               {
-                if(!UpdateSkewCut(StruCam.FaceType.WebFront, CopeSide.Left, camProperties.SkewCutAngleWebStart, camProperties.SkewCutAngleFlangeStart))
+                if(!UpdateSkewCut(FaceType.WebFront, CopeSide.Left, camProperties.SkewCutAngleWebStart, camProperties.SkewCutAngleFlangeStart))
                 {
                   // If the cope was refused, cancelled or not resolved, the old value is put back
                   // and the grid is re-read from the piece. OldValue must be a boxed double for
@@ -441,7 +440,7 @@ namespace TALLENEX.Applications.Cam.Controls
               }
               else if (e.ChangedItem.PropertyDescriptor.Name == "SkewCutAngleWebEnd")
               {
-                if(!UpdateSkewCut(StruCam.FaceType.WebFront, CopeSide.Right, camProperties.SkewCutAngleWebEnd, camProperties.SkewCutAngleFlangeEnd))
+                if(!UpdateSkewCut(FaceType.WebFront, CopeSide.Right, camProperties.SkewCutAngleWebEnd, camProperties.SkewCutAngleFlangeEnd))
                 {
                   camProperties.SkewCutAngleWebEnd = (double)e.OldValue;
                   UpdatePropertyGrid();
@@ -449,7 +448,7 @@ namespace TALLENEX.Applications.Cam.Controls
               }
               else if (e.ChangedItem.PropertyDescriptor.Name == "SkewCutAngleFlangeStart")
               {
-                if(!UpdateSkewCut(StruCam.FaceType.BotFlange, CopeSide.Left, camProperties.SkewCutAngleFlangeStart, camProperties.SkewCutAngleWebStart))
+                if(!UpdateSkewCut(FaceType.BotFlange, CopeSide.Left, camProperties.SkewCutAngleFlangeStart, camProperties.SkewCutAngleWebStart))
                 {
                   camProperties.SkewCutAngleFlangeStart = (double)e.OldValue;
                   UpdatePropertyGrid();
@@ -457,7 +456,7 @@ namespace TALLENEX.Applications.Cam.Controls
               }
               else if (e.ChangedItem.PropertyDescriptor.Name == "SkewCutAngleFlangeEnd")
               {
-                if(!UpdateSkewCut(StruCam.FaceType.BotFlange, CopeSide.Right, camProperties.SkewCutAngleFlangeEnd, camProperties.SkewCutAngleWebEnd))
+                if(!UpdateSkewCut(FaceType.BotFlange, CopeSide.Right, camProperties.SkewCutAngleFlangeEnd, camProperties.SkewCutAngleWebEnd))
                 {
                   camProperties.SkewCutAngleFlangeEnd = (double)e.OldValue;
                   UpdatePropertyGrid();
@@ -507,7 +506,7 @@ namespace TALLENEX.Applications.Cam.Controls
               // Cope
               if (e.ChangedItem.PropertyDescriptor.Name == "SkewCutAngleWebStart")
               {
-                if(!UpdateSkewCut(StruCam.FaceType.WebFront, CopeSide.Left, dstvProperties.SkewCutAngleWebStart, dstvProperties.SkewCutAngleFlangeStart))
+                if(!UpdateSkewCut(FaceType.WebFront, CopeSide.Left, dstvProperties.SkewCutAngleWebStart, dstvProperties.SkewCutAngleFlangeStart))
                 {
                   dstvProperties.SkewCutAngleWebStart = (double)e.OldValue;
                   UpdatePropertyGrid();
@@ -516,7 +515,7 @@ namespace TALLENEX.Applications.Cam.Controls
               }
               else if (e.ChangedItem.PropertyDescriptor.Name == "SkewCutAngleWebEnd")
               {
-                if(!UpdateSkewCut(StruCam.FaceType.WebFront, CopeSide.Right, dstvProperties.SkewCutAngleWebEnd, dstvProperties.SkewCutAngleFlangeEnd))
+                if(!UpdateSkewCut(FaceType.WebFront, CopeSide.Right, dstvProperties.SkewCutAngleWebEnd, dstvProperties.SkewCutAngleFlangeEnd))
                 {
                   dstvProperties.SkewCutAngleWebEnd = (double)e.OldValue;
                   UpdatePropertyGrid();
@@ -525,7 +524,7 @@ namespace TALLENEX.Applications.Cam.Controls
               }
               else if (e.ChangedItem.PropertyDescriptor.Name == "SkewCutAngleFlangeStart")
               {
-                if(!UpdateSkewCut(StruCam.FaceType.BotFlange, CopeSide.Left, dstvProperties.SkewCutAngleFlangeStart, dstvProperties.SkewCutAngleWebStart))
+                if(!UpdateSkewCut(FaceType.BotFlange, CopeSide.Left, dstvProperties.SkewCutAngleFlangeStart, dstvProperties.SkewCutAngleWebStart))
                 {
                   dstvProperties.SkewCutAngleFlangeStart = (double)e.OldValue;
                   UpdatePropertyGrid();
@@ -534,7 +533,7 @@ namespace TALLENEX.Applications.Cam.Controls
               }
               else if (e.ChangedItem.PropertyDescriptor.Name == "SkewCutAngleFlangeEnd")
               {
-                if(!UpdateSkewCut(StruCam.FaceType.BotFlange, CopeSide.Right, dstvProperties.SkewCutAngleFlangeEnd, dstvProperties.SkewCutAngleWebEnd))
+                if(!UpdateSkewCut(FaceType.BotFlange, CopeSide.Right, dstvProperties.SkewCutAngleFlangeEnd, dstvProperties.SkewCutAngleWebEnd))
                 {
                   dstvProperties.SkewCutAngleFlangeEnd = (double)e.OldValue;
                   UpdatePropertyGrid();
@@ -554,8 +553,8 @@ namespace TALLENEX.Applications.Cam.Controls
     /// </summary>
     /// <returns>True or False</returns>
     public bool
-    UpdateSkewCut(  StruCam.FaceType faceType,
-                    StruCam.CopeSide copeSide,
+    UpdateSkewCut(  FaceType faceType,
+                    CopeSide copeSide,
                     double angle,
                     double coPlateAngle)
     {
@@ -569,7 +568,7 @@ namespace TALLENEX.Applications.Cam.Controls
       {
         // True for either web face, and it selects angle variable 0. Flange faces use angle
         // variable 1.
-        bool topFlange = faceType == StruCam.FaceType.WebFront || faceType == StruCam.FaceType.WebRear;
+        bool topFlange = faceType == FaceType.WebFront || faceType == FaceType.WebRear;
 
         Cope cope = pieceView.Cope;
         // Flange angles on a piece without flanges are ignored and reported as success, so the

@@ -92,7 +92,7 @@ namespace TALLENEX.Applications.Cam.Controls
 
       CreateView3DControl();
       {
-        CAM3DView.SelectUserTool(new RotateTool(CAM3DView));
+        CAM3DView.SelectUserTool(new TALLENEX.Shared.Graphics3D.RotateTool(CAM3DView));
         CAM3DView.MouseMove += CAM3DView_MouseMove;
         CAM3DView.MouseDown += CAM3DView_MouseDown;
         CAM3DView.PickDrawEvent += CAM3DView_PickDrawEvent;
@@ -199,7 +199,7 @@ namespace TALLENEX.Applications.Cam.Controls
         // Read-only patterns show their values but cannot be edited.
         if (pattern.HasFlag(CopePattern.Flags.ReadOnly))
           mUltraGrid.Rows[i].Cells[1].Activation = Activation.NoEdit;
-        mUltraGrid.Rows[i].Cells[1].Style = ColumnStyle.Double;
+        mUltraGrid.Rows[i].Cells[1].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Double;
         mUltraGrid.Rows[i].Cells[1].TabStop = Infragistics.Win.DefaultableBoolean.True;
         mUltraGrid.Rows[i].Appearance.ForeColor = TALLENEX.Applications.Cam.Palette.Selected;
         // Every row is counted at the height of row 0, starting from 1. For example, five 20 px

@@ -36,21 +36,21 @@ namespace TALLENEX.Applications.Cam.Controls
             // Draw then draws nothing.
             switch (camData.Header.Shape)
             {
-                case DstvUtility.Shape.I_Beam:
+                case DstvUtility.Shape.I:
                     InitialiseIBeam(camData); break;
-                case DstvUtility.Shape.U_Beam:
+                case DstvUtility.Shape.U:
                     InitialiseUBeam(camData); break;
-                case DstvUtility.Shape.L_Beam:
+                case DstvUtility.Shape.Angle:
                     InitialiseLBeam(camData); break;
-                case DstvUtility.Shape.M_Beam:
+                case DstvUtility.Shape.RecHollow:
                     InitialiseMBeam(camData); break;
-                case DstvUtility.Shape.R_O_Beam:
+                case DstvUtility.Shape.CircHollow:
                     InitialiseROBeam(camData); break;
-                case DstvUtility.Shape.R_U_Beam:
+                case DstvUtility.Shape.Circle:
                     InitialiseRUBeam(camData); break;
-                case DstvUtility.Shape.B_beam:
+                case DstvUtility.Shape.Square:
                     InitialiseBBeam(camData); break;
-                case DstvUtility.Shape.T_Beam:
+                case DstvUtility.Shape.T:
                     InitialiseTBeam(camData); break;
             };
         }

@@ -3,6 +3,7 @@ namespace TALLENEX.Applications.Cam.Controls
 	public enum DisplayMode
 	{
 		StruCad,
-		Dstv
+		Dstv,
+		Vcad // used by PieceView.4.cs; no file loads in this mode
 	}
 }

@@ -1,4 +1,3 @@
-using TALLENEX.Applications.Cam.Tools;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Geometry;
 using System;
@@ -414,13 +413,13 @@ namespace TALLENEX.Applications.Cam.Controls
                 
                 if (mHoleGroup.ArrayOrderingAxis == HoleViewGroup.ArrayOrderAxis.XAxis)
                 {
-                    mHoleGroup.ArrayVerticalAlignment = previousHorizontalAlignment == HoleViewGroup.HorizontalAlignment.Left ? HoleViewGroup.VerticalAlignment.Bottom : HoleViewGroup.VerticalAlignment.Top;
+                    mHoleGroup.ArrayVerticalAlignment = previousHorizontalAlignment == HoleViewGroup.HorizontalAlignment.Left ? HoleViewGroup.VerticalAlignment.Bot : HoleViewGroup.VerticalAlignment.Top;
                     mHoleGroup.ArrayHorizontalAlignment = previousVerticalAlignment == HoleViewGroup.VerticalAlignment.Top ? HoleViewGroup.HorizontalAlignment.Left : HoleViewGroup.HorizontalAlignment.Right;
                 }
                 else // mHoleGroup.ArrayOrderingAxis == HoleViewGroup.ArrayOrderAxis.YAxis
                 {
                     mHoleGroup.ArrayHorizontalAlignment = previousVerticalAlignment == HoleViewGroup.VerticalAlignment.Top ? HoleViewGroup.HorizontalAlignment.Right : HoleViewGroup.HorizontalAlignment.Left;
-                    mHoleGroup.ArrayVerticalAlignment = previousHorizontalAlignment == HoleViewGroup.HorizontalAlignment.Left ? HoleViewGroup.VerticalAlignment.Top : HoleViewGroup.VerticalAlignment.Bottom;
+                    mHoleGroup.ArrayVerticalAlignment = previousHorizontalAlignment == HoleViewGroup.HorizontalAlignment.Left ? HoleViewGroup.VerticalAlignment.Top : HoleViewGroup.VerticalAlignment.Bot;
                 }
 
                 // array spacing
@@ -493,7 +492,7 @@ namespace TALLENEX.Applications.Cam.Controls
             {
                 // Vertical counterpart of the X flip. Order is reversed only when arrays run along
                 // Y.
-                mHoleGroup.ArrayVerticalAlignment = mHoleGroup.ArrayVerticalAlignment == HoleViewGroup.VerticalAlignment.Top ? HoleViewGroup.VerticalAlignment.Bottom : HoleViewGroup.VerticalAlignment.Top;
+                mHoleGroup.ArrayVerticalAlignment = mHoleGroup.ArrayVerticalAlignment == HoleViewGroup.VerticalAlignment.Top ? HoleViewGroup.VerticalAlignment.Bot : HoleViewGroup.VerticalAlignment.Top;
                 if (mHoleGroup.ArrayOrderingAxis == HoleViewGroup.ArrayOrderAxis.YAxis)
                 {
                     List<HoleArrayComponent> tempList = new List<HoleArrayComponent>();

@@ -6,7 +6,6 @@ using TALLENEX.Shared;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Utility;
-using Infragistics.Shared;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinGrid;
 
@@ -122,8 +121,8 @@ namespace TALLENEX.Applications.Cam.Controls
             }
             mSelectionChanging = false;
 
-            mHolesGrid.DisplayLayout.Bands[0].Columns[0].Style = ColumnStyle.DropDownList; 
-            mHolesGrid.DisplayLayout.Bands[0].Columns[1].Style = ColumnStyle.DropDownList;
+            mHolesGrid.DisplayLayout.Bands[0].Columns[0].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList; 
+            mHolesGrid.DisplayLayout.Bands[0].Columns[1].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
             // Column 8 is SlotAngle, a plain double, so it gets a numeric format here rather than
             // a Length editor.
             mHolesGrid.DisplayLayout.Bands[0].Columns[8].Format = "#0.000";

@@ -339,7 +339,7 @@ namespace TALLENEX.Applications.Cam.Controls
             // skipped while a RotateTool is active, because that tool handles dragging itself.
             if (Rotate2DView && e.Button == MouseButtons.Left)
             {
-                if (CAM3DView.CurrentUserTool == null || CAM3DView.CurrentUserTool.GetType() != typeof(RotateTool))
+                if (CAM3DView.CurrentUserTool == null || CAM3DView.CurrentUserTool.GetType() != typeof(TALLENEX.Shared.Graphics3D.RotateTool))
                 {
                     // Only horizontal movement turns the view; the vertical delta is forced to
                     // zero.
@@ -392,8 +392,8 @@ namespace TALLENEX.Applications.Cam.Controls
                 {
                     // The tool is replaced only when a different one is active, so an existing
                     // RotateTool is not recreated each frame.
-                    if (view3DControl.CurrentUserTool == null || view3DControl.CurrentUserTool.GetType() != typeof(RotateTool))
-                        CAM3DView.SelectUserTool(new RotateTool(CAM3DView));
+                    if (view3DControl.CurrentUserTool == null || view3DControl.CurrentUserTool.GetType() != typeof(TALLENEX.Shared.Graphics3D.RotateTool))
+                        CAM3DView.SelectUserTool(new TALLENEX.Shared.Graphics3D.RotateTool(CAM3DView));
                     view3DControl.Camera = m3DCamera;
                     mTransMatrix = PieceTransformations.StandardPieceRotation;
 
@@ -416,7 +416,7 @@ namespace TALLENEX.Applications.Cam.Controls
                 else
                 {
                     if (view3DControl.CurrentUserTool == null || view3DControl.CurrentUserTool.GetType() != typeof(ZoomTool))
-                        CAM3DView.SelectUserTool(new ZoomTool(CAM3DView));
+                        CAM3DView.SelectUserTool(new TALLENEX.Shared.Graphics3D.ZoomTool(CAM3DView));
                     view3DControl.Camera = m2DCamera;
                     mTransMatrix = Matrix4.Identity;
 

@@ -1,11 +1,8 @@
 using System;
-using TALLENEX.Applications.Common;
 using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.Geometry;
-using TALLENEX.Code;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Controls;
-using TALLENEX.Bars;
 
 namespace TALLENEX.Applications.Cam.Controls
 {

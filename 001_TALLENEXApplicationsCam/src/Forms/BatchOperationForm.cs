@@ -448,13 +448,13 @@ namespace TALLENEX.Applications.Cam.Forms {
                 valueList = new ValueList();
                 PopulateValueListWithEnum(valueList.ValueListItems, parameterType);
                 FilterValueColumnEnums(valueList, parameterType);
-                valueCell.Style = ColumnStyle.DropDownList;
+                valueCell.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
             } else if (parameterType == typeof(bool)) {
-                valueCell.Style = ColumnStyle.CheckBox;
+                valueCell.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.CheckBox;
             } else if (parameterType == typeof(double)) {
-                valueCell.Style = ColumnStyle.Double;
+                valueCell.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Double;
             } else {
-                valueCell.Style = ColumnStyle.Default;
+                valueCell.Style = Infragistics.Win.UltraWinGrid.ColumnStyle.Default;
             }
             // Non-enum types get a null list, which drops any drop-down left from the previous
             // parameter.

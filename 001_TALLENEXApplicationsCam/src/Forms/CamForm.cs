@@ -10,13 +10,10 @@ using System.Reflection;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Controls.Forms;
-using TALLENEX.Shared.Utility.ExtensionMethods;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.BusinessLogic.StruCad.LinkedFiles;
-using TALLENEX.SharedLogic.Dstv.Materials;
 using TALLENEX.SharedLogic.LinkedFiles;
 using TALLENEX.SharedLogic.LinkedFiles.Cam;
-using TALLENEX.SharedLogic.LinkLibrary.Dstv;
 using TALLENEX.Applications.Cam.Properties;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Graphics3D;
@@ -564,7 +561,7 @@ namespace TALLENEX.Applications.Cam.Forms
             // Shows the desired display length as a share of the piece length. For example, 1500
             // of 6000 gives 0.25, which is 25 on a 0–100 bar. The result is clamped to the bar's
             // range.
-            float percentage = pieceView.DesiredDisplayLength / pieceView.PieceLength;
+            float percentage = (float)(pieceView.DesiredDisplayLength / pieceView.PieceLength);
             int value = (int)(percentage * mDesiredLengthTrackBar.MaxValue);
             value = MathHelper.Clamp(value, mDesiredLengthTrackBar.MinValue, mDesiredLengthTrackBar.MaxValue);
             // Setting Value raises ValueChanged. Callers set mUpdatingRibbonFromPiece first so the
@@ -704,7 +701,7 @@ namespace TALLENEX.Applications.Cam.Forms
                 }
             }
             
-            if (mCamContainerControl.CamControl.PieceView.Mode == DisplayMode.CamPiece)
+            if (mCamContainerControl.CamControl.PieceView.Mode == DisplayMode.StruCad)
             {
                 // The file is written back in version 30 unless the loaded piece was older than
                 // 30; then it is written as 15. For example, a piece loaded as version 20 is saved
@@ -721,11 +718,11 @@ namespace TALLENEX.Applications.Cam.Forms
 
                 // In DSTV mode a plain save always writes the old notch version. Only Save As
                 // offers the new one.
-                ParDstv.NotchVersion version = ParDstv.NotchVersion.Old;
+                TALLENEX.CamDstv.ParDstv.NotchVersion version = TALLENEX.CamDstv.ParDstv.NotchVersion.Old;
                 mCamContainerControl.CamControl.PieceView.SavePieceAsDstv(mCamContainerControl.CamControl.LoadedFileName, version);                
             }
             this.mCamContainerControl.CamPropertiesControl.PropertiesChanged = false;
-            this.mCamContainerControl.CamControl.UndoManager = new TALLENEX.Applications.Cam.Controls.UndoManager(this.mCamContainerControl.CamControl.PieceView);
+            this.mCamContainerControl.CamControl.UndoManager = new TALLENEX.Applications.Cam.UndoManager(this.mCamContainerControl.CamControl.PieceView);
             this.UpdateUndoEnableStates();
         }
 
@@ -827,7 +824,7 @@ namespace TALLENEX.Applications.Cam.Forms
                 // The meaning of FilterIndex depends on the mode. For a CAM piece, 1 saves version
                 // 30 and 2 saves version 15. For DSTV, 1 uses the old notch version and 2 the new
                 // one.
-                if (mCamContainerControl.CamControl.PieceView.Mode == DisplayMode.CamPiece)
+                if (mCamContainerControl.CamControl.PieceView.Mode == DisplayMode.StruCad)
                 {
                     switch (saveFileDialog.FilterIndex)
                     {
@@ -855,13 +852,13 @@ namespace TALLENEX.Applications.Cam.Forms
                     {
                         // DST V
                         case 1:
-                            ParDstv.NotchVersion version = ParDstv.NotchVersion.Old;
+                            TALLENEX.CamDstv.ParDstv.NotchVersion version = TALLENEX.CamDstv.ParDstv.NotchVersion.Old;
                             mCamContainerControl.CamControl.PieceView.SavePieceAsDstv(saveFileDialog.FileName, version);
                             break;
 
                         // DST C
                         case 2:
-                            version = ParDstv.NotchVersion.New;
+                            version = TALLENEX.CamDstv.ParDstv.NotchVersion.New;
                             mCamContainerControl.CamControl.PieceView.SavePieceAsDstv(saveFileDialog.FileName, version);
                             break;
 
@@ -874,7 +871,7 @@ namespace TALLENEX.Applications.Cam.Forms
                 // Replacing the undo manager clears the history, so CanUndo turns false and
                 // closing no longer prompts to save.
                 this.mCamContainerControl.CamPropertiesControl.PropertiesChanged = false;
-                this.mCamContainerControl.CamControl.UndoManager = new TALLENEX.Applications.Cam.Controls.UndoManager(this.mCamContainerControl.CamControl.PieceView);
+                this.mCamContainerControl.CamControl.UndoManager = new TALLENEX.Applications.Cam.UndoManager(this.mCamContainerControl.CamControl.PieceView);
                 this.UpdateUndoEnableStates();
             }
         }
@@ -1572,7 +1569,7 @@ namespace TALLENEX.Applications.Cam.Forms
             {
                 return;
             }
-            float pieceLength = pieceView.PieceLength;
+            float pieceLength = (float)pieceView.PieceLength;
             pieceView.UpdateDesiredSectionLength(pieceLength * percentage);           
             this.mCamContainerControl.CamControl.FitView();
         }

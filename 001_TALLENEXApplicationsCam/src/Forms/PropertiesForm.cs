@@ -7,7 +7,6 @@ using TALLENEX.Shared;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.StruCad;
-using TALLENEX.Shared.StruCam;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Controls.Forms;
 using TALLENEX.Shared.Controls.Resources;

@@ -1,15 +1,10 @@
 using TALLENEX.StruCam;
-using TALLENEX.StruCam.Cutting;
-using TALLENEX.StruCam.Profile;
-using TALLENEX.Shared.Attributes;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Geometry.SolidModel;
-using TALLENEX.Shared.Geometry.SolidModel.Partitions;
 using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.Graphics3D.Render;
 
 
-using FaceType = TALLENEX.StruCam.Profile.ProfileView.FaceType;
 
 namespace TALLENEX.Applications.Cam.Geometry
 {

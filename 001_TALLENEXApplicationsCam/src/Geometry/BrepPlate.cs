@@ -1,7 +1,6 @@
 using TALLENEX.Shared.Geometry.SolidModel;
 
 
-using FaceType = TALLENEX.StruCam.Profile.ProfileView.FaceType;
 
 
 namespace TALLENEX.Applications.Cam.Geometry

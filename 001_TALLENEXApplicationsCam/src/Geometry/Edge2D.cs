@@ -350,7 +350,7 @@ namespace TALLENEX.Applications.Cam.Geometry
         /// there are none. Arc-versus-line cases reduce to a line-circle test using the straight
         /// edge's start point and unit direction.
         /// </summary>
-        public bool IntersectsWith(Edge2D otherEdge, out TALLENEX.Shared.Geometry.Vector2[] intersectPoints, double tolerence)
+        public bool IntersectsWith(Edge2D otherEdge, out TALLENEX.Shared.Geometry.Vector2[] intersectPoints, double tolerence = 0.001)
             {
             TALLENEX.Shared.Geometry.Vector2 position1 = StartVertex.Position;
             TALLENEX.Shared.Geometry.Vector2 position2 = EndVertex.Position;

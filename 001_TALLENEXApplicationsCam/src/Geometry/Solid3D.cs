@@ -3,22 +3,17 @@ using System.Collections.Generic;
 using System.Linq;
 
 using TALLENEX.StruCam;
-using TALLENEX.StruCam.Profile;
-using TALLENEX.StruCam.Cutting;
 
-using TALLENEX.Shared.Attributes;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Geometry.SolidModel;
-using TALLENEX.Shared.Geometry.SolidModel.Partitions;
+using Face = TALLENEX.Shared.Geometry.SolidModel.Face;
 using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.Graphics3D.Render;
 
 using TALLENEX.DSTV;
-using TALLENEX.BrepConversion;
 
 
 
-using FaceType = TALLENEX.StruCam.Profile.ProfileView.FaceType;
 
 
 namespace TALLENEX.Applications.Cam.Geometry
@@ -267,7 +262,7 @@ namespace TALLENEX.Applications.Cam.Geometry
 
             // Each Standard loop becomes its own shell. Only the loops at the first bevel depth
             // are counted, so every depth must list the same Standard loops in the same order.
-            int numInternalLoops = (profileLoopsAtBevelDepths[0].Where(x => (x.ProfileType == TALLENEX.StruCam.Profile.ProfileType.Standard))).ToList().Count;
+            int numInternalLoops = (profileLoopsAtBevelDepths[0].Where(x => (x.ProfileType == TALLENEX.StruCam.Profile.ProfileType.OUTSIDE))).ToList().Count;
             List<List<int>> nestedLoopIndexes = new List<List<int>>();
 
             if (numInternalLoops > 0)
@@ -275,8 +270,8 @@ namespace TALLENEX.Applications.Cam.Geometry
                 for (int i = 0; i < numInternalLoops; i++)
                 {
                     // These lists do not depend on i, so they hold the same content on every pass.
-                    List<Loop2D> internalLoops = (profileLoopsAtBevelDepths[0].Where(x => (x.ProfileType == TALLENEX.StruCam.Profile.ProfileType.Standard))).ToList();
-                    List<Loop2D> externalLoops = (profileLoopsAtBevelDepths[0].Where(x => (x.ProfileType == StruCam.Profile.ProfileType.Contoured))).ToList();
+                    List<Loop2D> internalLoops = (profileLoopsAtBevelDepths[0].Where(x => (x.ProfileType == TALLENEX.StruCam.Profile.ProfileType.OUTSIDE))).ToList();
+                    List<Loop2D> externalLoops = (profileLoopsAtBevelDepths[0].Where(x => (x.ProfileType == StruCam.Profile.ProfileType.INSIDE))).ToList();
                     List<int> externalLoopIndexesText = new List<int>();
                     for (int indexExt = 0; indexExt < externalLoops.Count; indexExt++)
                     {
@@ -312,8 +307,8 @@ namespace TALLENEX.Applications.Cam.Geometry
                         double bevelDepth = bevelDepths[i];
 
 
-                        List<Loop2D> externalLoops = (profileLoopsAtBevelDepths[i].Where(x => (x.ProfileType == StruCam.Profile.ProfileType.Standard))).ToList();
-                        List<Loop2D> internalLoops = (profileLoopsAtBevelDepths[i].Where(x => (x.ProfileType == StruCam.Profile.ProfileType.Contoured))).ToList();
+                        List<Loop2D> externalLoops = (profileLoopsAtBevelDepths[i].Where(x => (x.ProfileType == StruCam.Profile.ProfileType.OUTSIDE))).ToList();
+                        List<Loop2D> internalLoops = (profileLoopsAtBevelDepths[i].Where(x => (x.ProfileType == StruCam.Profile.ProfileType.INSIDE))).ToList();
                         List<Loop> loops3D = new List<Loop>();
 
                         // Above convert to Loop 3D proper and add to loops
@@ -373,7 +368,7 @@ namespace TALLENEX.Applications.Cam.Geometry
 
             Loop2D repairedLoop = loop.Clone();
 
-            bool oldHoleLooopsRClockWise = (loop.ProfileType == StruCam.Profile.ProfileType.Contoured);
+            bool oldHoleLooopsRClockWise = (loop.ProfileType == StruCam.Profile.ProfileType.INSIDE);
             if (oldHoleLooopsRClockWise)
             {
                 repairedLoop.Reverse();
@@ -400,7 +395,7 @@ namespace TALLENEX.Applications.Cam.Geometry
                     Vector3 centerP = TransformPosProfile2DToWorld3D(faceType, arc2d.Centre);
                     // The arc axis follows the profile's -Z mapped into the world, and is flipped
                     // for clockwise arcs so the 3D arc keeps the 2D sense.
-                    Vector3 axisDirectr = arc2d.Direction == ArcDirection.CounterClockwise ? worldPlateDirectionNormal : -worldPlateDirectionNormal;
+                    Vector3 axisDirectr = arc2d.Direction == CurveDirection.AntiClockwise ? worldPlateDirectionNormal : -worldPlateDirectionNormal;
                     double rad = arc2d.Radius;
 
 

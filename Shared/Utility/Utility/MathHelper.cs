@@ -7,7 +7,7 @@ namespace TALLENEX.Shared.Utility
 		/// <summary>
 		/// The value limited to the range [min, max].
 		/// </summary>
-		public static T Clamp<T>(T value, T min, T max) where T : IComparable<T>
+		public static T Clamp<T>(this T value, T min, T max) where T : IComparable<T>
 		{
 			if (value.CompareTo(min) < 0)
 			{

@@ -22,9 +22,9 @@ namespace Infragistics.Win.UltraWinDataSource
         public int Index => Owner.IndexOf(this);
         public object Tag { get; set; }
 
-        public object this[int column] { get => GetCellValue(Band.Columns[column]); set => SetCellValue(Band.Columns[column], value, true); }
-        public object this[string column] { get => GetCellValue(Band.Columns[column]); set => SetCellValue(Band.Columns[column], value, true); }
-        public object this[UltraDataColumn column] { get => GetCellValue(column); set => SetCellValue(column, value, true); }
+        public object this[int column] { get => GetCellValue(Band.Columns[column]); set => SetCellValue(Band.Columns[column], value, false); }
+        public object this[string column] { get => GetCellValue(Band.Columns[column]); set => SetCellValue(Band.Columns[column], value, false); }
+        public object this[UltraDataColumn column] { get => GetCellValue(column); set => SetCellValue(column, value, false); }
 
         public object GetCellValue(string column) => GetCellValue(Band.Columns[column]);
 
@@ -94,16 +94,26 @@ namespace Infragistics.Win.UltraWinDataSource
 
         public UltraDataRow Add() => Add(null);
 
-        public UltraDataRow Add(object[] values)
+        /// <summary>Rows added from code raise no events; a row added through a bound grid does.</summary>
+        public UltraDataRow Add(object[] values) => Add(values, false);
+
+        internal UltraDataRow Add(object[] values, bool raiseEvents)
         {
-            if (_source != null && !_source.RaiseRowAdding())
+            if (raiseEvents && _source != null && !_source.RaiseRowAdding())
             {
                 return null;
             }
             var row = new UltraDataRow(this);
             row.Load(values);
             _rows.Add(row);
-            _source?.RaiseRowAdded(row);
+            if (raiseEvents)
+            {
+                _source?.RaiseRowAdded(row);
+            }
+            else
+            {
+                _source?.OnDataChanged();
+            }
             return row;
         }
 

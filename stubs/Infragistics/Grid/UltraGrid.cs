@@ -412,7 +412,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 if (rows.List is UltraDataRowsCollection dataRows)
                 {
-                    item = dataRows.Add();
+                    item = dataRows.Add(null, true);
                 }
                 else if (rows.List is IBindingList bindingList)
                 {

@@ -1,0 +1,121 @@
+using System.Collections.Generic;
+using System.Linq;
+using TALLENEX.Applications.Cam.Geometry;
+using TALLENEX.Shared.Graphics3D;
+
+namespace TALLENEX.Applications.Cam.Controls
+{
+    /// <summary>
+    /// Keeps the renderable 3D solids of a piece (one plate per face, the drilled holes) in step
+    /// with the piece's edits: edits only flag them, they are rebuilt when next needed.
+    /// </summary>
+    public class CamSolids
+    {
+        private readonly PieceView _pieceView;
+        private readonly List<RenderablePlate> _plates = new List<RenderablePlate>();
+        private readonly List<RenderableSolid> _holes = new List<RenderableSolid>();
+        private readonly List<RenderableSolid> _clashingHoles = new List<RenderableSolid>();
+        private bool _edited = true;
+
+        public CamSolids(PieceView pieceView)
+        {
+            _pieceView = pieceView;
+            EnsureBRepsAreCurrent();
+        }
+
+        /// <summary>One face plate of the piece, as drawn in 3D.</summary>
+        public class RenderablePlate
+        {
+            internal RenderablePlate(PieceView pieceView, FaceType faceType, RenderableSolid solid)
+            {
+                PieceView = pieceView;
+                FaceType = faceType;
+                RenderableSolid = solid;
+                Visible = true;
+            }
+
+            public PieceView PieceView { get; private set; }
+
+            public FaceType FaceType { get; private set; }
+
+            public RenderableSolid RenderableSolid { get; private set; }
+
+            public bool Visible { get; set; }
+
+            /// <summary>The scribes marked on this plate's face.</summary>
+            public IEnumerable<Scribe> Scribes
+            {
+                get { return PieceView.Scribes.Where(s => s.Face == FaceType); }
+            }
+        }
+
+        public List<RenderablePlate> RendrablePlates
+        {
+            get
+            {
+                EnsureBRepsAreCurrent();
+                return _plates;
+            }
+        }
+
+        public List<RenderableSolid> RenderableSolidsHoles
+        {
+            get
+            {
+                EnsureBRepsAreCurrent();
+                return _holes;
+            }
+        }
+
+        public List<RenderableSolid> RenderableSolidsClashingHoles
+        {
+            get
+            {
+                EnsureBRepsAreCurrent();
+                return _clashingHoles;
+            }
+        }
+
+        public void FlagPieceEdited()
+        {
+            _edited = true;
+        }
+
+        /// <summary>Rebuilds the B-reps and their renderables if the piece was edited since.</summary>
+        public void EnsureBRepsAreCurrent()
+        {
+            if (!_edited || _pieceView == null)
+            {
+                return;
+            }
+            _edited = false;
+            _pieceView.UpdateSolidsWithCurrentEdits();
+            DisposeNativeMemory();
+            foreach (BrepPlate plate in _pieceView.FaceSolids)
+            {
+                _plates.Add(new RenderablePlate(_pieceView, plate.FaceType, RenderableSolid.FromBrepSolid(plate.BrepSolid)));
+            }
+            foreach (BrepHole hole in _pieceView.DrillHoleSolids)
+            {
+                if (hole.BrepSolid == null)
+                {
+                    continue;
+                }
+                RenderableSolid solid = RenderableSolid.FromBrepSolid(hole.BrepSolid);
+                _holes.Add(solid);
+                if (hole.IsClashing)
+                {
+                    _clashingHoles.Add(solid);
+                }
+            }
+        }
+
+        /// <summary>Lets go of the renderables (the renderer keeps no buffers of its own here).</summary>
+        public void DisposeNativeMemory()
+        {
+            _plates.Clear();
+            _holes.Clear();
+            _clashingHoles.Clear();
+        }
+    }
+}

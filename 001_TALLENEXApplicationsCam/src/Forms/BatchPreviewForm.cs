@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace TALLENEX.Applications.Cam.Forms
+{
+    /// <summary>
+    /// First step of interactive batch processing: picks the piece files to process.
+    /// </summary>
+    public class BatchPreviewForm : Form
+    {
+        private readonly List<string> _selectedFiles = new List<string>();
+
+        public List<string> SelectedFiles
+        {
+            get { return _selectedFiles; }
+        }
+
+        public new DialogResult ShowDialog()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Multiselect = true;
+                dialog.Filter = CamViewerStrings.LoadCamFilter;
+                DialogResult result = dialog.ShowDialog();
+                _selectedFiles.Clear();
+                if (result == DialogResult.OK)
+                {
+                    _selectedFiles.AddRange(dialog.FileNames);
+                }
+                return result;
+            }
+        }
+    }
+}

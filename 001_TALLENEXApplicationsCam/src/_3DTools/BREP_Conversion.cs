@@ -1,0 +1,116 @@
+// Stand-in for the BREP_Conversion boolean kernel (outside code, native, not available here): it keeps the B-rep data handed to it; the subtraction itself is not available and says so.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace BREP_Conversion
+{
+    public static class BREPOperations
+    {
+        /// <summary>Not available without the native kernel; callers keep the uncut solid.</summary>
+        public static LorviVia_BREP SubtractBREPFromBREP(LorviVia_BREP master, List<LorviVia_BREP> cutters)
+        {
+            throw new NotSupportedException("The B-rep boolean kernel is not available.");
+        }
+    }
+
+    public class LorviVia_BREP
+    {
+        private readonly List<LorviVia_BREP_Lump> _lumps = new List<LorviVia_BREP_Lump>();
+
+        public void AddLump(LorviVia_BREP_Lump lump) { _lumps.Add(lump); }
+
+        public List<LorviVia_BREP_Lump> Lumps() { return _lumps; }
+
+        /// <summary>The distinct edge end points, in the order the edges index them.</summary>
+        public List<LorviVia_BREP_Vector3> VertexPositions()
+        {
+            List<LorviVia_BREP_Vector3> positions = new List<LorviVia_BREP_Vector3>();
+            foreach (LorviVia_BREP_Edge edge in _lumps.SelectMany(l => l.Shells()).SelectMany(s => s.Faces())
+                .SelectMany(f => f.Loops()).SelectMany(l => l.CoEdges()).Select(c => c.Edge()))
+            {
+                edge.SetIndices(IndexOf(positions, edge.Start), IndexOf(positions, edge.End));
+            }
+            return positions;
+        }
+
+        private static int IndexOf(List<LorviVia_BREP_Vector3> positions, LorviVia_BREP_Vector3 p)
+        {
+            int index = positions.FindIndex(q => q.X() == p.X() && q.Y() == p.Y() && q.Z() == p.Z());
+            if (index < 0)
+            {
+                positions.Add(p);
+                index = positions.Count - 1;
+            }
+            return index;
+        }
+    }
+
+    public class LorviVia_BREP_Lump
+    {
+        private readonly List<LorviVia_BREP_Shell> _shells = new List<LorviVia_BREP_Shell>();
+        public void AddShell(LorviVia_BREP_Shell shell) { _shells.Add(shell); }
+        public List<LorviVia_BREP_Shell> Shells() { return _shells; }
+    }
+
+    public class LorviVia_BREP_Shell
+    {
+        private readonly List<LorviVia_BREP_Face> _faces = new List<LorviVia_BREP_Face>();
+        public void AddFace(LorviVia_BREP_Face face) { _faces.Add(face); }
+        public List<LorviVia_BREP_Face> Faces() { return _faces; }
+    }
+
+    public class LorviVia_BREP_Face
+    {
+        private readonly LorviVia_BREP_Surface _surface;
+        private readonly List<LorviVia_BREP_Loop> _loops;
+        public LorviVia_BREP_Face(LorviVia_BREP_Surface surface, List<LorviVia_BREP_Loop> loops) { _surface = surface; _loops = loops; }
+        public List<LorviVia_BREP_Loop> Loops() { return _loops; }
+        public LorviVia_BREP_Surface GetSurface() { return _surface; }
+    }
+
+    public class LorviVia_BREP_Loop
+    {
+        private readonly List<LorviVia_BREP_CoEdge> _coEdges = new List<LorviVia_BREP_CoEdge>();
+        public void AddCoEdge(LorviVia_BREP_CoEdge coEdge) { _coEdges.Add(coEdge); }
+        public List<LorviVia_BREP_CoEdge> CoEdges() { return _coEdges; }
+    }
+
+    public class LorviVia_BREP_CoEdge
+    {
+        private readonly LorviVia_BREP_Edge _edge;
+        public LorviVia_BREP_CoEdge(LorviVia_BREP_Edge edge, bool forward) { _edge = edge; Forward = forward; }
+        public bool Forward { get; private set; }
+        public LorviVia_BREP_Edge Edge() { return _edge; }
+    }
+
+    public class LorviVia_BREP_Edge
+    {
+        private int _start = -1, _end = -1;
+        public LorviVia_BREP_Edge(LorviVia_BREP_Vector3 start, LorviVia_BREP_Vector3 end) { Start = start; End = end; }
+        internal LorviVia_BREP_Vector3 Start { get; private set; }
+        internal LorviVia_BREP_Vector3 End { get; private set; }
+        internal void SetIndices(int start, int end) { _start = start; _end = end; }
+        public int StartVertexIndex() { return _start; }
+        public int EndVertexIndex() { return _end; }
+    }
+
+    public class LorviVia_BREP_Surface
+    {
+        private readonly float _nx, _ny, _nz, _d;
+        public LorviVia_BREP_Surface(float nx, float ny, float nz, float d) { _nx = nx; _ny = ny; _nz = nz; _d = d; }
+        public float NormalX() { return _nx; }
+        public float NormalY() { return _ny; }
+        public float NormalZ() { return _nz; }
+        public float Distance() { return _d; }
+    }
+
+    public class LorviVia_BREP_Vector3
+    {
+        private readonly double _x, _y, _z;
+        public LorviVia_BREP_Vector3(double x, double y, double z) { _x = x; _y = y; _z = z; }
+        public double X() { return _x; }
+        public double Y() { return _y; }
+        public double Z() { return _z; }
+    }
+}

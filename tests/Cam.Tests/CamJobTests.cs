@@ -1,0 +1,175 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinToolbars;
+using TALLENEX.Applications.Cam;
+using TALLENEX.Applications.Cam.Controls;
+using TALLENEX.Applications.Cam.Forms;
+using TALLENEX.Shared.Geometry;
+using TALLENEX.Shared.Utility;
+using Xunit;
+
+namespace Cam.Tests
+{
+	/// <summary>
+	/// The viewer jobs C1-C6 on the CAM program as Program.Main starts it (no licence key:
+	/// the limited viewer), on a DSTV beam written by the test.
+	/// </summary>
+	public sealed class CamJobTests : IDisposable
+	{
+		private const string Beam =
+			"ST\r\n** sample\r\n  P1\r\n  D1\r\n  1\r\n  B1\r\n  S275\r\n  2\r\n  UB305x165x40\r\n  I\r\n  6000.00\r\n  303.40\r\n  165.00\r\n" +
+			"  10.20\r\n  6.00\r\n  8.90\r\n  40.30\r\n  1.20\r\n  0.00\r\n  0.00\r\n  0.00\r\n  0.00\r\n" +
+			"AK\r\n  v      0.00u    50.00   0.00\r\n       100.00     50.00   0.00\r\n       100.00      0.00   0.00\r\n" +
+			"      6000.00      0.00   0.00\r\n      6000.00    303.40   0.00\r\n         0.00    303.40   0.00\r\n         0.00     50.00   0.00\r\n" +
+			"BO\r\n  v    200.00u   100.00  22.00   0.00\r\n  v    200.00u   200.00  22.00   0.00\r\n" +
+			"  o    500.00     40.00  18.00   0.00l  60.00   0.00   0.00\r\nEN\r\n";
+
+		private readonly string _file = Path.Combine(Path.GetTempPath(), "CamJob" + Guid.NewGuid().ToString("N") + ".nc1");
+		private readonly CamForm _form;
+
+		public CamJobTests()
+		{
+			File.WriteAllText(_file, Beam);
+			string key, piece;
+			Program.ParseArguments(new[] { _file }, out key, out piece);
+			_form = new CamForm(key, null);
+			_form.Show();
+			_form.LoadCamFile(piece);
+			Application.DoEvents();
+		}
+
+		public void Dispose()
+		{
+			if (!_form.IsDisposed)
+			{
+				_form.Dispose();
+			}
+			File.Delete(_file);
+		}
+
+		private CamContainerControl Container
+		{
+			get { return (CamContainerControl)typeof(CamForm).GetField("mCamContainerControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_form); }
+		}
+
+		private CamControl View2D
+		{
+			get { return Container.CamControl; }
+		}
+
+		private void Click(string key)
+		{
+			UltraToolbarsManager manager = (UltraToolbarsManager)typeof(CamForm).BaseType.GetField("mToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(_form);
+			ToolBase tool = manager.Tools[key];
+			StateButtonTool state = tool as StateButtonTool;
+			if (state != null)
+			{
+				state.Checked = !state.Checked; // a state button raises ToolClick itself
+				return;
+			}
+			typeof(CamForm).GetMethod("ToolbarsManager_ToolClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_form, new object[] { manager, new ToolClickEventArgs(tool, null) });
+		}
+
+		[Fact]
+		public void C1_OpenedPieceShowsInFaceViewsHolesAnd3D()
+		{
+			PieceView piece = View2D.PieceView;
+			Assert.Equal("B1", piece.OriginalPiece.Mark);
+			Assert.Equal(6000.0, piece.PieceLength);
+			Assert.Equal(3, piece.Holes.Count);
+			Assert.Equal(3, piece.ProfileViews.Count(p => p.DisplayProfile && !p.DummyProfile));
+			Assert.Contains(piece.GetProfileView(FaceType.WebFront).SolidGeometry.Vertices, v => (v.Position - new Vector2(100, 253.4)).Length() < 0.01);
+			Assert.True(View2D.SolidUpdater.RendrablePlates.Count >= 3);
+			Assert.Equal(3, View2D.SolidUpdater.RenderableSolidsHoles.Count);
+		}
+
+		[Fact]
+		public void C2_FitZoomPanAndWindowZoomMoveTheView()
+		{
+			Click("FitView");
+			float fitted = View2D.ViewScale;
+			View2D.Zoom(0.5f, View2D.Centre);
+			Assert.True(View2D.ViewScale > fitted);
+			PointF before = View2D.ViewOffset;
+			View2D.Pan(new Point(40, 0));
+			Assert.NotEqual(before.X, View2D.ViewOffset.X);
+			Click("FitView");
+			View2D.WindowIn(new Point(10, 10), new Point(60, 40));
+			Assert.True(View2D.ViewScale > fitted);
+			dynamic tabs = typeof(CamContainerControl).GetField("DisplaysTab", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Container);
+			tabs.SelectedTab = tabs.Tabs["3D"];
+			Application.DoEvents();
+			Assert.True(Container.Is3DViewActive);
+		}
+
+		[Fact]
+		public void C3_DisplayAllFacesAndUnitsChangeTheDrawing()
+		{
+			PieceView piece = View2D.PieceView;
+			bool allFaces = piece.DisplayAllFaces;
+			Click("DisplayAllFaces");
+			Assert.NotEqual(allFaces, piece.DisplayAllFaces);
+			Assert.Equal(piece.DisplayAllFaces, piece.GetProfileView(FaceType.WebRear).DisplayProfile);
+			Click("Imperial");
+			UnitsOfMeasurement units = View2D.Units;
+			Click("Imperial");
+			Assert.NotEqual(units, View2D.Units);
+		}
+
+		[Fact]
+		public void C4_MeasureBetweenSnappedVertices()
+		{
+			PieceView piece = View2D.PieceView;
+			Vector2 offset = piece.GetProfileView(FaceType.WebFront).ProfileOffset;
+			Click("SnapVertex");
+			SnapQuery query = new SnapQuery { MousePosition = new Vector2(6001, 302) + offset };
+			Assert.True(piece.SnapsManager.DoSnapQuery(query));
+			Assert.Equal(SnapType.Vertex, query.SnapType);
+			Vector2 end = query.SnapPosition.Value;
+			Measurement m = piece.CreateMeasurement(new Vector2(0, 303.4) + offset, end, end + new Vector2(0, 50), MeasurementType.Horizontal);
+			View2D.AddMeasurement(m);
+			Measurement hit;
+			Assert.True(piece.GetMeasurement(new Vector2(3000, 353.4) + offset, 5, out hit));
+			Assert.Same(m, hit);
+		}
+
+		[Fact]
+		public void C5_PrintPageDrawsThePiece()
+		{
+			using (Bitmap page = new Bitmap(850, 1100))
+			using (Graphics graphics = Graphics.FromImage(page))
+			using (CamPrintDocument document = new CamPrintDocument(View2D.PieceView))
+			{
+				graphics.Clear(Color.White);
+				PrintPageEventArgs e = new PrintPageEventArgs(graphics, new Rectangle(50, 50, 750, 1000), new Rectangle(0, 0, 850, 1100), new PageSettings());
+				typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(document, new object[] { e });
+				int inked = 0;
+				for (int x = 0; x < page.Width; x += 5)
+				{
+					for (int y = 0; y < page.Height; y += 5)
+					{
+						inked += page.GetPixel(x, y).GetBrightness() < 0.5f ? 1 : 0;
+					}
+				}
+				Assert.True(inked > 50);
+			}
+		}
+
+		[Fact]
+		public void C6_UnchangedPieceClosesAndOptionsRaisesEvent()
+		{
+			bool options = false;
+			_form.OptionsRequested += (s, e) => options = true;
+			Click("Options");
+			Assert.True(options);
+			Assert.False(View2D.CanUndo);
+			_form.Close();
+			Assert.True(_form.IsDisposed);
+		}
+	}
+}
