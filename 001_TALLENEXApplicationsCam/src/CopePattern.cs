@@ -338,16 +338,24 @@ namespace TALLENEX.Applications.Cam
 
             foreach (FaceType faceType in matched.Keys)
             {
+                // A missing edge's key is its place in the working edge list with the missing edges
+                // put in; it goes into the original list before the working edge that follows it.
                 List<Edge2D> original = originalEdges[faceType];
-                int start = matchCounts.ContainsKey(faceType) ? matchCounts[faceType] : 0;
-                int total = matched[faceType].Count + missing[faceType].Count;
-                if (_profilePatterns[faceType].Span == CopeSpan.Bot)
-                {
-                    start = Math.Max(0, original.Count + missing[faceType].Count - total - start);
-                }
+                List<Edge2D> working = edgesForProfile[faceType];
+                int inserted = 0;
+                int previousKey = int.MinValue;
+                int previousAt = -1;
                 foreach (KeyValuePair<int, Edge2D> missingEdge in missing[faceType].OrderBy(p => p.Key))
                 {
-                    original.Insert(Math.Min(original.Count, start + missingEdge.Key), missingEdge.Value);
+                    int following = missingEdge.Key - inserted;
+                    int at = missingEdge.Key == previousKey + 1 ? previousAt + 1
+                        : following < working.Count ? original.IndexOf(working[following])
+                        : original.IndexOf(working[working.Count - 1]) + 1;
+                    at = at < 0 ? original.Count : at;
+                    original.Insert(at, missingEdge.Value);
+                    previousKey = missingEdge.Key;
+                    previousAt = at;
+                    inserted++;
                 }
                 edgesForProfile[faceType].RemoveAll(e => matched[faceType].Contains(e));
                 if (originalEdgesForProfile.ContainsKey(faceType))

@@ -715,25 +715,31 @@ namespace TALLENEX.Applications.Cam
             {
                 part.ChopExtend(leftOrigin, leftDistance, shiftLeftFeatures, rightOrigin, rightDistance, shiftRightFeatures, direction);
             }
-            foreach (HoleView hole in mHoles)
+            foreach (HoleView hole in mHoles.ToList())
             {
                 Vector2 slotEnd = hole.SlotEndPosition;
                 Vector2 position = hole.Position;
                 double moved, movedEnd;
-                bool chopped;
+                bool chopped, choppedEnd;
                 if (direction == ChopExtendDirection.X)
                 {
                     ChopExtendTool.ChopExtendPosition(position.X, out moved, out chopped, leftOrigin, leftDistance, shiftLeftFeatures, rightOrigin, rightDistance, shiftRightFeatures);
-                    ChopExtendTool.ChopExtendPosition(slotEnd.X, out movedEnd, out chopped, leftOrigin, leftDistance, shiftLeftFeatures, rightOrigin, rightDistance, shiftRightFeatures);
+                    ChopExtendTool.ChopExtendPosition(slotEnd.X, out movedEnd, out choppedEnd, leftOrigin, leftDistance, shiftLeftFeatures, rightOrigin, rightDistance, shiftRightFeatures);
                     position.X = moved;
                     slotEnd.X = movedEnd;
                 }
                 else
                 {
                     ChopExtendTool.ChopExtendPosition(position.Y, out moved, out chopped, leftOrigin, leftDistance, shiftLeftFeatures, rightOrigin, rightDistance, shiftRightFeatures);
-                    ChopExtendTool.ChopExtendPosition(slotEnd.Y, out movedEnd, out chopped, leftOrigin, leftDistance, shiftLeftFeatures, rightOrigin, rightDistance, shiftRightFeatures);
+                    ChopExtendTool.ChopExtendPosition(slotEnd.Y, out movedEnd, out choppedEnd, leftOrigin, leftDistance, shiftLeftFeatures, rightOrigin, rightDistance, shiftRightFeatures);
                     position.Y = moved;
                     slotEnd.Y = movedEnd;
+                }
+                if (chopped || choppedEnd)
+                {
+                    // A hole in the part cut away goes with it.
+                    mHoles.Remove(hole);
+                    continue;
                 }
                 hole.Position = position;
                 hole.SlotEndPosition = slotEnd;

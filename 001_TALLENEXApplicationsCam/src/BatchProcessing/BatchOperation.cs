@@ -20,8 +20,10 @@ namespace TALLENEX.Applications.Cam.BatchProcessing
 
         private LogicalOperation mLogicalOperation;
 
+        [NonSerialized] // per-run working state; saving an operation set must not need it
         private CutsToScribes mCutsToScribes;
 
+        [NonSerialized]
         private VShapeEndToMitreCutAndMitreScribe mVShapeEndToMitreCutAndMitreScribe;
 
         #endregion Attriubutes

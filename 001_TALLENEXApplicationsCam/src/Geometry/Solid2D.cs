@@ -157,7 +157,8 @@ namespace TALLENEX.Applications.Cam.Geometry
             {
                 return arc.PointOnEdge(point, tolerance);
             }
-            return edge.PointOnEdgeAndWithinExtents(point, tolerance);
+            // PointOnEdgeAndWithinExtents tests only the extents, so the distance is tested here.
+            return edge.PointOnEdgeAndWithinExtents(point, tolerance) && (edge.NearestPointOnFiniteEdge(point) - point).Length() <= tolerance;
         }
     }
 

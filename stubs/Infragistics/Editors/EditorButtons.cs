@@ -56,6 +56,9 @@ namespace Infragistics.Win.UltraWinEditors
         internal virtual string DisplayText => _text ?? string.Empty;
 
         internal abstract void PerformClick();
+
+        /// <summary>A click from a grid cell passes the cell as the context.</summary>
+        internal virtual void PerformClick(object context) => PerformClick();
     }
 
     public class EditorButton : EditorButtonBase
@@ -73,9 +76,11 @@ namespace Infragistics.Win.UltraWinEditors
 
         internal override string DisplayText => string.IsNullOrEmpty(Text) ? "..." : Text;
 
-        internal override void PerformClick()
+        internal override void PerformClick() => PerformClick(null);
+
+        internal override void PerformClick(object context)
         {
-            EditorButtonEventArgs args = new EditorButtonEventArgs(this, null);
+            EditorButtonEventArgs args = new EditorButtonEventArgs(this, context);
             Click?.Invoke(Owner, args);
             Owner?.OnEditorButtonClick(args);
         }

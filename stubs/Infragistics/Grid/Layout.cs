@@ -137,6 +137,11 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal void Add(UltraGridBand band)
         {
+            if (band.ParentIndex < 0)
+            {
+                // A designer's band 0 takes the place of the one made when the data was bound first.
+                _bands.RemoveAll(b => b.ParentIndex < 0 && string.Equals(b.Key, band.Key, StringComparison.OrdinalIgnoreCase));
+            }
             band.Layout = Layout;
             _bands.Add(band);
         }

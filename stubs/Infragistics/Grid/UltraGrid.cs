@@ -126,7 +126,14 @@ namespace Infragistics.Win.UltraWinGrid
 
         void ISupportInitialize.BeginInit() => BeginUpdate();
 
-        void ISupportInitialize.EndInit() => EndUpdate();
+        void ISupportInitialize.EndInit()
+        {
+            if (_dataSource != null && Rows.Band != null && !DisplayLayout.Bands.Contains(Rows.Band))
+            {
+                Rebind();
+            }
+            EndUpdate();
+        }
 
         public void SetDataBinding(object dataSource, string dataMember)
         {
@@ -568,9 +575,13 @@ namespace Infragistics.Win.UltraWinGrid
                 {
                     _view.Rows.Add(MakeViewRow(row, count));
                 }
+                if (o.AllowAddNew != AllowAddNew.Default && o.AllowAddNew != AllowAddNew.No && Rows.Band != null && Rows.List != null)
+                {
+                    _view.Rows.Insert(o.AllowAddNew == AllowAddNew.TemplateOnBottom ? _view.Rows.Count : 0, MakeTemplateRow(headers, count));
+                }
                 foreach (DataGridViewRow viewRow in _view.Rows)
                 {
-                    viewRow.Selected = Selected.Rows.Contains((UltraGridRow)viewRow.Tag);
+                    viewRow.Selected = viewRow.Tag is UltraGridRow shown && Selected.Rows.Contains(shown);
                 }
             }
             finally
@@ -605,7 +616,7 @@ namespace Infragistics.Win.UltraWinGrid
                     combo.Value = cell.Text;
                     viewCell = combo;
                 }
-                else if (cell.Style == ColumnStyle.Button || cell.Column.Style == ColumnStyle.Button)
+                else if (cell.Style == ColumnStyle.Button || cell.Column.Style == ColumnStyle.Button || EditorButtonOf(cell) != null)
                 {
                     viewCell = new DataGridViewButtonCell { Value = cell.Text };
                 }
@@ -661,13 +672,54 @@ namespace Infragistics.Win.UltraWinGrid
             return null;
         }
 
+        /// <summary>The add-row template: empty cells that add a row to band 0 when edited or their button is clicked.</summary>
+        private DataGridViewRow MakeTemplateRow(List<UltraGridColumn> columns, int count)
+        {
+            var viewRow = new DataGridViewRow { Tag = Rows };
+            for (int i = 0; i < count; i++)
+            {
+                UltraGridColumn column = i < columns.Count ? columns[i] : null;
+                List<KeyValuePair<object, string>> items = column == null ? null : ValueListItems(column.ValueList);
+                DataGridViewCell viewCell = new DataGridViewTextBoxCell();
+                if (items != null)
+                {
+                    var combo = new DataGridViewComboBoxCell { FlatStyle = FlatStyle.Flat };
+                    combo.Items.AddRange(items.Select(p => (object)p.Value).Distinct().ToArray());
+                    viewCell = combo;
+                }
+                else if (column != null && (column.Style == ColumnStyle.Button || EditorButtonOf(column) != null))
+                {
+                    viewCell = new DataGridViewButtonCell();
+                }
+                viewRow.Cells.Add(viewCell);
+            }
+            viewRow.DefaultCellStyle.BackColor = DisplayLayout.Override.TemplateAddRowAppearance.BackColor;
+            return viewRow;
+        }
+
+        /// <summary>The cell of a shown row; on the add-row template, the cell of a row added for it.</summary>
+        private UltraGridCell CellOrAddedAt(int rowIndex, int columnIndex)
+        {
+            if (rowIndex < 0 || rowIndex >= _view.Rows.Count || _view.Rows[rowIndex].Tag != Rows)
+            {
+                return CellAt(rowIndex, columnIndex);
+            }
+            UltraGridRow row = AddNew(Rows.Band);
+            List<UltraGridColumn> columns = Rows.Band.VisibleColumns;
+            return row == null || columnIndex >= columns.Count ? null : row.Cells[columns[columnIndex]];
+        }
+
         private UltraGridCell CellAt(int rowIndex, int columnIndex)
         {
             if (rowIndex < 0 || columnIndex < 0 || rowIndex >= _view.Rows.Count)
             {
                 return null;
             }
-            var row = (UltraGridRow)_view.Rows[rowIndex].Tag;
+            var row = _view.Rows[rowIndex].Tag as UltraGridRow;
+            if (row == null)
+            {
+                return null;
+            }
             List<UltraGridColumn> columns = row.Band.VisibleColumns;
             return columnIndex < columns.Count ? row.Cells[columns[columnIndex]] : null;
         }
@@ -710,9 +762,9 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 SetActiveCell(cell);
             }
-            else
+            else if (_view.Rows[_view.CurrentCell.RowIndex].Tag is UltraGridRow row)
             {
-                SetActiveRow((UltraGridRow)_view.Rows[_view.CurrentCell.RowIndex].Tag);
+                SetActiveRow(row);
             }
         }
 
@@ -722,7 +774,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return;
             }
-            Selected.Rows.Set(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => (UltraGridRow)r.Tag));
+            Selected.Rows.Set(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Tag as UltraGridRow).Where(r => r != null));
             Selected.Cells.Set(_view.SelectedCells.Cast<DataGridViewCell>().Where(c => !c.OwningRow.Selected).Select(c => CellAt(c.RowIndex, c.ColumnIndex)).Where(c => c != null));
             AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
         }
@@ -769,7 +821,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>Writes an edit made in the view back to the bound value.</summary>
         private void View_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            UltraGridCell cell = _syncing ? null : CellAt(e.RowIndex, e.ColumnIndex);
+            UltraGridCell cell = _syncing ? null : CellOrAddedAt(e.RowIndex, e.ColumnIndex);
             if (cell == null)
             {
                 return;
@@ -811,11 +863,21 @@ namespace Infragistics.Win.UltraWinGrid
 
         private void View_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            UltraGridCell cell = CellAt(e.RowIndex, e.ColumnIndex);
+            UltraGridCell cell = e.RowIndex >= 0 && e.ColumnIndex >= 0 && _view.Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewButtonCell ? CellOrAddedAt(e.RowIndex, e.ColumnIndex) : CellAt(e.RowIndex, e.ColumnIndex);
             if (cell != null && (cell.Column.ButtonDisplayStyle == ButtonDisplayStyle.Always || _view.Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewButtonCell))
             {
+                EditorButtonOf(cell)?.PerformClick(cell);
                 ClickCellButton?.Invoke(this, new CellEventArgs(cell));
             }
+        }
+
+        /// <summary>The first button of the cell's editor (shown as the cell's button).</summary>
+        private static UltraWinEditors.EditorButtonBase EditorButtonOf(UltraGridCell cell) => EditorButtonOf(cell.Column);
+
+        private static UltraWinEditors.EditorButtonBase EditorButtonOf(UltraGridColumn column)
+        {
+            var editor = column.Editor as UltraWinEditors.EmbeddableEditorButtonBase;
+            return editor == null ? null : editor.ButtonsLeft.Concat(editor.ButtonsRight).FirstOrDefault();
         }
 
         private void View_UserDeletingRow(object sender, DataGridViewRowCancelEventArgs e)
@@ -823,14 +885,14 @@ namespace Infragistics.Win.UltraWinGrid
             e.Cancel = true;
             if (!_syncing)
             {
-                DeleteRows(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => (UltraGridRow)r.Tag).Distinct().ToArray(), false);
+                DeleteRows(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Tag as UltraGridRow).Where(r => r != null).Distinct().ToArray(), false);
             }
         }
 
         private void View_RowHeaderMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            var row = (UltraGridRow)_view.Rows[e.RowIndex].Tag;
-            if (row.ChildBands.Any(c => c.Rows.Count > 0))
+            var row = e.RowIndex < 0 ? null : _view.Rows[e.RowIndex].Tag as UltraGridRow;
+            if (row != null && row.ChildBands.Any(c => c.Rows.Count > 0))
             {
                 row.Expanded = !row.Expanded;
             }
@@ -884,11 +946,11 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The text element of the cell (inside the cell's and the row's elements) at a view position, or the grid's element.</summary>
         internal UIElement ElementAt(int rowIndex, int columnIndex)
         {
-            if (rowIndex < 0 || rowIndex >= _view.Rows.Count)
+            var row = rowIndex < 0 || rowIndex >= _view.Rows.Count ? null : _view.Rows[rowIndex].Tag as UltraGridRow;
+            if (row == null)
             {
                 return DisplayLayout.UIElement;
             }
-            var row = (UltraGridRow)_view.Rows[rowIndex].Tag;
             var rowElement = new RowUIElement(DisplayLayout.UIElement, row) { Rect = _view.GetRowDisplayRectangle(rowIndex, false) };
             UltraGridCell cell = CellAt(rowIndex, columnIndex);
             if (cell == null)

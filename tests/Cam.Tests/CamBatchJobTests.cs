@@ -1,0 +1,330 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using TALLENEX.Applications.Cam;
+using TALLENEX.Applications.Cam.BatchProcessing;
+using TALLENEX.Applications.Cam.Controls;
+using TALLENEX.Applications.Cam.Forms;
+using Xunit;
+
+namespace Cam.Tests
+{
+	/// <summary>
+	/// Jobs C13-C19 on the CAM program as Program.Main starts it (no licence key): the editing jobs
+	/// are driven below the form, the way the ribbon handlers call them.
+	/// </summary>
+	public sealed class CamBatchJobTests : IDisposable
+	{
+		// The DSTV beam of CamJobTests: 6000 long, a 100x50 notch at the left end, three holes.
+		private const string Beam =
+			"ST\r\n** sample\r\n  P1\r\n  D1\r\n  1\r\n  B1\r\n  S275\r\n  2\r\n  UB305x165x40\r\n  I\r\n  6000.00\r\n  303.40\r\n  165.00\r\n" +
+			"  10.20\r\n  6.00\r\n  8.90\r\n  40.30\r\n  1.20\r\n  0.00\r\n  0.00\r\n  0.00\r\n  0.00\r\n" +
+			"AK\r\n  v      0.00u    50.00   0.00\r\n       100.00     50.00   0.00\r\n       100.00      0.00   0.00\r\n" +
+			"      6000.00      0.00   0.00\r\n      6000.00    303.40   0.00\r\n         0.00    303.40   0.00\r\n         0.00     50.00   0.00\r\n" +
+			"BO\r\n  v    200.00u   100.00  22.00   0.00\r\n  v    200.00u   200.00  22.00   0.00\r\n" +
+			"  o    500.00     40.00  18.00   0.00l  60.00   0.00   0.00\r\nEN\r\n";
+
+		private readonly string _dir = Path.Combine(Path.GetTempPath(), "CamBatch" + Guid.NewGuid().ToString("N"));
+		private readonly string _file;
+		private CamForm _form;
+
+		public CamBatchJobTests()
+		{
+			Directory.CreateDirectory(_dir);
+			_file = Path.Combine(_dir, "beam.nc1");
+			File.WriteAllText(_file, Beam);
+		}
+
+		public void Dispose()
+		{
+			if (_form != null && !_form.IsDisposed)
+			{
+				_form.Dispose();
+			}
+			Directory.Delete(_dir, true);
+		}
+
+		private CamForm Start(params string[] args)
+		{
+			string key, piece;
+			List<List<string>> groups = Program.ParseArguments(args, out key, out piece);
+			_form = new CamForm(key, groups.Count > 0 ? groups : null);
+			_form.Show();
+			if (piece != null)
+			{
+				_form.LoadCamFile(piece);
+			}
+			Application.DoEvents();
+			return _form;
+		}
+
+		private CamContainerControl Container
+		{
+			get { return (CamContainerControl)typeof(CamForm).GetField("mCamContainerControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_form); }
+		}
+
+		private static T Field<T>(object owner, string name)
+		{
+			for (Type type = owner.GetType(); ; type = type.BaseType)
+			{
+				FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (field != null)
+				{
+					return (T)field.GetValue(owner);
+				}
+			}
+		}
+
+		private static object Call(object owner, string name, params object[] args)
+		{
+			for (Type type = owner.GetType(); ; type = type.BaseType)
+			{
+				MethodInfo method = type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+				if (method != null)
+				{
+					return method.Invoke(owner, args);
+				}
+			}
+		}
+
+		/// <summary>Runs <paramref name="act"/> on the first open form that matches, once a modal loop shows it.</summary>
+		private static void WhenShown(Func<Form, bool> match, Action<Form> act)
+		{
+			Timer timer = new Timer { Interval = 100 };
+			timer.Tick += (s, e) =>
+			{
+				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
+				if (form != null)
+				{
+					timer.Dispose();
+					act(form);
+				}
+			};
+			timer.Start();
+		}
+
+		[Fact]
+		public void C13_ChopRightEndThroughThePaneShortensThePiece()
+		{
+			Start(_file);
+			CamControl view = Container.CamControl;
+			view.SelectUserTool(new ChopExtendTool());
+			Field<NumericUpDown>(Container.ChopExtendControl, "_extendRight").Value = -1000;
+			view.SelectUserTool(new SelectionTool());
+			Assert.Equal(5000.0, view.PieceView.PieceLength);
+			Assert.True(view.CanUndo);
+		}
+
+		[Fact]
+		public void C14_RotateInWebPlaneTurnsThePieceEndForEnd()
+		{
+			Start(_file);
+			CamControl view = Container.CamControl;
+			view.RotateInWebPlane();
+			Assert.Equal(new[] { 5500.0, 5800.0, 5800.0 }, view.PieceView.Holes.Select(h => Math.Round(h.Position.X, 1)).OrderBy(x => x));
+			Assert.True(view.CanUndo);
+		}
+
+		[Fact]
+		public void C15_EditedSteelQualityIsWrittenToThePiece()
+		{
+			Start(_file);
+			PropertyGrid grid = Field<PropertyGrid>(Container.CamPropertiesControl, "mPropertyGrid");
+			GridItem root = grid.SelectedGridItem;
+			while (root.Parent != null)
+			{
+				root = root.Parent;
+			}
+			GridItem quality = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == "SteelQuality");
+			object[] args = { "S355", null };
+			quality.GetType().GetMethod("SetValue").Invoke(quality, args);
+			Assert.Equal("S355", Container.CamControl.PieceView.OriginalPiece.Grade);
+			Assert.True(Container.CamPropertiesControl.PropertiesChanged);
+		}
+
+		[Fact]
+		public void C16_BatchFormsExtendEveryPieceAndWriteCam()
+		{
+			Start();
+			BatchProcessForm processForm = new BatchProcessForm(new List<string> { _file });
+			processForm.Show();
+			Application.DoEvents();
+			WhenShown(f => f is BatchOperationForm, f =>
+			{
+				Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(f, "mSelectComboEditor").Value = FeatureType.PieceDimensions;
+				Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(f, "mActionComboEditor").Value = ActionType.ExtendRight;
+				var row = Field<Infragistics.Win.UltraWinDataSource.UltraDataSource>(f, "mActionDataSource").Rows.Add();
+				row[0] = ExtendLengthParameters.PieceLength;
+				row[1] = ActionOperation.Add;
+				row[2] = 500.0;
+				Field<Infragistics.Win.Misc.UltraButton>(f, "mOkButton").PerformClick();
+			});
+			DataGridView cells = Field<DataGridView>(Field<Control>(processForm, "mBatchOperationsGrid"), "_view");
+			Call(cells, "OnCellContentClick", new DataGridViewCellEventArgs(0, cells.Rows.Count - 1));
+			var type = Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(processForm, "mOutputFileTypeSelector");
+			type.SelectedIndex = 2;
+			Call(processForm, "OnUserSelectedOutputFileTypeFromDropDownMenu", type, EventArgs.Empty);
+			Field<Control>(processForm, "mOutputFilenamePrefix").Text = "X_";
+			Call(processForm, "ProcessButton_Click", null, EventArgs.Empty);
+			processForm.Close();
+
+			Assert.Equal(6500.0, PieceView.LoadCamFile(Path.Combine(_dir, "X_beam.cam"), false, false).PieceLength);
+		}
+
+		[Fact]
+		public void C17_CommandLineConvertsAFolderToPrefixedCamFilesAndExits()
+		{
+			string outPath = Path.Combine(_dir, "out");
+			Directory.CreateDirectory(outPath);
+			var start = new System.Diagnostics.ProcessStartInfo("mono", string.Format("\"{0}\" \"in={1}/*.nc1\" outtype=.cam outprefix=Y_ \"outpath={2}\" exitapp=true",
+				new Uri(typeof(CamForm).Assembly.CodeBase).LocalPath, _dir, outPath)) { UseShellExecute = false };
+			using (var process = System.Diagnostics.Process.Start(start))
+			{
+				Assert.True(process.WaitForExit(60000));
+			}
+			Assert.Equal(6000.0, PieceView.LoadCamFile(Path.Combine(outPath, "Y_beam.cam"), false, false).PieceLength);
+		}
+
+		[Fact]
+		public void C18_BatchPrintLoadsEachExistingFileAndPrintsIt()
+		{
+			Start();
+			WhenShown(f => f.Text == "Print", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
+			Exception printing = Record.Exception(() => _form.BatchPrintCamFiles(new List<string> { Path.Combine(_dir, "none.nc1"), _file }));
+			Assert.Equal(_file, Container.CamControl.LoadedFileName);
+			Assert.True(printing == null || printing is System.Drawing.Printing.InvalidPrinterException && printing.StackTrace.Contains("QuickPrint"), "no printer here: " + printing);
+		}
+
+		[Fact]
+		public void C19_AboutListsTheProgramAndItsAssemblies()
+		{
+			Start();
+			List<string> names = null;
+			WhenShown(f => f is TALLENEX.Shared.Controls.Forms.AboutForm, f =>
+			{
+				names = f.Controls.OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
+				f.Close();
+			});
+			Call(_form, "About");
+			Assert.Contains("TALLENEX.Applications.Cam", names);
+			Assert.Contains("TALLENEX.StruCam", names);
+		}
+
+		[Fact]
+		public void ChopWithShiftedLeftEndRemovesHolesInTheCutPart()
+		{
+			Start(_file);
+			CamControl view = Container.CamControl;
+			view.SelectUserTool(new ChopExtendTool());
+			ChopExtendTool tool = (ChopExtendTool)view.ActiveUserTool;
+			tool.ExtendLeftOrigin = 300;
+			tool.ShiftLeftFeatures = true;
+			tool.ExtendLeft = -150;
+			view.SelectUserTool(new SelectionTool());
+			Assert.Equal(5850.0, view.PieceView.PieceLength);
+			Assert.Equal(350.0, view.PieceView.Holes.Single().Position.X, 3);
+		}
+
+		[Fact]
+		public void EdgeLimitDecidesWhichHolesClashWithTheEdges()
+		{
+			PieceView piece = PieceView.LoadCamFile(_file, false, false);
+			piece.DistanceFromEdgeCoefficient = 0;
+			int loose = piece.GetNumClashingHoles();
+			piece.DistanceFromEdgeCoefficient = 5;
+			Assert.True(loose < piece.GetNumClashingHoles());
+		}
+
+		[Fact]
+		public void RotateAboutMemberAxisMovesFlangeHolesToTheOtherFlange()
+		{
+			Start(_file);
+			Container.CamControl.RotateAboutMemberAxis();
+			HoleView hole = Container.CamControl.PieceView.Holes.Single(h => h.Diameter == 18);
+			Assert.Equal(FaceType.BotFlange, hole.Face);
+			Assert.Equal(500.0, hole.Position.X, 3);
+		}
+
+		[Fact]
+		public void SkewCutAngleEditAddsAnEndMitre()
+		{
+			Start(_file);
+			WhenShown(f => f.GetType().Name == "MessageBoxForm", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
+			PropertyGrid grid = Field<PropertyGrid>(Container.CamPropertiesControl, "mPropertyGrid");
+			GridItem root = grid.SelectedGridItem;
+			while (root.Parent != null)
+			{
+				root = root.Parent;
+			}
+			GridItem angle = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == "SkewCutAngleWebEnd");
+			angle.GetType().GetMethod("SetValue").Invoke(angle, new object[] { 10.0, null });
+			Assert.NotNull(Container.CamControl.PieceView.Cope.GetParametersImplementingPattern(CopeSide.Right, CopeLibrary.IDEndMitre));
+		}
+
+		[Fact]
+		public void HoleFilterDeletesOnlyTheMatchingHoles()
+		{
+			PieceView piece = PieceView.LoadCamFile(_file, false, false);
+			BatchOperation operation = new BatchOperation { Feature = FeatureType.Hole };
+			operation.Filters.Add(new BatchFilter { FilterBy = HoleParameters.Diameter, Operation = FilterOperation.GreaterThan, Value = 20.0 });
+			operation.Actions.Add(new BatchAction { ActionType = ActionType.Delete });
+			List<Tuple<BatchProcessor.LogLevel, string>> log;
+			operation.Process(out log, piece);
+			Assert.Equal(18.0, (double)piece.Holes.Single().Diameter);
+		}
+
+		[Fact]
+		public void NegativeExtendIsRefusedWithAnError()
+		{
+			PieceView piece = PieceView.LoadCamFile(_file, false, false);
+			BatchOperation operation = new BatchOperation { Feature = FeatureType.PieceDimensions };
+			operation.Actions.Add(new BatchAction { ActionType = ActionType.ExtendCentre, Parameter = ExtendLengthParameters.PieceLength, Operation = ActionOperation.Add, Value = -10.0 });
+			List<Tuple<BatchProcessor.LogLevel, string>> log;
+			operation.Process(out log, piece);
+			Assert.Equal(BatchProcessor.LogLevel.Error, log.Single().Item1);
+			Assert.Equal(6000.0, piece.PieceLength);
+		}
+
+		[Fact]
+		public void SavedOperationSetLoadsBack()
+		{
+			BatchOperation operation = new BatchOperation { Feature = FeatureType.Cuts };
+			operation.Actions.Add(new BatchAction { ActionType = ActionType.CutsToScribes, Parameter = CutsToScribesParameters.UseDashedScribeLines, Operation = ActionOperation.SetEqual, Value = true });
+			string set = Path.Combine(_dir, "set.bat");
+			using (BatchProcessForm saved = new BatchProcessForm(new List<string>()))
+			{
+				Call(saved, "SetBatchOperations", new List<BatchOperation> { operation });
+				Call(saved, "SaveBatchOperations", set);
+			}
+			using (BatchProcessForm loaded = new BatchProcessForm(new List<string>()))
+			{
+				Call(loaded, "LoadBatchOperations", set);
+				Assert.Equal(operation.ToString(), ((List<BatchOperation>)Call(loaded, "GetBatchOperations")).Single().ToString());
+			}
+		}
+
+		[Fact]
+		public void OutputNameTakesPathThenPrefixThenExtension()
+		{
+			BatchProcessor processor = new BatchProcessor { OutputFileType = BatchProcessor.FileOutputType.DSTV, OutputPath = "/out", OutputFilenamePrefix = "X_" };
+			List<string> names;
+			List<BatchProcessor.FileOutputType> types;
+			processor.ResolveOutputFiles(new[] { "/in/B1.cam" }, out names, out types);
+			Assert.Equal(Path.Combine("/out", "X_B1.nc1"), names.Single());
+		}
+
+		[Fact]
+		public void CutsToScribesTurnsTheNotchIntoScribes()
+		{
+			PieceView piece = PieceView.LoadCamFile(_file, false, false);
+			BatchOperation operation = new BatchOperation { Feature = FeatureType.Cuts };
+			operation.Actions.Add(new BatchAction { ActionType = ActionType.CutsToScribes });
+			List<Tuple<BatchProcessor.LogLevel, string>> log;
+			operation.Process(out log, piece);
+			Assert.NotEmpty(piece.Scribes);
+		}
+	}
+}
