@@ -30,6 +30,7 @@ namespace Cam.Tests
 		private readonly string _dir = Path.Combine(Path.GetTempPath(), "CamBatch" + Guid.NewGuid().ToString("N"));
 		private readonly string _file;
 		private CamForm _form;
+		private readonly List<Timer> _timers = new List<Timer>();
 
 		public CamBatchJobTests()
 		{
@@ -40,6 +41,7 @@ namespace Cam.Tests
 
 		public void Dispose()
 		{
+			_timers.ForEach(t => t.Dispose());
 			if (_form != null && !_form.IsDisposed)
 			{
 				_form.Dispose();
@@ -91,9 +93,10 @@ namespace Cam.Tests
 		}
 
 		/// <summary>Runs <paramref name="act"/> on the first open form that matches, once a modal loop shows it.</summary>
-		private static void WhenShown(Func<Form, bool> match, Action<Form> act)
+		private void WhenShown(Func<Form, bool> match, Action<Form> act)
 		{
 			Timer timer = new Timer { Interval = 100 };
+			_timers.Add(timer);
 			timer.Tick += (s, e) =>
 			{
 				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
@@ -104,6 +107,18 @@ namespace Cam.Tests
 				}
 			};
 			timer.Start();
+		}
+
+		/// <summary>Types a value into the properties panel's grid row, as the grid's own editor does.</summary>
+		private void EditProperty(string name, object value)
+		{
+			GridItem root = Field<PropertyGrid>(Container.CamPropertiesControl, "mPropertyGrid").SelectedGridItem;
+			while (root.Parent != null)
+			{
+				root = root.Parent;
+			}
+			GridItem item = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == name);
+			item.GetType().GetMethod("SetValue").Invoke(item, new[] { value, null });
 		}
 
 		[Fact]
@@ -132,15 +147,7 @@ namespace Cam.Tests
 		public void C15_EditedSteelQualityIsWrittenToThePiece()
 		{
 			Start(_file);
-			PropertyGrid grid = Field<PropertyGrid>(Container.CamPropertiesControl, "mPropertyGrid");
-			GridItem root = grid.SelectedGridItem;
-			while (root.Parent != null)
-			{
-				root = root.Parent;
-			}
-			GridItem quality = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == "SteelQuality");
-			object[] args = { "S355", null };
-			quality.GetType().GetMethod("SetValue").Invoke(quality, args);
+			EditProperty("SteelQuality", "S355");
 			Assert.Equal("S355", Container.CamControl.PieceView.OriginalPiece.Grade);
 			Assert.True(Container.CamPropertiesControl.PropertiesChanged);
 		}
@@ -253,14 +260,7 @@ namespace Cam.Tests
 		{
 			Start(_file);
 			WhenShown(f => f.GetType().Name == "MessageBoxForm", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
-			PropertyGrid grid = Field<PropertyGrid>(Container.CamPropertiesControl, "mPropertyGrid");
-			GridItem root = grid.SelectedGridItem;
-			while (root.Parent != null)
-			{
-				root = root.Parent;
-			}
-			GridItem angle = root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.PropertyDescriptor != null && i.PropertyDescriptor.Name == "SkewCutAngleWebEnd");
-			angle.GetType().GetMethod("SetValue").Invoke(angle, new object[] { 10.0, null });
+			EditProperty("SkewCutAngleWebEnd", 10.0);
 			Assert.NotNull(Container.CamControl.PieceView.Cope.GetParametersImplementingPattern(CopeSide.Right, CopeLibrary.IDEndMitre));
 		}
 
