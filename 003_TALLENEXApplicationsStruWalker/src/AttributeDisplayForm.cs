@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinListView;
@@ -17,6 +16,7 @@ using TALLENEX.Shared.Controls.Forms;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.Shared.Utility;
 using Infragistics.Win.UltraWinEditors;
+using Body = TALLENEX.Applications.StruWalker.Controls.StruWalkerModel.Body;
 
 namespace TALLENEX.Applications.StruWalker
 {

@@ -7,8 +7,6 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Linq.Expressions;
 
-using Ac.Graphics3d;
-using Ac.Geometry;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinDock;
@@ -18,7 +16,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinTabbedMdi;
 using Infragistics.Win.UltraWinTree;
 using TALLENEX.Applications.StruWalker.Controls;
 using TALLENEX.Applications.StruWalker.Controls.AttributeTemplates;
@@ -29,11 +26,6 @@ using TALLENEX.Shared.StruCad;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Applications.DrawingViewer;
-using TALLENEX.Applications.Cam;
-using TALLENEX.Applications.StruWalker.Schedule;
-using TALLENEX.Applications.StruWalker.Schedule.SchedulesToolPages;
-using TALLENEX.Applications.StruWalker.Controls.Parameters;
-using TALLENEX.Shared.ImageCapture;
 namespace TALLENEX.Applications.StruWalker
 {
     public  partial class MainStruWalkerForm: BaseRibbonForm, IStruWalkerFormInterface

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 
 using TALLENEX.Applications.StruWalker.Controls;
-using TALLENEX.Applications.StruWalker.ControlsForms;
-using TALLENEX.Applications.StruWalker.ControlsForms.Dialogs;
 using TALLENEX.Shared.Controls.Forms;
 using TALLENEX.Shared.DatabaseAccess;
 using TALLENEX.Shared.Geometry;

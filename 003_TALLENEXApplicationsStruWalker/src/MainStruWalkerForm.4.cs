@@ -6,13 +6,11 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
 
 using TALLENEX.Applications.StruWalker.Controls;
 using TALLENEX.Shared.Controls.Forms;
 using TALLENEX.Shared.DatabaseAccess;
-using TALLENEX.Shared.DatabaseAccess.PRS;
 using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.Shared.Utility;
@@ -203,7 +201,7 @@ namespace TALLENEX.Applications.StruWalker
 			// set. The ribbon does not make them exclusive, so this block does it by hand. When
 			// none of the three is checked, nothing changes here.
 			if (((PopupMenuTool)mToolbarsManager.Tools["Select"]).Checked || ((PopupMenuTool)mToolbarsManager.Tools["Clip"]).Checked
-				|| ((PopupMenuTool)mToolbarsManager.Tools["Measure"]).Checked)
+				|| ((PopupGalleryTool)mToolbarsManager.Tools["Measure"]).Checked)
 			{
 				if (selectedKey == "Select")
 				{
@@ -216,7 +214,7 @@ namespace TALLENEX.Applications.StruWalker
 					}
 
 					((PopupMenuTool)mToolbarsManager.Tools["Clip"]).Checked = false;
-					((PopupMenuTool)mToolbarsManager.Tools["Measure"]).Checked = false;
+					((PopupGalleryTool)mToolbarsManager.Tools["Measure"]).Checked = false;
 				}
 				else if (selectedKey == "Clip")
 				{
@@ -227,7 +225,7 @@ namespace TALLENEX.Applications.StruWalker
 					}
 
 					((PopupMenuTool)mToolbarsManager.Tools["Select"]).Checked = false;
-					((PopupMenuTool)mToolbarsManager.Tools["Measure"]).Checked = false;
+					((PopupGalleryTool)mToolbarsManager.Tools["Measure"]).Checked = false;
 				}
 				else if (selectedKey == "Measure")
 				{
@@ -244,7 +242,7 @@ namespace TALLENEX.Applications.StruWalker
 				{
 					((PopupMenuTool)mToolbarsManager.Tools["Select"]).Checked = false;
 					((PopupMenuTool)mToolbarsManager.Tools["Clip"]).Checked = false;
-					((PopupMenuTool)mToolbarsManager.Tools["Measure"]).Checked = false;
+					((PopupGalleryTool)mToolbarsManager.Tools["Measure"]).Checked = false;
 				}
 			}
 
@@ -375,7 +373,7 @@ namespace TALLENEX.Applications.StruWalker
 				((StateButtonTool)mToolbarsManager.Tools["RotateView"]).Checked = true;
 			}
 
-			((StateButtonTool)mToolbarsManager.Tools["Create Weld"]).Checked = toolType == typeof(WeldTool);
+			((StateButtonTool)mToolbarsManager.Tools["Create Weld"]).Checked = toolType == typeof(TALLENEX.Applications.StruWalker.Controls.Welding.WeldTool);
 
 			// Runs after the tool buttons are set, so pane visibility follows the tool just shown.
 			UpdatePaneVisibility();

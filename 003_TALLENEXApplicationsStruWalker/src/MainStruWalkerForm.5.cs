@@ -12,7 +12,6 @@ using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.Graphics3D.Render;
 using TALLENEX.Shared.Imports;
 using TALLENEX.Shared.StruCad;
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinToolbars;
@@ -474,9 +473,9 @@ namespace TALLENEX.Applications.StruWalker
         {
             // The Checked state is set only when the tool is a StateButtonTool; any other tool
             // type is left as it is.
-            if(this.mToolbarsManager.Tools["ViewPoints"] is StateButtonTool)
+            if(this.mToolbarsManager.Tools["Viewpoints"] is StateButtonTool)
             {
-                ((StateButtonTool)this.mToolbarsManager.Tools["ViewPoints"]).Checked = bEnable;
+                ((StateButtonTool)this.mToolbarsManager.Tools["Viewpoints"]).Checked = bEnable;
             }
         }
         public void ViewViewPoint(ViewPoint viewPoint)

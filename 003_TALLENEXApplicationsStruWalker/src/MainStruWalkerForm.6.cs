@@ -10,7 +10,6 @@ using System.Windows.Forms;
 
 using Infragistics.Win;
 using Infragistics.Win.UltraWinListView;
-using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinToolbars;
 using TALLENEX.Shared.Controls;
 using Infragistics.Win.UltraWinDock;
@@ -20,7 +19,6 @@ using Infragistics.Win.UltraWinDataSource;
 using Ionic.Zip;
 using TALLENEX.Shared.Controls.Forms;
 using System.Reflection;
-using TALLENEX.Shared.Graphics3D.View3D;
 
 using TALLENEX.Applications.StruWalker.Controls;
 using TALLENEX.Applications.StruWalker.Controls.Welding;
@@ -346,14 +344,14 @@ namespace TALLENEX.Applications.StruWalker
                 {
                     // Items hold weak references to models, so the combo does not keep an unloaded
                     // model alive; Target may be null if the model is gone.
-                    selectedModel = ((WeakReference<StruWalkerModel>)combo.Value).Target;
+                    selectedModel = ((TALLENEX.Shared.Utility.WeakReference<StruWalkerModel>)combo.Value).Target;
                 }
 
                 combo.ValueList.ValueListItems.Clear();
                 combo.Value = null;
                 foreach ( StruWalkerModel model in mStruWalkerControl.StruWalkerDocument.Models )
                 {
-                    ValueListItem listItem = combo.ValueList.ValueListItems.Add( new WeakReference<StruWalkerModel>( model ), model.Name );
+                    ValueListItem listItem = combo.ValueList.ValueListItems.Add( new TALLENEX.Shared.Utility.WeakReference<StruWalkerModel>( model ), model.Name );
                     listItem.CheckState = model.Visible ? System.Windows.Forms.CheckState.Checked : System.Windows.Forms.CheckState.Unchecked;
                 }
                 // Compares by reference, so a wrapper rebuilt in the loop above never equals the
@@ -389,7 +387,7 @@ namespace TALLENEX.Applications.StruWalker
             var combo = ((ComboBoxTool)this.mToolbarsManager.Tools["SelectedModel"]);
             if (combo.SelectedItem != null)
             {
-                var weakRef = (WeakReference<StruWalkerModel>)combo.Value;
+                var weakRef = (TALLENEX.Shared.Utility.WeakReference<StruWalkerModel>)combo.Value;
                 return weakRef.Target;
             }
             return null;

@@ -11,9 +11,6 @@ using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Controls.Forms;
 using TALLENEX.Applications.StruWalker.Controls;
-using TALLENEX.Applications.StruWalker.Controls.Forms;
-using TALLENEX.Applications.StruWalker.Controls.Exchange;
-using TALLENEX.Shared.Database;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.Applications.StruWalker.Controls.Clash;
@@ -34,10 +31,7 @@ using Infragistics.Win.UltraWinExplorerBar;
 using Microsoft.Win32;
 using System.Xml;
 using Infragistics.Win.UltraWinGanttView;
-using TALLENEX.Applications.Cam;
 using Infragistics.Win.Misc;
-using TALLENEX.Shared.Drawings3D;
-using TALLENEX.Shared.Exporters;
 
 namespace TALLENEX.Applications.StruWalker
 {
@@ -525,7 +519,7 @@ namespace TALLENEX.Applications.StruWalker
 
         private void InitialiseProductSpecificAppearance()
         {
-            var location = Assembly.GetExecutingAssembly().Location;
+            var location = System.Reflection.Assembly.GetExecutingAssembly().Location;
             var directory = Path.GetDirectoryName(location);
             var productDataDirectory = Path.Combine(directory, "ProductData");
             // Branding is applied only when a ProductData folder sits beside the assembly; the

@@ -14,7 +14,6 @@ using Infragistics.Win.UltraWinGrid;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.StruCad;
 using Infragistics.Win.UltraWinTree;
-using Infragistics.Shared;
 using System.Drawing;
 using Infragistics.Win.Printing;
 using Microsoft.Win32;
@@ -22,7 +21,6 @@ using TALLENEX.Shared.Geometry;
 using System.Diagnostics;
 using System.IO;
 using Ionic.Zip;
-using TALLENEX.Applications.Cam;
 
 namespace TALLENEX.Applications.StruWalker
 {

@@ -10,18 +10,15 @@ using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinToolbars;
-using TALLENEX.Applications.Cam;
-using TALLENEX.Applications.DrawingViewer.Controls.Interface;
 using TALLENEX.Applications.StruWalker.Controls;
 using TALLENEX.Applications.StruWalker.Controls.Clash;
-using TALLENEX.Applications.StruWalker.Controls.Rtf;
 using TALLENEX.Applications.StruWalker.Controls.Welding;
 using TALLENEX.Applications.StruWalker.Forms;
 using TALLENEX.Shared.Controls.Forms;
 using TALLENEX.Shared.DatabaseAccess;
 using TALLENEX.Shared.Imports;
 using TALLENEX.Shared.Utility;
-using TALLENEX.Applications.StruWalker.Controls.LicenseChecker;
+using static TALLENEX.Applications.StruWalker.Controls.LicenseChecker;
 
 namespace TALLENEX.Applications.StruWalker
 {

@@ -17,35 +17,20 @@ using TALLENEX.Shared.Controls.Dialogs;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Controls;
 using System.ComponentModel;
-using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinDock;
-using TALLENEX.Shared.Imports.Chameleon;
 using TALLENEX.Shared.Utility.Commands;
 using Colors = TALLENEX.Shared.StruCad.Constants.Colors;
 using TALLENEX.Applications.StruWalker.Controls.Clash;
 using TALLENEX.Applications.DrawingViewer;
-using TALLENEX.Shared.Graphics3D.Utilities;
 using Infragistics.Win.UltraWinTree;
-using TALLENEX.Applications.DrawingViewer.Commands;
-using StruWalker.Controls;
-using TALLENEX.Applications.Cam;
 using TALLENEX.Shared.Imports;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinDataSource;
 using TALLENEX.Applications.StruWalker.Forms;
-using TALLENEX.Applications.StruWalker.Imports;
-using TALLENEX.Shared.StruCad.Commands.Web;
-using TALLENEX.Applications.StruWalker.Documents;
-using TALLENEX.Applications.StruWalker.Visitors;
 using TALLENEX.Applications.StruWalker.Controls.Welding;
 using TALLENEX.Shared.Controls.WaitDialog;
-using TALLENEX.Shared.Utility.Comparers;
 using Infragistics.Win.UltraWinGanttView;
-using TALLENEX.Applications.DrawingViewer.Commands.Measure;
 using System.Drawing.Imaging;
-using DevIL;
-using TALLENEX.Applications.StruWalker.Printing;
-using DevelopmentArts;
 
 namespace TALLENEX.Applications.StruWalker
 {

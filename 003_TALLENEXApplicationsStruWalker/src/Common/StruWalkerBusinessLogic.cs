@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing;
-using Infragistics.Shared;
 using Infragistics.Win.UltraWinDock;
 using System.Collections.Generic;
 using System.Linq;

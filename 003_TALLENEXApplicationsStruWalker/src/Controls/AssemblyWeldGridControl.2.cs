@@ -683,9 +683,9 @@ namespace TALLENEX.Applications.StruWalker.Controls
 		/// </summary>
 		private void OnModelChanged()
 		{
-			if (this.ce != null)
+			if (this.OnModelChange != null)
 			{
-				this.ce(this, EventArgs.Empty);
+				this.OnModelChange(this, EventArgs.Empty);
 			}
 		}
 

@@ -8,19 +8,14 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Infragistics.Win;
-using Infragistics.Win.AppStyling;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.SupportDialogs.FilterUIProvider;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinStatusBar;
 
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.StruCad;
-using TALLENEX.Shared.RichTextDisplay;
-using TALLENEX.Shared.StruCad.Documents;
-using TALLENEX.Applications.StruWalker.Controls.Stru;
 using TALLENEX.Applications.StruWalker.Forms;
 using TALLENEX.Applications.StruWalker.Controls.Welding;
 using TALLENEX.Shared.InfragisticsLanguage;

@@ -1,22 +1,16 @@
 using TALLENEX.Shared.StruCad;
 using TALLENEX.Applications.StruWalker.Controls.Welding;
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.Misc;
-using Infragistics.Win.UltraWinStatusBar;
 using System.Windows.Forms;
 
 
-using IStorageInfo = TALLENEX.Shared.StruCad.IStorageInfo;
-using DesignDefinition = TALLENEX.Shared.StruCad.DesignDefinition;
 using Infragistics.Win.UltraWinTree;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Utility;
-using TALLENEX.Shared.StruCad.Database;
-using TALLENEX.Shared.StruCad.DesignObjects;
 
 namespace TALLENEX.Applications.StruWalker.Controls
 {

@@ -376,7 +376,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 		    case "RemoveConnection":
           {
 		        // The selected entities are copied into a list before the removal runs.
-		        List<TALLENEX.Applications.StruWalker.BridgeDataInterface.Global.Entity> entities = new List<TALLENEX.Applications.StruWalker.BridgeDataInterface.Global.Entity>(this.mBIMConnectManager.Model.GetSelectedEntities());
+		        List<Entity> entities = new List<Entity>(this.mBIMConnectManager.Model.GetSelectedEntities());
 		        int removedCount;
             int affectedCount;
             if (this.mBIMConnectManager.RemoveConnection(entities, null, out removedCount, out affectedCount))

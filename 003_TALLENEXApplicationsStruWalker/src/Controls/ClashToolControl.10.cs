@@ -15,13 +15,9 @@ using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinGanttView;
-using Infragistics.Win.UltraWinSchedule;
 using Infragistics.Win.Misc;
-using Infragistics.Win.UltraWinStatusBar;
 using Infragistics.Win.UltraWinTabControl;
 
-using TALLENEX.Applications.StruWalker.Controls.StateManagement;
 using TALLENEX.Applications.StruWalker.Controls.Clash;
 
 #endregion // Using directives

@@ -10,7 +10,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.UltraWinToolbars;
 using TALLENEX.Applications.StruWalker.Controls.ViewPoints;
-using TALLENEX.Applications.StruWalker.Controls.Settings;
 using System.Drawing.Drawing2D;
 using Infragistics.Win.UltraWinTree;
 using TALLENEX.Applications.StruWalker.Properties;

@@ -1,5 +1,5 @@
 using TALLENEX.Applications.StruWalker.Controls.Clash;
-using TALLENEX.Applications.StruWalker.Controls.Graphics;
+using Body = TALLENEX.Applications.StruWalker.Controls.StruWalkerModel.Body;
 using TALLENEX.Applications.StruWalker.Controls.ViewPoints;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.StruCad;

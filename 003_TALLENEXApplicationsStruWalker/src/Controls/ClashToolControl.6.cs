@@ -4,19 +4,15 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinDock;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 
 using TALLENEX.Applications.StruWalker.Controls.Clash;
-using TALLENEX.Applications.StruWalker.Controls.Clash.Filters;
 
-using TALLENEX.Controls;
-using TALLENEX.Controls.StruWalker;
-using TALLENEX.Graphics3D;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.DatabaseAccess;
 using TALLENEX.Shared.Geometry;

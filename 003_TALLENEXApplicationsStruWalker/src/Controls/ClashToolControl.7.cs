@@ -7,6 +7,7 @@ using Infragistics.Win;
 using Infragistics.Win.Misc;
 using Infragistics.Win.UltraWinExplorerBar;
 using Infragistics.Win.UltraWinGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using Infragistics.Win.UltraWinTabControl;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;
@@ -16,9 +17,7 @@ using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.Utility;
-using Infragistics.Shared;
 using Infragistics.Win.UltraWinToolTip;
-using Infragistics.Win.UltraWinGanttView;
 
 namespace TALLENEX.Applications.StruWalker.Controls
 {
@@ -390,7 +389,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         {
             // A tile that was Normal before the change is switched to edit mode. Every other
             // previous state gives view mode.
-            SetSelectionTileControl(e.Tile.Tag as ClashSelection, e.Tile, e.OldState == TileState.Normal ? TileControlMode.Edit : TileControlMode.View);
+            SetSelectionTileControl(e.Tile.Tag as ClashSelection, e.Tile, e.OldState == TileState.Normal ? TileControlMode.Tree : TileControlMode.Panel);
             UpdateSetToolEnable(FindActiveSelectionSet());
         }
 

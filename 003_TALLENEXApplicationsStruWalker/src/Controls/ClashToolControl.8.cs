@@ -11,6 +11,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using UltraGrid = Infragistics.Win.UltraWinGrid.UltraGrid;
+using ColumnStyle = Infragistics.Win.UltraWinGrid.ColumnStyle;
 using TALLENEX.Shared.StruCad;
 using Infragistics.Win.UltraWinEditors;
 using TALLENEX.Shared.Geometry;
@@ -575,27 +576,27 @@ namespace TALLENEX.Applications.StruWalker.Controls
 						if ((clashFilter.Operator == ClashFilter.FilterOperator.GreaterThan) ||
 							(clashFilter.Operator == ClashFilter.FilterOperator.LessThan))
 						{
-							clashFilter.Operator = ClashFilter.FilterOperator.EqualTo;
+							clashFilter.Operator = ClashFilter.FilterOperator.Equal;
 							clashFilter.FilterValue = null;
 							e.Cell.Row.Cells[FilterValueColumnKey].Value = string.Empty;
 						}
 					}
 					else if (clashFilter.AttributeType == ClashFilter.SimpleType.Date)
 					{
-						if (clashFilter.Operator != ClashFilter.FilterOperator.EqualTo)
+						if (clashFilter.Operator != ClashFilter.FilterOperator.Equal)
 						{
-							clashFilter.Operator = ClashFilter.FilterOperator.EqualTo;
+							clashFilter.Operator = ClashFilter.FilterOperator.Equal;
 							clashFilter.FilterValue = null;
 							e.Cell.Row.Cells[FilterValueColumnKey].Value = string.Empty;
 						}
 					}
 					else
 					{
-						if ((clashFilter.Operator == ClashFilter.FilterOperator.Between) ||
-							(clashFilter.Operator == ClashFilter.FilterOperator.Like) ||
-							(clashFilter.Operator == ClashFilter.FilterOperator.NotLike))
+						if ((clashFilter.Operator == ClashFilter.FilterOperator.StartsWith) ||
+							(clashFilter.Operator == ClashFilter.FilterOperator.Contains) ||
+							(clashFilter.Operator == ClashFilter.FilterOperator.EndsWith))
 						{
-							clashFilter.Operator = ClashFilter.FilterOperator.EqualTo;
+							clashFilter.Operator = ClashFilter.FilterOperator.Equal;
 							clashFilter.FilterValue = null;
 							e.Cell.Row.Cells[FilterValueColumnKey].Value = string.Empty;
 						}

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
-using Infragistics.Shared;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
 
@@ -17,7 +16,6 @@ using TALLENEX.Shared.Imports;
 namespace TALLENEX.Applications.StruWalker.Controls
 {
     using Clash;
-    using StruWalkerModel;
     using Body = StruWalkerModel.Body;
 
     public partial class ClashToolControl : BaseToolControl

@@ -10,7 +10,6 @@ using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinDataSource;
 using Infragistics.Win.UltraWinDock;
-using Infragistics.Shared;
 using Infragistics.Win.UltraWinListView;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.StruCad;

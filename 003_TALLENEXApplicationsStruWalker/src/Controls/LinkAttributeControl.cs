@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.IO;
 using TALLENEX.Applications.StruWalker.Forms;
-using TALLENEX.Applications.StruWalker.Utilities;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.Shared.Utility;
 using Infragistics.Win;

@@ -61,7 +61,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private void SetEditorControls()
         {
-            this.mMarkUpGrid.DisplayLayout.Bands[0].Columns["Attachment"].Style = ColumnStyle.DropDownList;
+            this.mMarkUpGrid.DisplayLayout.Bands[0].Columns["Attachment"].Style = Infragistics.Win.UltraWinGrid.ColumnStyle.DropDownList;
             this.mMarkUpGrid.DisplayLayout.Bands[0].Columns["Attachment"].CellActivation = Activation.ActivateOnly;
             this.mMarkUpGrid.DisplayLayout.Bands[0].Columns["Attachment"].EditorComponent = this.mFileAttributeTextBox;
             this.mStatusDropDown = new UltraDropDown();

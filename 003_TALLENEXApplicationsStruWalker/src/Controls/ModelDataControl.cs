@@ -11,7 +11,6 @@ using System.Windows.Forms;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.StruCad;
-using TALLENEX.Shared.StruCad.Structures;
 
 using TALLENEX.Applications.StruWalker.Forms;
 
@@ -23,6 +22,7 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
 
 using System.IO;
+using Body = TALLENEX.Applications.StruWalker.Controls.StruWalkerModel.Body;
 
 namespace TALLENEX.Applications.StruWalker.Controls {
     /// <summary>

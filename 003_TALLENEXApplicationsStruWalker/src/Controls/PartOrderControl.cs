@@ -7,7 +7,6 @@ using TALLENEX.Applications.StruWalker.Controls.Welding;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.StruCad;
 using TALLENEX.Shared.Utility.Commands;
-using Infragistics.Shared;
 using Infragistics.Win.UltraWinListView;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinTree;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using System.Linq;
-using TALLENEX.Applications.Cam;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.DatabaseAccess;
 using TALLENEX.Shared.StruCad;

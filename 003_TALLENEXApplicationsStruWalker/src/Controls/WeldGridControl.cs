@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Infragistics.Win;
 using Infragistics.Win.UltraWinGrid;
-using Infragistics.Shared;
 using Infragistics.Win.UltraWinToolbars;
 using TALLENEX.Shared.Controls;
 using TALLENEX.Shared.Utility;

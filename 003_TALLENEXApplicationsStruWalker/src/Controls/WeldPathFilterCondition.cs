@@ -10,9 +10,7 @@ using TALLENEX.Shared.StruCad;
 using TALLENEX.Applications.StruWalker.Controls.Welding;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Controls;
-using TALLENEX.Shared.StruCad.Database;
 using System.Collections.Generic;
-using TALLENEX.Shared.StruCad.DesignObjects;
 using TALLENEX.Shared.Geometry;
 
 namespace TALLENEX.Applications.StruWalker.Controls

@@ -17,8 +17,6 @@ using TALLENEX.Applications.StruWalker.Controls.Welding;
 using TALLENEX.Applications.StruWalker.Controls;
 using System.Data.SqlClient;
 using TALLENEX.Shared.DatabaseAccess;
-using TALLENEX.Applications.StruWalker.CommandExecution;
-using TALLENEX.Applications.StruWalker.Controls.StruInfo;
 using TALLENEX.Shared.Utility;
 using System.Globalization;
 

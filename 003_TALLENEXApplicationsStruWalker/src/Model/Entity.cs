@@ -11,7 +11,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// its attributes, its place in the assembly tree and how it is displayed.
     /// </summary>
     [Serializable]
-    public class Entity : ModelObject
+    public partial class Entity : ModelObject
     {
         [Flags]
         public enum DisplayFlag

@@ -26,7 +26,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// written; a document read from a file starts with the default clip planes and no lights.
     /// </remarks>
     [Serializable]
-    public class StruWalkerDocument
+    public partial class StruWalkerDocument
     {
         public enum FileFormat
         {

@@ -12,7 +12,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// from and where it is placed.
     /// </summary>
     [Serializable]
-    public class StruWalkerModel
+    public partial class StruWalkerModel
     {
         /// <summary>Where a model came from; the description names the model's folder of similar-entity settings.</summary>
         public enum ModelSource

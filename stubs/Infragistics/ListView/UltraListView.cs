@@ -21,6 +21,13 @@ namespace Infragistics.Win.UltraWinListView
     public delegate void ItemCheckStateChangedEventHandler(object sender, ItemCheckStateChangedEventArgs e);
     public delegate void ItemDoubleClickEventHandler(object sender, ItemDoubleClickEventArgs e);
 
+    /// <summary>The selected items; All gives them as an array, First the first of them.</summary>
+    public class SelectedItemsCollection : List<UltraListViewItem>
+    {
+        public IEnumerable<object> All => ToArray();
+        public UltraListViewItem First => Count > 0 ? this[0] : null;
+    }
+
     public class ItemSelectionChangedEventArgs : EventArgs
     {
         internal ItemSelectionChangedEventArgs(List<UltraListViewItem> items)
@@ -276,7 +283,7 @@ namespace Infragistics.Win.UltraWinListView
         }
 
         public UltraListViewItemsCollection Items { get; }
-        public List<UltraListViewItem> SelectedItems { get; } = new List<UltraListViewItem>();
+        public SelectedItemsCollection SelectedItems { get; } = new SelectedItemsCollection();
         public List<UltraListViewSubItemColumn> SubItemColumns { get; } = new List<UltraListViewSubItemColumn>();
         public UltraListViewMainColumn MainColumn { get; } = new UltraListViewMainColumn();
         public ListSettings ViewSettingsList { get; } = new ListSettings();

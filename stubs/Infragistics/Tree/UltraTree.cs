@@ -67,7 +67,13 @@ namespace Infragistics.Win.UltraWinTree
         public DefaultableBoolean ShowColumns { get; set; }
     }
 
-    public class UltraTree : Control, ISupportInitialize
+    /// <summary>The selected nodes; All gives them as an array.</summary>
+    public class SelectedNodesCollection : List<UltraTreeNode>
+    {
+        public IEnumerable<object> All => ToArray();
+    }
+
+    public class UltraTree : Control, ISupportInitialize, ISelectionManager
     {
         private readonly TreeView _view;
         private bool _syncing;
@@ -114,7 +120,18 @@ namespace Infragistics.Win.UltraWinTree
         }
 
         public TreeNodesCollection Nodes { get; }
-        public List<UltraTreeNode> SelectedNodes { get; } = new List<UltraTreeNode>();
+        public SelectedNodesCollection SelectedNodes { get; } = new SelectedNodesCollection();
+
+        /// <summary>Scrolls while dragging: a negative amount up, otherwise down, by one node.</summary>
+        public void DoDragScrollVertical(int amount)
+        {
+            TreeNode top = _view.TopNode;
+            TreeNode next = amount < 0 ? top?.PrevVisibleNode : top?.NextVisibleNode;
+            if (next != null)
+            {
+                _view.TopNode = next;
+            }
+        }
         public UltraTreeNode ActiveNode => _view.SelectedNode?.Tag as UltraTreeNode;
         public Override Override { get; set; } = new Override();
         public UltraTreeDisplayStyle DisplayStyle { get; set; }

@@ -148,11 +148,11 @@ namespace TALLENEX.Shared.Controls
                 {
                     switch (pg.MeasureType)
                     {
-                        case Measurement_Base.MeasurementType.Line: this.TreeView.Nodes[mg.IDAsString].Nodes.Add(mg.IDAsString + ":" + c.ToString(), "Line Measurement"); break;
+                        case Measurement_Base.MeasurementType.PointToPoint: this.TreeView.Nodes[mg.IDAsString].Nodes.Add(mg.IDAsString + ":" + c.ToString(), "Line Measurement"); break;
                         case Measurement_Base.MeasurementType.Accumulative: this.TreeView.Nodes[mg.IDAsString].Nodes.Add(mg.IDAsString + ":" + c.ToString(), "Accumulative Measurement"); break;
-                        case Measurement_Base.MeasurementType.Polygon: this.TreeView.Nodes[mg.IDAsString].Nodes.Add(mg.IDAsString + ":" + c.ToString(), "Polygon Measurement"); break;
+                        case Measurement_Base.MeasurementType.MultipleLine: this.TreeView.Nodes[mg.IDAsString].Nodes.Add(mg.IDAsString + ":" + c.ToString(), "Polygon Measurement"); break;
                         case Measurement_Base.MeasurementType.Angle: this.TreeView.Nodes[mg.IDAsString].Nodes.Add(mg.IDAsString + ":" + c.ToString(), "Angle Measurement"); break;
-                        case Measurement_Base.MeasurementType.Multypoint: this.TreeView.Nodes[mg.IDAsString].Nodes.Add(mg.IDAsString + ":" + c.ToString(), "Multipoint Measurement"); break;
+                        case Measurement_Base.MeasurementType.MultiPoint: this.TreeView.Nodes[mg.IDAsString].Nodes.Add(mg.IDAsString + ":" + c.ToString(), "Multipoint Measurement"); break;
                     }
                     c++;
                 }

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using TALLENEX.Shared.Utility;
+
+namespace TALLENEX.Applications.StruWalker.Controls
+{
+    /// <summary>
+    /// The legend of colour by attribute: the attribute as title, then either its values with
+    /// their colours (ticked by default) or the gradient's range.
+    /// </summary>
+    public class AttributeColorLegendList : UserControl
+    {
+        private readonly Label _title = new Label { Dock = DockStyle.Top, Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold) };
+        private readonly ListView _list = new ListView { Dock = DockStyle.Fill, View = View.List, CheckBoxes = true, SmallImageList = new ImageList() };
+        private bool _filling;
+
+        public AttributeColorLegendList()
+        {
+            Controls.Add(_list);
+            Controls.Add(_title);
+            _list.ItemChecked += (sender, e) =>
+            {
+                if (!_filling)
+                {
+                    CheckChanged?.Invoke(this, EventArgs.Empty);
+                }
+            };
+        }
+
+        /// <summary>Raised when a value is ticked or unticked.</summary>
+        public event EventHandler CheckChanged;
+
+        public UnitsOfMeasurement Units { get; set; }
+
+        public UnitsOfMass UnitsOfMass { get; set; }
+
+        public int ImperialPrecision { get; set; }
+
+        public string Title
+        {
+            get { return _title.Text; }
+            set { _title.Text = value; }
+        }
+
+        public void Clear()
+        {
+            _list.Items.Clear();
+            _list.SmallImageList.Images.Clear();
+        }
+
+        /// <summary>Shows the gradient's ends: blue for the minimum, red for the maximum.</summary>
+        public void SetColorGradient(double min, double max, Type dataType)
+        {
+            Fill(new List<Pair<object, Color>>
+            {
+                new Pair<object, Color>(Format(min, dataType), Color.Blue),
+                new Pair<object, Color>(Format(max, dataType), Color.Red)
+            });
+        }
+
+        public void SetColors(List<Pair<object, Color>> colors)
+        {
+            Fill(colors);
+        }
+
+        private void Fill(List<Pair<object, Color>> colors)
+        {
+            _filling = true;
+            Clear();
+            foreach (Pair<object, Color> pair in colors)
+            {
+                var swatch = new Bitmap(16, 16);
+                using (Graphics graphics = Graphics.FromImage(swatch))
+                {
+                    graphics.Clear(pair.Second);
+                }
+                _list.SmallImageList.Images.Add(swatch);
+                string text = pair.First is Length ? ((Length)pair.First).ToString(Units, ImperialPrecision)
+                    : pair.First is Mass ? ((Mass)pair.First).ToString(UnitsOfMass) : Convert.ToString(pair.First);
+                _list.Items.Add(new ListViewItem(text, _list.SmallImageList.Images.Count - 1) { Checked = true, Tag = pair.First });
+            }
+            _filling = false;
+        }
+
+        private object Format(double value, Type dataType)
+        {
+            if (dataType == typeof(Length))
+            {
+                return (Length)value;
+            }
+            if (dataType == typeof(Mass))
+            {
+                return (Mass)value;
+            }
+            return value;
+        }
+    }
+
+    /// <summary>The legend of label by attribute: clicking a value reports it.</summary>
+    public class AttributeLabelLegend : UserControl
+    {
+        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill };
+
+        public delegate void AttributeLegendClickDelegate(object key);
+
+        public AttributeLabelLegend()
+        {
+            Controls.Add(_list);
+            _list.SelectedIndexChanged += (sender, e) =>
+            {
+                if (_list.SelectedItem != null)
+                {
+                    KeySelected?.Invoke(_list.SelectedItem);
+                }
+            };
+        }
+
+        public event AttributeLegendClickDelegate KeySelected;
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinSchedule;
+
+namespace TALLENEX.Applications.StruWalker.Controls
+{
+    /// <summary>Raised when the erection sequence moves on to a task of the Gantt chart.</summary>
+    public class TaskEventArgs : EventArgs
+    {
+        public TaskEventArgs(Task task)
+        {
+            Task = task;
+        }
+
+        public Task Task { get; private set; }
+    }
+
+    /// <summary>
+    /// Plays an erection sequence: the entities of every step are hidden, then shown step by
+    /// step on a timer; stopping shows every entity again. Steps come from the tasks of a Gantt
+    /// chart (in start order) or from the values of an attribute (in value order).
+    /// </summary>
+    public class ErectionSequenceAnimator
+    {
+        private readonly List<KeyValuePair<Task, List<Entity>>> _steps;
+        private readonly Timer _timer = new Timer();
+        private int _next;
+
+        public ErectionSequenceAnimator(GanttChartDocument chart, UltraCalendarInfo calendarInfo)
+        {
+            _steps = AllTasks(calendarInfo.Tasks).OrderBy(task => task.StartDateTime)
+                .Select(task => new KeyValuePair<Task, List<Entity>>(task, chart.GetTaskEntities(task.Id)))
+                .Where(step => step.Value.Count > 0).ToList();
+            _timer.Tick += (sender, e) => Step();
+            Speed = 5;
+        }
+
+        public ErectionSequenceAnimator(IEnumerable<Entity> entities, AttributeDefinition attribute)
+        {
+            _steps = entities
+                .Select(entity => { object value; return new { Entity = entity, Value = entity.GetAttributeRecursive(attribute, out value) ? value : null }; })
+                .Where(item => item.Value != null)
+                .GroupBy(item => item.Value.ToString())
+                .OrderBy(group => group.Key, StringComparer.CurrentCultureIgnoreCase)
+                .Select(group => new KeyValuePair<Task, List<Entity>>(null, group.Select(item => item.Entity).ToList())).ToList();
+            _timer.Tick += (sender, e) => Step();
+            Speed = 5;
+        }
+
+        /// <summary>Raised after each step; the view is repainted by the handler.</summary>
+        public event EventHandler<TaskEventArgs> TaskUpdated;
+
+        /// <summary>Raised when the last step has been shown.</summary>
+        public event EventHandler Finished;
+
+        /// <summary>True while the sequence is playing or paused.</summary>
+        public bool Enabled { get; private set; }
+
+        /// <summary>Steps per ten seconds (1 to 100).</summary>
+        public int Speed
+        {
+            get { return 10000 / _timer.Interval; }
+            set { _timer.Interval = 10000 / Math.Max(1, Math.Min(100, value)); }
+        }
+
+        public int StepCount
+        {
+            get { return _steps.Count; }
+        }
+
+        public void Start()
+        {
+            if (!Enabled)
+            {
+                _steps.SelectMany(step => step.Value).ToList().ForEach(entity => entity.ShowFaces = entity.ShowEdges = false);
+                _next = 0;
+                Enabled = true;
+            }
+            _timer.Start();
+        }
+
+        public void Pause()
+        {
+            _timer.Stop();
+        }
+
+        public void Stop()
+        {
+            _timer.Stop();
+            if (Enabled)
+            {
+                _steps.SelectMany(step => step.Value).ToList().ForEach(entity => entity.ShowFaces = entity.ShowEdges = true);
+                Enabled = false;
+                OnTaskUpdated(null);
+            }
+        }
+
+        /// <summary>Shows the next step's entities.</summary>
+        public void Step()
+        {
+            if (_next >= _steps.Count)
+            {
+                _timer.Stop();
+                EventHandler finished = Finished;
+                if (finished != null)
+                {
+                    finished(this, EventArgs.Empty);
+                }
+                return;
+            }
+            KeyValuePair<Task, List<Entity>> step = _steps[_next++];
+            step.Value.ForEach(entity => entity.ShowFaces = entity.ShowEdges = true);
+            OnTaskUpdated(step.Key);
+        }
+
+        private void OnTaskUpdated(Task task)
+        {
+            EventHandler<TaskEventArgs> handler = TaskUpdated;
+            if (handler != null)
+            {
+                handler(this, new TaskEventArgs(task));
+            }
+        }
+
+        private static IEnumerable<Task> AllTasks(IEnumerable<Task> tasks)
+        {
+            return tasks.SelectMany(task => new[] { task }.Concat(AllTasks(task.Tasks)));
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using TALLENEX.Applications.StruWalker.Controls.MarkUps;
+
+namespace TALLENEX.Applications.StruWalker.Controls
+{
+    /// <summary>The drawing side of the mark-up tool: the chosen shape is dragged out on the view into the active mark-up's red lines.</summary>
+    public partial class MarkUpTool
+    {
+        private Shapes _shape = Shapes.None;
+        private RedLine _drawing;
+        private Point _start;
+
+        public MarkUp ActiveMarkUp { get; set; }
+
+        public void ChangeDrawShapeTool(Shapes shape)
+        {
+            _shape = shape;
+            _drawing = null;
+        }
+
+        public override bool AllowViewChange()
+        {
+            return _shape == Shapes.None || _shape == Shapes.AnnotationText;
+        }
+
+        public override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left && ActiveMarkUp != null && !AllowViewChange())
+            {
+                _start = e.Location;
+                _drawing = new RedLine(_shape, View.ClientRectangle);
+                _drawing.Shape.MousePoints.Add(e.Location);
+                ActiveMarkUp.RedLines.Add(_drawing);
+            }
+        }
+
+        public override void OnMouseMove(MouseEventArgs e)
+        {
+            if (_drawing == null)
+            {
+                return;
+            }
+            List<Point> points = _drawing.Shape.MousePoints;
+            if (_shape == Shapes.Freehand)
+            {
+                points.Add(e.Location);
+            }
+            else
+            {
+                points.Clear();
+                points.AddRange(Outline(_shape, _start, e.Location));
+            }
+            View.Invalidate();
+        }
+
+        public override void OnMouseUp(MouseEventArgs e)
+        {
+            if (_drawing != null)
+            {
+                _drawing = null;
+                StruWalkerControl.OnMarkUpChanged(ActiveMarkUp);
+                View.Invalidate();
+            }
+        }
+
+        /// <summary>The polyline of a shape dragged from start to end (view pixels).</summary>
+        public static IEnumerable<Point> Outline(Shapes shape, Point start, Point end)
+        {
+            switch (shape)
+            {
+                case Shapes.Rectangle:
+                case Shapes.Cloud:
+                    return new[] { start, new Point(end.X, start.Y), end, new Point(start.X, end.Y), start };
+                case Shapes.Triangle:
+                    return new[] { new Point((start.X + end.X) / 2, start.Y), end, new Point(start.X, end.Y), new Point((start.X + end.X) / 2, start.Y) };
+                case Shapes.Circle:
+                    var circle = new List<Point>();
+                    double cx = (start.X + end.X) / 2.0, cy = (start.Y + end.Y) / 2.0, rx = Math.Abs(end.X - start.X) / 2.0, ry = Math.Abs(end.Y - start.Y) / 2.0;
+                    for (int i = 0; i <= 36; i++)
+                    {
+                        double angle = i * Math.PI / 18;
+                        circle.Add(new Point((int)(cx + rx * Math.Cos(angle)), (int)(cy + ry * Math.Sin(angle))));
+                    }
+                    return circle;
+                case Shapes.Arrow:
+                    double length = Math.Max(1.0, Math.Sqrt(Math.Pow(end.X - start.X, 2) + Math.Pow(end.Y - start.Y, 2)));
+                    double ux = (end.X - start.X) / length, uy = (end.Y - start.Y) / length;
+                    var left = new Point((int)(end.X - 10 * ux - 5 * uy), (int)(end.Y - 10 * uy + 5 * ux));
+                    var right = new Point((int)(end.X - 10 * ux + 5 * uy), (int)(end.Y - 10 * uy - 5 * ux));
+                    return new[] { start, end, left, end, right };
+                default:
+                    return new[] { start, end };
+            }
+        }
+    }
+}

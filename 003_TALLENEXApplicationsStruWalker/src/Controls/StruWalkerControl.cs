@@ -1,0 +1,916 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using TALLENEX.Shared.Geometry;
+using TALLENEX.Shared.Graphics3D;
+using TALLENEX.Shared.Utility;
+using Impl = TALLENEX.Shared.Graphics3D.Render.Impl;
+
+namespace TALLENEX.Applications.StruWalker.Controls
+{
+    /// <summary>
+    /// The hub of StruWalker: holds the document, shows it in a 3D view and keeps the display,
+    /// selection and unit settings that the form and the tool panels read and change.
+    /// </summary>
+    public partial class StruWalkerControl : UserControl, IUnitsProvider
+    {
+        public enum StruWalkerMode { BIMReview, StruCon, StruMIS, Viewer, PlateWorkAssessor, ApplicationManager, ImageProcessor, Presentation, Demo }
+
+        public enum SelectionMode { Entity, Assembly, TopFabAssembly }
+
+        public enum DisplayState { Hidden, Edged, Faced, EdgedAndFaced }
+
+        public enum DrawingType { Fabrication, Shaft, Fittings, Assembly, Bolt, Plan }
+
+        private const int MaxRecentFiles = 10;
+        private static readonly string RecentListPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "StruWalker", "RecentFiles.txt");
+
+        private readonly Dictionary<StruWalkerModel.Body, RenderableSolid> _solids = new Dictionary<StruWalkerModel.Body, RenderableSolid>();
+        private readonly List<string> _recentFiles = new List<string>();
+        private readonly Dictionary<Entity, Entity.DisplayFlag> _isolatedFlags = new Dictionary<Entity, Entity.DisplayFlag>();
+        private readonly Dictionary<Entity, Color> _cachedColours = new Dictionary<Entity, Color>();
+        private readonly ToolTip _toolTip = new ToolTip();
+        private StruWalkerDocument _document = new StruWalkerDocument();
+        private View3DControl _view;
+        private UnitsOfMeasurement _units = UnitsOfMeasurement.Metric;
+        private UnitsOfMass _unitsOfMass = UnitsOfMass.Kilograms;
+        private int _imperialPrecision = 16;
+        private Background _background = new GraduatedBackground(Color.SteelBlue, Color.White);
+        private UserTool _defaultUserTool;
+        private Form _fullScreenForm;
+
+        public StruWalkerControl()
+        {
+            Categories = new Dictionary<string, Color>();
+            CreateView3DControl();
+        }
+
+        public static bool AnimateViews { get; set; } = true;
+
+        public static bool DeveloperMode { get; set; }
+
+        public event EventHandler SelectionChangedEvent;
+
+        public event EventHandler UnitsChanged;
+
+        /// <summary>Raised when the document or its list of models changes.</summary>
+        public event EventHandler CurrentModelChanged;
+
+        /// <summary>Raised when the models shown change (loaded, imported, removed, unloaded).</summary>
+        public event EventHandler ModelChanged;
+
+        /// <summary>Raised, instead of loading, when a file is read with the alternate import handling.</summary>
+        public event EventHandler<ModelImportCompleteEventArgs> AlternateModelImportCompleted;
+
+        public StruWalkerDocument StruWalkerDocument
+        {
+            get { return _document; }
+        }
+
+        public View3DControl View3DControl
+        {
+            get { return _view; }
+        }
+
+        public StruWalkerMode Mode { get; set; }
+
+        public bool LiteMode { get; set; }
+
+        public LicenseChecker.LicenseState LicenseState { get; set; }
+
+        public bool ChangesMade { get; set; }
+
+        public bool AutoSave { get; set; }
+
+        public string AutoSaveFileName { get; set; }
+
+        public List<string> RecentFileList
+        {
+            get { return _recentFiles; }
+        }
+
+        public Dictionary<string, Color> Categories { get; private set; }
+
+        public UnitsOfMeasurement Units
+        {
+            get { return _units; }
+            set
+            {
+                if (_units != value)
+                {
+                    _units = value;
+                    OnUnitsChanged();
+                }
+            }
+        }
+
+        public UnitsOfMass UnitsOfMass
+        {
+            get { return _unitsOfMass; }
+            set
+            {
+                if (_unitsOfMass != value)
+                {
+                    _unitsOfMass = value;
+                    OnUnitsChanged();
+                }
+            }
+        }
+
+        public UnitsOfArea UnitsOfArea
+        {
+            get { return UnitsOfArea.Metres; }
+        }
+
+        public UnitsOfVolume UnitsOfVolume
+        {
+            get { return UnitsOfVolume.Metres; }
+        }
+
+        public UnitsOfNthPower UnitsOfNthPower
+        {
+            get { return UnitsOfNthPower.Millimetres; }
+        }
+
+        /// <summary>Denominator of imperial fractions (16 for sixteenths).</summary>
+        public int ImperialPrecision
+        {
+            get { return _imperialPrecision; }
+            set
+            {
+                if (_imperialPrecision != value)
+                {
+                    _imperialPrecision = value;
+                    OnUnitsChanged();
+                }
+            }
+        }
+
+        public InchDisplayStyle InchesDisplayStyle
+        {
+            get { return InchDisplayStyle.FeetInches; }
+        }
+
+        public Background Background
+        {
+            get { return _background; }
+            set
+            {
+                _background = value;
+                Invalidate(true);
+            }
+        }
+
+        public bool DisplayGrid { get; set; }
+
+        public bool DisplayAxes { get; set; }
+
+        public bool DisplayClashes { get; set; }
+
+        public bool DisplayClashResultLabels { get; set; }
+
+        public bool ClashResultsAlwaysOnTop { get; set; }
+
+        public bool DisplayCentreOfGravity { get; set; }
+
+        public bool DisplayShadows { get; set; }
+
+        public bool DisplayGroundPlane { get; set; }
+
+        public bool DisplayTerrain { get; set; }
+
+        public bool DisplayReflections { get; set; }
+
+        public bool DisplayPlanes { get; set; } = true;
+
+        public Color GridColor { get; set; } = Color.Gray;
+
+        public Color AxesColor { get; set; } = Color.DarkRed;
+
+        public Color HighlightColor { get; set; } = Color.Yellow;
+
+        public Color EdgeColor { get; set; } = Color.Black;
+
+        public Color GroundPlaneColor { get; set; } = Color.DarkOliveGreen;
+
+        public GroundPlane GroundPlane
+        {
+            get { return _document.GroundPlane; }
+        }
+
+        /// <summary>Whether pointing at an entity shows its attributes in a tooltip.</summary>
+        public bool EnquireEnabled { get; set; }
+
+        public bool FullScreen
+        {
+            get { return _fullScreenForm != null; }
+        }
+
+        public SelectionMode CurrentSelectionMode { get; set; }
+
+        /// <summary>The tool the view returns to when no other is chosen; null gives the rotate tool.</summary>
+        public UserTool DefaultUserTool
+        {
+            get { return _defaultUserTool; }
+            set
+            {
+                _defaultUserTool = value;
+                _view.SelectUserTool(value ?? new RotateTool(_view));
+            }
+        }
+
+        /// <summary>Creates the 3D view and shows it filling the control, once.</summary>
+        public void CreateView3DControl()
+        {
+            if (_view != null)
+            {
+                return;
+            }
+            _view = new View3DControl(RenderAPI.OpenGL) { Dock = DockStyle.Fill };
+            _view.DrawEvent += View_DrawEvent;
+            _view.PickDrawEvent += DrawPickBoxes;
+            _view.PickResultEvent += View_PickResultEvent;
+            _view.SelectUserTool(new SelectionMultiPurpose(_view));
+            Controls.Add(_view);
+        }
+
+        public new void Invalidate()
+        {
+            Invalidate(true);
+        }
+
+        public new void Invalidate(bool invalidateChildren)
+        {
+            base.Invalidate(invalidateChildren);
+            _view?.Invalidate();
+        }
+
+        public new void Focus()
+        {
+            _view.Focus();
+        }
+
+        #region Documents
+
+        public void LoadDocument(string fileName, bool importToExistingDocument, bool waitUntilFinished, bool useAlternateImportHandling)
+        {
+            LoadDocument(fileName, importToExistingDocument, waitUntilFinished, useAlternateImportHandling, new ImportSelectionResult());
+        }
+
+        /// <summary>
+        /// Reads a model file. The native files (.bswx, .bsw) are read here; the file is then
+        /// shown (replacing the open document, after the save prompt), added to it (import), or
+        /// handed to <see cref="AlternateModelImportCompleted"/>. Reading is done before return,
+        /// whatever <paramref name="waitUntilFinished"/> says.
+        /// </summary>
+        public void LoadDocument(string fileName, bool importToExistingDocument, bool waitUntilFinished, bool useAlternateImportHandling, ImportSelectionResult selection)
+        {
+            StruWalkerDocument loaded = ReadDocument(fileName);
+            if (loaded == null)
+            {
+                return;
+            }
+            if (useAlternateImportHandling)
+            {
+                AlternateModelImportCompleted?.Invoke(this, new ModelImportCompleteEventArgs(loaded));
+                return;
+            }
+            AddToRecentList(fileName);
+            if (importToExistingDocument && _document.Models.Count > 0)
+            {
+                foreach (StruWalkerModel model in loaded.Models.ToList())
+                {
+                    _document.AddModel(model);
+                }
+                ChangesMade = true;
+            }
+            else
+            {
+                bool cancel = false;
+                UnloadModel(ref cancel);
+                if (cancel)
+                {
+                    return;
+                }
+                SetDocument(loaded);
+            }
+            OnDocumentChanged();
+            FitView();
+            if (AutoSave && !string.IsNullOrEmpty(AutoSaveFileName))
+            {
+                _document.SerializeToFile(AutoSaveFileName, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
+                ChangesMade = false;
+            }
+        }
+
+        public void LoadDocuments(string[] fileNames, bool importToExistingDocument, bool waitUntilFinished, bool useAlternateImportHandling)
+        {
+            for (int i = 0; i < fileNames.Length; i++)
+            {
+                // After the first file the others are added to the document it opened.
+                LoadDocument(fileNames[i], importToExistingDocument || i > 0, waitUntilFinished, useAlternateImportHandling);
+            }
+        }
+
+        public void LoadDocumentFromMbsTextXml(string textXml, bool importToExistingDocument, bool waitUntilFinished, bool useAlternateImportHandling)
+        {
+            ReportMissingReader("MBS XML");
+        }
+
+        public void LoadDocumentFromMbsMemoryStream(MemoryStream stream, bool importToExistingDocument, bool waitUntilFinished, bool useAlternateImportHandling)
+        {
+            ReportMissingReader("MBS XML");
+        }
+
+        /// <summary>
+        /// Writes the document as a .bswx file: to the file it came from, or to a file the user
+        /// picks when <paramref name="askForFileName"/> is set or it came from no .bswx file.
+        /// Returns false when the user cancels.
+        /// </summary>
+        public bool SaveModel(bool askForFileName)
+        {
+            string fileName = _document.DocumentPath;
+            bool native = fileName != null && string.Equals(Path.GetExtension(fileName), ".bswx", StringComparison.OrdinalIgnoreCase);
+            if (askForFileName || !native)
+            {
+                using (SaveFileDialog dialog = new SaveFileDialog())
+                {
+                    dialog.Filter = "StruWalker model (*.bswx)|*.bswx";
+                    dialog.FileName = fileName == null ? string.Empty : Path.ChangeExtension(Path.GetFileName(fileName), ".bswx");
+                    if (dialog.ShowDialog(this) != DialogResult.OK)
+                    {
+                        return false;
+                    }
+                    fileName = dialog.FileName;
+                }
+            }
+            _document.SerializeToFile(fileName, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
+            ChangesMade = false;
+            AddToRecentList(fileName);
+            return true;
+        }
+
+        /// <summary>
+        /// Closes the document, first asking whether to save changes. Sets
+        /// <paramref name="cancel"/> when the user cancels, and then leaves the document open.
+        /// </summary>
+        public void UnloadModel(ref bool cancel)
+        {
+            if (ChangesMade && _document.Models.Count > 0)
+            {
+                DialogResult answer = MessageBox.Show(this, "Save the changes to the model?", Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                if (answer == DialogResult.Cancel || (answer == DialogResult.Yes && !SaveModel(false)))
+                {
+                    cancel = true;
+                    return;
+                }
+            }
+            if (_document.Models.Count > 0)
+            {
+                SetDocument(new StruWalkerDocument());
+                OnDocumentChanged();
+            }
+            ChangesMade = false;
+        }
+
+        public void RemoveModel(StruWalkerModel model)
+        {
+            if (model != null && _document.Models.Remove(model))
+            {
+                ChangesMade = true;
+                OnDocumentChanged();
+            }
+        }
+
+        public void LoadRecentList()
+        {
+            _recentFiles.Clear();
+            if (File.Exists(RecentListPath))
+            {
+                _recentFiles.AddRange(File.ReadAllLines(RecentListPath).Where(line => line.Length > 0).Take(MaxRecentFiles));
+            }
+        }
+
+        /// <summary>Puts the file at the end of the list (the form shows the list last first) and stores the list.</summary>
+        private void AddToRecentList(string fileName)
+        {
+            string fullName = Path.GetFullPath(fileName);
+            _recentFiles.RemoveAll(name => string.Equals(name, fullName, StringComparison.OrdinalIgnoreCase));
+            _recentFiles.Add(fullName);
+            while (_recentFiles.Count > MaxRecentFiles)
+            {
+                _recentFiles.RemoveAt(0);
+            }
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(RecentListPath));
+                File.WriteAllLines(RecentListPath, _recentFiles);
+            }
+            catch (IOException)
+            {
+                // The list stays in memory for this session.
+            }
+        }
+
+        private StruWalkerDocument ReadDocument(string fileName)
+        {
+            string extension = Path.GetExtension(fileName).ToLowerInvariant();
+            if (extension != ".bswx" && extension != ".bsw")
+            {
+                ReportMissingReader(extension);
+                return null;
+            }
+            try
+            {
+                return StruWalkerDocument.DeserializeFromFile(fileName);
+            }
+            catch (Exception ex) when (ex is IOException || ex is InvalidDataException || ex is UnauthorizedAccessException || ex is System.Runtime.Serialization.SerializationException)
+            {
+                MessageBox.Show(this, ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return null;
+            }
+        }
+
+        private void ReportMissingReader(string format)
+        {
+            MessageBox.Show(this, "This version cannot read " + format + " files.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private void SetDocument(StruWalkerDocument document)
+        {
+            _document = document;
+            _solids.Clear();
+            _isolatedFlags.Clear();
+            _cachedColours.Clear();
+        }
+
+        private void OnDocumentChanged()
+        {
+            Invalidate(true);
+            ModelChanged?.Invoke(this, EventArgs.Empty);
+            CurrentModelChanged?.Invoke(this, EventArgs.Empty);
+            OnSelectionChanged();
+        }
+
+        private void OnUnitsChanged()
+        {
+            UnitsChanged?.Invoke(this, EventArgs.Empty);
+            Invalidate(true);
+        }
+
+        #endregion
+
+        #region View
+
+        public void FitView()
+        {
+            Box box = _document.BoundingBox;
+            if (box.IsDefined)
+            {
+                _view.Camera.UpdateModelSize(box);
+                _view.FitView(box);
+            }
+        }
+
+        /// <summary>Fits the view to the entities drawn (not hidden or isolated away).</summary>
+        public void FitViewToTransformedClippedBox()
+        {
+            Box box = new Box();
+            foreach (Entity entity in GetAllEntities().Where(entity => !entity.Hidden))
+            {
+                Box entityBox = entity.WorldBoundingBox;
+                if (entityBox.IsDefined)
+                {
+                    box.Expand(entityBox);
+                }
+            }
+            if (box.IsDefined)
+            {
+                _view.FitView(box);
+            }
+        }
+
+        /// <summary>Shows the control alone on a borderless window over the screen, or puts it back.</summary>
+        public void SetFullScreen(bool fullScreen)
+        {
+            if (fullScreen == FullScreen)
+            {
+                return;
+            }
+            if (fullScreen)
+            {
+                Control parent = Parent;
+                _fullScreenForm = new Form { FormBorderStyle = FormBorderStyle.None, WindowState = FormWindowState.Maximized, KeyPreview = true, ShowInTaskbar = false };
+                _fullScreenForm.KeyDown += (s, e) =>
+                {
+                    if (e.KeyCode == Keys.Escape)
+                    {
+                        SetFullScreen(false);
+                    }
+                };
+                _fullScreenForm.Tag = parent;
+                _fullScreenForm.Controls.Add(this);
+                _fullScreenForm.Show(parent == null ? null : parent.FindForm());
+            }
+            else
+            {
+                Form form = _fullScreenForm;
+                _fullScreenForm = null;
+                Control parent = (Control)form.Tag;
+                if (parent != null)
+                {
+                    parent.Controls.Add(this);
+                    BringToFront();
+                }
+                form.Close();
+            }
+            Invalidate(true);
+        }
+
+        public void HideToolTip()
+        {
+            _toolTip.Hide(_view);
+        }
+
+        private View3DControl.DrawResult View_DrawEvent(View3DControl view)
+        {
+            _background?.Draw(view);
+            foreach (StruWalkerModel model in _document.Models.Where(model => model.Visible))
+            {
+                Impl.PushMatrix();
+                Impl.MultMatrix(model.ModelTransform);
+                foreach (Entity entity in model.Entities)
+                {
+                    DrawEntity(entity);
+                }
+                Impl.PopMatrix();
+            }
+            if (DisplayAxes)
+            {
+                Impl.SetColor(AxesColor);
+                Impl.DrawAxis(TALLENEX.Render.AxisPosition.BottomLeft, 50);
+            }
+            return View3DControl.DrawResult.Successful;
+        }
+
+        private void DrawEntity(Entity entity)
+        {
+            RenderableSolid solid = GetSolid(entity);
+            if (entity.Hidden || solid == null)
+            {
+                return;
+            }
+            Color face = Color.Empty;
+            Color edge = Color.Empty;
+            if (entity.ShowFaces)
+            {
+                Color colour = entity.Selected || entity.Highlighted ? HighlightColor : entity.DisplayColor;
+                face = Color.FromArgb(255 - entity.Transparency, colour);
+            }
+            if (entity.ShowEdges)
+            {
+                edge = Color.FromArgb(255 - entity.EdgeTransparency, entity.Selected && !entity.ShowFaces ? HighlightColor : entity.EdgeDisplayColor);
+            }
+            solid.Draw(entity.EntityTransform, face, edge);
+        }
+
+        private RenderableSolid GetSolid(Entity entity)
+        {
+            if (entity.Body == null || entity.Body.Solid == null)
+            {
+                return null;
+            }
+            RenderableSolid solid;
+            if (!_solids.TryGetValue(entity.Body, out solid))
+            {
+                solid = RenderableSolid.FromBrepSolid(entity.Body.Solid);
+                _solids[entity.Body] = solid;
+            }
+            return solid;
+        }
+
+        /// <summary>Draws each shown entity under the names (model index, entity index) for picking.</summary>
+        private void DrawPickBoxes()
+        {
+            for (int m = 0; m < _document.Models.Count; m++)
+            {
+                StruWalkerModel model = _document.Models[m];
+                if (!model.Visible)
+                {
+                    continue;
+                }
+                Impl.PushName((uint)m);
+                for (int e = 0; e < model.Entities.Count; e++)
+                {
+                    Entity entity = model.Entities[e];
+                    Box box = entity.WorldBoundingBox;
+                    if (!entity.Hidden && box.IsDefined)
+                    {
+                        Impl.PushName((uint)e);
+                        Impl.DrawBoxSolid(box, Color.Empty);
+                        Impl.PopName();
+                    }
+                }
+                Impl.PopName();
+            }
+        }
+
+        /// <summary>A click selects the nearest entity hit (alone, or added to the selection with Ctrl or Shift); a window adds all hit.</summary>
+        private void View_PickResultEvent(PickResultEventArgs e)
+        {
+            if (e.PickType == View3DControl.PickType.Travelling)
+            {
+                return;
+            }
+            List<Entity> hits = new List<Entity>();
+            foreach (KeyValuePair<int, PickResult> modelHit in e.PickResult.Children)
+            {
+                StruWalkerModel model = _document.Models[modelHit.Key];
+                IEnumerable<int> entityIndexes = e.PickType == View3DControl.PickType.Single
+                    ? new[] { modelHit.Value.GetMinDepthChild() }
+                    : modelHit.Value.Children.Keys.AsEnumerable();
+                hits.AddRange(entityIndexes.Where(index => index >= 0).Select(index => model.Entities[index]));
+            }
+            if (e.PickType == View3DControl.PickType.Single && hits.Count > 1)
+            {
+                int nearestModel = e.PickResult.GetMinDepthChild();
+                hits = hits.Where(entity => entity.ParentModel == _document.Models[nearestModel]).ToList();
+            }
+            bool add = (ModifierKeys & (Keys.Control | Keys.Shift)) != 0 || e.PickType == View3DControl.PickType.Window;
+            if (!add)
+            {
+                _document.DeselectAllEntities();
+            }
+            foreach (Entity entity in hits.SelectMany(ExpandToSelectionScope))
+            {
+                entity.Selected = true;
+            }
+            OnSelectionChanged();
+        }
+
+        /// <summary>The entities a pick of this entity selects under the current selection mode.</summary>
+        private IEnumerable<Entity> ExpandToSelectionScope(Entity entity)
+        {
+            Assembly assembly = null;
+            if (CurrentSelectionMode == SelectionMode.Assembly)
+            {
+                assembly = entity.ParentAssembly;
+            }
+            else if (CurrentSelectionMode == SelectionMode.TopFabAssembly)
+            {
+                assembly = entity.TopLevelAssembly;
+            }
+            return assembly == null ? new[] { entity } : EntitiesOf(assembly);
+        }
+
+        private static IEnumerable<Entity> EntitiesOf(Assembly assembly)
+        {
+            return assembly.Entities.Concat(assembly.GetChildAssemblies(true).SelectMany(child => child.Entities)).Distinct();
+        }
+
+        #endregion
+
+        #region Selection
+
+        public void OnSelectionChanged()
+        {
+            Invalidate(true);
+            SelectionChangedEvent?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void ClearSelection()
+        {
+            _document.DeselectAllEntities();
+            OnSelectionChanged();
+        }
+
+        public List<Entity> GetSelectedEntities()
+        {
+            return GetAllEntities().Where(entity => entity.Selected).ToList();
+        }
+
+        /// <summary>The assemblies holding the selection: direct parents, or top assemblies in the top-assembly mode.</summary>
+        public IEnumerable<Assembly> GetSelectedAssemblies()
+        {
+            return GetSelectedEntities()
+                .Select(entity => CurrentSelectionMode == SelectionMode.TopFabAssembly ? entity.TopLevelAssembly : entity.ParentAssembly)
+                .Where(assembly => assembly != null)
+                .Distinct()
+                .ToList();
+        }
+
+        public IEnumerable<Entity> GetAllEntities()
+        {
+            return _document.Models.SelectMany(model => model.Entities);
+        }
+
+        public IEnumerable<Assembly> GetAllAssemblies()
+        {
+            return _document.Models.SelectMany(model => model.Assemblies);
+        }
+
+        public Box GetSelectedBoundingBox()
+        {
+            Box box = new Box();
+            foreach (Entity entity in GetSelectedEntities())
+            {
+                Box entityBox = entity.WorldBoundingBox;
+                if (entityBox.IsDefined)
+                {
+                    box.Expand(entityBox);
+                }
+            }
+            return box;
+        }
+
+        /// <summary>The distinct display states of the selected entities.</summary>
+        public List<DisplayState> GetSelectedDisplayState()
+        {
+            return GetSelectedEntities().Select(entity => entity.Hidden ? DisplayState.Hidden
+                : entity.ShowEdges && entity.ShowFaces ? DisplayState.EdgedAndFaced
+                : entity.ShowFaces ? DisplayState.Faced : DisplayState.Edged).Distinct().ToList();
+        }
+
+        public bool SelectionHasAttribute(string key)
+        {
+            object value;
+            return GetSelectedEntities().Any(entity => entity.GetAttribute(key, out value));
+        }
+
+        /// <summary>Walks up each assembly's parents and returns them, each once, after the given ones.</summary>
+        public List<Assembly> AssemblyIteration(List<Assembly> assemblies)
+        {
+            List<Assembly> result = new List<Assembly>();
+            foreach (Assembly assembly in assemblies)
+            {
+                for (Assembly current = assembly; current != null; current = current.ParentAssembly)
+                {
+                    if (!result.Contains(current))
+                    {
+                        result.Add(current);
+                    }
+                }
+            }
+            return result;
+        }
+
+        #endregion
+
+        #region Visibility and isolation
+
+        public void HideSelected()
+        {
+            foreach (Entity entity in GetSelectedEntities())
+            {
+                entity.DisplayFlags &= ~Entity.DisplayFlag.Display;
+                entity.Selected = false;
+            }
+            OnSelectionChanged();
+        }
+
+        /// <summary>Hides every entity but the selected ones (remembering what was shown) and optionally fits the view to them.</summary>
+        public void IsolateSelected(bool fitView)
+        {
+            IsolateEntities(GetSelectedEntities(), fitView);
+        }
+
+        public void IsolateEntities(IEnumerable<Entity> entities, bool fitView)
+        {
+            HashSet<Entity> keep = new HashSet<Entity>(entities);
+            if (keep.Count == 0)
+            {
+                return;
+            }
+            foreach (Entity entity in GetAllEntities())
+            {
+                if (!_isolatedFlags.ContainsKey(entity))
+                {
+                    _isolatedFlags[entity] = entity.DisplayFlags;
+                }
+                entity.DisplayFlags = keep.Contains(entity) ? _isolatedFlags[entity] | Entity.DisplayFlag.DisplayFaces | Entity.DisplayFlag.DisplayEdges : _isolatedFlags[entity] & ~Entity.DisplayFlag.Display;
+            }
+            if (fitView)
+            {
+                FitViewToTransformedClippedBox();
+            }
+            Invalidate(true);
+        }
+
+        /// <summary>Shows again what an isolation hid; with <paramref name="fitView"/> fits the view to the whole model.</summary>
+        public void ResetIsolate(bool fitView)
+        {
+            foreach (KeyValuePair<Entity, Entity.DisplayFlag> pair in _isolatedFlags)
+            {
+                pair.Key.DisplayFlags = pair.Value;
+            }
+            _isolatedFlags.Clear();
+            if (fitView)
+            {
+                FitView();
+            }
+            Invalidate(true);
+        }
+
+        /// <summary>Shows every entity with the given display parts (edges, faces, both, or none).</summary>
+        public void SetAllEntityVisibility(Entity.DisplayFlag display)
+        {
+            foreach (Entity entity in GetAllEntities())
+            {
+                entity.DisplayFlags = (entity.DisplayFlags & ~Entity.DisplayFlag.Display) | (display & Entity.DisplayFlag.Display);
+            }
+            _isolatedFlags.Clear();
+            ChangesMade = true;
+            Invalidate(true);
+        }
+
+        public void SetDisplayEdgesOnSelected()
+        {
+            SetDisplayOnSelected(Entity.DisplayFlag.DisplayEdges);
+        }
+
+        public void SetDisplayFacesOnSelected()
+        {
+            SetDisplayOnSelected(Entity.DisplayFlag.DisplayFaces);
+        }
+
+        public void SetDisplayEdgesAndFacesOnSelected()
+        {
+            SetDisplayOnSelected(Entity.DisplayFlag.DisplayEdges | Entity.DisplayFlag.DisplayFaces);
+        }
+
+        private void SetDisplayOnSelected(Entity.DisplayFlag display)
+        {
+            foreach (Entity entity in GetSelectedEntities())
+            {
+                entity.DisplayFlags = (entity.DisplayFlags & ~Entity.DisplayFlag.Display) | display;
+            }
+            ChangesMade = true;
+            Invalidate(true);
+        }
+
+        #endregion
+
+        #region Colours
+
+        public void SetSelectedDisplayColour(Color colour)
+        {
+            if (colour.IsEmpty)
+            {
+                return;
+            }
+            foreach (Entity entity in GetSelectedEntities())
+            {
+                entity.DisplayColor = colour;
+            }
+            ChangesMade = true;
+            Invalidate(true);
+        }
+
+        /// <summary>Gives the selected entities the face and edge transparency (0 opaque, 255 clear), or every entity when none is selected.</summary>
+        public void SetEntityTransparency(byte transparency, byte edgeTransparency)
+        {
+            List<Entity> entities = GetSelectedEntities();
+            foreach (Entity entity in entities.Count > 0 ? entities : GetAllEntities().ToList())
+            {
+                entity.Transparency = transparency;
+                entity.EdgeTransparency = edgeTransparency;
+            }
+            Invalidate(true);
+        }
+
+        /// <summary>Makes every entity opaque again.</summary>
+        public void SetAllEntityTransparency()
+        {
+            foreach (Entity entity in GetAllEntities())
+            {
+                entity.Transparency = 0;
+                entity.EdgeTransparency = 0;
+            }
+            Invalidate(true);
+        }
+
+        public void CacheAllEntityColors()
+        {
+            _cachedColours.Clear();
+            foreach (Entity entity in GetAllEntities())
+            {
+                _cachedColours[entity] = entity.DisplayColor;
+            }
+        }
+
+        public void RestoreAllCachedEntityColors()
+        {
+            foreach (KeyValuePair<Entity, Color> pair in _cachedColours)
+            {
+                pair.Key.DisplayColor = pair.Value;
+            }
+            _cachedColours.Clear();
+            Invalidate(true);
+        }
+
+        #endregion
+    }
+}

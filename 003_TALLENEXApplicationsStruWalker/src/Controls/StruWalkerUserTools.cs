@@ -1,0 +1,370 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using TALLENEX.Shared.Geometry;
+using TALLENEX.Shared.Graphics3D;
+using TALLENEX.Shared.Utility;
+using Impl = TALLENEX.Shared.Graphics3D.Render.Impl;
+
+namespace TALLENEX.Applications.StruWalker.Controls
+{
+    /// <summary>Base of the StruWalker mouse tools: they act on the hub's document and view.</summary>
+    public abstract class StruWalkerUserTool : UserTool
+    {
+        protected StruWalkerUserTool(StruWalkerControl struWalkerControl)
+            : base(struWalkerControl.View3DControl)
+        {
+            StruWalkerControl = struWalkerControl;
+        }
+
+        protected StruWalkerControl StruWalkerControl { get; private set; }
+
+        public UnitsOfMeasurement Units { get; set; }
+
+        public UnitsOfMass UnitsOfMass { get; set; }
+
+        public int ImperialPrecision { get; set; } = 16;
+
+        /// <summary>The model point under the mouse, or null off the model.</summary>
+        protected Vector3? PickPoint(Point mouse)
+        {
+            return View.Pick(ViewPoint(mouse), View3DControl.PickType.Travelling);
+        }
+    }
+
+    public delegate void MeasureGroupsChangedHandler(object sender);
+
+    /// <summary>Measures point to point: each pair of clicks on the model gives a measurement, drawn with its length.</summary>
+    public partial class MeasureTool : StruWalkerUserTool
+    {
+        private readonly List<KeyValuePair<Vector3, Vector3>> _measurements = new List<KeyValuePair<Vector3, Vector3>>();
+        private Vector3? _start;
+
+        public MeasureTool(StruWalkerControl struWalkerControl)
+            : base(struWalkerControl)
+        {
+            Units = struWalkerControl.Units;
+            ImperialPrecision = struWalkerControl.ImperialPrecision;
+        }
+
+        public event MeasureGroupsChangedHandler MeasureGroupsChanged;
+
+        public IEnumerable<double> Distances
+        {
+            get { return _measurements.Select(pair => (pair.Value - pair.Key).Length()); }
+        }
+
+        public override void OnMouseUp(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+            {
+                return;
+            }
+            Vector3? point = PickPoint(e.Location);
+            if (!point.HasValue)
+            {
+                return;
+            }
+            if (_start.HasValue)
+            {
+                _measurements.Add(new KeyValuePair<Vector3, Vector3>(_start.Value, point.Value));
+                _start = null;
+            }
+            else
+            {
+                _start = point;
+            }
+            View.Invalidate();
+        }
+
+        public override bool CancelAction()
+        {
+            bool measuring = _start.HasValue;
+            _start = null;
+            return measuring;
+        }
+
+        public override void Draw()
+        {
+            Impl.SetColor(Color.OrangeRed);
+            foreach (KeyValuePair<Vector3, Vector3> pair in _measurements)
+            {
+                Impl.DrawLine3d(pair.Key, pair.Value);
+                string text = ((Length)(pair.Value - pair.Key).Length()).ToString(StruWalkerControl);
+                Impl.DrawText((pair.Key + pair.Value) * 0.5, text, TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Centre, FontManager.VerticalAlignment.Bottom);
+            }
+            if (_start.HasValue)
+            {
+                Impl.DrawPoint(_start.Value);
+            }
+        }
+
+        /// <summary>Puts back the transparency the tool gave the model (it gives none).</summary>
+        public void ResetDocumentTransparency()
+        {
+            StruWalkerControl.Invalidate(true);
+        }
+
+        public void ClearMeasurements()
+        {
+            _measurements.Clear();
+            _start = null;
+            View.Invalidate();
+            MeasureGroupsChanged?.Invoke(this);
+        }
+
+        public void MeasureSelectRequest(string group)
+        {
+            View.Invalidate();
+        }
+
+        public void MeasureSelectRequest(string group, int measurement)
+        {
+            View.Invalidate();
+        }
+    }
+
+    /// <summary>
+    /// Moves the model of the selection: dragging moves it across the view plane; in two-point
+    /// mode a click on the model gives the point to move from, a second click the point to move to.
+    /// </summary>
+    public partial class MoveTool : StruWalkerUserTool
+    {
+        public enum MoveToolMode { DefaultMode, MoveByTwoPointsMode }
+
+        private Point? _last;
+        private Vector3? _firstPoint;
+        private StruWalkerModel _selectedModel;
+        private double _scale = 1.0;
+        private MoveToolMode _mode;
+
+        public MoveTool(StruWalkerControl struWalkerControl)
+            : base(struWalkerControl)
+        {
+            SelectModelOfSelection();
+        }
+
+        public event EventHandler ModelMoved;
+
+        public event EventHandler SelectedModelChanged;
+
+        public StruWalkerModel SelectedModel
+        {
+            get { return _selectedModel; }
+            set
+            {
+                _selectedModel = value;
+                _scale = 1.0;
+                SelectedModelChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Scale of the selected model against its size when it was chosen; values of zero and below are ignored.</summary>
+        public double Scale
+        {
+            get { return _scale; }
+            set
+            {
+                if (value <= 0.0 || SelectedModel == null)
+                {
+                    return;
+                }
+                double factor = value / _scale;
+                Matrix4 transform = SelectedModel.ModelTransform;
+                SelectedModel.ModelTransform = new Matrix4(new Matrix3(factor, 0, 0, 0, factor, 0, 0, 0, factor) * transform.Matrix3, transform.Translation);
+                _scale = value;
+                StruWalkerControl.ChangesMade = true;
+                View.Invalidate();
+            }
+        }
+
+        public void SetToolMoveMode(MoveToolMode mode)
+        {
+            _mode = mode;
+            _firstPoint = null;
+        }
+
+        public override bool AllowViewChange()
+        {
+            return false;
+        }
+
+        public override void OnMouseDown(MouseEventArgs e)
+        {
+            SelectModelOfSelection();
+            if (e.Button == MouseButtons.Left && SelectedModel != null && _mode == MoveToolMode.DefaultMode)
+            {
+                _last = e.Location;
+            }
+        }
+
+        public override void OnMouseMove(MouseEventArgs e)
+        {
+            if (!_last.HasValue)
+            {
+                return;
+            }
+            Vector3 from = View.Camera.MapPoint(ViewPointOf(_last.Value));
+            Vector3 to = View.Camera.MapPoint(ViewPointOf(e.Location));
+            MoveBy(to - from);
+            _last = e.Location;
+        }
+
+        public override void OnMouseUp(MouseEventArgs e)
+        {
+            if (_last.HasValue)
+            {
+                _last = null;
+                ModelMoved?.Invoke(this, EventArgs.Empty);
+            }
+            else if (_mode == MoveToolMode.MoveByTwoPointsMode && e.Button == MouseButtons.Left && SelectedModel != null)
+            {
+                Vector3? point = PickPoint(e.Location);
+                if (!point.HasValue)
+                {
+                    return;
+                }
+                if (!_firstPoint.HasValue)
+                {
+                    _firstPoint = point;
+                    return;
+                }
+                MoveBy(point.Value - _firstPoint.Value);
+                _firstPoint = null;
+                ModelMoved?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        private void MoveBy(Vector3 offset)
+        {
+            Matrix4 transform = SelectedModel.ModelTransform;
+            SelectedModel.ModelTransform = new Matrix4(transform.Matrix3, transform.Translation + offset);
+            StruWalkerControl.ChangesMade = true;
+            View.Invalidate();
+        }
+
+        private void SelectModelOfSelection()
+        {
+            Entity selected = StruWalkerControl.GetSelectedEntities().FirstOrDefault();
+            if (selected != null && selected.ParentModel != _selectedModel)
+            {
+                SelectedModel = selected.ParentModel;
+            }
+        }
+
+        private Point ViewPointOf(Point mouse)
+        {
+            return new Point(mouse.X, View.ClientSize.Height - mouse.Y);
+        }
+    }
+
+    /// <summary>Shows the part of the model inside the document's sectioning box; dragging up and down grows or shrinks the box.</summary>
+    public partial class SectioningTool : StruWalkerUserTool
+    {
+        private int? _lastY;
+
+        public SectioningTool(StruWalkerControl struWalkerControl)
+            : base(struWalkerControl)
+        {
+            if (struWalkerControl.StruWalkerDocument.SectioningBox == null || !struWalkerControl.StruWalkerDocument.SectioningBox.IsDefined)
+            {
+                struWalkerControl.StruWalkerDocument.SectioningBox = struWalkerControl.StruWalkerDocument.BoundingBox;
+            }
+        }
+
+        public event EventHandler BoundingBoxResized;
+
+        /// <summary>The document's sectioning box.</summary>
+        public Box SectionBox
+        {
+            get { return StruWalkerControl.StruWalkerDocument.SectioningBox; }
+            set
+            {
+                StruWalkerControl.StruWalkerDocument.SectioningBox = value;
+                View.Invalidate();
+            }
+        }
+
+        public override bool AllowViewChange()
+        {
+            return false;
+        }
+
+        public override void OnMouseDown(MouseEventArgs e)
+        {
+            _lastY = e.Button == MouseButtons.Left ? e.Y : (int?)null;
+        }
+
+        public override void OnMouseMove(MouseEventArgs e)
+        {
+            Box box = StruWalkerControl.StruWalkerDocument.SectioningBox;
+            if (!_lastY.HasValue || box == null || !box.IsDefined)
+            {
+                return;
+            }
+            box.Inflate((_lastY.Value - e.Y) * View.Camera.Scale / Math.Max(1, View.ClientSize.Height));
+            _lastY = e.Y;
+            BoundingBoxResized?.Invoke(this, EventArgs.Empty);
+            View.Invalidate();
+        }
+
+        public override void OnMouseUp(MouseEventArgs e)
+        {
+            _lastY = null;
+        }
+
+        public override void Draw()
+        {
+            Box box = StruWalkerControl.StruWalkerDocument.SectioningBox;
+            if (box != null && box.IsDefined)
+            {
+                Impl.DrawBoxOutline(box, Color.Orange);
+            }
+        }
+    }
+
+    /// <summary>Picks the point an annotation is attached to; the annotation panel adds the text.</summary>
+    public partial class AnnotateTool : StruWalkerUserTool
+    {
+        public AnnotateTool(StruWalkerControl struWalkerControl)
+            : base(struWalkerControl)
+        {
+        }
+
+        public event EventHandler PointPicked;
+
+        public Vector3? PickedPoint { get; private set; }
+
+        public override void OnMouseUp(MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Left)
+            {
+                PickedPoint = PickPoint(e.Location);
+                if (PickedPoint.HasValue)
+                {
+                    PointPicked?.Invoke(this, EventArgs.Empty);
+                }
+            }
+        }
+    }
+
+    /// <summary>Takes the view the mark-up is drawn on.</summary>
+    public partial class MarkUpTool : StruWalkerUserTool
+    {
+        public MarkUpTool(StruWalkerControl struWalkerControl)
+            : base(struWalkerControl)
+        {
+        }
+
+        public bool AddViewPointEnabled { get; set; }
+
+        public Bitmap SnapShot { get; private set; }
+
+        public void TakeSnapShot()
+        {
+            SnapShot = View.GetScreenshot();
+        }
+    }
+}
