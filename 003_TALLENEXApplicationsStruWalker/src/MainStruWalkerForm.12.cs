@@ -44,17 +44,10 @@ namespace TALLENEX.Applications.StruWalker
             get { return BeforePrintPreviewOpen; }
         }
 
-        /// <summary>Shows a CAM (DSTV) file in a window of its own, through the program the system opens it with.</summary>
+        /// <summary>Shows a CAM (DSTV) file in the Cam viewer's window.</summary>
         public void ShowCamFile(string fileName)
         {
-            try
-            {
-                System.Diagnostics.Process.Start(fileName);
-            }
-            catch (Win32Exception ex)
-            {
-                MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
-            }
+            mStruWalkerControl.ShowCamFile(fileName);
         }
 
         #region StruWalker control
@@ -116,7 +109,10 @@ namespace TALLENEX.Applications.StruWalker
                 mFindByAttributeControl = new FindByAttributeControl();
                 this.Controls.Add(mFindByAttributeControl);
                 mFindByAttributeControl.Visible = false;
+                mFindByAttributeControl.StruWalkerControl = mStruWalkerControl;
+                ((PopupControlContainerTool)mToolbarsManager.Tools["FindByAttribute"]).Control = mFindByAttributeControl;
             }
+            mFindByAttributeControl.PopulateAttributes(mStruWalkerControl.StruWalkerDocument.Models);
         }
 
         /// <summary>The view mode buttons show the camera's current mode.</summary>
@@ -491,8 +487,16 @@ namespace TALLENEX.Applications.StruWalker
             mStruWalkerControl.OnSelectionChanged();
         }
 
+        /// <summary>Shares the document through a project file beside it (watched for others' changes) and shows the panel.</summary>
         private void CreateBIMShare()
         {
+            StruWalkerDocument document = mStruWalkerControl.StruWalkerDocument;
+            if (document.BIMShareProject == null && !string.IsNullOrEmpty(document.DocumentPath))
+            {
+                document.BIMShareProject = new Controls.BIMShare.BIMShareProject(document, System.IO.Path.ChangeExtension(document.DocumentPath, ".bimshare"));
+                mBIMShareControl.Document = document;
+            }
+            mBIMShareControl.RefreshGridView();
             SetBIMShareControlVisibility(true);
             ((StateButtonTool)mToolbarsManager.Tools["BIMShareTool"]).InitializeChecked(true);
         }
@@ -504,6 +508,9 @@ namespace TALLENEX.Applications.StruWalker
 
         private void SetMeasureToolVisibility(bool visible)
         {
+            // The legend was made for the document open at start; it lists the groups of the one open now.
+            mMeasurementLegend.Document = mStruWalkerControl.StruWalkerDocument;
+            mMeasurementLegend.RefreshGrid();
             ShowDockedPanel(mMeasurementLegend, visible, DockedLocation.DockedLeft, "MeasurementLegend", "Measurements");
         }
 

@@ -155,7 +155,7 @@ namespace TALLENEX.Applications.StruWalker
             AddTools(ComboKeys, key => new ComboBoxTool(key));
             AddTools(TextBoxKeys, key => new TextBoxTool(key));
             AddTools(ButtonKeys, key => new ButtonTool(key));
-            AddTools(new[] { "FindByAttribute" }, key => new BasePopupTool(key));
+            AddTools(new[] { "FindByAttribute" }, key => new PopupControlContainerTool(key));
             AddTools(new[] { "MostRecentList" }, key => new ListTool(key));
             AddTools(new[] { "FontList" }, key => new FontListTool(key));
             foreach (string line in OptionSetLayout)

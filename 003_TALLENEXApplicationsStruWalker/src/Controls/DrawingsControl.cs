@@ -25,20 +25,33 @@ namespace TALLENEX.Applications.StruWalker.Controls
                     _list.Items.Add(file);
                 }
             }
-            _list.DoubleClick += (sender, e) => ShowDrawing(_list.SelectedItem as string);
+            _list.DoubleClick += (sender, e) =>
+            {
+                if (_list.SelectedItem != null)
+                {
+                    ShowDrawing(this, (string)_list.SelectedItem);
+                }
+            };
         }
 
-        private void ShowDrawing(string fileName)
+        /// <summary>
+        /// Opens the drawing in a drawing viewer window of its own. The viewer makes the view; as
+        /// its host, this reads a DWG's database and hands it to the view.
+        /// </summary>
+        public static DrawingViewerControl ShowDrawing(Control owner, string fileName)
         {
-            if (fileName == null)
-            {
-                return;
-            }
             var viewer = new DrawingViewerControl { Dock = DockStyle.Fill };
             var form = new Form { Text = Path.GetFileName(fileName), Width = 900, Height = 700 };
             form.Controls.Add(viewer);
-            form.Show(FindForm());
+            form.Show(owner.FindForm());
             viewer.LoadDrawing(fileName);
+            DrawingView view = viewer.Controls.OfType<DrawingView>().FirstOrDefault();
+            if (view != null && view.IsDWG)
+            {
+                view.TDDatabase = Teigha.TD.OdDbDatabase.readFile(fileName);
+                view.ResetDevice(true);
+            }
+            return viewer;
         }
     }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using TALLENEX.Applications.StruWalker.Controls.MarkUps;
 
@@ -28,8 +29,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public override void OnMouseDown(MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Left && ActiveMarkUp != null && !AllowViewChange())
+            if (e.Button == MouseButtons.Left && !AllowViewChange())
             {
+                if (ActiveMarkUp == null || !StruWalkerControl.StruWalkerDocument.MarkUps.Contains(ActiveMarkUp))
+                {
+                    ActiveMarkUp = NewMarkUp();
+                }
                 _start = e.Location;
                 _drawing = new RedLine(_shape, View.ClientRectangle);
                 _drawing.Shape.MousePoints.Add(e.Location);
@@ -64,6 +69,25 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 StruWalkerControl.OnMarkUpChanged(ActiveMarkUp);
                 View.Invalidate();
             }
+        }
+
+        /// <summary>A mark-up of the current view (camera, snapshot, models) added to the document, and to its viewpoints when asked.</summary>
+        private MarkUp NewMarkUp()
+        {
+            StruWalkerDocument document = StruWalkerControl.StruWalkerDocument;
+            var markUp = new MarkUp(document.Models.Select(model => model.Identifier).ToList(), View.ClientRectangle)
+            {
+                Viewpoint = View.Camera.CameraSetup,
+                ViewPointImage = View.GetScreenshot(256, 256),
+                Overview = "Mark-up " + (document.MarkUps.Count + 1),
+                Editing = true
+            };
+            if (AddViewPointEnabled)
+            {
+                document.ViewPoints.Add(new ViewPoints.ViewPoint { Viewpoint = markUp.Viewpoint, ViewPointImage = markUp.ViewPointImage, ParentModelIdentifiers = markUp.ParentModelIdentifiers.ToList() });
+            }
+            StruWalkerControl.AddMarkUp(markUp);
+            return markUp;
         }
 
         /// <summary>The polyline of a shape dragged from start to end (view pixels).</summary>

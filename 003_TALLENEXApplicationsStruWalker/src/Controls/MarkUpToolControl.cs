@@ -1598,7 +1598,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
         private void WriteBCFImageFile(string bcfImageFilePath, MarkUp markup)
         {
             System.Drawing.Imaging.ImageCodecInfo[] imageCodecInfos = System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders();
-            markup.ViewPointImage.Save(bcfImageFilePath, imageCodecInfos[4], null);
+            using (FileStream stream = File.Create(bcfImageFilePath))
+                markup.ViewPointImage.Save(stream, imageCodecInfos[4], null);
         }
 
         #endregion

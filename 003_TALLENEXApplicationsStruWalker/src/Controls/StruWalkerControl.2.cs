@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinSchedule;
@@ -75,50 +76,152 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         #region Drawings and CAM files
 
-        /// <summary>The kinds of drawing the selection has; the model files read here carry no drawings.</summary>
+        /// <summary>The attribute naming each kind of drawing (a DWG or DGN file), read from the entity, then its assemblies.</summary>
+        private static readonly Dictionary<DrawingType, string> DrawingAttributes = new Dictionary<DrawingType, string>
+        {
+            { DrawingType.Fabrication, "Drawing" },
+            { DrawingType.Shaft, "ShaftDrawing" },
+            { DrawingType.Fittings, "FittingDrawing" },
+            { DrawingType.Assembly, "AssemblyDrawing" }
+        };
+
+        /// <summary>The kind the form's menu checks for each kind of drawing it shows.</summary>
+        private static readonly Dictionary<DrawingType, DrawingType> MenuDrawingTypes = new Dictionary<DrawingType, DrawingType>
+        {
+            { DrawingType.Fabrication, DrawingType.Assembly },
+            { DrawingType.Shaft, DrawingType.Shaft },
+            { DrawingType.Fittings, DrawingType.Bolt },
+            { DrawingType.Assembly, DrawingType.Plan }
+        };
+
+        private const string CamFileAttribute = "CamFile";
+
+        /// <summary>The kinds of drawing the selection names, in the vocabulary of the form's menu.</summary>
         public List<DrawingType> GetSelectionDrawings()
         {
-            return new List<DrawingType>();
+            List<Entity> selected = GetSelectedEntities();
+            return DrawingAttributes.Where(pair => FilesOf(selected, pair.Value).Any()).Select(pair => MenuDrawingTypes[pair.Key]).ToList();
         }
 
         public bool SelectionContainsCamFiles()
         {
-            return false;
+            return FilesOf(GetSelectedEntities(), CamFileAttribute).Any();
         }
 
+        /// <summary>Opens each drawing of the kind named by the selection in a drawing viewer window.</summary>
         public void ShowSelectedDrawings(DrawingType type)
         {
-            ReportNoDrawings();
+            foreach (string file in ExistingFiles(FilesOf(GetSelectedEntities(), DrawingAttributes[type])))
+            {
+                DrawingsControl.ShowDrawing(this, file);
+            }
         }
 
         public void PrintSelectedDrawings(DrawingType type)
         {
-            ReportNoDrawings();
+            foreach (string file in ExistingFiles(FilesOf(GetSelectedEntities(), DrawingAttributes[type])))
+            {
+                DrawingsControl.ShowDrawing(this, file).Print(file);
+            }
         }
 
+        /// <summary>Opens each CAM file named by the selection in a Cam viewer window.</summary>
         public void ShowSelectedCamFiles()
         {
-            ReportNoDrawings();
+            foreach (string file in ExistingFiles(FilesOf(GetSelectedEntities(), CamFileAttribute)))
+            {
+                ShowCamFile(file);
+            }
+        }
+
+        /// <summary>Shows a CAM file in the Cam program's window, without a licence key (viewing only).</summary>
+        public TALLENEX.Applications.Cam.Forms.CamForm ShowCamFile(string fileName)
+        {
+            var camForm = new TALLENEX.Applications.Cam.Forms.CamForm(null, null);
+            camForm.Show(FindForm());
+            camForm.LoadCamFile(fileName);
+            return camForm;
         }
 
         public void ExtractAllDrawingsToZip()
         {
-            ReportNoDrawings();
+            ExtractToZip(DrawingAttributes.Values.SelectMany(key => FilesOf(GetAllEntities(), key)).Distinct(StringComparer.OrdinalIgnoreCase), "Drawings");
         }
 
         public void ExtractAllCamFilesToZip()
         {
-            ReportNoDrawings();
+            ExtractToZip(FilesOf(GetAllEntities(), CamFileAttribute), "CamFiles");
         }
 
         public void ExportDocumentToKMZ()
         {
-            MessageBox.Show(this, "This version has no KMZ writer.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            new KmzExport(this).ExportDocument();
         }
 
-        private void ReportNoDrawings()
+        /// <summary>Asks for a zip file and stores the files in it, side by side.</summary>
+        private void ExtractToZip(IEnumerable<string> files, string name)
         {
-            MessageBox.Show(this, "The model holds no drawings or CAM files.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            List<string> existing = ExistingFiles(files);
+            if (existing.Count == 0)
+            {
+                return;
+            }
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Zip file (*.zip)|*.zip", FileName = name + ".zip" })
+            {
+                if (dialog.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                using (Ionic.Zip.ZipFile zip = new Ionic.Zip.ZipFile())
+                {
+                    foreach (string file in existing.GroupBy(Path.GetFileName, StringComparer.OrdinalIgnoreCase).Select(group => group.First()))
+                    {
+                        zip.AddFile(file, string.Empty);
+                    }
+                    zip.Save(dialog.FileName);
+                }
+            }
+        }
+
+        /// <summary>The distinct files the entities (or their assemblies) name by the attribute; relative names are taken from the document's folder.</summary>
+        private IEnumerable<string> FilesOf(IEnumerable<Entity> entities, string key)
+        {
+            string folder = string.IsNullOrEmpty(_document.DocumentPath) ? string.Empty : Path.GetDirectoryName(_document.DocumentPath);
+            return entities.Select(entity => FileAttributeOf(entity, key)).Where(name => !string.IsNullOrWhiteSpace(name))
+                .Select(name => Path.GetFullPath(Path.Combine(folder, name.Trim()))).Distinct(StringComparer.OrdinalIgnoreCase);
+        }
+
+        private static string FileAttributeOf(Entity entity, string key)
+        {
+            object value;
+            if (entity.GetAttribute(key, out value) && value != null)
+            {
+                return value.ToString();
+            }
+            for (Assembly assembly = entity.ParentAssembly; assembly != null; assembly = assembly.ParentAssembly)
+            {
+                if (assembly.GetAttribute(key, out value) && value != null)
+                {
+                    return value.ToString();
+                }
+            }
+            return null;
+        }
+
+        /// <summary>The files that exist; the others are reported, and when none is named that is reported.</summary>
+        private List<string> ExistingFiles(IEnumerable<string> files)
+        {
+            List<string> all = files.ToList();
+            List<string> missing = all.Where(file => !File.Exists(file)).ToList();
+            if (all.Count == 0)
+            {
+                MessageBox.Show(this, "No files are named by the model.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            else if (missing.Count > 0)
+            {
+                MessageBox.Show(this, "These files were not found:\n" + string.Join("\n", missing), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            return all.Except(missing).ToList();
         }
 
         #endregion

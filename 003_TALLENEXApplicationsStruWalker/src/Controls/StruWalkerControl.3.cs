@@ -51,6 +51,23 @@ namespace TALLENEX.Applications.StruWalker.Controls
             MarkUpChanged?.Invoke(this, new MarkUpEventArgs(markUp));
         }
 
+        /// <summary>Adds the annotation to its entity's model and tells the panels.</summary>
+        public void AddAnnotation(Annotation annotation)
+        {
+            annotation.Entity.ParentModel.Annotations.Add(annotation);
+            ChangesMade = true;
+            AnnotationAdded?.Invoke(this, new AnnotationEventArgs(annotation));
+            Invalidate(true);
+        }
+
+        /// <summary>The nearest entity of a pick made through the view (null when none was hit).</summary>
+        internal Entity EntityOf(TALLENEX.Shared.Graphics3D.PickResult result)
+        {
+            int model = result.GetMinDepthChild();
+            int entity = model < 0 ? -1 : result.Children[model].GetMinDepthChild();
+            return entity < 0 ? null : _document.Models[model].Entities[entity];
+        }
+
         /// <summary>Gives each annotation the colour of its category.</summary>
         public void AssignAnnotationColorsByCategory()
         {

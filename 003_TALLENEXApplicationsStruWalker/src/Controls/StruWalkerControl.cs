@@ -548,6 +548,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 }
                 Impl.PopMatrix();
             }
+            foreach (Annotation annotation in _document.Annotations.Where(annotation => !annotation.Hidden))
+            {
+                Impl.SetColor(annotation.DrawColor);
+                Impl.DrawLine3d(annotation.StartPosition, annotation.EndPosition);
+                Impl.DrawText(annotation.EndPosition, annotation.DisplayText, TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Left, FontManager.VerticalAlignment.Bottom);
+            }
             if (DisplayAxes)
             {
                 Impl.SetColor(AxesColor);
@@ -559,7 +565,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         private void DrawEntity(Entity entity)
         {
             RenderableSolid solid = GetSolid(entity);
-            if (entity.Hidden || solid == null)
+            if (entity.Hidden || solid == null || IsCutAway(entity))
             {
                 return;
             }
@@ -592,6 +598,30 @@ namespace TALLENEX.Applications.StruWalker.Controls
             return solid;
         }
 
+        /// <summary>
+        /// True when an enabled clip plane cuts all of the entity away (its box lies wholly on the plane's normal side), or,
+        /// while the sectioning tool is in use, its box lies wholly outside the section box (wholly inside when inverted).
+        /// </summary>
+        private bool IsCutAway(Entity entity)
+        {
+            Box box = entity.WorldBoundingBox;
+            if (!box.IsDefined)
+            {
+                return false;
+            }
+            Vector3[] corners = box.GetBoundaryVertices();
+            if (_document.ClipPlanes != null && _document.ClipPlanes.Any(plane => plane.Enabled && corners.All(corner => (corner - plane.Origin) % plane.Normal > 0)))
+            {
+                return true;
+            }
+            Box section = _document.SectioningBox;
+            if (_view.CurrentUserTool is SectioningTool && section != null && section.IsDefined)
+            {
+                return _document.SectioningInverted ? corners.All(section.Contains) : !section.Intersects(box);
+            }
+            return false;
+        }
+
         /// <summary>Draws each shown entity under the names (model index, entity index) for picking.</summary>
         private void DrawPickBoxes()
         {
@@ -607,7 +637,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 {
                     Entity entity = model.Entities[e];
                     Box box = entity.WorldBoundingBox;
-                    if (!entity.Hidden && box.IsDefined)
+                    if (!entity.Hidden && box.IsDefined && !IsCutAway(entity))
                     {
                         Impl.PushName((uint)e);
                         Impl.DrawBoxSolid(box, Color.Empty);

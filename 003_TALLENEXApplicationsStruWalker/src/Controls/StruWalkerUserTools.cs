@@ -70,6 +70,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             if (_start.HasValue)
             {
                 _measurements.Add(new KeyValuePair<Vector3, Vector3>(_start.Value, point.Value));
+                OnMeasurementAdded(_start.Value, point.Value);
                 _start = null;
             }
             else
@@ -337,13 +338,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public Vector3? PickedPoint { get; private set; }
 
+        /// <summary>A click on an entity puts a new annotation there (edited in the annotation panel).</summary>
         public override void OnMouseUp(MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
             {
+                Entity entity = null;
+                PickResultEventHandler capture = args => entity = StruWalkerControl.EntityOf(args.PickResult);
+                View.PickResultEvent += capture;
                 PickedPoint = PickPoint(e.Location);
-                if (PickedPoint.HasValue)
+                View.PickResultEvent -= capture;
+                if (PickedPoint.HasValue && entity != null)
                 {
+                    Vector3 end = PickedPoint.Value + View.Camera.Up * (View.Camera.Scale / 10);
+                    int number = StruWalkerControl.StruWalkerDocument.Annotations.Count() + 1;
+                    StruWalkerControl.AddAnnotation(new Annotation(entity, PickedPoint.Value, end, "Annotation " + number, "General"));
                     PointPicked?.Invoke(this, EventArgs.Empty);
                 }
             }

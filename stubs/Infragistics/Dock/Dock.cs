@@ -85,6 +85,7 @@ namespace Infragistics.Win.UltraWinDock
     /// <summary>A pane holding one control.</summary>
     public class DockableControlPane : DockablePaneBase
     {
+        private static int _shownCount;
         private bool _closed;
 
         public DockableControlPane(Guid id, Guid parentId, int parentIndex, Guid groupId, int groupIndex)
@@ -115,6 +116,7 @@ namespace Infragistics.Win.UltraWinDock
         public void Show()
         {
             _closed = false;
+            ShownOrder = ++_shownCount;
             if (DockAreaPane != null)
             {
                 DockAreaPane.Closed = false;
@@ -131,6 +133,9 @@ namespace Infragistics.Win.UltraWinDock
         }
 
         internal bool Shown => !_closed && Control != null;
+
+        /// <summary>Orders the panes by their last Show, so a tab group selects the latest.</summary>
+        internal int ShownOrder { get; private set; }
     }
 
     /// <summary>An area docked at one side of the host holding panes.</summary>
@@ -219,6 +224,8 @@ namespace Infragistics.Win.UltraWinDock
     public class UltraDockManager : Component, ISupportInitialize
     {
         private readonly Dictionary<DockAreaPane, Panel> _hosts = new Dictionary<DockAreaPane, Panel>();
+        private readonly Dictionary<DockAreaPane, List<DockableControlPane>> _layouts = new Dictionary<DockAreaPane, List<DockableControlPane>>();
+        private Panel _parking;
         private int _updateDepth;
 
         public UltraDockManager(IContainer container)
@@ -283,7 +290,11 @@ namespace Infragistics.Win.UltraWinDock
             }
         }
 
-        /// <summary>Puts every shown pane's control into its area's panel (tabs when an area has several), and removes panels of empty areas.</summary>
+        /// <summary>
+        /// Puts every shown pane's control into its area's panel (tabs when an area has several) and hides panels of empty areas.
+        /// Panels stay on the host and controls only move between containers that are on it (closed ones to a hidden panel),
+        /// so a pane control never has a parentless moment; a shown pane's control is created (and loaded) at once.
+        /// </summary>
         internal void Arrange()
         {
             if (_updateDepth > 0 || HostControl == null)
@@ -293,54 +304,73 @@ namespace Infragistics.Win.UltraWinDock
             HostControl.SuspendLayout();
             foreach (DockAreaPane area in DockAreas)
             {
-                List<DockableControlPane> panes = area.Panes.OfType<DockableControlPane>().Where(p => p.Shown).ToList();
+                List<DockableControlPane> panes = area.Closed ? new List<DockableControlPane>() : area.Panes.OfType<DockableControlPane>().Where(p => p.Shown).ToList();
                 if (!_hosts.TryGetValue(area, out Panel host))
                 {
-                    host = new Panel { Size = area.Size };
+                    host = new Panel { Size = area.Size, Visible = false };
                     _hosts.Add(area, host);
-                }
-                foreach (Control old in host.Controls.Cast<Control>().ToList())
-                {
-                    host.Controls.Remove(old);
-                    if (old is TabControl tabs)
-                    {
-                        foreach (TabPage page in tabs.TabPages)
-                        {
-                            page.Controls.Clear();
-                        }
-                        tabs.Dispose();
-                    }
-                }
-                if (area.Closed || panes.Count == 0)
-                {
-                    HostControl.Controls.Remove(host);
-                    continue;
-                }
-                if (panes.Count == 1)
-                {
-                    panes[0].Control.Dock = DockStyle.Fill;
-                    host.Controls.Add(panes[0].Control);
-                }
-                else
-                {
-                    TabControl tabs = new TabControl { Dock = DockStyle.Fill };
-                    foreach (DockableControlPane pane in panes)
-                    {
-                        TabPage page = new TabPage(pane.Text ?? pane.Key);
-                        pane.Control.Dock = DockStyle.Fill;
-                        page.Controls.Add(pane.Control);
-                        tabs.TabPages.Add(page);
-                    }
-                    host.Controls.Add(tabs);
-                }
-                host.Dock = area.DockedLocation == DockedLocation.DockedLeft ? DockStyle.Left : area.DockedLocation == DockedLocation.DockedRight ? DockStyle.Right : area.DockedLocation == DockedLocation.DockedTop ? DockStyle.Top : DockStyle.Bottom;
-                if (host.Parent != HostControl)
-                {
                     HostControl.Controls.Add(host);
                     host.SendToBack();
                 }
+                host.Dock = area.DockedLocation == DockedLocation.DockedLeft ? DockStyle.Left : area.DockedLocation == DockedLocation.DockedRight ? DockStyle.Right : area.DockedLocation == DockedLocation.DockedTop ? DockStyle.Top : DockStyle.Bottom;
+                if (!_layouts.TryGetValue(area, out List<DockableControlPane> placed) || !placed.SequenceEqual(panes))
+                {
+                    _layouts[area] = panes;
+                    Place(host, panes);
+                }
+                if (host.Controls.Count == 1 && host.Controls[0] is TabControl tabs)
+                {
+                    tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().OrderBy(page => ((DockableControlPane)page.Tag).ShownOrder).Last();
+                }
+                host.Visible = panes.Count > 0;
             }
             HostControl.ResumeLayout();
+            foreach (DockableControlPane pane in _layouts.Values.SelectMany(panes => panes))
+            {
+                pane.Control.CreateControl();
+            }
+        }
+
+        private void Place(Panel host, List<DockableControlPane> panes)
+        {
+            if (_parking == null)
+            {
+                _parking = new Panel { Visible = false };
+                HostControl.Controls.Add(_parking);
+            }
+            foreach (Control old in host.Controls.Cast<Control>().ToList())
+            {
+                if (old is TabControl oldTabs)
+                {
+                    foreach (Control control in oldTabs.TabPages.Cast<TabPage>().SelectMany(page => page.Controls.Cast<Control>()).ToList())
+                    {
+                        control.Parent = _parking;
+                    }
+                    host.Controls.Remove(oldTabs);
+                    oldTabs.Dispose();
+                }
+                else
+                {
+                    old.Parent = _parking;
+                }
+            }
+            if (panes.Count == 1)
+            {
+                panes[0].Control.Dock = DockStyle.Fill;
+                panes[0].Control.Parent = host;
+            }
+            else if (panes.Count > 1)
+            {
+                TabControl tabs = new TabControl { Dock = DockStyle.Fill };
+                host.Controls.Add(tabs);
+                foreach (DockableControlPane pane in panes)
+                {
+                    TabPage page = new TabPage(pane.Text ?? pane.Key) { Tag = pane };
+                    tabs.TabPages.Add(page);
+                    pane.Control.Dock = DockStyle.Fill;
+                    pane.Control.Parent = page;
+                }
+            }
         }
     }
 

@@ -38,13 +38,21 @@ namespace Infragistics.Win.UltraWinGrid
         public UIElementBorderStyle BorderStyle { get; set; }
         public ScrollStyle ScrollStyle { get; set; }
         public ScrollBounds ScrollBounds { get; set; }
-        public ViewStyle ViewStyle { get; set; }
+        /// <summary>Unset, the grid shows its child bands too; set to SingleBand, only the first band's rows are made.</summary>
+        public ViewStyle ViewStyle { get => _viewStyle ?? default(ViewStyle); set => _viewStyle = value; }
+
+        internal bool SingleBandView => _viewStyle == ViewStyle.SingleBand;
+
+        private ViewStyle? _viewStyle;
+
         public ViewStyleBand ViewStyleBand { get; set; }
 
         /// <summary>Drops the bands and their settings; the next binding builds them from the data.</summary>
         public void ResetBands()
         {
             Bands.Clear();
+            // Band 0 stays, with default settings, for the code that sets it up before binding.
+            Bands.Add(new UltraGridBand("Band 0", -1));
             Grid.Rebind();
         }
 
@@ -139,8 +147,8 @@ namespace Infragistics.Win.UltraWinGrid
         {
             if (band.ParentIndex < 0)
             {
-                // A designer's band 0 takes the place of the one made when the data was bound first.
-                _bands.RemoveAll(b => b.ParentIndex < 0 && string.Equals(b.Key, band.Key, StringComparison.OrdinalIgnoreCase));
+                // A designer's band 0 takes the place of the one made when the data was bound first (whatever its key).
+                _bands.RemoveAll(b => b.ParentIndex < 0);
             }
             band.Layout = Layout;
             _bands.Add(band);

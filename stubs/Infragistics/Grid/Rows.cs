@@ -31,13 +31,14 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The rows of the given band (every band when null) below this collection, depth first.</summary>
         public IEnumerable<UltraGridRow> GetRowEnumerator(GridRowType rowType, UltraGridBand band, UltraGridBand lowestBand)
         {
-            foreach (UltraGridRow row in _rows)
+            // A copy, as a value set by the caller on the way may reload the rows.
+            foreach (UltraGridRow row in _rows.ToList())
             {
                 if (band == null || row.Band == band)
                 {
                     yield return row;
                 }
-                foreach (UltraGridChildBand child in row.ChildBands)
+                foreach (UltraGridChildBand child in row.ChildBands.ToList())
                 {
                     foreach (UltraGridRow descendant in child.Rows.GetRowEnumerator(rowType, band, lowestBand))
                     {
@@ -312,6 +313,10 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal void LoadChildren()
         {
+            if (Grid.DisplayLayout.SingleBandView)
+            {
+                return;
+            }
             foreach (UltraGridBand band in Band.ChildBands.ToList())
             {
                 UltraGridChildBand child = ChildBands.FirstOrDefault(c => c.Band == band);

@@ -251,7 +251,8 @@ namespace Infragistics.Win.UltraWinToolbars
         }
     }
 
-    public class StateButtonTool : ToolBase
+    /// <summary>A button that stays in; callers also treat it as a plain button (e.g. the measure panel's AutoMeasure).</summary>
+    public class StateButtonTool : ButtonTool
     {
         private bool _checked;
 

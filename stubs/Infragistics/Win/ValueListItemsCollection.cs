@@ -12,6 +12,13 @@ namespace Infragistics.Win
             return item;
         }
 
+        /// <summary>Adds the item itself (not an item holding it).</summary>
+        public new ValueListItem Add(ValueListItem item)
+        {
+            base.Add(item);
+            return item;
+        }
+
         public ValueListItem Add(object dataValue)
         {
             ValueListItem item = new ValueListItem(dataValue);

@@ -346,8 +346,8 @@ namespace TALLENEX.Shared.Controls
                     sharetree.Nodes["root"].Nodes["Models"].Nodes["Models:" + m.Identifier].Nodes[m.Identifier + "¬Measurements"].Nodes.Add(m.Identifier + "¬Measurements¬Total", "Total: " + bimModel.Measurements.TotalItemsCount);
                 }
 
-                sharetree.Nodes["Root"].Nodes.Add("Markups", "Markups");
-                sharetree.Nodes["Root"].Nodes["Markups"].Override.NodeAppearance.FontData.Bold = DefaultableBoolean.True;
+                sharetree.Nodes["root"].Nodes.Add("Markups", "Markups");
+                sharetree.Nodes["root"].Nodes["Markups"].Override.NodeAppearance.FontData.Bold = DefaultableBoolean.True;
 
                 // When the project has no markups, the header node is still shown, but without an
                 // icon or count children.
@@ -355,116 +355,116 @@ namespace TALLENEX.Shared.Controls
                 {
                     if (document.BIMShareProject.Markups.ChangedItemsCount == 0 && document.BIMShareProject.Markups.NewItemsCount == 0 && document.BIMShareProject.Markups.DeletedItemsCount == 0)
                     {
-                        sharetree.Nodes["Root"].Nodes["Markups"].Override.NodeAppearance.Image = StruCadImages.CHECK16;
+                        sharetree.Nodes["root"].Nodes["Markups"].Override.NodeAppearance.Image = StruCadImages.CHECK16;
                     }
                     else if (document.BIMShareProject.Markups.FailedUpdate)
                     {
-                        sharetree.Nodes["Root"].Nodes["Markups"].Override.NodeAppearance.Image = StruCadImages.FORBIDDEN24;
+                        sharetree.Nodes["root"].Nodes["Markups"].Override.NodeAppearance.Image = StruCadImages.FORBIDDEN24;
                     }
                     else
                     {
-                        sharetree.Nodes["Root"].Nodes["Markups"].Override.NodeAppearance.Image = StruCadImages.REFRESH16;
+                        sharetree.Nodes["root"].Nodes["Markups"].Override.NodeAppearance.Image = StruCadImages.REFRESH16;
                     }
 
                     // Markups, clashes and viewpoints exist once per project, so fixed keys are
                     // enough to keep them unique.
-                    sharetree.Nodes["Root"].Nodes["Markups"].Nodes.Add("markupsnew", "New Items: " + document.BIMShareProject.Markups.NewItemsCount);
+                    sharetree.Nodes["root"].Nodes["Markups"].Nodes.Add("markupsnew", "New Items: " + document.BIMShareProject.Markups.NewItemsCount);
                     if (document.BIMShareProject.Markups.NewItemsCount > 0)
                     {
-                        HighlightTreeNode(sharetree.Nodes["Root"].Nodes["Markups"].Nodes["markupsnew"]);
+                        HighlightTreeNode(sharetree.Nodes["root"].Nodes["Markups"].Nodes["markupsnew"]);
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Markups"].Nodes.Add("markupschanged", "Edited Items: " + document.BIMShareProject.Markups.ChangedItemsCount);
+                    sharetree.Nodes["root"].Nodes["Markups"].Nodes.Add("markupschanged", "Edited Items: " + document.BIMShareProject.Markups.ChangedItemsCount);
                     if (document.BIMShareProject.Markups.ChangedItemsCount > 0)
                     {
-                        HighlightTreeNode(sharetree.Nodes["Root"].Nodes["Markups"].Nodes["markupschanged"]);
+                        HighlightTreeNode(sharetree.Nodes["root"].Nodes["Markups"].Nodes["markupschanged"]);
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Markups"].Nodes.Add("markupsdeleted", "Deleted Items: " + document.BIMShareProject.Markups.DeletedItemsCount);
+                    sharetree.Nodes["root"].Nodes["Markups"].Nodes.Add("markupsdeleted", "Deleted Items: " + document.BIMShareProject.Markups.DeletedItemsCount);
                     if (document.BIMShareProject.Markups.DeletedItemsCount > 0)
                     {
-                        HighlightTreeNode(sharetree.Nodes["Root"].Nodes["Markups"].Nodes["markupsdeleted"]);
+                        HighlightTreeNode(sharetree.Nodes["root"].Nodes["Markups"].Nodes["markupsdeleted"]);
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Markups"].Nodes.Add("markupstotal", "Total Items: " + document.BIMShareProject.Markups.TotalItemsCount);
+                    sharetree.Nodes["root"].Nodes["Markups"].Nodes.Add("markupstotal", "Total Items: " + document.BIMShareProject.Markups.TotalItemsCount);
                 }
 
-                sharetree.Nodes["Root"].Nodes.Add("Clashes", "Clashes");
-                sharetree.Nodes["Root"].Nodes["Clashes"].Override.NodeAppearance.FontData.Bold = DefaultableBoolean.True;
+                sharetree.Nodes["root"].Nodes.Add("Clashes", "Clashes");
+                sharetree.Nodes["root"].Nodes["Clashes"].Override.NodeAppearance.FontData.Bold = DefaultableBoolean.True;
 
                 if (document.BIMShareProject.Clashes != null)
                 {
                     if (document.BIMShareProject.Clashes.ChangedItemsCount == 0 && document.BIMShareProject.Clashes.NewItemsCount == 0 && document.BIMShareProject.Clashes.DeletedItemsCount == 0)
                     {
-                        sharetree.Nodes["Root"].Nodes["Clashes"].Override.NodeAppearance.Image = StruCadImages.CHECK16;
+                        sharetree.Nodes["root"].Nodes["Clashes"].Override.NodeAppearance.Image = StruCadImages.CHECK16;
                     }
                     else if (document.BIMShareProject.Clashes.FailedUpdate)
                     {
-                        sharetree.Nodes["Root"].Nodes["Clashes"].Override.NodeAppearance.Image = StruCadImages.FORBIDDEN24;
+                        sharetree.Nodes["root"].Nodes["Clashes"].Override.NodeAppearance.Image = StruCadImages.FORBIDDEN24;
                     }
                     else
                     {
-                        sharetree.Nodes["Root"].Nodes["Clashes"].Override.NodeAppearance.Image = StruCadImages.REFRESH16;
+                        sharetree.Nodes["root"].Nodes["Clashes"].Override.NodeAppearance.Image = StruCadImages.REFRESH16;
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Clashes"].Nodes.Add("clashesnew", "New Items: " + document.BIMShareProject.Clashes.NewItemsCount);
+                    sharetree.Nodes["root"].Nodes["Clashes"].Nodes.Add("clashesnew", "New Items: " + document.BIMShareProject.Clashes.NewItemsCount);
                     if (document.BIMShareProject.Clashes.NewItemsCount > 0)
                     {
-                        HighlightTreeNode(sharetree.Nodes["Root"].Nodes["Clashes"].Nodes["clashesnew"]);
+                        HighlightTreeNode(sharetree.Nodes["root"].Nodes["Clashes"].Nodes["clashesnew"]);
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Clashes"].Nodes.Add("clasheschanged", "Edited Items: " + document.BIMShareProject.Clashes.ChangedItemsCount);
+                    sharetree.Nodes["root"].Nodes["Clashes"].Nodes.Add("clasheschanged", "Edited Items: " + document.BIMShareProject.Clashes.ChangedItemsCount);
                     if (document.BIMShareProject.Clashes.ChangedItemsCount > 0)
                     {
-                        HighlightTreeNode(sharetree.Nodes["Root"].Nodes["Clashes"].Nodes["clasheschanged"]);
+                        HighlightTreeNode(sharetree.Nodes["root"].Nodes["Clashes"].Nodes["clasheschanged"]);
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Clashes"].Nodes.Add("clashesdeleted", "Deleted Items: " + document.BIMShareProject.Clashes.DeletedItemsCount);
+                    sharetree.Nodes["root"].Nodes["Clashes"].Nodes.Add("clashesdeleted", "Deleted Items: " + document.BIMShareProject.Clashes.DeletedItemsCount);
                     if (document.BIMShareProject.Clashes.DeletedItemsCount > 0)
                     {
-                        HighlightTreeNode(sharetree.Nodes["Root"].Nodes["Clashes"].Nodes["clashesdeleted"]);
+                        HighlightTreeNode(sharetree.Nodes["root"].Nodes["Clashes"].Nodes["clashesdeleted"]);
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Clashes"].Nodes.Add("clashestotal", "Total Items: " + document.BIMShareProject.Clashes.TotalItemsCount);
+                    sharetree.Nodes["root"].Nodes["Clashes"].Nodes.Add("clashestotal", "Total Items: " + document.BIMShareProject.Clashes.TotalItemsCount);
                 }
 
-                sharetree.Nodes["Root"].Nodes.Add("Viewpoints", "Viewpoints");
-                sharetree.Nodes["Root"].Nodes["Viewpoints"].Override.NodeAppearance.FontData.Bold = DefaultableBoolean.True;
+                sharetree.Nodes["root"].Nodes.Add("Viewpoints", "Viewpoints");
+                sharetree.Nodes["root"].Nodes["Viewpoints"].Override.NodeAppearance.FontData.Bold = DefaultableBoolean.True;
 
                 if (document.BIMShareProject.Viewpoints != null)
                 {
                     if (document.BIMShareProject.Viewpoints.ChangedItemsCount == 0 && document.BIMShareProject.Viewpoints.NewItemsCount == 0 && document.BIMShareProject.Viewpoints.DeletedItemsCount == 0)
                     {
-                        sharetree.Nodes["Root"].Nodes["Viewpoints"].Override.NodeAppearance.Image = StruCadImages.CHECK16;
+                        sharetree.Nodes["root"].Nodes["Viewpoints"].Override.NodeAppearance.Image = StruCadImages.CHECK16;
                     }
                     else if (document.BIMShareProject.Viewpoints.FailedUpdate)
                     {
-                        sharetree.Nodes["Root"].Nodes["Viewpoints"].Override.NodeAppearance.Image = StruCadImages.FORBIDDEN24;
+                        sharetree.Nodes["root"].Nodes["Viewpoints"].Override.NodeAppearance.Image = StruCadImages.FORBIDDEN24;
                     }
                     else
                     {
-                        sharetree.Nodes["Root"].Nodes["Viewpoints"].Override.NodeAppearance.Image = StruCadImages.REFRESH16;
+                        sharetree.Nodes["root"].Nodes["Viewpoints"].Override.NodeAppearance.Image = StruCadImages.REFRESH16;
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Viewpoints"].Nodes.Add("viewpointsnew", "New Items: " + document.BIMShareProject.Viewpoints.NewItemsCount);
+                    sharetree.Nodes["root"].Nodes["Viewpoints"].Nodes.Add("viewpointsnew", "New Items: " + document.BIMShareProject.Viewpoints.NewItemsCount);
                     if (document.BIMShareProject.Viewpoints.NewItemsCount > 0)
                     {
-                        HighlightTreeNode(sharetree.Nodes["Root"].Nodes["Viewpoints"].Nodes["viewpointsnew"]);
+                        HighlightTreeNode(sharetree.Nodes["root"].Nodes["Viewpoints"].Nodes["viewpointsnew"]);
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Viewpoints"].Nodes.Add("viewpointschanged", "Edited Items: " + document.BIMShareProject.Viewpoints.ChangedItemsCount);
+                    sharetree.Nodes["root"].Nodes["Viewpoints"].Nodes.Add("viewpointschanged", "Edited Items: " + document.BIMShareProject.Viewpoints.ChangedItemsCount);
                     if (document.BIMShareProject.Viewpoints.ChangedItemsCount > 0)
                     {
-                        HighlightTreeNode(sharetree.Nodes["Root"].Nodes["Viewpoints"].Nodes["viewpointschanged"]);
+                        HighlightTreeNode(sharetree.Nodes["root"].Nodes["Viewpoints"].Nodes["viewpointschanged"]);
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Viewpoints"].Nodes.Add("viewpointsdeleted", "Deleted Items: " + document.BIMShareProject.Viewpoints.DeletedItemsCount);
+                    sharetree.Nodes["root"].Nodes["Viewpoints"].Nodes.Add("viewpointsdeleted", "Deleted Items: " + document.BIMShareProject.Viewpoints.DeletedItemsCount);
                     if (document.BIMShareProject.Viewpoints.DeletedItemsCount > 0)
                     {
-                        HighlightTreeNode(sharetree.Nodes["Root"].Nodes["Viewpoints"].Nodes["viewpointsdeleted"]);
+                        HighlightTreeNode(sharetree.Nodes["root"].Nodes["Viewpoints"].Nodes["viewpointsdeleted"]);
                     }
 
-                    sharetree.Nodes["Root"].Nodes["Viewpoints"].Nodes.Add("viewpointstotal", "Total Items: " + document.BIMShareProject.Viewpoints.TotalItemsCount);
+                    sharetree.Nodes["root"].Nodes["Viewpoints"].Nodes.Add("viewpointstotal", "Total Items: " + document.BIMShareProject.Viewpoints.TotalItemsCount);
                 }
             }
             else

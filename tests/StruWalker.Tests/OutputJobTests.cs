@@ -1,0 +1,298 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Windows.Forms;
+using Ionic.Zip;
+using TALLENEX.Applications.Cam.Forms;
+using TALLENEX.Applications.DrawingViewer.Controls;
+using TALLENEX.Applications.StruWalker;
+using TALLENEX.Applications.StruWalker.Controls;
+using TALLENEX.Shared.Controls;
+using TALLENEX.Shared.Utility;
+using Xunit;
+
+namespace StruWalker.Tests
+{
+    /// <summary>Jobs S17-S22 (sequence and Gantt, comparison, drawings and CAM files, exports, print, screenshot and video).</summary>
+    public class OutputJobTests
+    {
+        private static readonly string Folder = Path.Combine(Path.GetTempPath(), "OutputJobTests");
+
+        /// <summary>Answers the next file dialog with the file name, as a person typing it and pressing Save/Open.</summary>
+        private static void AnswerNextFileDialog(string fileName)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && form.GetType().Name == "DialogForm");
+                if (open != null)
+                {
+                    timer.Stop();
+                    object dialog = open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+                    ((ComboBox)Field(dialog, "fileNameComboBox")).Text = fileName;
+                    ((Button)Field(dialog, "openSaveButton")).PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        private static object Field(object target, string name)
+        {
+            return typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>Picks the item with the title in the ribbon gallery, as a click in its drop-down.</summary>
+        private static void PickGalleryItem(StruWalkerApp app, string gallery, string title)
+        {
+            var strip = new ContextMenuStrip();
+            typeof(Infragistics.Win.UltraWinToolbars.ToolBase).Assembly.GetType("Infragistics.Win.UltraWinToolbars.PopupGalleryTool")
+                .GetMethod("FillDropDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(app.Ribbon.Tools[gallery], new object[] { strip.Items });
+            strip.Items.OfType<ToolStripMenuItem>().Single(item => item.Text == title).PerformClick();
+        }
+
+        /// <summary>Clicks a tool of a panel's own toolbar.</summary>
+        private static void ClickPanelTool(Control panel, string key)
+        {
+            var manager = (Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)panel.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
+                .Single(field => field.FieldType == typeof(Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)).GetValue(panel);
+            var tool = manager.Tools[key];
+            if (tool is Infragistics.Win.UltraWinToolbars.StateButtonTool state)
+            {
+                state.Checked = !state.Checked;
+            }
+            else
+            {
+                typeof(Infragistics.Win.UltraWinToolbars.ToolBase).GetMethod("PerformClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, new object[] { null });
+            }
+        }
+
+        /// <summary>When the next modal dialog of the type opens, fills it in and presses its Save button.</summary>
+        private static void WhenDialogOpens<T>(Action<T> fillIn) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Modal);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    fillIn(dialog);
+                    var save = (Infragistics.Win.Misc.UltraButton)typeof(T).GetField("mSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    save.PerformClick();
+                }
+            };
+            timer.Start();
+        }
+
+        private static string NewFile(string name)
+        {
+            Directory.CreateDirectory(Folder);
+            string file = Path.Combine(Folder, name);
+            File.Delete(file);
+            return file;
+        }
+
+        [Fact]
+        public void S19_TheSelectionsDrawingAndCamFileOpenInTheirViewersAndAllDrawingsGoToAZip()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                string drawing = NewFile("C1.dwg");
+                File.WriteAllBytes(drawing, new byte[0]);
+                string camFile = NewFile("C1.nc1");
+                File.Copy(Path.Combine(AppContext.BaseDirectory, "../../../../001_TALLENEXApplicationsCam/samples/beam.nc1"), camFile);
+                Entity column = app.Form.StruWalkerControl.GetAllEntities().First();
+                column.SetAttribute("Drawing", drawing);
+                column.SetAttribute("CamFile", camFile);
+                column.Selected = true;
+
+                app.Click("ShowDrawings");
+                DrawingView view = Application.OpenForms.Cast<Form>().SelectMany(form => form.Controls.OfType<DrawingViewerControl>()).Last().Controls.OfType<DrawingView>().Single();
+                Assert.Equal(drawing, view.TDDatabase.getFilename());
+
+                app.Click("ShowCamFile");
+                Assert.True(Application.OpenForms.OfType<CamForm>().Last().HasCamFileLoaded);
+
+                string zip = NewFile("drawings.zip");
+                AnswerNextFileDialog(zip);
+                app.Click("AllDrawingFiles");
+                Assert.Equal(new[] { "C1.dwg" }, ZipFile.Read(zip).EntryFileNames);
+            }
+        }
+
+        [Fact]
+        public void S20_KmzAndIfcExportsWriteEveryEntityAndTheEstimateListsTheSelection()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                string kmz = NewFile("model.kmz");
+                AnswerNextFileDialog(kmz);
+                app.Click("ExportGoogleEarthModel");
+                string kml = new StreamReader(ZipFile.Read(kmz)["doc.kml"].OpenReader()).ReadToEnd();
+                Assert.Equal(7, kml.Split(new[] { "<Placemark>" }, StringSplitOptions.None).Length - 1);
+
+                string ifc = NewFile("model.ifc");
+                AnswerNextFileDialog(ifc);
+                app.Click("Export IFC file");
+                Assert.Equal(7, File.ReadAllLines(ifc).Count(line => line.Contains("IFCBUILDINGELEMENTPROXY(")));
+
+                app.Form.StruWalkerControl.GetAllEntities().Take(2).ToList().ForEach(entity => entity.Selected = true);
+                Exception noEstimator = Record.Exception(() => app.Click("GenerateEstimate"));
+                string estimate = Path.Combine(Path.GetTempPath(), "Estimate", "StruWalkerEstimate.xml");
+                Assert.Equal(new[] { "3000", "3000" }, System.Xml.Linq.XDocument.Load(estimate).Descendants("length").Select(length => length.Value));
+                Assert.IsType<System.ComponentModel.Win32Exception>(noEstimator.InnerException);
+            }
+        }
+
+        [Fact]
+        public void S18_ComparingWithAnEarlierRevisionColoursTheModifiedMember()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                // Exported models carry an id per entity and assembly; the comparison pairs items by it.
+                StruWalkerDocument document = app.Form.StruWalkerControl.StruWalkerDocument;
+                int id = 0;
+                document.Models.SelectMany(model => model.Entities.Cast<ModelObject>().Concat(model.Assemblies)).ToList().ForEach(item => item.InstanceID = "H" + id++);
+                string revision = NewFile("earlier.bswx");
+                document.SerializeToFile(revision, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
+                StruWalkerDocument earlier = StruWalkerDocument.DeserializeFromFile(revision);
+                earlier.Models[0].Entities[1].SetAttribute("Mark", "C9");
+                earlier.SerializeToFile(revision, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
+
+                app.Click("ComparisonMode");
+                AnswerNextFileDialog(revision);
+                app.Click("LoadModel");
+                app.Click("Compare");
+
+                Entity[] entities = app.Form.StruWalkerControl.StruWalkerDocument.Models[0].Entities.ToArray();
+                Assert.Equal(System.Drawing.Color.PaleGoldenrod, entities[1].DisplayColor);
+                Assert.NotEqual(System.Drawing.Color.PaleGoldenrod, entities[0].DisplayColor);
+            }
+        }
+
+        [Fact]
+        public void S17_TheSequenceByAttributeShowsOneValueAStepAndTheImportedScheduleAnimatesItsLinkedTask()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                StruWalkerControl control = app.Form.StruWalkerControl;
+                PickGalleryItem(app, "SequenceAttribute", "Mark");
+                Assert.All(control.GetAllEntities(), entity => Assert.True(entity.Hidden));
+                control.SequenceAnimator.Step();
+                Assert.Equal(new[] { "C1" }, control.GetAllEntities().Where(entity => !entity.Hidden).Select(Mark));
+                ((Infragistics.Win.UltraWinToolbars.PopupGalleryTool)app.Ribbon.Tools["SequenceAttribute"]).Checked = false;
+                app.Click("SequenceAttribute");
+                Assert.DoesNotContain(control.GetAllEntities(), entity => entity.Hidden);
+
+                string schedule = NewFile("schedule.xml");
+                File.WriteAllText(schedule, "<Project xmlns='http://schemas.microsoft.com/project'><Name>Erection.mpp</Name><StartDate>2024-03-04T08:00:00</StartDate><Tasks>"
+                    + "<Task><ID>1</ID><Name>Columns</Name><Start>2024-03-04T08:00:00</Start><Duration>PT8H0M0S</Duration><OutlineNumber>1</OutlineNumber><Milestone>0</Milestone></Task>"
+                    + "<Task><ID>2</ID><Name>Rafters</Name><Start>2024-03-05T08:00:00</Start><Duration>PT8H0M0S</Duration><OutlineNumber>2</OutlineNumber><Milestone>0</Milestone></Task></Tasks></Project>");
+                app.Click("ShowGanttChartPanel");
+                GanttChartControl gantt = FindControl<GanttChartControl>(app.Form);
+                AnswerNextFileDialog(schedule);
+                ClickPanelTool(gantt, "ImportChart");
+                var view = (Infragistics.Win.UltraWinGanttView.UltraGanttView)gantt.GetType().GetField("mGanttView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(gantt);
+                view.ActiveTask = view.CalendarInfo.Tasks.Cast<Infragistics.Win.UltraWinSchedule.Task>().Single(task => task.Name == "Rafters");
+                Entity rafter = control.GetAllEntities().Single(entity => Mark(entity) == "R1");
+                rafter.Selected = true;
+                app.AnswerNextMessageBox(DialogResult.OK);
+                ClickPanelTool(gantt, "addselecteditems");
+
+                ClickPanelTool(gantt, "PlaySequence");
+                Assert.True(rafter.Hidden);
+                control.SequenceAnimator.Step();
+                Assert.False(rafter.Hidden);
+            }
+        }
+
+        private static string Mark(Entity entity)
+        {
+            string mark;
+            entity.GetAttribute("Mark", out mark);
+            return mark;
+        }
+
+        private static T FindControl<T>(Control parent) where T : Control
+        {
+            return parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(FindControl<T>).FirstOrDefault(found => found != null);
+        }
+
+        /// <summary>A shell hosting the main window, as the product's shell does; it keeps the document it is asked to preview.</summary>
+        private sealed class PreviewShell : Form, IShellInterface, IPrintPreviewInterface
+        {
+            public PrintDocument Previewed { get; private set; }
+
+            public T GetApplicationInterface<T>() where T : class
+            {
+                return this as T;
+            }
+
+            public void ShowOptionsForm(string groupKey)
+            {
+            }
+
+            public void ShowPrintPreview(PrintDocument document)
+            {
+                Previewed = document;
+            }
+        }
+
+        [Fact]
+        public void S21_PrintPreviewInAShellPrintsTheViewIntoThePageMargins()
+        {
+            using (var app = new StruWalkerApp())
+            using (var shell = new PreviewShell { IsMdiContainer = true })
+            {
+                shell.Show();
+                app.Form.MdiParent = shell;
+                app.Form.StruWalkerControl.Background = new TALLENEX.Shared.Graphics3D.SolidBackground(Color.SteelBlue);
+                app.Click("PrintPreviewStruWalkerModel");
+
+                var page = new Bitmap(850, 1100);
+                using (Graphics graphics = Graphics.FromImage(page))
+                {
+                    graphics.Clear(Color.White);
+                    var e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
+                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Assert.IsType<StruWalkerPrintDocument>(shell.Previewed), new object[] { e });
+                }
+                Assert.Equal(Color.SteelBlue.ToArgb(), page.GetPixel(105, 105).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), page.GetPixel(95, 95).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void S22_TheScreenshotIsSavedAndTheCameraPathIsRecordedAsFrames()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                string screenshot = NewFile("shot.png");
+                Size asked = Size.Empty;
+                WhenDialogOpens<SaveScreenShotForm>(dialog =>
+                {
+                    dialog.FileName = screenshot;
+                    asked = new Size(dialog.ScreenshotWidth, dialog.ScreenshotHeight);
+                });
+                app.Click("TakeScreenshot");
+                Assert.Equal(asked, new Bitmap(screenshot).Size);
+
+                app.Click("CameraPath");
+                CameraPathToolControl path = FindControl<CameraPathToolControl>(app.Form);
+                ClickPanelTool(path, "AddKeyFrame");
+                app.Click("PlanView");
+                ClickPanelTool(path, "AddKeyFrame");
+                string video = NewFile("walk.avi");
+                if (Directory.Exists(Path.ChangeExtension(video, null) + "_frames"))
+                {
+                    Directory.Delete(Path.ChangeExtension(video, null) + "_frames", true);
+                }
+                WhenDialogOpens<RecordVideoForm>(dialog => ((Control)typeof(RecordVideoForm).GetField("mFilenameTextBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = video);
+                ClickPanelTool(path, "RecordAnimation");
+                Assert.True(Directory.GetFiles(Path.ChangeExtension(video, null) + "_frames", "frame*.png").Length > 2);
+            }
+        }
+    }
+}

@@ -1,0 +1,346 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BIMConnect;
+using Infragistics.Win.UltraWinToolbars;
+using Infragistics.Win.UltraWinTree;
+using TALLENEX.Applications.StruWalker;
+using TALLENEX.Applications.StruWalker.Controls;
+using TALLENEX.Applications.StruWalker.Controls.UserTools;
+using TALLENEX.Applications.StruWalker.Controls.Welding;
+using TALLENEX.Shared.Controls;
+using TALLENEX.Shared.Geometry;
+using TALLENEX.Shared.Graphics3D;
+using TALLENEX.Shared.Utility;
+using TALLENEX.Shared.Utility.Commands;
+using Xunit;
+using Autodesk.AdvanceSteel.Modelling;
+using Autodesk.AutoCAD.ApplicationServices.Core;
+using Autodesk.AutoCAD.Runtime;
+using CadApplication = Autodesk.AutoCAD.ApplicationServices.Core.Application;
+using CadColor = Autodesk.AutoCAD.Colors.Color;
+using CadEntity = Autodesk.AutoCAD.DatabaseServices.Entity;
+using Application = System.Windows.Forms.Application;
+using Entity = TALLENEX.Applications.StruWalker.Controls.Entity;
+
+namespace StruWalker.Tests
+{
+    /// <summary>Jobs S23 (welding, below the licence), S24, S26, S27 and the CAD add-in's file opened in StruWalker.</summary>
+    public class WorkJobTests
+    {
+        [Fact]
+        public void S23_WeldPanelCheckFlagsAnIncompleteWeldAndUndoClearsTheFlag()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                Weld weld = AddWeld(app, "C1", "R1");
+                var commands = new CommandManager();
+                var panel = new AssemblyWeldGridControl(app.Form.StruWalkerControl, commands);
+                app.Form.Controls.Add(panel);
+                panel.PopulateDataSource();
+                Application.DoEvents();
+
+                app.AnswerNextMessageBox(DialogResult.OK);
+                ClickTool(panel, "Check");
+
+                Assert.True(weld.Status.HasFlag(Weld.WeldStatusEnum.Incomplete));
+                commands.Undo();
+                Assert.Equal(Weld.WeldStatusEnum.OK, weld.Status);
+            }
+        }
+
+        [Fact]
+        public void S24_MaterialsPanelAppliesANewMaterialToTheSelection()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                Entity entity = app.Form.StruWalkerControl.GetAllEntities().First();
+                entity.Selected = true;
+                app.Click("Materials");
+                var panel = FieldOf<MaterialsToolControl>(app.Form);
+                ClickTool(panel, "AddMaterial");
+                ClickTool(panel, "ApplyMaterial");
+
+                Material material = entity.ParentModel.Materials.Last();
+                Assert.Same(material, entity.Material);
+                Assert.True(app.Form.StruWalkerControl.ChangesMade);
+            }
+        }
+
+        [Fact]
+        public void S24_LightsPanelAddsALightAndSingleLightLeavesOnlyItOn()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                List<Light> lights = app.Form.StruWalkerControl.StruWalkerDocument.Lights;
+                int before = lights.Count;
+                app.Click("Lights");
+                var panel = FieldOf<LightsToolControl>(app.Form);
+                ClickTool(panel, "AddLightButton");
+                ClickTool(panel, "SingleLightButton");
+
+                Assert.Equal(before + 1, lights.Count);
+                Assert.Equal(new[] { lights.Last() }, lights.Where(light => light.Enabled));
+            }
+        }
+
+        [Fact]
+        public void S24_LightsStopAtEight()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                app.Click("Lights");
+                var panel = FieldOf<LightsToolControl>(app.Form);
+                for (int i = 0; i < 9; i++)
+                {
+                    ClickTool(panel, "AddLightButton");
+                }
+                Assert.Equal(8, app.Form.StruWalkerControl.StruWalkerDocument.Lights.Count);
+            }
+        }
+
+        [Fact]
+        public void S24_MoveModelDragsTheModelOfTheSelection()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                StruWalkerControl control = app.Form.StruWalkerControl;
+                StruWalkerModel annex = control.StruWalkerDocument.Models[1];
+                annex.Entities.First().Selected = true;
+                Vector3 before = annex.ModelTransform.Translation;
+                app.Click("MoveModel");
+                MoveTool tool = FieldOf<MoveToolControl>(app.Form).MoveTool;
+                Assert.Same(tool, control.View3DControl.CurrentUserTool);
+
+                tool.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
+                tool.OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, 160, 100, 0));
+                tool.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 160, 100, 0));
+
+                Assert.Same(annex, tool.SelectedModel);
+                Assert.True((annex.ModelTransform.Translation - before).Length() > 1);
+                Assert.Equal(before, control.StruWalkerDocument.Models[0].ModelTransform.Translation);
+            }
+        }
+
+        [Fact]
+        public void S26_BIMConnectPanelWithoutTheProgramIsDisabledAndSaysSo()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                var panel = new BIMConnectToolControl(new BIMConnectionTool(app.Form.StruWalkerControl.View3DControl));
+                app.Form.Controls.Add(panel);
+                panel.CreateControl();
+                Application.DoEvents();
+
+                Assert.False(FieldOf<UltraToolbarsManager>(panel).Enabled);
+                var status = (ACUltraLabel)typeof(BIMConnectToolControl).GetField("acUltraLabelModeInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                Assert.Contains("BIMConnect installation is not found", status.Text);
+            }
+        }
+
+        [Fact]
+        public void S26_BIMConnectValidationReportNamesMembersWithoutGrade()
+        {
+            StruWalkerModel frame = SampleModel.Build().Models[0];
+            foreach (Entity entity in frame.Entities)
+            {
+                entity.SetAttribute("Profile", "RHS 300x150");
+            }
+            frame.Entities[0].SetAttribute("Material", "S355");
+            var manager = new BIMConnectManager(frame);
+
+            DataRowView[] rows = RowsOf(manager.ModelValidationReport());
+            Assert.False(manager.IsValid);
+            Assert.Equal("5 members have no Material", Assert.Single(rows)["Error"]);
+        }
+
+        [Fact]
+        public void S26_BIMShareWatchesTheProjectFileAndCountsOthersChangesOnImport()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                string projectFile = Path.ChangeExtension(app.ModelFile, ".bimshare");
+                try
+                {
+                    app.Click("BIMShare");
+                    var panel = FieldOf<BIMShareControl>(app.Form);
+                    UltraTree tree = FieldOf<UltraTree>(panel);
+                    UltraTreeNode root = tree.Nodes["root"];
+                    Assert.Equal(new[] { "Models", "Markups", "Clashes", "Viewpoints" }, root.Nodes.Select(node => node.Key));
+
+                    File.WriteAllText(projectFile, "<BIMShareProject><Set Name=\"Viewpoints\"><Item ID=\"other\" Signature=\"View 1\" /></Set></BIMShareProject>");
+                    DateTime until = DateTime.Now.AddSeconds(10);
+                    while (tree.Nodes[0] == root && DateTime.Now < until)
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.NotSame(root, tree.Nodes[0]);
+                    Assert.True(app.Form.StruWalkerControl.StruWalkerDocument.BIMShareProject.ProjectFileMonitor.Changed);
+
+                    app.AnswerNextMessageBox(DialogResult.OK);
+                    ClickTool(panel, "ImportChanges");
+                    panel.RefreshGridView();
+                    Assert.Equal("Deleted Items: 1", tree.Nodes["root"].Nodes["Viewpoints"].Nodes["viewpointsdeleted"].Text);
+                }
+                finally
+                {
+                    File.Delete(projectFile);
+                }
+            }
+        }
+
+        [Fact]
+        public void S27_AboutShowsTheVersionAndOptionsCancelPutsSettingsBack()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                string version = typeof(MainStruWalkerForm).Assembly.GetName().Version.ToString();
+                List<string> details = null;
+                OnNextDialog(dialog => details = FieldOf<ListView>(dialog).Items.Cast<ListViewItem>().Select(item => item.SubItems[1].Text).ToList());
+                app.Click("About");
+                Assert.Contains(version, details);
+
+                var settings = TALLENEX.Applications.StruWalker.Properties.FormSettings.Default;
+                int language = settings.Language;
+                OnNextDialog(dialog => settings.Language = language + 1);
+                app.Click("Options");
+                Assert.Equal(language, settings.Language);
+            }
+        }
+
+        [Fact]
+        public void A1_AModelTheCadAddInExportsOpensInStruWalker()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bswx");
+            try
+            {
+                CadApplication.DocumentManager.MdiActiveDocument = new Document { Name = Path.Combine(Path.GetTempPath(), "Shed.dwg") };
+                var beam = new Beam { IsMainPart = true, MainPartNumber = "A1", SinglePartNumber = "b1", ProfSectionName = "HEA 200", BeamLength = 6,
+                    Representation = new CadEntity { Minimum = new[] { 0.0, 0, 0 }, Maximum = new[] { 6.0, 0.2, 0.19 }, Color = new CadColor(System.Drawing.Color.Red) } };
+                CadApplication.DocumentManager.MdiActiveDocument.Drawing.Objects.Add(beam);
+                RunAddInCommand("EXPORTBIMREVIEWALL", file);
+
+                using (var app = new StruWalkerApp())
+                {
+                    app.Form.LoadDocument(file, false, true);
+                    StruWalkerModel model = Assert.Single(app.Form.StruWalkerControl.StruWalkerDocument.Models);
+                    Assert.Equal("Shed", model.Name);
+                    Entity part = Assert.Single(app.Form.StruWalkerControl.GetAllEntities());
+                    object profile;
+                    Assert.True(part.GetAttribute("Profile", out profile));
+                    Assert.Equal("HEA 200", profile);
+                    Assert.Equal(6000, part.WorldBoundingBox.Size.X, 3);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>Runs the add-in's command as the CAD host does, answering its message with OK and its save dialog with the file.</summary>
+        private static void RunAddInCommand(string name, string file)
+        {
+            System.Reflection.Assembly addIn = typeof(BIMReviewAdvanceSteelAddin.ExportCommands).Assembly;
+            Type commandClass = addIn.GetCustomAttributes<CommandClassAttribute>().Single().Type;
+            MethodInfo command = commandClass.GetMethods().Single(m => m.GetCustomAttributes<CommandMethodAttribute>().Any(a => a.GlobalName == name));
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(open => open.Visible && open.Modal);
+                    List<Control> controls = dialog == null ? new List<Control>() : AllControls(dialog).ToList();
+                    ComboBox fileName = controls.OfType<ComboBox>().FirstOrDefault(box => box.DropDownStyle != ComboBoxStyle.DropDownList);
+                    if (fileName != null)
+                    {
+                        fileName.Text = file;
+                    }
+                    controls.OfType<Button>().FirstOrDefault(button => new[] { "OK", "Save" }.Contains(button.Text.Replace("&", "")))?.PerformClick();
+                };
+                timer.Start();
+                command.Invoke(Activator.CreateInstance(commandClass), null);
+            }
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(control => new[] { control }.Concat(AllControls(control)));
+        }
+
+        private static Weld AddWeld(StruWalkerApp app, string mainMark, string secondaryMark)
+        {
+            List<Entity> parts = app.Form.StruWalkerControl.GetAllEntities().ToList();
+            Entity main = parts.First(part => Mark(part) == mainMark);
+            Entity secondary = parts.First(part => Mark(part) == secondaryMark);
+            var weld = new Weld(main.ParentModel, main, secondary) { Start = new Vector3(0, -75, 3000), End = new Vector3(0, 75, 3000) };
+            weld.ParentAssembly = main.ParentAssembly;
+            main.ParentModel.Entities.Add(weld);
+            return weld;
+        }
+
+        private static string Mark(Entity entity)
+        {
+            object mark;
+            return entity.GetAttribute("Mark", out mark) ? (string)mark : null;
+        }
+
+        private static DataRowView[] RowsOf(System.Data.DataTable table)
+        {
+            return table.DefaultView.Cast<DataRowView>().ToArray();
+        }
+
+        /// <summary>The first field of the owner (or its bases) holding a T.</summary>
+        private static T FieldOf<T>(object owner) where T : class
+        {
+            for (Type type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                {
+                    if (field.GetValue(owner) is T value)
+                    {
+                        return value;
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>Clicks the tool of a panel's own toolbars (the one of its toolbars managers that has the key).</summary>
+        private static void ClickTool(Control panel, string key)
+        {
+            for (Type type = panel.GetType(); type != null; type = type.BaseType)
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+                {
+                    if (field.GetValue(panel) is UltraToolbarsManager manager && manager.Tools.Exists(key))
+                    {
+                        typeof(ToolBase).GetMethod("PerformClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(manager.Tools[key], new object[] { null });
+                        return;
+                    }
+                }
+            }
+            throw new KeyNotFoundException(key);
+        }
+
+        /// <summary>Runs the action on the next modal dialog once it shows, then cancels it.</summary>
+        private static void OnNextDialog(Action<Form> action)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Modal);
+                if (dialog != null)
+                {
+                    timer.Stop();
+                    action(dialog);
+                    dialog.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+        }
+    }
+}
