@@ -173,12 +173,7 @@ namespace StruWalker.Tests
                     Assert.Equal(new[] { "Models", "Markups", "Clashes", "Viewpoints" }, root.Nodes.Select(node => node.Key));
 
                     File.WriteAllText(projectFile, "<BIMShareProject><Set Name=\"Viewpoints\"><Item ID=\"other\" Signature=\"View 1\" /></Set></BIMShareProject>");
-                    DateTime until = DateTime.Now.AddSeconds(10);
-                    while (tree.Nodes[0] == root && DateTime.Now < until)
-                    {
-                        Application.DoEvents();
-                    }
-                    Assert.NotSame(root, tree.Nodes[0]);
+                    Assert.True(PumpUntil(() => tree.Nodes[0] != root));
                     Assert.True(app.Form.StruWalkerControl.StruWalkerDocument.BIMShareProject.ProjectFileMonitor.Changed);
 
                     app.AnswerNextMessageBox(DialogResult.OK);
@@ -188,7 +183,9 @@ namespace StruWalker.Tests
                 }
                 finally
                 {
+                    // The panel refreshes on the deletion too; let it, while the window is still there.
                     File.Delete(projectFile);
+                    PumpUntil(() => false, 1);
                 }
             }
         }
@@ -280,6 +277,18 @@ namespace StruWalker.Tests
             weld.ParentAssembly = main.ParentAssembly;
             main.ParentModel.Entities.Add(weld);
             return weld;
+        }
+
+        /// <summary>Lets the window handle its messages until the condition holds (false when time runs out).</summary>
+        private static bool PumpUntil(Func<bool> condition, double seconds = 10)
+        {
+            DateTime until = DateTime.Now.AddSeconds(seconds);
+            while (!condition() && DateTime.Now < until)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return condition();
         }
 
         private static string Mark(Entity entity)
