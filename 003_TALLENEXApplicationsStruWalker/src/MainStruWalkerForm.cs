@@ -28,7 +28,6 @@ using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinDataSource;
 using TALLENEX.Applications.StruWalker.Forms;
 using TALLENEX.Applications.StruWalker.Controls.Welding;
-using TALLENEX.Shared.Controls.WaitDialog;
 using Infragistics.Win.UltraWinGanttView;
 using System.Drawing.Imaging;
 
