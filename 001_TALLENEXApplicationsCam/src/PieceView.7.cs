@@ -490,8 +490,8 @@ namespace TALLENEX.Applications.Cam
                     {
                         graphics.DrawLine(pen, new PointF((float)GetShrunkPosition(start.X), (float)start.Y), p1);
                         graphics.DrawLine(pen, new PointF((float)GetShrunkPosition(end.X), (float)end.Y), p2);
+                        graphics.DrawLine(pen, p1, p2);
                     }
-                    DrawAngledDimension(graphics, p1, p2, mDrawFont.Size / 2);
                     using (Brush brush = new SolidBrush(Palette.Selected))
                     {
                         PointF middle = new PointF((p1.X + p2.X) / 2, (p1.Y + p2.Y) / 2);
@@ -817,7 +817,8 @@ namespace TALLENEX.Applications.Cam
 
         /// <summary>
         /// Moves every face's outline, holes and scribes to the face it becomes, mirrored across
-        /// the face (Y) and, for end-for-end turns, along the length (X).
+        /// the face (Y) and, for end-for-end turns, along the length (X); the copes are then
+        /// detected again from the turned outlines.
         /// </summary>
         private void RotatePiece(Func<FaceType, FaceType> faceMap, bool endForEnd)
         {
@@ -848,6 +849,12 @@ namespace TALLENEX.Applications.Cam
                                     arc.Direction = arc.Direction == CurveDirection.Clockwise ? CurveDirection.AntiClockwise : CurveDirection.Clockwise;
                                 }
                             }
+                        }
+                        if (!endForEnd)
+                        {
+                            // A mirror in Y alone turns the loop's winding over: it is run backwards to keep it.
+                            loop.Edges.Reverse();
+                            loop.Edges.ForEach(edge => edge.FlipDirection());
                         }
                     }
                 }
@@ -889,7 +896,7 @@ namespace TALLENEX.Applications.Cam
             mStampPosition = mirror(mStampFace, mStampPosition);
             mStampFace = faceMap(mStampFace);
             mMeasurements.Clear();
-            RefreshCopes(null);
+            ReDetectCopes();
         }
 
         #endregion

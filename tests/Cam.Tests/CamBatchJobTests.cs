@@ -134,13 +134,41 @@ namespace Cam.Tests
 		}
 
 		[Fact]
+		public void ChopTypedBeyondThePieceStopsAtTheOrigin()
+		{
+			Start(_file);
+			CamControl view = Container.CamControl;
+			view.SelectUserTool(new ChopExtendTool());
+			Field<NumericUpDown>(Container.ChopExtendControl, "_extendLeft").Value = -7000;
+			view.SelectUserTool(new SelectionTool());
+			Assert.Equal(3000.0, view.PieceView.PieceLength);
+		}
+
+		[Fact]
 		public void C14_RotateInWebPlaneTurnsThePieceEndForEnd()
 		{
 			Start(_file);
 			CamControl view = Container.CamControl;
+			string outline = Outline(view.PieceView);
 			view.RotateInWebPlane();
 			Assert.Equal(new[] { 5500.0, 5800.0, 5800.0 }, view.PieceView.Holes.Select(h => Math.Round(h.Position.X, 1)).OrderBy(x => x));
-			Assert.True(view.CanUndo);
+			Assert.Equal(CopeSide.Right, Notch(view.PieceView));
+			Assert.Contains("<5900, 50>", Outline(view.PieceView));
+			view.RotateInWebPlane();
+			Assert.Equal(CopeSide.Left, Notch(view.PieceView));
+			Assert.Equal(outline, Outline(view.PieceView));
+			Assert.True(view.Undo());
+			Assert.Equal(CopeSide.Right, Notch(view.PieceView));
+		}
+
+		private static string Outline(PieceView piece)
+		{
+			return string.Join(";", piece.GetProfileView(FaceType.WebFront).SolidGeometry.Vertices.Select(v => string.Format("<{0:0.#}, {1:0.#}>", v.Position.X, v.Position.Y)).OrderBy(v => v));
+		}
+
+		private static CopeSide Notch(PieceView piece)
+		{
+			return new[] { CopeSide.Left, CopeSide.Right }.Single(side => piece.Cope.GetSideParameters(side).CopeParameters.Any(c => !c.Pattern.IsNoneCutPattern()));
 		}
 
 		[Fact]

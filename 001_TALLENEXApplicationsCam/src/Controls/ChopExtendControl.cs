@@ -34,8 +34,8 @@ namespace TALLENEX.Applications.Cam.Controls
             AddRow(table, null, close);
             Controls.Add(table);
 
-            _extendLeft.ValueChanged += (s, e) => Push(t => t.ExtendLeft = (double)_extendLeft.Value);
-            _extendRight.ValueChanged += (s, e) => Push(t => t.ExtendRight = (double)_extendRight.Value);
+            _extendLeft.ValueChanged += (s, e) => Push(t => t.ExtendLeft = Bounded(t.GetExtendLeftBounds, _extendLeft));
+            _extendRight.ValueChanged += (s, e) => Push(t => t.ExtendRight = Bounded(t.GetExtendRightBounds, _extendRight));
             _leftOrigin.ValueChanged += (s, e) => Push(t => t.ExtendLeftOrigin = (double)_leftOrigin.Value);
             _rightOrigin.ValueChanged += (s, e) => Push(t => t.ExtendRightOrigin = (double)_rightOrigin.Value);
             _shiftLeft.CheckedChanged += (s, e) => Push(t => t.ShiftLeftFeatures = _shiftLeft.Checked);
@@ -98,6 +98,16 @@ namespace TALLENEX.Applications.Cam.Controls
         private static NumericUpDown NewNumber()
         {
             return new NumericUpDown { Minimum = -1000000, Maximum = 1000000, DecimalPlaces = 1, Width = 100 };
+        }
+
+        private delegate void Bounds(out double min, out double max);
+
+        /// <summary>The typed value kept within the tool's bounds, as a drag keeps it.</summary>
+        private static double Bounded(Bounds bounds, NumericUpDown box)
+        {
+            double min, max;
+            bounds(out min, out max);
+            return Math.Max(min, Math.Min(max, (double)box.Value));
         }
 
         private static void SetNumber(NumericUpDown box, double value)

@@ -195,7 +195,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         private string Text(double[] point, string text)
         {
             double height = Math.Max(MinimumTextHeight, PreferredTextHeight);
-            return string.Format(CultureInfo.InvariantCulture, "  v {0,10:0.00}  {1,10:0.00}  {2,8:0.00}  {3}r{4}", point[0], point[1], 0.0, height.ToString("0", CultureInfo.InvariantCulture), text);
+            return string.Format(CultureInfo.InvariantCulture, "  v {0,10:0.00}  {1,10:0.00}  {2,8:0.00}  {3,8:0.00}  {4}", point[0], point[1], 0.0, height, text);
         }
 
         private double Clamp(double value, double limit)
