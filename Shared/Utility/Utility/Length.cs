@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Globalization;
 using System.Text.RegularExpressions;
 
@@ -9,7 +10,8 @@ namespace TALLENEX.Shared.Utility
 	/// feet and inches with a fraction, e.g. 1'-3 1/2".
 	/// </summary>
 	[Serializable]
-	public struct Length : IUnit, IComparable
+	[TypeConverter(typeof(LengthConverter))]
+	public struct Length : IUnit, IComparable, IConvertible
 	{
 		public const double MillimetersPerInch = 25.4;
 		public const int DefaultImperialPrecision = 16;
@@ -73,6 +75,94 @@ namespace TALLENEX.Shared.Utility
 		public int CompareTo(object obj)
 		{
 			return obj is Length ? _millimeters.CompareTo(((Length)obj)._millimeters) : 1;
+		}
+
+		/// <summary>
+		/// A length converts as its millimetre value, e.g. into a data table's double column.
+		/// </summary>
+		TypeCode IConvertible.GetTypeCode()
+		{
+			return TypeCode.Object;
+		}
+
+		bool IConvertible.ToBoolean(IFormatProvider provider)
+		{
+			return Convert.ToBoolean(_millimeters, provider);
+		}
+
+		char IConvertible.ToChar(IFormatProvider provider)
+		{
+			return Convert.ToChar(_millimeters, provider);
+		}
+
+		sbyte IConvertible.ToSByte(IFormatProvider provider)
+		{
+			return Convert.ToSByte(_millimeters, provider);
+		}
+
+		byte IConvertible.ToByte(IFormatProvider provider)
+		{
+			return Convert.ToByte(_millimeters, provider);
+		}
+
+		short IConvertible.ToInt16(IFormatProvider provider)
+		{
+			return Convert.ToInt16(_millimeters, provider);
+		}
+
+		ushort IConvertible.ToUInt16(IFormatProvider provider)
+		{
+			return Convert.ToUInt16(_millimeters, provider);
+		}
+
+		int IConvertible.ToInt32(IFormatProvider provider)
+		{
+			return Convert.ToInt32(_millimeters, provider);
+		}
+
+		uint IConvertible.ToUInt32(IFormatProvider provider)
+		{
+			return Convert.ToUInt32(_millimeters, provider);
+		}
+
+		long IConvertible.ToInt64(IFormatProvider provider)
+		{
+			return Convert.ToInt64(_millimeters, provider);
+		}
+
+		ulong IConvertible.ToUInt64(IFormatProvider provider)
+		{
+			return Convert.ToUInt64(_millimeters, provider);
+		}
+
+		float IConvertible.ToSingle(IFormatProvider provider)
+		{
+			return (float)_millimeters;
+		}
+
+		double IConvertible.ToDouble(IFormatProvider provider)
+		{
+			return _millimeters;
+		}
+
+		decimal IConvertible.ToDecimal(IFormatProvider provider)
+		{
+			return Convert.ToDecimal(_millimeters, provider);
+		}
+
+		DateTime IConvertible.ToDateTime(IFormatProvider provider)
+		{
+			return Convert.ToDateTime(_millimeters, provider);
+		}
+
+		string IConvertible.ToString(IFormatProvider provider)
+		{
+			return _millimeters.ToString("0.###", provider);
+		}
+
+		object IConvertible.ToType(Type conversionType, IFormatProvider provider)
+		{
+			return conversionType == typeof(Length) ? this : Convert.ChangeType(_millimeters, conversionType, provider);
 		}
 
 		/// <summary>
