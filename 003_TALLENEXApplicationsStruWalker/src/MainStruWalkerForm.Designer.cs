@@ -34,6 +34,9 @@ namespace TALLENEX.Applications.StruWalker
             "Screenshots", "Extract", "SelectionMode",
         };
 
+        /// <summary>Drop-down tools with a button part that the form toggles.</summary>
+        private static readonly string[] SegmentedKeys = { "Select", "Clip", "Measure", "Clash", "DisplayGrid", "DisplayAxes", "Imperial", "SelectAssembly" };
+
         private static readonly string[] GalleryKeys = { "BackgroundGallery", "ColorByAttribute", "GridLevel", "Label by Attribute", "SequenceAttribute", "Measure" };
 
         private static readonly string[] ColorPickerKeys =
@@ -171,6 +174,10 @@ namespace TALLENEX.Applications.StruWalker
             {
                 string[] parts = SplitLayout(line);
                 ((PopupMenuTool)this.mToolbarsManager.Tools[parts[0]]).Tools.AddRange(parts.Skip(1).Select(CreateInstance).ToArray());
+            }
+            foreach (string key in SegmentedKeys)
+            {
+                ((BasePopupTool)this.mToolbarsManager.Tools[key]).DropDownArrowStyle = DropDownArrowStyle.Segmented;
             }
             ((StateButtonTool)this.mToolbarsManager.Tools["RotateView"]).InitializeChecked(true);
             ((StateButtonTool)this.mToolbarsManager.Tools["Orthographic"]).InitializeChecked(true);

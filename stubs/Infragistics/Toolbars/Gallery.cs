@@ -130,7 +130,7 @@ namespace Infragistics.Win.UltraWinToolbars
         public GalleryGroupSettings GroupSettings { get; } = new GalleryGroupSettings();
         public GalleryToolItemSettings Settings { get; } = new GalleryToolItemSettings();
         public GalleryToolItem SelectedItem { get => RootGallery._selectedItem; set => RootGallery._selectedItem = value; }
-        public bool Checked { get; set; }
+        public bool Checked { get => RootGallery._checked; set => RootGallery._checked = value; }
         public bool AllowResizeDropDown { get; set; }
         public ItemStyle ItemStyle { get; set; }
         public int MinDropDownColumns { get; set; }
@@ -138,6 +138,7 @@ namespace Infragistics.Win.UltraWinToolbars
         public bool ShowPreviewInRibbon { get; set; }
 
         private GalleryToolItem _selectedItem;
+        private bool _checked;
 
         /// <summary>Lists the items group by group (all items when there are no groups).</summary>
         internal override void FillDropDown(ToolStripItemCollection items)
@@ -180,6 +181,12 @@ namespace Infragistics.Win.UltraWinToolbars
                 };
                 items.Add(menuItem);
             }
+        }
+
+        internal override void PressButton()
+        {
+            Checked = !Checked;
+            base.PressButton();
         }
     }
 }

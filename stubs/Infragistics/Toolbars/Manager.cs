@@ -336,7 +336,7 @@ namespace Infragistics.Win.UltraWinToolbars
             menu.Opening += (s, e) =>
             {
                 PopupMenuTool tool = Tools[key] as PopupMenuTool;
-                menu.Items.Clear();
+                ClearItems(menu.Items);
                 if (tool == null || !Enabled || !tool.RaiseBeforeToolDropdown())
                 {
                     e.Cancel = true;
@@ -358,6 +358,28 @@ namespace Infragistics.Win.UltraWinToolbars
                     items.Add(new ToolStripSeparator());
                 }
                 items.Add(tool.CreateItem());
+            }
+        }
+
+        /// <summary>Empties a drop-down or strip and disposes the items it made, with their own drop-downs; a container tool's host only gives its control back.</summary>
+        internal static void ClearItems(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items.Cast<ToolStripItem>().ToList())
+            {
+                if (item is ToolStripDropDownItem dropDownItem && dropDownItem.HasDropDownItems)
+                {
+                    ClearItems(dropDownItem.DropDownItems);
+                    dropDownItem.DropDown.Dispose();
+                }
+                items.Remove(item);
+                if (item.GetType() == typeof(ToolStripControlHost))
+                {
+                    PopupControlContainerTool.Release((ToolStripControlHost)item);
+                }
+                else
+                {
+                    item.Dispose();
+                }
             }
         }
 
@@ -414,7 +436,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 file.DropDownItems.Add(new ToolStripSeparator());
                 file.DropDownOpening += (s, e) =>
                 {
-                    file.DropDownItems.Clear();
+                    ClearItems(file.DropDownItems);
                     AddItems(file.DropDownItems, appTools);
                 };
                 strip.Items.Add(file);
@@ -427,7 +449,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 tabItem.DropDownOpening += (s, e) =>
                 {
                     Ribbon.SelectedTab = shownTab;
-                    tabItem.DropDownItems.Clear();
+                    ClearItems(tabItem.DropDownItems);
                     foreach (RibbonGroup group in shownTab.OwnGroups)
                     {
                         if (tabItem.DropDownItems.Count > 0)
@@ -477,6 +499,18 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                foreach (ToolStrip strip in Controls.OfType<ToolStrip>())
+                {
+                    UltraToolbarsManager.ClearItems(strip.Items);
+                }
+            }
+            base.Dispose(disposing);
+        }
+
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
@@ -493,6 +527,7 @@ namespace Infragistics.Win.UltraWinToolbars
             SuspendLayout();
             foreach (Control old in Controls.Cast<Control>().ToList())
             {
+                UltraToolbarsManager.ClearItems(((ToolStrip)old).Items);
                 old.Dispose();
             }
             bool vertical = _dockedPosition == DockedPosition.Left || _dockedPosition == DockedPosition.Right;

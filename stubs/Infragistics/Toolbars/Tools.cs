@@ -296,7 +296,7 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 return false;
             }
-            OptionSet set = OptionSetKey == null ? null : root.Manager?.OptionSets.Find(OptionSetKey);
+            OptionSet set = root.OptionSetKey == null ? null : root.Manager?.OptionSets.Find(root.OptionSetKey);
             if (!value && set != null && !set.AllowAllUp)
             {
                 return false;
@@ -467,7 +467,7 @@ namespace Infragistics.Win.UltraWinToolbars
             item.DropDownItems.Add(new ToolStripSeparator());
             item.DropDownOpening += (s, e) =>
             {
-                item.DropDownItems.Clear();
+                UltraToolbarsManager.ClearItems(item.DropDownItems);
                 if (RaiseBeforeToolDropdown())
                 {
                     FillDropDown(item.DropDownItems);
@@ -475,8 +475,18 @@ namespace Infragistics.Win.UltraWinToolbars
                 }
             };
             item.DropDownClosed += (s, e) => RaiseAfterDropdown(true);
+            if (((BasePopupTool)Root).DropDownArrowStyle == DropDownArrowStyle.Segmented)
+            {
+                item.Click += (s, e) => PressButton();
+            }
             Bind(item);
             return item;
+        }
+
+        /// <summary>The button part of a segmented tool: raises ToolClick (a tool with Checked toggles it first).</summary>
+        internal virtual void PressButton()
+        {
+            PerformClick();
         }
 
         internal virtual void FillDropDown(ToolStripItemCollection items)
@@ -486,19 +496,27 @@ namespace Infragistics.Win.UltraWinToolbars
 
     public class PopupMenuTool : BasePopupTool
     {
+        private readonly ToolsCollection _tools;
         private bool _checked;
 
         public PopupMenuTool(string key)
             : base(key)
         {
-            Tools = new ToolsCollection(this, () => Manager);
+            _tools = new ToolsCollection(this, () => Manager);
         }
 
-        public ToolsCollection Tools { get; }
+        /// <summary>The menu's instances: its own, or (for an instance placed without any) those of the manager's tool with the same key.</summary>
+        public ToolsCollection Tools => _tools.Count > 0 ? _tools : ((PopupMenuTool)Root)._tools;
         public bool Checked { get => ((PopupMenuTool)Root)._checked; set { ((PopupMenuTool)Root)._checked = value; SharedProps.OnChanged(); } }
 
         /// <summary>The instances the menu shows: its own, or those of the manager's tool with the same key.</summary>
         internal ToolsCollection ShownTools => Tools.Count > 0 ? Tools : ((PopupMenuTool)Root).Tools;
+
+        internal override void PressButton()
+        {
+            Checked = !Checked;
+            base.PressButton();
+        }
 
         internal override void FillDropDown(ToolStripItemCollection items)
         {
@@ -518,12 +536,40 @@ namespace Infragistics.Win.UltraWinToolbars
         public Control Control { get => ((PopupControlContainerTool)Root)._control ?? _control; set => _control = value; }
         public string ControlName { get; set; }
 
+        /// <summary>The control shown (and made visible): the one set, else the one named ControlName in the container the manager docks within.</summary>
+        private Control ShownControl
+        {
+            get
+            {
+                string name = ((PopupControlContainerTool)Root).ControlName;
+                return Control ?? (string.IsNullOrEmpty(name) ? null : Root.Manager?.DockWithinContainer?.Controls.Find(name, true).FirstOrDefault());
+            }
+        }
+
         internal override void FillDropDown(ToolStripItemCollection items)
         {
-            if (Control != null)
+            Control control = ShownControl;
+            if (control != null)
             {
-                items.Add(new ToolStripControlHost(Control));
+                control.Visible = true;
+                items.Add(new ToolStripControlHost(control) { Tag = Root.Manager?.DockWithinContainer ?? control.Parent });
             }
+        }
+
+        /// <summary>Takes the control out of a cleared drop-down: back, hidden, into the container it is kept in (disposed if that is being disposed); the host is not finalized, which would dispose the control.</summary>
+        internal static void Release(ToolStripControlHost host)
+        {
+            Control home = host.Tag as Control;
+            host.Control.Visible = false;
+            if (home != null && (home.Disposing || home.IsDisposed))
+            {
+                host.Control.Dispose();
+            }
+            else
+            {
+                home?.Controls.Add(host.Control);
+            }
+            GC.SuppressFinalize(host);
         }
     }
 
@@ -600,7 +646,7 @@ namespace Infragistics.Win.UltraWinToolbars
             item.DropDownItems.Add(new ToolStripSeparator());
             item.DropDownOpening += (s, e) =>
             {
-                item.DropDownItems.Clear();
+                UltraToolbarsManager.ClearItems(item.DropDownItems);
                 foreach (ListToolItem listItem in ((ListTool)Root).ListToolItems)
                 {
                     ListToolItem li = listItem;
