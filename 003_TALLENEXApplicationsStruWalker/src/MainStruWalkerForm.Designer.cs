@@ -35,7 +35,11 @@ namespace TALLENEX.Applications.StruWalker
         };
 
         /// <summary>Drop-down tools with a button part that the form toggles.</summary>
-        private static readonly string[] SegmentedKeys = { "Select", "Clip", "Measure", "Clash", "DisplayGrid", "DisplayAxes", "Imperial", "SelectAssembly" };
+        private static readonly string[] SegmentedKeys =
+        {
+            "Select", "Clip", "Measure", "Clash", "DisplayGrid", "DisplayAxes", "Imperial", "SelectAssembly", "SequenceAttribute", "ColorByAttribute",
+            "Label by Attribute",
+        };
 
         private static readonly string[] GalleryKeys = { "BackgroundGallery", "ColorByAttribute", "GridLevel", "Label by Attribute", "SequenceAttribute", "Measure" };
 

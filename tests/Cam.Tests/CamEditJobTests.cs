@@ -184,6 +184,16 @@ namespace Cam.Tests
 		}
 
 		[Fact]
+		public void C10_RightClickWithTheHoleToolOffersRelativeCoordinates()
+		{
+			View2D.SelectUserTool(new HoleEditTool());
+			View2D.ContextMenuStrip.Show(View2D, Client(Web(1000, 150)));
+			string caption = Field<Infragistics.Win.UltraWinToolbars.UltraToolbarsManager>(View2D, "mToolbarsManager").Tools["EnterRelativeCoordinates"].CaptionResolved;
+			Assert.Contains(View2D.ContextMenuStrip.Items.Cast<ToolStripItem>(), item => item.Available && item.Text == caption);
+			View2D.ContextMenuStrip.Close();
+		}
+
+		[Fact]
 		public void C11_PickedCopeTakesAnotherPatternFromTheLibrary()
 		{
 			View2D.SelectUserTool(new CopeEditTool());

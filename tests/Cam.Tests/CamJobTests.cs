@@ -122,6 +122,21 @@ namespace Cam.Tests
 		}
 
 		[Fact]
+		public void C3_TheDesiredLengthPopupShowsItsTrackBar()
+		{
+			UltraToolbarsManager manager = (UltraToolbarsManager)typeof(CamForm).BaseType.GetField("mToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_form);
+			MenuStrip ribbon = _form.Controls.OfType<UltraToolbarsDockArea>().SelectMany(area => area.Controls.OfType<MenuStrip>()).Single();
+			ToolStripMenuItem display = ribbon.Items.OfType<ToolStripMenuItem>().Single(tab => tab.Text == "Display");
+			display.ShowDropDown();
+			ToolStripMenuItem desired = display.DropDownItems.OfType<ToolStripMenuItem>().Single(item => item.Text == manager.Tools["DesiredLengthContainer"].CaptionResolved);
+			desired.ShowDropDown();
+			Control trackBar = desired.DropDownItems.OfType<ToolStripControlHost>().Single().Control;
+			Assert.Equal("mDesiredLengthTrackBar", trackBar.Name);
+			Assert.True(trackBar.Visible);
+			display.HideDropDown();
+		}
+
+		[Fact]
 		public void C4_MeasureBetweenSnappedVertices()
 		{
 			PieceView piece = View2D.PieceView;

@@ -143,7 +143,7 @@ namespace StruWalker.Tests
                 Exception noEstimator = Record.Exception(() => app.Click("GenerateEstimate"));
                 string estimate = Path.Combine(Path.GetTempPath(), "Estimate", "StruWalkerEstimate.xml");
                 Assert.Equal(new[] { "3000", "3000" }, System.Xml.Linq.XDocument.Load(estimate).Descendants("length").Select(length => length.Value));
-                Assert.IsType<System.ComponentModel.Win32Exception>(noEstimator.InnerException);
+                Assert.IsType<System.ComponentModel.Win32Exception>(noEstimator);
             }
         }
 
@@ -183,7 +183,6 @@ namespace StruWalker.Tests
                 Assert.All(control.GetAllEntities(), entity => Assert.True(entity.Hidden));
                 control.SequenceAnimator.Step();
                 Assert.Equal(new[] { "C1" }, control.GetAllEntities().Where(entity => !entity.Hidden).Select(Mark));
-                ((Infragistics.Win.UltraWinToolbars.PopupGalleryTool)app.Ribbon.Tools["SequenceAttribute"]).Checked = false;
                 app.Click("SequenceAttribute");
                 Assert.DoesNotContain(control.GetAllEntities(), entity => entity.Hidden);
 

@@ -48,7 +48,7 @@ namespace StruWalker.Tests
             {
                 StruWalkerControl control = app.Form.StruWalkerControl;
                 app.Click("PlanView");
-                Check(app, "Clip");
+                app.Click("Clip");
                 Assert.NotNull(Panel<ClipPlaneToolControl>(app));
                 var tool = (ClipPlaneTool)control.View3DControl.CurrentUserTool;
                 ClipPlane plusX = control.StruWalkerDocument.ClipPlanes[0];
@@ -72,7 +72,7 @@ namespace StruWalker.Tests
             {
                 StruWalkerControl control = app.Form.StruWalkerControl;
                 app.Click("PlanView");
-                Check(app, "Measure");
+                app.Click("Measure");
                 MeasureToolControl panel = Panel<MeasureToolControl>(app);
                 ClickOn(app, new Vector3(0, 0, 3000));
                 ClickOn(app, new Vector3(0, 4000, 3000));
@@ -188,14 +188,6 @@ namespace StruWalker.Tests
         private static void Invoke(object owner, string method, params object[] arguments)
         {
             owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments);
-        }
-
-        /// <summary>Checks a drop-down tool of the ribbon (as its button does) and clicks it.</summary>
-        private static void Check(StruWalkerApp app, string key)
-        {
-            ToolBase tool = app.Ribbon.Tools[key];
-            tool.GetType().GetProperty("Checked").SetValue(tool, true);
-            app.Click(key);
         }
 
         /// <summary>The one panel of the type under the main window.</summary>

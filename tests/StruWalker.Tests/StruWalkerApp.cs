@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
@@ -32,18 +33,42 @@ namespace StruWalker.Tests
             get { return (UltraToolbarsManager)typeof(BaseRibbonForm).GetField("mToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form); }
         }
 
-        /// <summary>Clicks a button; a state button is checked (the ribbon raises the click itself).</summary>
+        /// <summary>Clicks the item the designer placed for a tool, as a person does: opens the ribbon's tabs (else the 3D view's context menu) and the menus on the way to it.</summary>
         public void Click(string key)
         {
-            ToolBase tool = Ribbon.Tools[key];
-            if (tool is StateButtonTool state)
+            string caption = Ribbon.Tools[key].CaptionResolved;
+            MenuStrip ribbon = Descendants(Form).OfType<MenuStrip>().First();
+            if (!ribbon.Items.OfType<ToolStripMenuItem>().Where(tab => tab.HasDropDownItems).ToList().Any(tab => ClickIn(tab, caption)))
             {
-                state.Checked = true;
+                Form.StruWalkerControl.ContextMenuStrip.Show(Form.StruWalkerControl, System.Drawing.Point.Empty);
+                Xunit.Assert.True(ClickIn(Form.StruWalkerControl.ContextMenuStrip, caption), key);
             }
-            else
+            Application.DoEvents();
+        }
+
+        /// <summary>Opens the menu, clicks the item in it (or in a popup menu it holds) and closes the menu.</summary>
+        private bool ClickIn(ToolStripMenuItem menu, string caption)
+        {
+            menu.ShowDropDown();
+            bool clicked = ClickIn(menu.DropDown, caption);
+            menu.HideDropDown();
+            return clicked;
+        }
+
+        private bool ClickIn(ToolStripDropDown menu, string caption)
+        {
+            ToolStripItem item = menu.Items.Cast<ToolStripItem>().FirstOrDefault(i => i.Text == caption && !(i is ToolStripLabel));
+            if (item != null)
             {
-                typeof(ToolBase).GetMethod("PerformClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tool, new object[] { null });
+                item.PerformClick();
+                return true;
             }
+            return menu.Items.OfType<ToolStripMenuItem>().Where(i => i.Available && Ribbon.Tools.Any(t => t is PopupMenuTool && t.CaptionResolved == i.Text)).ToList().Any(i => ClickIn(i, caption));
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
 
         /// <summary>Answers the next message box with the given button while the code waits on it.</summary>

@@ -119,7 +119,6 @@ namespace StruWalker.Tests
                 app.Click("DisplayShadows");
                 Assert.True(app.Form.StruWalkerControl.DisplayShadows);
 
-                ((PopupMenuTool)app.Ribbon.Tools["Imperial"]).Checked = true;
                 app.Click("Imperial");
                 Assert.Equal(UnitsOfMeasurement.Imperial, app.Form.StruWalkerControl.Units);
             }
