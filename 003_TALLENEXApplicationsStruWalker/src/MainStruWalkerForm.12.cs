@@ -167,11 +167,15 @@ namespace TALLENEX.Applications.StruWalker
         private void FileAttachmentsContainer_BeforeToolDropdown(object sender, BeforeToolDropdownEventArgs e)
         {
             e.Cancel = mStruWalkerControl.GetSelectedEntities().Count == 0;
+            FileListAttribute files = null;
+            mFileAttributeControl.FileListAttribute = !e.Cancel && mStruWalkerControl.GetSelectedEntities()[0].GetAttribute("FileAttachments", out files) ? files : new FileListAttribute();
         }
 
         private void LinkAttachmentsContainer_BeforeToolDropdown(object sender, BeforeToolDropdownEventArgs e)
         {
             e.Cancel = mStruWalkerControl.GetSelectedEntities().Count == 0;
+            LinkListAttribute links = null;
+            mLinkAttributeControl.LinkListAttribute = !e.Cancel && mStruWalkerControl.GetSelectedEntities()[0].GetAttribute("LinkAttachments", out links) ? links : new LinkListAttribute();
         }
 
         #endregion
@@ -463,18 +467,37 @@ namespace TALLENEX.Applications.StruWalker
 
         private void FileAttributeControl_FilesChanged(object sender, EventArgs e)
         {
+            StoreAttachments("FileAttachments", mFileAttributeControl.FileListAttribute, mFileAttributeControl.FileListAttribute.Files.Count > 0);
             mStruWalkerControl.ChangesMade = true;
         }
 
         private void LinkAttributeControl_LinksChanged(object sender, EventArgs e)
         {
+            StoreAttachments("LinkAttachments", mLinkAttributeControl.LinkListAttribute, mLinkAttributeControl.LinkListAttribute.Links.Count > 0);
             mStruWalkerControl.ChangesMade = true;
+        }
+
+        /// <summary>Sets the list on each selected entity (declaring the attribute on its model); an empty list removes it.</summary>
+        private void StoreAttachments(string key, object list, bool any)
+        {
+            foreach (Entity entity in mStruWalkerControl.GetSelectedEntities())
+            {
+                entity.ParentModel.AddAttributeDefinition(key, list.GetType());
+                if (any)
+                {
+                    entity.SetAttribute(key, list);
+                }
+                else
+                {
+                    entity.RemoveAttribute(key);
+                }
+            }
         }
 
         /// <summary>An assembly of the "Select Assembly" menu (its tag) becomes the selection.</summary>
         private void AssemblySelect_ToolClick(object sender, ToolClickEventArgs e)
         {
-            Assembly assembly = e.Tool.Tag as Assembly;
+            Assembly assembly = (e.Tool.Tag as TALLENEX.Shared.Utility.WeakReference<Assembly>)?.Target;
             if (assembly == null)
             {
                 return;

@@ -121,6 +121,7 @@ namespace TALLENEX.Applications.StruWalker
             PopulateImperialPrecision();
             PopulateUnitsOfMass();
             PopulateFontSizeCombo();
+            PopulateFontSettingsFromView3DControl();
 
             mAttributeLabelLegend = new AttributeLabelLegend();
             // The measurement legend and share control are bound to the document current at this

@@ -749,9 +749,9 @@ namespace TALLENEX.Applications.StruWalker
                     break;
                 case "ResetPlanes":
                     mStruWalkerControl.StruWalkerDocument.SetupDefaultClipPlanes();
-                    // The clip tool is refreshed after the planes are reset so its controls show
-                    // the default planes.
-                    mClipPlaneToolControl.RefreshClipTool();
+                    // The clip panel, once opened, is refreshed after the planes are reset so its
+                    // controls show the default planes.
+                    mClipPlaneToolControl?.RefreshClipTool();
                     mStruWalkerControl.Invalidate(true);
                     break;
                 case "DisplayResultLabels":

@@ -252,8 +252,16 @@ namespace TALLENEX.Shared.Graphics3D
             return GetScreenshot(ClientSize.Width, ClientSize.Height);
         }
 
-        /// <summary>Draws the view into a bitmap of the given size, the camera seeing what it sees on screen.</summary>
+        /// <summary>The view at the given size as the renderer reads it back: bottom row first, so callers turn it upright.</summary>
         public Bitmap GetScreenshot(int width, int height)
+        {
+            Bitmap bitmap = Capture(width, height);
+            bitmap.RotateFlip(RotateFlipType.RotateNoneFlipY);
+            return bitmap;
+        }
+
+        /// <summary>Draws the view upright into a bitmap of the given size, the camera seeing what it sees on screen.</summary>
+        private Bitmap Capture(int width, int height)
         {
             var bitmap = new Bitmap(Math.Max(1, width), Math.Max(1, height), PixelFormat.Format24bppRgb);
             using (var g = Graphics.FromImage(bitmap))
@@ -267,10 +275,10 @@ namespace TALLENEX.Shared.Graphics3D
         {
             if (!keepAspect || ClientSize.Width <= 0 || ClientSize.Height <= 0)
             {
-                return GetScreenshot(width, height);
+                return Capture(width, height);
             }
             double ratio = Math.Min((double)width / ClientSize.Width, (double)height / ClientSize.Height);
-            return GetScreenshot((int)(ClientSize.Width * ratio), (int)(ClientSize.Height * ratio));
+            return Capture((int)(ClientSize.Width * ratio), (int)(ClientSize.Height * ratio));
         }
 
         public void SaveScreenshot(string fileName)
@@ -280,7 +288,7 @@ namespace TALLENEX.Shared.Graphics3D
 
         public void SaveScreenshot(string fileName, int width, int height)
         {
-            using (var bitmap = GetScreenshot(width, height))
+            using (var bitmap = Capture(width, height))
             {
                 bitmap.Save(fileName, ImageFormatFor(fileName));
             }

@@ -78,7 +78,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             var markUp = new MarkUp(document.Models.Select(model => model.Identifier).ToList(), View.ClientRectangle)
             {
                 Viewpoint = View.Camera.CameraSetup,
-                ViewPointImage = View.GetScreenshot(256, 256),
+                ViewPointImage = View.GetScreenshotThumbnail(256, 256, false),
                 Overview = "Mark-up " + (document.MarkUps.Count + 1),
                 Editing = true
             };
