@@ -113,6 +113,8 @@ namespace TALLENEX.Applications.StruWalker
             }
             else if(((StateButtonTool)mToolbarsManager.Tools["Materials"]).Checked)
                 mStruWalkerControl.View3DControl.SelectUserTool(new TALLENEX.Applications.StruWalker.Controls.UserTools.MaterialsTool(mStruWalkerControl.View3DControl));
+            else if(((StateButtonTool)mToolbarsManager.Tools["BIMConnect"]).Checked)
+                mStruWalkerControl.View3DControl.SelectUserTool(new TALLENEX.Applications.StruWalker.Controls.UserTools.BIMConnectionTool(mStruWalkerControl.View3DControl));
             else if(((StateButtonTool)mToolbarsManager.Tools["CrossSelect"]).Checked)
                 mStruWalkerControl.View3DControl.SelectCrossSelectTool();
             else if(((StateButtonTool)mToolbarsManager.Tools["WindowSelect"]).Checked)
@@ -409,6 +411,21 @@ namespace TALLENEX.Applications.StruWalker
                 // Make sure the tool panel is visible and in focus
                 mDockManager.PaneFromControl(mMaterialsToolControl).Show();
                 mMaterialsToolControl.Focus();
+            }
+            else if(((StateButtonTool)mToolbarsManager.Tools["BIMConnect"]).Checked)
+            {
+                if(mBIMConnectToolControl == null)
+                {
+                    mBIMConnectToolControl = new BIMConnectToolControl((TALLENEX.Applications.StruWalker.Controls.UserTools.BIMConnectionTool) mStruWalkerControl.View3DControl.CurrentUserTool);
+
+                    DockToolPanel(mBIMConnectToolControl, DockedLocation.DockedRight, "BIMConnect", BIMConnect.BIMConnectionStrings.BIMConnectCaption);
+                }
+                // The panel is linked to the tool selected now, as the other panels are.
+                mBIMConnectToolControl.UserTool = (TALLENEX.Applications.StruWalker.Controls.UserTools.BIMConnectionTool) mStruWalkerControl.View3DControl.CurrentUserTool;
+
+                // Make sure the tool panel is visible and in focus
+                mDockManager.PaneFromControl(mBIMConnectToolControl).Show();
+                mBIMConnectToolControl.Focus();
             }
         }
 

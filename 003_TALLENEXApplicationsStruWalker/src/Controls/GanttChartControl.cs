@@ -499,9 +499,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
                     if (importedChart != null)
                     {
-                        // The chart is registered with the model before the current chart is
-                        // unloaded, so the combo rebuilt below lists it.
-                        this.mSelectedModel.GanttCharts.Add (importedChart.BaseAttribute, importedChart);
+                        // The chart is registered with the model (replacing any chart stored for
+                        // the same attribute) before the current chart is unloaded, so the combo
+                        // rebuilt below lists it.
+                        this.mSelectedModel.GanttCharts[importedChart.BaseAttribute] = importedChart;
                         // Any chart already shown is saved back into its document before the
                         // imported one replaces it.
                         if (mCurrentChart != null)

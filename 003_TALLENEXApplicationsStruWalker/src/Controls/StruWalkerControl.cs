@@ -31,7 +31,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         private readonly Dictionary<StruWalkerModel.Body, RenderableSolid> _solids = new Dictionary<StruWalkerModel.Body, RenderableSolid>();
         private readonly List<string> _recentFiles = new List<string>();
         private readonly Dictionary<Entity, Entity.DisplayFlag> _isolatedFlags = new Dictionary<Entity, Entity.DisplayFlag>();
-        private readonly Dictionary<Entity, Color> _cachedColours = new Dictionary<Entity, Color>();
+        private readonly Dictionary<Entity, Color[]> _cachedColours = new Dictionary<Entity, Color[]>();
         private readonly ToolTip _toolTip = new ToolTip();
         private StruWalkerDocument _document = new StruWalkerDocument();
         private View3DControl _view;
@@ -927,17 +927,17 @@ namespace TALLENEX.Applications.StruWalker.Controls
             _cachedColours.Clear();
             foreach (Entity entity in GetAllEntities())
             {
-                _cachedColours[entity] = entity.DisplayColor;
+                _cachedColours[entity] = new[] { entity.DisplayColor, entity.EdgeDisplayColor };
             }
         }
 
         public void RestoreAllCachedEntityColors()
         {
-            foreach (KeyValuePair<Entity, Color> pair in _cachedColours)
+            foreach (KeyValuePair<Entity, Color[]> pair in _cachedColours)
             {
-                pair.Key.DisplayColor = pair.Value;
+                pair.Key.DisplayColor = pair.Value[0];
+                pair.Key.EdgeDisplayColor = pair.Value[1];
             }
-            _cachedColours.Clear();
             Invalidate(true);
         }
 
