@@ -453,9 +453,21 @@ namespace TALLENEX.Applications.StruWalker
             mStruWalkerControl.OnSelectionChanged();
         }
 
+        /// <summary>Entities of a value unticked in the colour legend take their own colour again; those of a ticked value the legend's.</summary>
         private void AttributeColorLegend_CheckChanged(object sender, EventArgs e)
         {
-            SetColorByAttribute();
+            AttributeDefinition attribute = ((PopupGalleryTool)mToolbarsManager.Tools["ColorByAttribute"]).SelectedItem?.Tag as AttributeDefinition;
+            foreach (Entity entity in mStruWalkerControl.GetAllEntities())
+            {
+                object value;
+                Color color;
+                bool ticked;
+                if (attribute != null && entity.GetAttributeRecursive(attribute, out value) && mAttributeColorLegend.FindValue(value, out color, out ticked))
+                {
+                    entity.DisplayColor = ticked ? color : entity.InitialColor;
+                }
+            }
+            mStruWalkerControl.View3DControl.Invalidate();
         }
 
         private void UserAttributeControl_AttributeChangedEvent(object sender, EventArgs e)
@@ -574,6 +586,7 @@ namespace TALLENEX.Applications.StruWalker
                 HideLabelAttributesOnSelected();
                 return;
             }
+            mStruWalkerControl.LabelAttribute = gallery.SelectedItem.Tag as AttributeDefinition;
             foreach (StruWalkerModel model in mStruWalkerControl.StruWalkerDocument.Models)
             {
                 model.SetSelectedModelsForLabelByAttribute();

@@ -79,9 +79,27 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 _list.SmallImageList.Images.Add(swatch);
                 string text = pair.First is Length ? ((Length)pair.First).ToString(Units, ImperialPrecision)
                     : pair.First is Mass ? ((Mass)pair.First).ToString(UnitsOfMass) : Convert.ToString(pair.First);
-                _list.Items.Add(new ListViewItem(text, _list.SmallImageList.Images.Count - 1) { Checked = true, Tag = pair.First });
+                _list.Items.Add(new ListViewItem(text, _list.SmallImageList.Images.Count - 1) { Checked = true, Tag = pair });
             }
             _filling = false;
+        }
+
+        /// <summary>Finds a listed value: its colour and whether it is ticked; false for a value not listed.</summary>
+        public bool FindValue(object value, out Color color, out bool isChecked)
+        {
+            foreach (ListViewItem item in _list.Items)
+            {
+                var pair = (Pair<object, Color>)item.Tag;
+                if (Equals(pair.First, value))
+                {
+                    color = pair.Second;
+                    isChecked = item.Checked;
+                    return true;
+                }
+            }
+            color = Color.Empty;
+            isChecked = false;
+            return false;
         }
 
         private object Format(double value, Type dataType)

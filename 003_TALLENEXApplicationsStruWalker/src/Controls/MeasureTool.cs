@@ -45,18 +45,18 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The measurements made so far, as the panel lists them.</summary>
         public IEnumerable<Measurement_Base> Measurements
         {
-            get { return _measurements.Select(pair => new Measurement_Base(MeasureToolActive, new[] { pair.Key, pair.Value })); }
+            get { return _measurements; }
         }
 
         /// <summary>Tells the panel of a measurement just made.</summary>
-        internal void OnMeasurementAdded(Vector3 start, Vector3 end)
+        internal void OnMeasurementAdded(Measurement_Base measurement)
         {
-            MeasureChanged?.Invoke(this, new MeasureChangedEventArgs(new Measurement_Base(MeasureToolActive, new[] { start, end })));
+            MeasureChanged?.Invoke(this, new MeasureChangedEventArgs(measurement));
         }
 
         public void CreateNew()
         {
-            _start = null;
+            _points.Clear();
             View.Invalidate();
         }
 
@@ -117,7 +117,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         {
             CentreOfGravityActive = CentreOfGravityOfAssembly = false;
             AutoMeasureFace = AutoMeasureSolid = false;
-            _start = null;
+            _points.Clear();
             View.Invalidate();
         }
     }

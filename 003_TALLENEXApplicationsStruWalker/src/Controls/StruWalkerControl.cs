@@ -172,6 +172,9 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public bool DisplayClashResultLabels { get; set; }
 
+        /// <summary>The attribute whose values label the entities of models labelled by attribute.</summary>
+        public AttributeDefinition LabelAttribute { get; set; }
+
         public bool ClashResultsAlwaysOnTop { get; set; }
 
         public bool DisplayCentreOfGravity { get; set; }
@@ -553,6 +556,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 Impl.SetColor(annotation.DrawColor);
                 Impl.DrawLine3d(annotation.StartPosition, annotation.EndPosition);
                 Impl.DrawText(annotation.EndPosition, annotation.DisplayText, TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Left, FontManager.VerticalAlignment.Bottom);
+            }
+            foreach (StruWalkerModel model in _document.Models.Where(model => model.Visible && model.LabelByAttribute && LabelAttribute != null))
+            {
+                foreach (Entity entity in model.Entities.Where(entity => !entity.Hidden))
+                {
+                    object value;
+                    if (entity.GetAttributeRecursive(LabelAttribute, out value))
+                    {
+                        // A leader of the model's annotation length rises from the entity's centre to its value.
+                        Vector3 end = entity.WorldBoundingBox.Centre + new Vector3(0, 0, model.AttributeAnnotationsLength);
+                        Impl.SetColor(ForeColor);
+                        Impl.DrawLine3d(entity.WorldBoundingBox.Centre, end);
+                        Impl.DrawText(end, Convert.ToString(value), TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Left, FontManager.VerticalAlignment.Bottom);
+                    }
+                }
             }
             if (DisplayAxes)
             {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using TALLENEX.Applications.StruWalker.Controls.Measurements;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.Utility;
@@ -36,11 +37,17 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
     public delegate void MeasureGroupsChangedHandler(object sender);
 
-    /// <summary>Measures point to point: each pair of clicks on the model gives a measurement, drawn with its length.</summary>
+    /// <summary>
+    /// Measures between clicks on the model, each point snapped as the panel's snaps allow: a
+    /// measurement closes at two points (three for an angle) and is drawn with its value, as is
+    /// the saved group or measurement picked in the legend; nothing is drawn while measurements
+    /// are hidden.
+    /// </summary>
     public partial class MeasureTool : StruWalkerUserTool
     {
-        private readonly List<KeyValuePair<Vector3, Vector3>> _measurements = new List<KeyValuePair<Vector3, Vector3>>();
-        private Vector3? _start;
+        private readonly List<Measurement_Base> _measurements = new List<Measurement_Base>();
+        private readonly List<Vector3> _points = new List<Vector3>();
+        private IEnumerable<Measurement_Base> _selected = Enumerable.Empty<Measurement_Base>();
 
         public MeasureTool(StruWalkerControl struWalkerControl)
             : base(struWalkerControl)
@@ -51,54 +58,88 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public event MeasureGroupsChangedHandler MeasureGroupsChanged;
 
-        public IEnumerable<double> Distances
-        {
-            get { return _measurements.Select(pair => (pair.Value - pair.Key).Length()); }
-        }
-
         public override void OnMouseUp(MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left)
             {
                 return;
             }
+            Entity entity = null;
+            PickResultEventHandler capture = args => entity = StruWalkerControl.EntityOf(args.PickResult);
+            View.PickResultEvent += capture;
             Vector3? point = PickPoint(e.Location);
+            View.PickResultEvent -= capture;
             if (!point.HasValue)
             {
                 return;
             }
-            if (_start.HasValue)
+            _points.Add(Snap(point.Value, entity));
+            if (_points.Count == (MeasureToolActive == Measurement_Base.MeasurementType.Angle ? 3 : 2))
             {
-                _measurements.Add(new KeyValuePair<Vector3, Vector3>(_start.Value, point.Value));
-                OnMeasurementAdded(_start.Value, point.Value);
-                _start = null;
-            }
-            else
-            {
-                _start = point;
+                var measurement = new Measurement_Base(MeasureToolActive, _points);
+                _measurements.Add(measurement);
+                _points.Clear();
+                OnMeasurementAdded(measurement);
             }
             View.Invalidate();
         }
 
+        /// <summary>
+        /// The snap point of the hit entity's box nearest the picked point among those the snaps
+        /// allow (corners for End and Vertex, edge midpoints for Midpoint, the centre for Centre);
+        /// the picked point itself when none is allowed (Near).
+        /// </summary>
+        private Vector3 Snap(Vector3 point, Entity entity)
+        {
+            var candidates = new List<Vector3>();
+            Box box = entity == null ? null : entity.WorldBoundingBox;
+            if (box != null && box.IsDefined)
+            {
+                Vector3[] corners = box.GetBoundaryVertices();
+                if ((Snaps & (SnapsFlag.End | SnapsFlag.Vertex)) != 0)
+                {
+                    candidates.AddRange(corners);
+                }
+                if ((Snaps & SnapsFlag.Midpoint) != 0)
+                {
+                    candidates.AddRange(from a in corners from b in corners
+                                        where new[] { a.X != b.X, a.Y != b.Y, a.Z != b.Z }.Count(differs => differs) == 1
+                                        select (a + b) * 0.5);
+                }
+                if ((Snaps & SnapsFlag.Centre) != 0)
+                {
+                    candidates.Add(box.Centre);
+                }
+            }
+            return candidates.Count == 0 ? point : candidates.OrderBy(candidate => (candidate - point).Length()).First();
+        }
+
         public override bool CancelAction()
         {
-            bool measuring = _start.HasValue;
-            _start = null;
+            bool measuring = _points.Count > 0;
+            _points.Clear();
             return measuring;
         }
 
         public override void Draw()
         {
-            Impl.SetColor(Color.OrangeRed);
-            foreach (KeyValuePair<Vector3, Vector3> pair in _measurements)
+            if (StruWalkerControl.StruWalkerDocument.HideMeasurements)
             {
-                Impl.DrawLine3d(pair.Key, pair.Value);
-                string text = ((Length)(pair.Value - pair.Key).Length()).ToString(StruWalkerControl);
-                Impl.DrawText((pair.Key + pair.Value) * 0.5, text, TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Centre, FontManager.VerticalAlignment.Bottom);
+                return;
             }
-            if (_start.HasValue)
+            Impl.SetColor(Color.OrangeRed);
+            foreach (Measurement_Base measurement in _measurements.Concat(_selected))
             {
-                Impl.DrawPoint(_start.Value);
+                for (int i = 1; i < measurement.Points.Count; i++)
+                {
+                    Impl.DrawLine3d(measurement.Points[i - 1], measurement.Points[i]);
+                }
+                string text = measurement.MeasureType == Measurement_Base.MeasurementType.Angle ? measurement.Length.ToString("0.00") + "\u00b0" : ((Length)measurement.Length).ToString(StruWalkerControl);
+                Impl.DrawText((measurement.Points[0] + measurement.Points[measurement.Points.Count - 1]) * 0.5, text, TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Centre, FontManager.VerticalAlignment.Bottom);
+            }
+            foreach (Vector3 point in _points)
+            {
+                Impl.DrawPoint(point);
             }
         }
 
@@ -111,19 +152,28 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public void ClearMeasurements()
         {
             _measurements.Clear();
-            _start = null;
+            _points.Clear();
             View.Invalidate();
             MeasureGroupsChanged?.Invoke(this);
         }
 
+        /// <summary>Shows the saved group with this ID.</summary>
         public void MeasureSelectRequest(string group)
         {
+            _selected = SavedGroup(group);
             View.Invalidate();
         }
 
+        /// <summary>Shows the measurement at this position of the saved group with this ID.</summary>
         public void MeasureSelectRequest(string group, int measurement)
         {
+            _selected = SavedGroup(group).Skip(measurement).Take(1);
             View.Invalidate();
+        }
+
+        private IEnumerable<Measurement_Base> SavedGroup(string group)
+        {
+            return StruWalkerControl.StruWalkerDocument.Models.SelectMany(model => model.MeasurementGroups).Where(saved => saved.IDAsString == group).SelectMany(saved => saved.Measurements).ToList();
         }
     }
 
