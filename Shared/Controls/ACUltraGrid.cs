@@ -14,7 +14,8 @@ namespace TALLENEX.Shared.Controls
     /// <summary>
     /// The product's grid: localises column headers from the string tables (with events that
     /// let the owner take over), shows unit columns (lengths, masses, areas, volumes) in its
-    /// current units, builds value lists of enum columns and updates the selected rows at once.
+    /// current units, builds value lists of enum columns, gives its headers a filter menu and
+    /// updates the selected rows at once.
     /// </summary>
     public class ACUltraGrid : UltraGrid, IUnitsProvider
     {
@@ -29,6 +30,8 @@ namespace TALLENEX.Shared.Controls
             this.GridTranslate = true;
             this.EnableEventHandlers = true;
             this.InitializeLayout += this.ACUltraGrid_InitializeLayout;
+            // The headers' filter menu, which owners extend through its AfterMenuPopulate event.
+            this.DisplayLayout.Override.FilterUIProvider = new Infragistics.Win.SupportDialogs.FilterUIProvider.UltraGridFilterUIProvider();
             this.MouseEnterElement += (sender, e) => this.mElementUnderMouse = e.Element;
             this.MouseLeaveElement += (sender, e) => this.mElementUnderMouse = null;
             this.MouseDown += this.ACUltraGrid_MouseDown;
