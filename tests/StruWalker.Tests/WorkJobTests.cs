@@ -131,10 +131,10 @@ namespace StruWalker.Tests
         {
             using (var app = new StruWalkerApp())
             {
-                var panel = new BIMConnectToolControl(new BIMConnectionTool(app.Form.StruWalkerControl.View3DControl));
-                app.Form.Controls.Add(panel);
-                panel.CreateControl();
+                app.Click("BIMConnect");
                 Application.DoEvents();
+                var panel = FieldOf<BIMConnectToolControl>(app.Form);
+                Assert.True(panel.Visible);
 
                 Assert.False(FieldOf<UltraToolbarsManager>(panel).Enabled);
                 var status = (ACUltraLabel)typeof(BIMConnectToolControl).GetField("acUltraLabelModeInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
