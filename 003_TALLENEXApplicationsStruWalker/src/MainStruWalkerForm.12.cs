@@ -456,13 +456,13 @@ namespace TALLENEX.Applications.StruWalker
         /// <summary>Entities of a value unticked in the colour legend take their own colour again; those of a ticked value the legend's.</summary>
         private void AttributeColorLegend_CheckChanged(object sender, EventArgs e)
         {
-            AttributeDefinition attribute = ((PopupGalleryTool)mToolbarsManager.Tools["ColorByAttribute"]).SelectedItem?.Tag as AttributeDefinition;
+            AttributeDefinition attribute = (AttributeDefinition)((PopupGalleryTool)mToolbarsManager.Tools["ColorByAttribute"]).SelectedItem.Tag;
             foreach (Entity entity in mStruWalkerControl.GetAllEntities())
             {
                 object value;
                 Color color;
                 bool ticked;
-                if (attribute != null && entity.GetAttributeRecursive(attribute, out value) && mAttributeColorLegend.FindValue(value, out color, out ticked))
+                if (entity.GetAttributeRecursive(attribute, out value) && mAttributeColorLegend.FindValue(value, out color, out ticked))
                 {
                     entity.DisplayColor = ticked ? color : entity.InitialColor;
                 }

@@ -557,7 +557,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 Impl.DrawLine3d(annotation.StartPosition, annotation.EndPosition);
                 Impl.DrawText(annotation.EndPosition, annotation.DisplayText, TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Left, FontManager.VerticalAlignment.Bottom);
             }
-            foreach (StruWalkerModel model in _document.Models.Where(model => model.Visible && model.LabelByAttribute && LabelAttribute != null))
+            foreach (StruWalkerModel model in _document.Models.Where(model => model.Visible && model.LabelByAttribute))
             {
                 foreach (Entity entity in model.Entities.Where(entity => !entity.Hidden))
                 {
