@@ -88,11 +88,10 @@ namespace TALLENEX.Applications.StruWalker {
                 compareTab.Visible = true;
                 // Selection goes through the MDI parent manager and the attached parent tab,
                 // because the ribbon the user sees belongs to the parent form.
-                if (this.mToolbarsManager.MdiParentManager == null) this.mToolbarsManager.Ribbon.SelectedTab = compareTab; else // run alone: the form's own ribbon
                 this.mToolbarsManager.MdiParentManager.Ribbon.SelectedTab = compareTab.AttachedParentTab;
                 // The handler is added once per open, and each close removes it once; keep the
                 // pairs balanced or it will fire repeatedly.
-                if (this.mToolbarsManager.MdiParentManager != null) this.mToolbarsManager.MdiParentManager.BeforeRibbonTabSelected += MdiParentManager_BeforeRibbonTabSelected;
+                this.mToolbarsManager.MdiParentManager.BeforeRibbonTabSelected += MdiParentManager_BeforeRibbonTabSelected;
                 this.mToolbarsManager.Tools["CloseComparisonMode"].SharedProps.Enabled = true;
                 this.mToolbarsManager.Tools["LoadModel"].SharedProps.Enabled = true;
                 this.mToolbarsManager.Tools["Compare"].SharedProps.Enabled = false;
@@ -137,7 +136,7 @@ namespace TALLENEX.Applications.StruWalker {
 
             // This must mirror the subscription made on opening; without it a later open adds a
             // second handler and the tab guard fires twice.
-            if (this.mToolbarsManager.MdiParentManager != null) this.mToolbarsManager.MdiParentManager.BeforeRibbonTabSelected -= MdiParentManager_BeforeRibbonTabSelected;
+            this.mToolbarsManager.MdiParentManager.BeforeRibbonTabSelected -= MdiParentManager_BeforeRibbonTabSelected;
 
             //close comparison ribbon
             if (this.mToolbarsManager.Ribbon.Tabs.Exists("Compare")) {

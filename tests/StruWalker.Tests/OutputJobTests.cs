@@ -163,6 +163,7 @@ namespace StruWalker.Tests
                 earlier.SerializeToFile(revision, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
 
                 app.Click("ComparisonMode");
+                Assert.Equal("Compare", app.ShellRibbon.Ribbon.SelectedTab.UnderlyingTab.Key);
                 AnswerNextFileDialog(revision);
                 app.Click("LoadModel");
                 app.Click("Compare");
@@ -206,6 +207,9 @@ namespace StruWalker.Tests
                 Assert.True(rafter.Hidden);
                 control.SequenceAnimator.Step();
                 Assert.False(rafter.Hidden);
+
+                ClickPanelTool(gantt, "Print_Preview");
+                Assert.IsType<Infragistics.Win.UltraWinGanttView.UltraGanttViewPrintDocument>(app.Shell.OwnedForms.OfType<PrintPreviewDialog>().Single().Document);
             }
         }
 
@@ -221,34 +225,11 @@ namespace StruWalker.Tests
             return parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(FindControl<T>).FirstOrDefault(found => found != null);
         }
 
-        /// <summary>A shell hosting the main window, as the product's shell does; it keeps the document it is asked to preview.</summary>
-        private sealed class PreviewShell : Form, IShellInterface, IPrintPreviewInterface
-        {
-            public PrintDocument Previewed { get; private set; }
-
-            public T GetApplicationInterface<T>() where T : class
-            {
-                return this as T;
-            }
-
-            public void ShowOptionsForm(string groupKey)
-            {
-            }
-
-            public void ShowPrintPreview(PrintDocument document)
-            {
-                Previewed = document;
-            }
-        }
-
         [Fact]
-        public void S21_PrintPreviewInAShellPrintsTheViewIntoThePageMargins()
+        public void S21_PrintPreviewHandsTheShellADocumentThatPrintsTheViewIntoThePageMargins()
         {
             using (var app = new StruWalkerApp())
-            using (var shell = new PreviewShell { IsMdiContainer = true })
             {
-                shell.Show();
-                app.Form.MdiParent = shell;
                 app.Form.StruWalkerControl.Background = new TALLENEX.Shared.Graphics3D.SolidBackground(Color.SteelBlue);
                 app.Click("PrintPreviewStruWalkerModel");
 
@@ -257,7 +238,7 @@ namespace StruWalker.Tests
                 {
                     graphics.Clear(Color.White);
                     var e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
-                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Assert.IsType<StruWalkerPrintDocument>(shell.Previewed), new object[] { e });
+                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Assert.IsType<StruWalkerPrintDocument>(app.Shell.OwnedForms.OfType<PrintPreviewDialog>().Single().Document), new object[] { e });
                 }
                 Assert.Equal(Color.SteelBlue.ToArgb(), page.GetPixel(105, 105).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), page.GetPixel(95, 95).ToArgb());

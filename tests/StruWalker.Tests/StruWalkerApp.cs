@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
@@ -10,26 +11,39 @@ using TALLENEX.Shared.Controls.Forms;
 
 namespace StruWalker.Tests
 {
-    /// <summary>Starts the program's main window the way Program.Main does, on a sample model, and clicks its ribbon tools.</summary>
+    /// <summary>Starts the shell with the program's main window in it the way Program.Main does, on a sample model (or none), and clicks its ribbon tools.</summary>
     internal sealed class StruWalkerApp : IDisposable
     {
-        public StruWalkerApp()
+        public StruWalkerApp(bool openModel = true)
         {
             ModelFile = SampleModel.Write(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bswx"));
-            Form = new MainStruWalkerForm(null);
-            Form.EnableRibbonTools(true);
-            Form.Show();
-            Form.LoadDocument(ModelFile, false, true);
+            Shell = new StruWalkerShellForm(null);
+            Shell.Show();
+            Shell.LoadStruWalker(openModel ? ModelFile : null);
+            Form = (MainStruWalkerForm)Shell.MdiChildren.Single();
             Application.DoEvents();
         }
 
         public string ModelFile { get; }
 
+        public StruWalkerShellForm Shell { get; }
+
         public MainStruWalkerForm Form { get; }
 
         public UltraToolbarsManager Ribbon
         {
-            get { return (UltraToolbarsManager)typeof(BaseRibbonForm).GetField("mToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form); }
+            get { return RibbonOf(Form); }
+        }
+
+        /// <summary>The shell's ribbon, where the main window's tabs show merged.</summary>
+        public UltraToolbarsManager ShellRibbon
+        {
+            get { return RibbonOf(Shell); }
+        }
+
+        private static UltraToolbarsManager RibbonOf(Form form)
+        {
+            return (UltraToolbarsManager)typeof(BaseRibbonForm).GetField("mToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         /// <summary>Clicks a button; a state button is checked (the ribbon raises the click itself).</summary>
@@ -67,12 +81,12 @@ namespace StruWalker.Tests
 
         public void Dispose()
         {
-            if (!Form.IsDisposed)
+            foreach (MainStruWalkerForm open in Shell.MdiChildren)
             {
-                Form.StruWalkerControl.ChangesMade = false;
-                Form.Close();
-                Form.Dispose();
+                open.StruWalkerControl.ChangesMade = false;
             }
+            Shell.Close();
+            Shell.Dispose();
             File.Delete(ModelFile);
         }
     }

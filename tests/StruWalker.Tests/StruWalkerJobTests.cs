@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 using TALLENEX.Applications.StruWalker.Controls;
@@ -20,6 +21,21 @@ namespace StruWalker.Tests
                 Assert.Equal(new[] { "Frame", "Annex" }, app.Form.StruWalkerControl.StruWalkerDocument.Models.Select(model => model.Name));
                 var recent = (ListTool)app.Ribbon.Tools["MostRecentList"];
                 Assert.Contains(Path.GetFullPath(app.ModelFile), recent.ListToolItems.Cast<ListToolItem>().Select(item => item.Text));
+            }
+        }
+
+        [Fact]
+        public void S1_AFileFromTheRecentListOpensInTheShellAfterARestart()
+        {
+            using (var earlier = new StruWalkerApp())
+            using (var app = new StruWalkerApp(false))
+            {
+                var recent = (ListTool)app.Ribbon.Tools["MostRecentList"];
+                ListToolItem item = recent.ListToolItems.Cast<ListToolItem>().First();
+                Assert.Equal(Path.GetFullPath(earlier.ModelFile), item.Text);
+                typeof(ToolBase).GetMethod("PerformClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(recent, new object[] { item });
+                var opened = (TALLENEX.Applications.StruWalker.MainStruWalkerForm)app.Shell.MdiChildren.Last();
+                Assert.Equal(new[] { "Frame", "Annex" }, opened.StruWalkerControl.StruWalkerDocument.Models.Select(model => model.Name));
             }
         }
 

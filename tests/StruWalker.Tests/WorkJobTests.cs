@@ -54,6 +54,21 @@ namespace StruWalker.Tests
         }
 
         [Fact]
+        public void S23_TheWeldingSessionOpensFromTheWeldPanelOnTheShellsWeldingTab()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                var panel = new AssemblyWeldGridControl(app.Form.StruWalkerControl, new CommandManager());
+                app.Form.Controls.Add(panel);
+                panel.PopulateDataSource();
+                var grid = FieldOf<Infragistics.Win.UltraWinGrid.UltraGrid>(panel);
+                grid.Rows[0].Cells[0].Activate();
+                ClickTool(panel, "Assembly Welding");
+                Assert.Equal("Welding", app.ShellRibbon.Ribbon.SelectedTab.UnderlyingTab.Key);
+            }
+        }
+
+        [Fact]
         public void S24_MaterialsPanelAppliesANewMaterialToTheSelection()
         {
             using (var app = new StruWalkerApp())

@@ -394,9 +394,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
             }
         }
 
-        /// <summary>Puts the file at the end of the list (the form shows the list last first) and stores the list.</summary>
+        /// <summary>Puts the file at the head of the stored list (its end: the form shows the list last first) and stores the list.</summary>
         private void AddToRecentList(string fileName)
         {
+            LoadRecentList();
             string fullName = Path.GetFullPath(fileName);
             _recentFiles.RemoveAll(name => string.Equals(name, fullName, StringComparison.OrdinalIgnoreCase));
             _recentFiles.Add(fullName);

@@ -131,10 +131,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                UltraToolbarsManager child = Ribbon == null ? null : UltraToolbarsManager.All.FirstOrDefault(m => m.MdiParentManager == Ribbon.Manager && m.Ribbon.Tabs.Exists(Key));
-                return child?.Ribbon.Tabs[Key];
+                UltraToolbarsManager child = Ribbon?.Manager.ActiveMdiChildManager;
+                return child != null && child.Ribbon.Tabs.Exists(Key) ? child.Ribbon.Tabs[Key] : null;
             }
         }
+
+        /// <summary>Added to an MDI parent's ribbon for a tab of its MDI child's ribbon.</summary>
+        internal bool Merged { get; set; }
 
         internal IEnumerable<RibbonGroup> OwnGroups
         {
@@ -217,6 +220,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private static readonly List<WeakReference<UltraToolbarsManager>> Managers = new List<WeakReference<UltraToolbarsManager>>();
         private readonly List<UltraToolbarsDockArea> _dockAreas = new List<UltraToolbarsDockArea>();
         private int _updateDepth;
+        private bool _mdiChildActivateHandled;
 
         public UltraToolbarsManager(IContainer container)
         {
@@ -287,6 +291,44 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 Form parent = (DockWithinContainer as Form)?.MdiParent;
                 return parent == null ? null : All.FirstOrDefault(m => m.DockWithinContainer == parent);
+            }
+        }
+
+        /// <summary>The manager of the active MDI child of this manager's form: its ribbon shows merged in this one.</summary>
+        internal UltraToolbarsManager ActiveMdiChildManager
+        {
+            get
+            {
+                Form child = (DockWithinContainer as Form)?.ActiveMdiChild;
+                return child == null ? null : All.FirstOrDefault(m => m.DockWithinContainer == child);
+            }
+        }
+
+        /// <summary>
+        /// Gives the ribbon of an MDI parent a merged tab for each tab of the active MDI child's ribbon (its
+        /// UnderlyingTab, shown with that tab's caption, visibility and groups) and drops those of a child
+        /// no longer active; the ribbon is shown again when another child becomes active.
+        /// </summary>
+        private void MergeMdiChildTabs()
+        {
+            Form form = DockWithinContainer as Form;
+            if (form == null || !form.IsMdiContainer)
+            {
+                return;
+            }
+            if (!_mdiChildActivateHandled)
+            {
+                form.MdiChildActivate += (s, e) => RefreshUI();
+                _mdiChildActivateHandled = true;
+            }
+            foreach (RibbonTab stale in Ribbon.Tabs.Where(t => t.Merged && t.UnderlyingTab == null).ToList())
+            {
+                Ribbon.Tabs.Remove(stale);
+            }
+            UltraToolbarsManager child = ActiveMdiChildManager;
+            foreach (RibbonTab tab in child == null ? new List<RibbonTab>() : child.Ribbon.Tabs.Where(t => !Ribbon.Tabs.Exists(t.Key)).ToList())
+            {
+                Ribbon.Tabs.Add(new RibbonTab(tab.Key) { Merged = true });
             }
         }
 
@@ -407,7 +449,13 @@ namespace Infragistics.Win.UltraWinToolbars
         internal MenuStrip CreateRibbonStrip()
         {
             MenuStrip strip = new MenuStrip { Dock = DockStyle.Top };
+            MergeMdiChildTabs();
             List<ToolBase> appTools = Ribbon.ApplicationMenu.ToolAreaLeft.Tools.Concat(Ribbon.ApplicationMenu.FooterToolbar.Tools).ToList();
+            UltraToolbarsManager mdiChild = ActiveMdiChildManager;
+            if (mdiChild != null)
+            {
+                appTools.AddRange(mdiChild.Ribbon.ApplicationMenu.ToolAreaLeft.Tools.Concat(mdiChild.Ribbon.ApplicationMenu.FooterToolbar.Tools));
+            }
             if (appTools.Count > 0)
             {
                 ToolStripMenuItem file = new ToolStripMenuItem("File", Ribbon.ApplicationMenuButtonImage);
@@ -419,16 +467,16 @@ namespace Infragistics.Win.UltraWinToolbars
                 };
                 strip.Items.Add(file);
             }
-            foreach (RibbonTab tab in Ribbon.OwnTabs.Where(t => t.Visible))
+            foreach (RibbonTab tab in Ribbon.OwnTabs.Where(t => (t.UnderlyingTab ?? t).Visible))
             {
                 RibbonTab shownTab = tab;
-                ToolStripMenuItem tabItem = new ToolStripMenuItem(tab.Caption ?? tab.Key);
+                ToolStripMenuItem tabItem = new ToolStripMenuItem((tab.UnderlyingTab ?? tab).Caption ?? tab.Key);
                 tabItem.DropDownItems.Add(new ToolStripSeparator());
                 tabItem.DropDownOpening += (s, e) =>
                 {
                     Ribbon.SelectedTab = shownTab;
                     tabItem.DropDownItems.Clear();
-                    foreach (RibbonGroup group in shownTab.OwnGroups)
+                    foreach (RibbonGroup group in (shownTab.UnderlyingTab ?? shownTab).OwnGroups)
                     {
                         if (tabItem.DropDownItems.Count > 0)
                         {
@@ -440,7 +488,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 };
                 strip.Items.Add(tabItem);
             }
-            AddItems(strip.Items, Ribbon.QuickAccessToolbar.Tools);
+            AddItems(strip.Items, mdiChild == null ? Ribbon.QuickAccessToolbar.Tools : Ribbon.QuickAccessToolbar.Tools.Concat(mdiChild.Ribbon.QuickAccessToolbar.Tools));
             return strip;
         }
     }
@@ -497,9 +545,15 @@ namespace Infragistics.Win.UltraWinToolbars
             }
             bool vertical = _dockedPosition == DockedPosition.Left || _dockedPosition == DockedPosition.Right;
             List<ToolStrip> strips = new List<ToolStrip>();
-            if (_dockedPosition == DockedPosition.Top && _manager.Ribbon.Visible)
+            UltraToolbarsManager mdiParent = _manager.MdiParentManager;
+            if (_dockedPosition == DockedPosition.Top && _manager.Ribbon.Visible && mdiParent == null)
             {
                 strips.Add(_manager.CreateRibbonStrip());
+            }
+            else if (_dockedPosition == DockedPosition.Top && mdiParent != null)
+            {
+                // An MDI child's ribbon shows merged in the ribbon of its parent.
+                mdiParent.RefreshUI();
             }
             foreach (UltraToolbar toolbar in _manager.Toolbars.Where(t => t.Visible && t.DockedPosition == _dockedPosition).OrderBy(t => t.DockedRow).ThenBy(t => t.DockedColumn))
             {
