@@ -87,6 +87,15 @@ namespace StruWalker.Tests
             timer.Start();
         }
 
+        /// <summary>The document the shell's print preview shows; the preview is closed before it draws (Mono has no printer to lay out its pages).</summary>
+        private static PrintDocument ShellPreviewDocument(StruWalkerApp app)
+        {
+            using (PrintPreviewDialog preview = app.Shell.OwnedForms.OfType<PrintPreviewDialog>().Single())
+            {
+                return preview.Document;
+            }
+        }
+
         private static string NewFile(string name)
         {
             Directory.CreateDirectory(Folder);
@@ -209,7 +218,7 @@ namespace StruWalker.Tests
                 Assert.False(rafter.Hidden);
 
                 ClickPanelTool(gantt, "Print_Preview");
-                Assert.IsType<Infragistics.Win.UltraWinGanttView.UltraGanttViewPrintDocument>(app.Shell.OwnedForms.OfType<PrintPreviewDialog>().Single().Document);
+                Assert.IsType<Infragistics.Win.UltraWinGanttView.UltraGanttViewPrintDocument>(ShellPreviewDocument(app));
             }
         }
 
@@ -238,7 +247,7 @@ namespace StruWalker.Tests
                 {
                     graphics.Clear(Color.White);
                     var e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
-                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Assert.IsType<StruWalkerPrintDocument>(app.Shell.OwnedForms.OfType<PrintPreviewDialog>().Single().Document), new object[] { e });
+                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Assert.IsType<StruWalkerPrintDocument>(ShellPreviewDocument(app)), new object[] { e });
                 }
                 Assert.Equal(Color.SteelBlue.ToArgb(), page.GetPixel(105, 105).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), page.GetPixel(95, 95).ToArgb());

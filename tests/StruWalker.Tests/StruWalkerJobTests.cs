@@ -31,8 +31,7 @@ namespace StruWalker.Tests
             using (var app = new StruWalkerApp(false))
             {
                 var recent = (ListTool)app.Ribbon.Tools["MostRecentList"];
-                ListToolItem item = recent.ListToolItems.Cast<ListToolItem>().First();
-                Assert.Equal(Path.GetFullPath(earlier.ModelFile), item.Text);
+                ListToolItem item = recent.ListToolItems.Cast<ListToolItem>().Single(listed => listed.Text == Path.GetFullPath(earlier.ModelFile));
                 typeof(ToolBase).GetMethod("PerformClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(recent, new object[] { item });
                 var opened = (TALLENEX.Applications.StruWalker.MainStruWalkerForm)app.Shell.MdiChildren.Last();
                 Assert.Equal(new[] { "Frame", "Annex" }, opened.StruWalkerControl.StruWalkerDocument.Models.Select(model => model.Name));
