@@ -122,6 +122,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 Ribbon parent = Ribbon?.Manager.MdiParentManager?.Ribbon;
+                parent?.Manager.MergeMdiChildTabs();
                 return parent != null && parent.Tabs.Exists(Key) ? parent.Tabs[Key] : null;
             }
         }
@@ -309,7 +310,7 @@ namespace Infragistics.Win.UltraWinToolbars
         /// UnderlyingTab, shown with that tab's caption, visibility and groups) and drops those of a child
         /// no longer active; the ribbon is shown again when another child becomes active.
         /// </summary>
-        private void MergeMdiChildTabs()
+        internal void MergeMdiChildTabs()
         {
             Form form = DockWithinContainer as Form;
             if (form == null || !form.IsMdiContainer)
@@ -318,7 +319,7 @@ namespace Infragistics.Win.UltraWinToolbars
             }
             if (!_mdiChildActivateHandled)
             {
-                form.MdiChildActivate += (s, e) => RefreshUI();
+                form.MdiChildActivate += (s, e) => RefreshUILater();
                 _mdiChildActivateHandled = true;
             }
             foreach (RibbonTab stale in Ribbon.Tabs.Where(t => t.Merged && t.UnderlyingTab == null).ToList())
@@ -328,7 +329,38 @@ namespace Infragistics.Win.UltraWinToolbars
             UltraToolbarsManager child = ActiveMdiChildManager;
             foreach (RibbonTab tab in child == null ? new List<RibbonTab>() : child.Ribbon.Tabs.Where(t => !Ribbon.Tabs.Exists(t.Key)).ToList())
             {
-                Ribbon.Tabs.Add(new RibbonTab(tab.Key) { Merged = true });
+                Ribbon.Tabs.Add(new RibbonTab(tab.Key) { Merged = true, Ribbon = Ribbon });
+            }
+        }
+
+        /// <summary>
+        /// Shows the ribbon again once the message being handled is done and no drop-down of its menu bar is open (one may
+        /// be opening): the menu bar shown stays, as it may hold the keyboard, and gets the items of a new one.
+        /// </summary>
+        internal void RefreshUILater()
+        {
+            Control container = DockWithinContainer;
+            if (container != null && container.IsHandleCreated)
+            {
+                container.BeginInvoke((MethodInvoker)(() =>
+                {
+                    MenuStrip shown = _dockAreas.SelectMany(a => a.Controls.OfType<MenuStrip>()).FirstOrDefault(m => !m.IsDisposed);
+                    ToolStripDropDown open = shown?.Items.OfType<ToolStripMenuItem>().Where(i => i.HasDropDownItems).Select(i => i.DropDown).FirstOrDefault(d => d.Visible);
+                    if (open != null)
+                    {
+                        open.Closed += (s, e) => RefreshUILater();
+                    }
+                    else if (shown != null)
+                    {
+                        ToolStripItem[] items = CreateRibbonStrip().Items.Cast<ToolStripItem>().ToArray();
+                        shown.Items.Clear();
+                        shown.Items.AddRange(items);
+                    }
+                    else if (!container.IsDisposed)
+                    {
+                        RefreshUI();
+                    }
+                }));
             }
         }
 
@@ -553,7 +585,7 @@ namespace Infragistics.Win.UltraWinToolbars
             else if (_dockedPosition == DockedPosition.Top && mdiParent != null)
             {
                 // An MDI child's ribbon shows merged in the ribbon of its parent.
-                mdiParent.RefreshUI();
+                mdiParent.RefreshUILater();
             }
             foreach (UltraToolbar toolbar in _manager.Toolbars.Where(t => t.Visible && t.DockedPosition == _dockedPosition).OrderBy(t => t.DockedRow).ThenBy(t => t.DockedColumn))
             {
