@@ -87,6 +87,15 @@ namespace StruWalker.Tests
             timer.Start();
         }
 
+        /// <summary>The document the shell's print preview shows; the preview is closed before it draws (Mono has no printer to lay out its pages).</summary>
+        private static PrintDocument ShellPreviewDocument(StruWalkerApp app)
+        {
+            using (PrintPreviewDialog preview = app.Shell.OwnedForms.OfType<PrintPreviewDialog>().Single())
+            {
+                return preview.Document;
+            }
+        }
+
         private static string NewFile(string name)
         {
             Directory.CreateDirectory(Folder);
@@ -163,6 +172,7 @@ namespace StruWalker.Tests
                 earlier.SerializeToFile(revision, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
 
                 app.Click("ComparisonMode");
+                Assert.Equal("Compare", app.ShellRibbon.Ribbon.SelectedTab.UnderlyingTab.Key);
                 AnswerNextFileDialog(revision);
                 app.Click("LoadModel");
                 app.Click("Compare");
@@ -205,6 +215,9 @@ namespace StruWalker.Tests
                 Assert.True(rafter.Hidden);
                 control.SequenceAnimator.Step();
                 Assert.False(rafter.Hidden);
+
+                ClickPanelTool(gantt, "Print_Preview");
+                Assert.IsType<Infragistics.Win.UltraWinGanttView.UltraGanttViewPrintDocument>(ShellPreviewDocument(app));
             }
         }
 
@@ -220,34 +233,11 @@ namespace StruWalker.Tests
             return parent.Controls.OfType<T>().FirstOrDefault() ?? parent.Controls.Cast<Control>().Select(FindControl<T>).FirstOrDefault(found => found != null);
         }
 
-        /// <summary>A shell hosting the main window, as the product's shell does; it keeps the document it is asked to preview.</summary>
-        private sealed class PreviewShell : Form, IShellInterface, IPrintPreviewInterface
-        {
-            public PrintDocument Previewed { get; private set; }
-
-            public T GetApplicationInterface<T>() where T : class
-            {
-                return this as T;
-            }
-
-            public void ShowOptionsForm(string groupKey)
-            {
-            }
-
-            public void ShowPrintPreview(PrintDocument document)
-            {
-                Previewed = document;
-            }
-        }
-
         [Fact]
-        public void S21_PrintPreviewInAShellPrintsTheViewIntoThePageMargins()
+        public void S21_PrintPreviewHandsTheShellADocumentThatPrintsTheViewIntoThePageMargins()
         {
             using (var app = new StruWalkerApp())
-            using (var shell = new PreviewShell { IsMdiContainer = true })
             {
-                shell.Show();
-                app.Form.MdiParent = shell;
                 app.Form.StruWalkerControl.Background = new TALLENEX.Shared.Graphics3D.SolidBackground(Color.SteelBlue);
                 app.Click("PrintPreviewStruWalkerModel");
 
@@ -256,7 +246,7 @@ namespace StruWalker.Tests
                 {
                     graphics.Clear(Color.White);
                     var e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
-                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Assert.IsType<StruWalkerPrintDocument>(shell.Previewed), new object[] { e });
+                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Assert.IsType<StruWalkerPrintDocument>(ShellPreviewDocument(app)), new object[] { e });
                 }
                 Assert.Equal(Color.SteelBlue.ToArgb(), page.GetPixel(105, 105).ToArgb());
                 Assert.Equal(Color.White.ToArgb(), page.GetPixel(95, 95).ToArgb());

@@ -11,33 +11,46 @@ using TALLENEX.Shared.Controls.Forms;
 
 namespace StruWalker.Tests
 {
-    /// <summary>Starts the program's main window the way Program.Main does, on a sample model, and clicks its ribbon tools.</summary>
+    /// <summary>Starts the shell with the program's main window in it the way Program.Main does, on a sample model (or none), and clicks its ribbon tools.</summary>
     internal sealed class StruWalkerApp : IDisposable
     {
-        public StruWalkerApp()
+        public StruWalkerApp(bool openModel = true)
         {
             ModelFile = SampleModel.Write(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bswx"));
-            Form = new MainStruWalkerForm(null);
-            Form.EnableRibbonTools(true);
-            Form.Show();
-            Form.LoadDocument(ModelFile, false, true);
+            Shell = new StruWalkerShellForm(null);
+            Shell.Show();
+            Shell.LoadStruWalker(openModel ? ModelFile : null);
+            Form = (MainStruWalkerForm)Shell.MdiChildren.Single();
             Application.DoEvents();
         }
 
         public string ModelFile { get; }
 
+        public StruWalkerShellForm Shell { get; }
+
         public MainStruWalkerForm Form { get; }
 
         public UltraToolbarsManager Ribbon
         {
-            get { return (UltraToolbarsManager)typeof(BaseRibbonForm).GetField("mToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form); }
+            get { return RibbonOf(Form); }
+        }
+
+        /// <summary>The shell's ribbon, where the main window's tabs show merged.</summary>
+        public UltraToolbarsManager ShellRibbon
+        {
+            get { return RibbonOf(Shell); }
+        }
+
+        private static UltraToolbarsManager RibbonOf(Form form)
+        {
+            return (UltraToolbarsManager)typeof(BaseRibbonForm).GetField("mToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         /// <summary>Clicks the item the designer placed for a tool, as a person does: opens the ribbon's tabs (else the 3D view's context menu) and the menus on the way to it.</summary>
         public void Click(string key)
         {
             string caption = Ribbon.Tools[key].CaptionResolved;
-            MenuStrip ribbon = Descendants(Form).OfType<MenuStrip>().First();
+            MenuStrip ribbon = Descendants(Shell).OfType<MenuStrip>().First(strip => strip.Visible);
             if (!ribbon.Items.OfType<ToolStripMenuItem>().Where(tab => tab.HasDropDownItems).ToList().Any(tab => ClickIn(tab, caption)))
             {
                 Form.StruWalkerControl.ContextMenuStrip.Show(Form.StruWalkerControl, System.Drawing.Point.Empty);
@@ -92,12 +105,12 @@ namespace StruWalker.Tests
 
         public void Dispose()
         {
-            if (!Form.IsDisposed)
+            foreach (MainStruWalkerForm open in Shell.MdiChildren)
             {
-                Form.StruWalkerControl.ChangesMade = false;
-                Form.Close();
-                Form.Dispose();
+                open.StruWalkerControl.ChangesMade = false;
             }
+            Shell.Close();
+            Shell.Dispose();
             File.Delete(ModelFile);
         }
     }

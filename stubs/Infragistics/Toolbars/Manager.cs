@@ -122,6 +122,7 @@ namespace Infragistics.Win.UltraWinToolbars
             get
             {
                 Ribbon parent = Ribbon?.Manager.MdiParentManager?.Ribbon;
+                parent?.Manager.MergeMdiChildTabs();
                 return parent != null && parent.Tabs.Exists(Key) ? parent.Tabs[Key] : null;
             }
         }
@@ -131,10 +132,13 @@ namespace Infragistics.Win.UltraWinToolbars
         {
             get
             {
-                UltraToolbarsManager child = Ribbon == null ? null : UltraToolbarsManager.All.FirstOrDefault(m => m.MdiParentManager == Ribbon.Manager && m.Ribbon.Tabs.Exists(Key));
-                return child?.Ribbon.Tabs[Key];
+                UltraToolbarsManager child = Ribbon?.Manager.ActiveMdiChildManager;
+                return child != null && child.Ribbon.Tabs.Exists(Key) ? child.Ribbon.Tabs[Key] : null;
             }
         }
+
+        /// <summary>Added to an MDI parent's ribbon for a tab of its MDI child's ribbon.</summary>
+        internal bool Merged { get; set; }
 
         internal IEnumerable<RibbonGroup> OwnGroups
         {
@@ -217,6 +221,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private static readonly List<WeakReference<UltraToolbarsManager>> Managers = new List<WeakReference<UltraToolbarsManager>>();
         private readonly List<UltraToolbarsDockArea> _dockAreas = new List<UltraToolbarsDockArea>();
         private int _updateDepth;
+        private bool _mdiChildActivateHandled;
 
         public UltraToolbarsManager(IContainer container)
         {
@@ -287,6 +292,75 @@ namespace Infragistics.Win.UltraWinToolbars
             {
                 Form parent = (DockWithinContainer as Form)?.MdiParent;
                 return parent == null ? null : All.FirstOrDefault(m => m.DockWithinContainer == parent);
+            }
+        }
+
+        /// <summary>The manager of the active MDI child of this manager's form: its ribbon shows merged in this one.</summary>
+        internal UltraToolbarsManager ActiveMdiChildManager
+        {
+            get
+            {
+                Form child = (DockWithinContainer as Form)?.ActiveMdiChild;
+                return child == null ? null : All.FirstOrDefault(m => m.DockWithinContainer == child);
+            }
+        }
+
+        /// <summary>
+        /// Gives the ribbon of an MDI parent a merged tab for each tab of the active MDI child's ribbon (its
+        /// UnderlyingTab, shown with that tab's caption, visibility and groups) and drops those of a child
+        /// no longer active; the ribbon is shown again when another child becomes active.
+        /// </summary>
+        internal void MergeMdiChildTabs()
+        {
+            Form form = DockWithinContainer as Form;
+            if (form == null || !form.IsMdiContainer)
+            {
+                return;
+            }
+            if (!_mdiChildActivateHandled)
+            {
+                form.MdiChildActivate += (s, e) => RefreshUILater();
+                _mdiChildActivateHandled = true;
+            }
+            foreach (RibbonTab stale in Ribbon.Tabs.Where(t => t.Merged && t.UnderlyingTab == null).ToList())
+            {
+                Ribbon.Tabs.Remove(stale);
+            }
+            UltraToolbarsManager child = ActiveMdiChildManager;
+            foreach (RibbonTab tab in child == null ? new List<RibbonTab>() : child.Ribbon.Tabs.Where(t => !Ribbon.Tabs.Exists(t.Key)).ToList())
+            {
+                Ribbon.Tabs.Add(new RibbonTab(tab.Key) { Merged = true, Ribbon = Ribbon });
+            }
+        }
+
+        /// <summary>
+        /// Shows the ribbon again once the message being handled is done and no drop-down of its menu bar is open (one may
+        /// be opening): the menu bar shown stays, as it may hold the keyboard, and gets the items of a new one.
+        /// </summary>
+        internal void RefreshUILater()
+        {
+            Control container = DockWithinContainer;
+            if (container != null && container.IsHandleCreated)
+            {
+                container.BeginInvoke((MethodInvoker)(() =>
+                {
+                    MenuStrip shown = _dockAreas.SelectMany(a => a.Controls.OfType<MenuStrip>()).FirstOrDefault(m => !m.IsDisposed);
+                    ToolStripDropDown open = shown?.Items.OfType<ToolStripMenuItem>().Where(i => i.HasDropDownItems).Select(i => i.DropDown).FirstOrDefault(d => d.Visible);
+                    if (open != null)
+                    {
+                        open.Closed += (s, e) => RefreshUILater();
+                    }
+                    else if (shown != null)
+                    {
+                        ToolStripItem[] items = CreateRibbonStrip().Items.Cast<ToolStripItem>().ToArray();
+                        shown.Items.Clear();
+                        shown.Items.AddRange(items);
+                    }
+                    else if (!container.IsDisposed)
+                    {
+                        RefreshUI();
+                    }
+                }));
             }
         }
 
@@ -429,7 +503,13 @@ namespace Infragistics.Win.UltraWinToolbars
         internal MenuStrip CreateRibbonStrip()
         {
             MenuStrip strip = new MenuStrip { Dock = DockStyle.Top };
+            MergeMdiChildTabs();
             List<ToolBase> appTools = Ribbon.ApplicationMenu.ToolAreaLeft.Tools.Concat(Ribbon.ApplicationMenu.FooterToolbar.Tools).ToList();
+            UltraToolbarsManager mdiChild = ActiveMdiChildManager;
+            if (mdiChild != null)
+            {
+                appTools.AddRange(mdiChild.Ribbon.ApplicationMenu.ToolAreaLeft.Tools.Concat(mdiChild.Ribbon.ApplicationMenu.FooterToolbar.Tools));
+            }
             if (appTools.Count > 0)
             {
                 ToolStripMenuItem file = new ToolStripMenuItem("File", Ribbon.ApplicationMenuButtonImage);
@@ -441,16 +521,16 @@ namespace Infragistics.Win.UltraWinToolbars
                 };
                 strip.Items.Add(file);
             }
-            foreach (RibbonTab tab in Ribbon.OwnTabs.Where(t => t.Visible))
+            foreach (RibbonTab tab in Ribbon.OwnTabs.Where(t => (t.UnderlyingTab ?? t).Visible))
             {
                 RibbonTab shownTab = tab;
-                ToolStripMenuItem tabItem = new ToolStripMenuItem(tab.Caption ?? tab.Key);
+                ToolStripMenuItem tabItem = new ToolStripMenuItem((tab.UnderlyingTab ?? tab).Caption ?? tab.Key);
                 tabItem.DropDownItems.Add(new ToolStripSeparator());
                 tabItem.DropDownOpening += (s, e) =>
                 {
                     Ribbon.SelectedTab = shownTab;
                     ClearItems(tabItem.DropDownItems);
-                    foreach (RibbonGroup group in shownTab.OwnGroups)
+                    foreach (RibbonGroup group in (shownTab.UnderlyingTab ?? shownTab).OwnGroups)
                     {
                         if (tabItem.DropDownItems.Count > 0)
                         {
@@ -462,7 +542,7 @@ namespace Infragistics.Win.UltraWinToolbars
                 };
                 strip.Items.Add(tabItem);
             }
-            AddItems(strip.Items, Ribbon.QuickAccessToolbar.Tools);
+            AddItems(strip.Items, mdiChild == null ? Ribbon.QuickAccessToolbar.Tools : Ribbon.QuickAccessToolbar.Tools.Concat(mdiChild.Ribbon.QuickAccessToolbar.Tools));
             return strip;
         }
     }
@@ -532,9 +612,15 @@ namespace Infragistics.Win.UltraWinToolbars
             }
             bool vertical = _dockedPosition == DockedPosition.Left || _dockedPosition == DockedPosition.Right;
             List<ToolStrip> strips = new List<ToolStrip>();
-            if (_dockedPosition == DockedPosition.Top && _manager.Ribbon.Visible)
+            UltraToolbarsManager mdiParent = _manager.MdiParentManager;
+            if (_dockedPosition == DockedPosition.Top && _manager.Ribbon.Visible && mdiParent == null)
             {
                 strips.Add(_manager.CreateRibbonStrip());
+            }
+            else if (_dockedPosition == DockedPosition.Top && mdiParent != null)
+            {
+                // An MDI child's ribbon shows merged in the ribbon of its parent.
+                mdiParent.RefreshUILater();
             }
             foreach (UltraToolbar toolbar in _manager.Toolbars.Where(t => t.Visible && t.DockedPosition == _dockedPosition).OrderBy(t => t.DockedRow).ThenBy(t => t.DockedColumn))
             {
