@@ -46,12 +46,14 @@ namespace StruWalker.Tests
             return (UltraToolbarsManager)typeof(BaseRibbonForm).GetField("mToolbarsManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
-        /// <summary>Clicks the item the designer placed for a tool, as a person does: opens the ribbon's tabs (else the 3D view's context menu) and the menus on the way to it.</summary>
+        /// <summary>Clicks the item the designer placed for a tool, as a person does: opens the ribbon's tabs, the selected one first (else the 3D view's context menu) and the menus on the way to it.</summary>
         public void Click(string key)
         {
             string caption = Ribbon.Tools[key].CaptionResolved;
             MenuStrip ribbon = Descendants(Shell).OfType<MenuStrip>().First(strip => strip.Visible);
-            if (!ribbon.Items.OfType<ToolStripMenuItem>().Where(tab => tab.HasDropDownItems).ToList().Any(tab => ClickIn(tab, caption)))
+            RibbonTab selected = ShellRibbon.Ribbon.SelectedTab;
+            string selectedCaption = selected == null ? null : (selected.UnderlyingTab ?? selected).Caption;
+            if (!ribbon.Items.OfType<ToolStripMenuItem>().Where(tab => tab.HasDropDownItems).OrderBy(tab => tab.Text != selectedCaption).ToList().Any(tab => ClickIn(tab, caption)))
             {
                 Form.StruWalkerControl.ContextMenuStrip.Show(Form.StruWalkerControl, System.Drawing.Point.Empty);
                 Xunit.Assert.True(ClickIn(Form.StruWalkerControl.ContextMenuStrip, caption), key);
