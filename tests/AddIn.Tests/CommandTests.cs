@@ -108,21 +108,13 @@ namespace AddIn.Tests
             var addIn = typeof(BIMReviewAdvanceSteelAddin.ExportCommands).Assembly;
             var commandClass = addIn.GetCustomAttributes<CommandClassAttribute>().Single().Type;
             var command = commandClass.GetMethods().Single(m => m.GetCustomAttributes<CommandMethodAttribute>().Any(a => a.GlobalName == name));
-            using (var timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += (sender, e) => Answer(mapping);
-                timer.Start();
-                command.Invoke(Activator.CreateInstance(commandClass), null);
-            }
+            StruWalker.Tests.Dialogs.WhenOpens(dialog => true, dialog => Answer(dialog, mapping), true);
+            command.Invoke(Activator.CreateInstance(commandClass), null);
+            StruWalker.Tests.Dialogs.Check();
         }
 
-        private void Answer(Dictionary<string, string> mapping)
+        private void Answer(Form dialog, Dictionary<string, string> mapping)
         {
-            var dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-            if (dialog == null)
-            {
-                return;
-            }
             var controls = All(dialog).ToList();
             var grid = controls.OfType<DataGridView>().FirstOrDefault();
             if (grid != null)

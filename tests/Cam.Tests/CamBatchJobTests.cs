@@ -30,7 +30,6 @@ namespace Cam.Tests
 		private readonly string _dir = Path.Combine(Path.GetTempPath(), "CamBatch" + Guid.NewGuid().ToString("N"));
 		private readonly string _file;
 		private CamForm _form;
-		private readonly List<Timer> _timers = new List<Timer>();
 
 		public CamBatchJobTests()
 		{
@@ -41,12 +40,12 @@ namespace Cam.Tests
 
 		public void Dispose()
 		{
-			_timers.ForEach(t => t.Dispose());
 			if (_form != null && !_form.IsDisposed)
 			{
 				_form.Dispose();
 			}
 			Directory.Delete(_dir, true);
+			StruWalker.Tests.Dialogs.Check();
 		}
 
 		private CamForm Start(params string[] args)
@@ -92,21 +91,10 @@ namespace Cam.Tests
 			}
 		}
 
-		/// <summary>Runs <paramref name="act"/> on the first open form that matches, once a modal loop shows it.</summary>
+		/// <summary>Runs <paramref name="act"/> on the next dialog, which must match, once its modal loop shows it.</summary>
 		private void WhenShown(Func<Form, bool> match, Action<Form> act)
 		{
-			Timer timer = new Timer { Interval = 100 };
-			_timers.Add(timer);
-			timer.Tick += (s, e) =>
-			{
-				Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
-				if (form != null)
-				{
-					timer.Dispose();
-					act(form);
-				}
-			};
-			timer.Start();
+			StruWalker.Tests.Dialogs.WhenOpens(match, act);
 		}
 
 		/// <summary>Types a value into the properties panel's grid row, as the grid's own editor does.</summary>

@@ -195,17 +195,7 @@ namespace StruWalker.Tests
         /// <summary>Works the next dialog of the given type once the code shows it.</summary>
         private static void OnNextDialog<TForm>(Action<TForm> work) where TForm : Form
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                TForm open = Application.OpenForms.OfType<TForm>().FirstOrDefault(form => form.Visible);
-                if (open != null)
-                {
-                    timer.Stop();
-                    work(open);
-                }
-            };
-            timer.Start();
+            Dialogs.WhenOpens(work);
         }
     }
 }

@@ -24,19 +24,12 @@ namespace StruWalker.Tests
         /// <summary>Answers the next file dialog with the file name, as a person typing it and pressing Save/Open.</summary>
         private static void AnswerNextFileDialog(string fileName)
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            Dialogs.WhenOpens(open => open.GetType().Name == "DialogForm", open =>
             {
-                Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && form.GetType().Name == "DialogForm");
-                if (open != null)
-                {
-                    timer.Stop();
-                    object dialog = open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
-                    ((ComboBox)Field(dialog, "fileNameComboBox")).Text = fileName;
-                    ((Button)Field(dialog, "openSaveButton")).PerformClick();
-                }
-            };
-            timer.Start();
+                object dialog = open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+                ((ComboBox)Field(dialog, "fileNameComboBox")).Text = fileName;
+                ((Button)Field(dialog, "openSaveButton")).PerformClick();
+            });
         }
 
         private static object Field(object target, string name)
@@ -72,19 +65,12 @@ namespace StruWalker.Tests
         /// <summary>When the next modal dialog of the type opens, fills it in and presses its Save button.</summary>
         private static void WhenDialogOpens<T>(Action<T> fillIn) where T : Form
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            Dialogs.WhenOpens<T>(dialog =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Modal);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    fillIn(dialog);
-                    var save = (Infragistics.Win.Misc.UltraButton)typeof(T).GetField("mSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                    save.PerformClick();
-                }
-            };
-            timer.Start();
+                fillIn(dialog);
+                var save = (Infragistics.Win.Misc.UltraButton)typeof(T).GetField("mSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                save.PerformClick();
+            });
         }
 
         private static string NewFile(string name)

@@ -46,23 +46,10 @@ namespace StruWalker.Tests
             }
         }
 
-        /// <summary>Answers the next message box with the given button while the code waits on it.</summary>
+        /// <summary>Answers the next dialog, which must be a message box, with the given button.</summary>
         public void AnswerNextMessageBox(DialogResult answer)
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (open.Modal && open != Form)
-                    {
-                        timer.Stop();
-                        open.DialogResult = answer;
-                        return;
-                    }
-                }
-            };
-            timer.Start();
+            Dialogs.WhenOpens(open => open.GetType().Name == "MessageBoxForm", open => open.DialogResult = answer);
         }
 
         public void Dispose()
@@ -74,6 +61,7 @@ namespace StruWalker.Tests
                 Form.Dispose();
             }
             File.Delete(ModelFile);
+            Dialogs.Check();
         }
     }
 }

@@ -44,7 +44,7 @@ namespace StruWalker.Tests
                 panel.PopulateDataSource();
                 Application.DoEvents();
 
-                app.AnswerNextMessageBox(DialogResult.OK);
+                Dialogs.WhenOpens<TALLENEX.Applications.StruWalker.Forms.WeldCheckForm>(form => form.DialogResult = DialogResult.OK);
                 ClickTool(panel, "Check");
 
                 Assert.True(weld.Status.HasFlag(Weld.WeldStatusEnum.Incomplete));
@@ -245,22 +245,18 @@ namespace StruWalker.Tests
             System.Reflection.Assembly addIn = typeof(BIMReviewAdvanceSteelAddin.ExportCommands).Assembly;
             Type commandClass = addIn.GetCustomAttributes<CommandClassAttribute>().Single().Type;
             MethodInfo command = commandClass.GetMethods().Single(m => m.GetCustomAttributes<CommandMethodAttribute>().Any(a => a.GlobalName == name));
-            using (var timer = new Timer { Interval = 200 })
+            Dialogs.WhenOpens(dialog => true, dialog =>
             {
-                timer.Tick += (sender, e) =>
+                List<Control> controls = AllControls(dialog).ToList();
+                ComboBox fileName = controls.OfType<ComboBox>().FirstOrDefault(box => box.DropDownStyle != ComboBoxStyle.DropDownList);
+                if (fileName != null)
                 {
-                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(open => open.Visible && open.Modal);
-                    List<Control> controls = dialog == null ? new List<Control>() : AllControls(dialog).ToList();
-                    ComboBox fileName = controls.OfType<ComboBox>().FirstOrDefault(box => box.DropDownStyle != ComboBoxStyle.DropDownList);
-                    if (fileName != null)
-                    {
-                        fileName.Text = file;
-                    }
-                    controls.OfType<Button>().FirstOrDefault(button => new[] { "OK", "Save" }.Contains(button.Text.Replace("&", "")))?.PerformClick();
-                };
-                timer.Start();
-                command.Invoke(Activator.CreateInstance(commandClass), null);
-            }
+                    fileName.Text = file;
+                }
+                controls.OfType<Button>().First(button => new[] { "OK", "Save" }.Contains(button.Text.Replace("&", ""))).PerformClick();
+            }, true);
+            command.Invoke(Activator.CreateInstance(commandClass), null);
+            Dialogs.Check();
         }
 
         private static IEnumerable<Control> AllControls(Control parent)
@@ -338,18 +334,11 @@ namespace StruWalker.Tests
         /// <summary>Runs the action on the next modal dialog once it shows, then cancels it.</summary>
         private static void OnNextDialog(Action<Form> action)
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            Dialogs.WhenOpens(dialog => true, dialog =>
             {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Modal);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    action(dialog);
-                    dialog.DialogResult = DialogResult.Cancel;
-                }
-            };
-            timer.Start();
+                action(dialog);
+                dialog.DialogResult = DialogResult.Cancel;
+            });
         }
     }
 }

@@ -7,17 +7,15 @@ using System.IO;
 namespace BIMConnect
 {
     /// <summary>
-    /// Where the external BIMConnect program and its files are installed. The program is located
-    /// through the BIMCONNECT_HOME environment variable; without an installation nothing resolves.
+    /// Where the external BIMConnect program and its files are installed. No installation is ever
+    /// found here, so nothing resolves.
     /// </summary>
     public class BIMConnectDirectoriesManager
     {
         private static readonly BIMConnectDirectoriesManager _instance = new BIMConnectDirectoriesManager();
-        private readonly string _installFolder;
 
         private BIMConnectDirectoriesManager()
         {
-            _installFolder = Environment.GetEnvironmentVariable("BIMCONNECT_HOME");
         }
 
         public static BIMConnectDirectoriesManager Instance
@@ -28,13 +26,13 @@ namespace BIMConnect
         /// <summary>True when the BIMConnect executable was found.</summary>
         public bool BIMConenctExePathResolved
         {
-            get { return !string.IsNullOrEmpty(_installFolder) && File.Exists(Path.Combine(_installFolder, "BIMConnect.exe")); }
+            get { return false; }
         }
 
         /// <summary>The picture of a connection type in the installation's image folder.</summary>
         public string GetConnectionImagePath(BIMConnection.CONNECTION connection)
         {
-            return Path.Combine(_installFolder ?? string.Empty, "Images", connection + ".png");
+            return Path.Combine("Images", connection + ".png");
         }
 
         /// <summary>The connection types the installation offers; null without an installation.</summary>
