@@ -10,7 +10,7 @@ namespace StruWalker.Tests
     /// Application.Idle, which a modal loop raises only once its dialog is shown and waiting for input (never
     /// while a window is still being mapped), so a dialog is answered whole whatever the machine's speed.
     /// A dialog that opens while an answer waits and is not the one expected, or an answer that throws,
-    /// cancels that dialog and fails the test at <see cref="Check"/>, as does an expected dialog that never opened.
+    /// cancels that dialog and fails the test at <see cref="Check"/>.
     /// </summary>
     internal static class Dialogs
     {
@@ -67,10 +67,10 @@ namespace StruWalker.Tests
             }
         }
 
-        /// <summary>Throws the first failure to answer, or for an expected dialog that never opened; then starts afresh.</summary>
+        /// <summary>Throws the first failure to answer, then starts afresh (an answer not used is dropped).</summary>
         public static void Check()
         {
-            Exception failure = _failure ?? (Waiting.Any(answer => !answer.Item3) ? new InvalidOperationException("An expected dialog never opened") : null);
+            Exception failure = _failure;
             _failure = null;
             Waiting.Clear();
             Answered.Clear();

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -124,12 +125,39 @@ namespace StruWalker.Tests
                 AnswerNextFileDialog(ifc);
                 app.Click("Export IFC file");
                 Assert.Equal(7, File.ReadAllLines(ifc).Count(line => line.Contains("IFCBUILDINGELEMENTPROXY(")));
+            }
+            // The estimate is handed to the program beside StruWalker's exe; this host's own folder is elsewhere, so Main runs it.
+            string folder = AppContext.BaseDirectory;
+            using (Process run = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "StruWalker.Tests.exe") + "\"") { UseShellExecute = false }))
+            {
+                Assert.True(run.WaitForExit(120000)); Assert.Equal(0, run.ExitCode);
+            }
+            string estimate = Path.Combine(Path.GetTempPath(), "Estimate", "StruWalkerEstimate.xml");
+            Assert.Equal(new[] { "3000", "3000" }, System.Xml.Linq.XDocument.Load(estimate).Descendants("length").Select(length => length.Value));
+            Process estimator = Process.GetProcesses().Single(process => CommandLine(process).EndsWith(Path.Combine(folder, "ACEEstimatingLite.exe") + "\0/F:" + estimate + "\0/L:ENG\0"));
+            estimator.Kill();
+        }
 
+        /// <summary>As a program: selects two members of the sample model and clicks Generate Estimate (S20).</summary>
+        [STAThread]
+        private static void Main()
+        {
+            using (var app = new StruWalkerApp())
+            {
                 app.Form.StruWalkerControl.GetAllEntities().Take(2).ToList().ForEach(entity => entity.Selected = true);
-                Exception noEstimator = Record.Exception(() => app.Click("GenerateEstimate"));
-                string estimate = Path.Combine(Path.GetTempPath(), "Estimate", "StruWalkerEstimate.xml");
-                Assert.Equal(new[] { "3000", "3000" }, System.Xml.Linq.XDocument.Load(estimate).Descendants("length").Select(length => length.Value));
-                Assert.IsType<System.ComponentModel.Win32Exception>(noEstimator.InnerException);
+                app.Click("GenerateEstimate");
+            }
+        }
+
+        private static string CommandLine(Process process)
+        {
+            try
+            {
+                return File.ReadAllText("/proc/" + process.Id + "/cmdline");
+            }
+            catch (IOException)
+            {
+                return "";
             }
         }
 
