@@ -130,7 +130,8 @@ namespace StruWalker.Tests
             string folder = AppContext.BaseDirectory;
             using (Process run = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "StruWalker.Tests.exe") + "\"") { UseShellExecute = false }))
             {
-                Assert.True(run.WaitForExit(120000)); Assert.Equal(0, run.ExitCode);
+                Assert.True(run.WaitForExit(120000));
+                Assert.Equal(0, run.ExitCode);
             }
             string estimate = Path.Combine(Path.GetTempPath(), "Estimate", "StruWalkerEstimate.xml");
             Assert.Equal(new[] { "3000", "3000" }, System.Xml.Linq.XDocument.Load(estimate).Descendants("length").Select(length => length.Value));
