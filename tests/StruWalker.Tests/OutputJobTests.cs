@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -22,21 +23,14 @@ namespace StruWalker.Tests
         private static readonly string Folder = Path.Combine(Path.GetTempPath(), "OutputJobTests");
 
         /// <summary>Answers the next file dialog with the file name, as a person typing it and pressing Save/Open.</summary>
-        private static void AnswerNextFileDialog(string fileName)
+        internal static void AnswerNextFileDialog(string fileName)
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            Dialogs.WhenOpens(open => open.GetType().Name == "DialogForm", open =>
             {
-                Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && form.GetType().Name == "DialogForm");
-                if (open != null)
-                {
-                    timer.Stop();
-                    object dialog = open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
-                    ((ComboBox)Field(dialog, "fileNameComboBox")).Text = fileName;
-                    ((Button)Field(dialog, "openSaveButton")).PerformClick();
-                }
-            };
-            timer.Start();
+                object dialog = open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
+                ((ComboBox)Field(dialog, "fileNameComboBox")).Text = fileName;
+                ((Button)Field(dialog, "openSaveButton")).PerformClick();
+            });
         }
 
         private static object Field(object target, string name)
@@ -72,19 +66,12 @@ namespace StruWalker.Tests
         /// <summary>When the next modal dialog of the type opens, fills it in and presses its Save button.</summary>
         private static void WhenDialogOpens<T>(Action<T> fillIn) where T : Form
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
+            Dialogs.WhenOpens<T>(dialog =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Modal);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    fillIn(dialog);
-                    var save = (Infragistics.Win.Misc.UltraButton)typeof(T).GetField("mSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                    save.PerformClick();
-                }
-            };
-            timer.Start();
+                fillIn(dialog);
+                var save = (Infragistics.Win.Misc.UltraButton)typeof(T).GetField("mSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                save.PerformClick();
+            });
         }
 
         /// <summary>The document the shell's print preview shows; the preview is closed before it draws (Mono has no printer to lay out its pages).</summary>
@@ -147,12 +134,40 @@ namespace StruWalker.Tests
                 AnswerNextFileDialog(ifc);
                 app.Click("Export IFC file");
                 Assert.Equal(7, File.ReadAllLines(ifc).Count(line => line.Contains("IFCBUILDINGELEMENTPROXY(")));
+            }
+            // The estimate is handed to the program beside StruWalker's exe; this host's own folder is elsewhere, so Main runs it.
+            string folder = AppContext.BaseDirectory;
+            using (Process run = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(folder, "StruWalker.Tests.exe") + "\"") { UseShellExecute = false }))
+            {
+                Assert.True(run.WaitForExit(120000));
+                Assert.Equal(0, run.ExitCode);
+            }
+            string estimate = Path.Combine(Path.GetTempPath(), "Estimate", "StruWalkerEstimate.xml");
+            Assert.Equal(new[] { "3000", "3000" }, System.Xml.Linq.XDocument.Load(estimate).Descendants("length").Select(length => length.Value));
+            Process estimator = Process.GetProcesses().Single(process => CommandLine(process).EndsWith(Path.Combine(folder, "ACEEstimatingLite.exe") + "\0/F:" + estimate + "\0/L:ENG\0"));
+            estimator.Kill();
+        }
 
+        /// <summary>As a program: selects two members of the sample model and clicks Generate Estimate (S20).</summary>
+        [STAThread]
+        private static void Main()
+        {
+            using (var app = new StruWalkerApp())
+            {
                 app.Form.StruWalkerControl.GetAllEntities().Take(2).ToList().ForEach(entity => entity.Selected = true);
-                Exception noEstimator = Record.Exception(() => app.Click("GenerateEstimate"));
-                string estimate = Path.Combine(Path.GetTempPath(), "Estimate", "StruWalkerEstimate.xml");
-                Assert.Equal(new[] { "3000", "3000" }, System.Xml.Linq.XDocument.Load(estimate).Descendants("length").Select(length => length.Value));
-                Assert.IsType<System.ComponentModel.Win32Exception>(noEstimator);
+                app.Click("GenerateEstimate");
+            }
+        }
+
+        private static string CommandLine(Process process)
+        {
+            try
+            {
+                return File.ReadAllText("/proc/" + process.Id + "/cmdline");
+            }
+            catch (IOException)
+            {
+                return "";
             }
         }
 

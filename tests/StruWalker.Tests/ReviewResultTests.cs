@@ -155,7 +155,7 @@ namespace StruWalker.Tests
                 GanttChartControl gantt = Panel<GanttChartControl>(app);
                 for (int i = 0; i < 2; i++)
                 {
-                    AnswerNextFileDialog(schedule);
+                    OutputJobTests.AnswerNextFileDialog(schedule);
                     Click(Field<UltraToolbarsManager>(gantt, "mToolbarsManager"), "ImportChart");
                 }
                 Assert.Single(app.Form.StruWalkerControl.StruWalkerDocument.Models[0].GanttCharts);
@@ -178,7 +178,7 @@ namespace StruWalker.Tests
                 Color before = document.Models[0].Entities[1].DisplayColor;
 
                 app.Click("ComparisonMode");
-                AnswerNextFileDialog(revision);
+                OutputJobTests.AnswerNextFileDialog(revision);
                 app.Click("LoadModel");
                 app.Click("Compare");
                 Assert.Equal(Color.PaleGoldenrod, document.Models[0].Entities[1].DisplayColor);
@@ -323,24 +323,6 @@ namespace StruWalker.Tests
                 bitmap.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
                 return stream.ToArray();
             }
-        }
-
-        /// <summary>Answers the next file dialog with the file name, as a person typing it and pressing Open.</summary>
-        private static void AnswerNextFileDialog(string fileName)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (sender, e) =>
-            {
-                Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && form.GetType().Name == "DialogForm");
-                if (open != null)
-                {
-                    timer.Stop();
-                    object dialog = open.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(open);
-                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = fileName;
-                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
-                }
-            };
-            timer.Start();
         }
     }
 }
