@@ -20,7 +20,7 @@ namespace StruWalker.Tests
     public class DataJobTests
     {
         [Fact]
-        public void S14_AClashJobFindsTheOverlapAndItsResultsAreReviewed()
+        public void S14_AClashJobNamedAndGroupedInThePanelFindsTheOverlapAndItsResultsAreReviewed()
         {
             using (var app = new StruWalkerApp())
             {
@@ -28,14 +28,25 @@ namespace StruWalker.Tests
                 StruWalkerModel annex = document.Models[1];
                 // The annex post is moved into the frame's first column.
                 annex.Entities[0].EntityTransform = new Matrix4(Matrix3.Identity, new Vector3(100, 50, 500));
-                var job = new ClashJob(app.Form.StruWalkerControl.Units, document) { Name = "Posts", Active = true };
-                job.SelectionGroups.Add(new ClashGroup { Identifier = "A", ModelIdentifier = document.Models[0].Identifier });
-                job.SelectionGroups.Add(new ClashGroup { Identifier = "B", ModelIdentifier = annex.Identifier });
-                document.ClashJobs.Add(job);
 
                 app.Click("Clash");
                 var clash = Get<ClashToolControl>(app.Form, "mClashTool");
-                clash.RefreshClashControl();
+                var jobs = Grid(clash, "mJobGrid");
+                ClickTool(Tools(clash), "AddClashJob");
+                TypeIntoCell(jobs, 0, 0, "Posts");
+                ClashJob job = Assert.Single(document.ClashJobs);
+                Assert.Equal("Posts", job.Name);
+                Get<DataGridView>(jobs, "_view").Rows[0].Selected = true;
+                var tabs = Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(clash, "mClashToolTabControl");
+                tabs.SelectedTab = tabs.Tabs["ClashSelections"];
+                var groups = Grid(clash, "mSelectionGroupsGrid");
+                for (int i = 0; i < 2; i++)
+                {
+                    ClickTool(Tools(clash), "AddClashGroup");
+                    TypeIntoCell(groups, i, 4, document.Models[i].Name);
+                }
+                Assert.Equal(new[] { document.Models[0].Identifier, annex.Identifier }, job.SelectionGroups.Select(group => group.ModelIdentifier));
+                tabs.SelectedTab = tabs.Tabs["ClashJobs"];
                 ClickTool(Tools(clash), "StartClashJob");
                 WaitWhile(() => job.Status == ClashJob.ClashStatus.Processing);
 
@@ -101,16 +112,22 @@ namespace StruWalker.Tests
         }
 
         [Fact]
-        public void S25_AUserAttributeIsAddedThenFoundAndColouredByGradient()
+        public void S25_UserAttributesTypedInTheGridAreAddedThenFoundAndColouredByGradient()
         {
             using (var app = new StruWalkerApp())
             {
                 StruWalkerControl control = app.Form.StruWalkerControl;
-                var grid = Get<UltraGrid>(Get<Control>(app.Form, "mUserAttributeControl"), "mUserAttributesGrid");
-                UltraGridRow row = grid.DisplayLayout.Bands[0].AddNew();
-                row.Cells[1].Value = StruCadSystemStrings.IntegerCaption;
-                row.Cells[0].Value = "Lift";
+                var grid = Grid(Get<Control>(app.Form, "mUserAttributeControl"), "mUserAttributesGrid");
+                foreach (string name in new[] { "Lift", "Crew" })
+                {
+                    // The type is picked on the add-row, then the new row is named.
+                    TypeIntoCell(grid, -1, 1, StruCadSystemStrings.IntegerCaption);
+                    TypeIntoCell(grid, -2, 0, name);
+                }
+                // Clicking another row commits the new one.
+                Get<DataGridView>(grid, "_view").CurrentCell = Get<DataGridView>(grid, "_view").Rows[0].Cells[0];
                 Assert.All(control.StruWalkerDocument.Models, model => Assert.Equal(typeof(int), model.GetAttributeDefinitionByName("Lift").DataType));
+                Assert.All(control.StruWalkerDocument.Models, model => Assert.Equal("EUACrew", model.GetAttributeDefinitionByName("Crew").Key));
                 AttributeDefinition lift = control.StruWalkerDocument.Models[0].GetAttributeDefinitionByName("Lift");
 
                 Entity[] members = control.GetAllEntities().ToArray();
@@ -142,6 +159,26 @@ namespace StruWalker.Tests
                 var marks = grid.Rows.GetRowEnumerator(GridRowType.DataRow, null, null).Cast<UltraGridRow>().Select(row => row.Cells[0].Text);
                 Assert.Equal(new[] { "C1", "C2", "C3", "C4", "R1", "R2", "P1" }, marks.Take(7));
             }
+        }
+
+        /// <summary>A panel's grid, given a size a person can type in (the panels' .resx layouts may leave it 1x1 px).</summary>
+        private static UltraGrid Grid(object owner, string field)
+        {
+            var grid = Get<UltraGrid>(owner, field);
+            grid.Size = new Size(600, 200);
+            return grid;
+        }
+
+        /// <summary>Types into a grid cell as a person does: clicks the cell, types and leaves it. A negative row counts from the bottom.</summary>
+        private static void TypeIntoCell(UltraGrid grid, int row, int column, string text)
+        {
+            Application.DoEvents();
+            var view = Get<DataGridView>(grid, "_view");
+            view.CurrentCell = view.Rows[row < 0 ? view.Rows.Count + row : row].Cells[column];
+            view.BeginEdit(true);
+            view.EditingControl.Text = text;
+            view.EndEdit();
+            Application.DoEvents();
         }
 
         /// <summary>Pumps messages while the condition holds, for at most half a minute.</summary>

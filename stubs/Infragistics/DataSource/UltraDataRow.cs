@@ -198,7 +198,6 @@ namespace Infragistics.Win.UltraWinDataSource
         {
             var row = (UltraDataRow)component;
             row.SetCellValue(_column, value, true);
-            row.EndEdit();
         }
     }
 }

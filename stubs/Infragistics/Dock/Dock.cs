@@ -220,7 +220,7 @@ namespace Infragistics.Win.UltraWinDock
         }
     }
 
-    /// <summary>Places the pane controls of each open dock area in a panel docked at the area's side of the host control.</summary>
+    /// <summary>Places the pane controls of each open dock area, each in its DockableWindow, in a panel docked at the area's side of the host control.</summary>
     public class UltraDockManager : Component, ISupportInitialize
     {
         private readonly Dictionary<DockAreaPane, Panel> _hosts = new Dictionary<DockAreaPane, Panel>();
@@ -356,8 +356,7 @@ namespace Infragistics.Win.UltraWinDock
             }
             if (panes.Count == 1)
             {
-                panes[0].Control.Dock = DockStyle.Fill;
-                panes[0].Control.Parent = host;
+                Window(panes[0]).Parent = host;
             }
             else if (panes.Count > 1)
             {
@@ -367,14 +366,27 @@ namespace Infragistics.Win.UltraWinDock
                 {
                     TabPage page = new TabPage(pane.Text ?? pane.Key) { Tag = pane };
                     tabs.TabPages.Add(page);
-                    pane.Control.Dock = DockStyle.Fill;
-                    pane.Control.Parent = page;
+                    Window(pane).Parent = page;
                 }
             }
         }
+
+        /// <summary>The DockableWindow of this manager that holds the pane's control, as pane controls expect their parent to be.</summary>
+        private DockableWindow Window(DockableControlPane pane)
+        {
+            if (!(pane.Control.Parent is DockableWindow window) || window.Owner != this)
+            {
+                window = new DockableWindow { Owner = this, Parent = _parking };
+                pane.Control.Dock = DockStyle.Fill;
+                pane.Control.Parent = window;
+            }
+            window.Dock = DockStyle.Fill;
+            window.Visible = true;
+            return window;
+        }
     }
 
-    /// <summary>The containers the designer creates around pane controls; the manager moves the controls into its own panels, so these stay hidden.</summary>
+    /// <summary>The containers the designer creates around pane controls; the manager moves each pane's DockableWindow into its own panels, so the others stay hidden.</summary>
     public class DockContainerControl : Control
     {
         public DockContainerControl()

@@ -443,11 +443,15 @@ namespace Infragistics.Win.UltraWinGrid
             set => SetValue(value, false);
         }
 
-        /// <summary>The display text: the value list's text for the value, else the editor's data filter text, else the value's text.</summary>
+        /// <summary>The display text: the editor's text while in edit, the value list's text for the value, else the editor's data filter text, else the value's text.</summary>
         public string Text
         {
             get
             {
+                if (IsInEditMode && Row.Grid.EditingText != null)
+                {
+                    return Row.Grid.EditingText;
+                }
                 object value = Value;
                 if (value == null || value is DBNull)
                 {
@@ -475,7 +479,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        /// <summary>The cell's value list (or its column's) with its selected item on the cell's value.</summary>
+        /// <summary>The cell's value list (or its column's) with its selected item on the cell's value, or on the editor's text while in edit.</summary>
         public IValueList ValueListResolved
         {
             get
@@ -483,7 +487,7 @@ namespace Infragistics.Win.UltraWinGrid
                 IValueList list = ValueList ?? Column.ValueList;
                 if (list is ValueList valueList)
                 {
-                    object value = Value;
+                    object value = IsInEditMode ? Row.Grid.EditingText ?? Value : Value;
                     valueList.SelectedItem = valueList.ValueListItems.FirstOrDefault(i => SameValue(i.DataValue, value) || Equals(i.DisplayText, value as string));
                 }
                 return list;

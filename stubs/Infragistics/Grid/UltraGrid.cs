@@ -19,6 +19,7 @@ namespace Infragistics.Win.UltraWinGrid
         private string _dataMember = string.Empty;
         private UltraGridRow _activeRow;
         private UltraGridCell _activeCell;
+        private UltraGridRow _editedRow;
         private int _updateDepth;
         private bool _syncing;
         private bool _loading;
@@ -152,8 +153,12 @@ namespace Infragistics.Win.UltraWinGrid
             RefreshView();
         }
 
-        /// <summary>Commits the cell being edited.</summary>
-        public void UpdateData() => _view.EndEdit();
+        /// <summary>Commits the cell being edited and the edited row.</summary>
+        public void UpdateData()
+        {
+            _view.EndEdit();
+            CommitRow();
+        }
 
         public override void Refresh()
         {
@@ -309,13 +314,39 @@ namespace Infragistics.Win.UltraWinGrid
 
         internal void OnInitializeRow(UltraGridRow row, bool reInitialize) => InitializeRow?.Invoke(this, new InitializeRowEventArgs(row, reInitialize));
 
+        /// <summary>A changed row stays in edit while it is the active row; a data source row ends its edit when it is committed.</summary>
         internal void OnCellUpdated(UltraGridCell cell)
         {
+            if (cell.Row != _editedRow)
+            {
+                CommitRow();
+                _editedRow = cell.Row;
+            }
+            if (cell.Row != _activeRow)
+            {
+                CommitRow();
+            }
             AfterCellUpdate?.Invoke(this, new CellEventArgs(cell));
             RefreshView();
         }
 
         internal void OnRowUpdated(UltraGridRow row) => AfterRowUpdate?.Invoke(this, new RowEventArgs(row));
+
+        private void CommitRow()
+        {
+            UltraGridRow row = _editedRow;
+            _editedRow = null;
+            if (row != null && !row.IsDeleted)
+            {
+                (row.ListObject as UltraDataRow)?.EndEdit();
+            }
+        }
+
+        protected override void OnLeave(EventArgs e)
+        {
+            CommitRow();
+            base.OnLeave(e);
+        }
 
         internal void OnRowExpandedChanged(UltraGridRow row)
         {
@@ -329,12 +360,16 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return;
             }
+            CommitRow();
             _activeRow = row;
             if (_activeCell != null && _activeCell.Row != row)
             {
                 _activeCell = null;
             }
-            AfterRowActivate?.Invoke(this, EventArgs.Empty);
+            if (row != null)
+            {
+                AfterRowActivate?.Invoke(this, EventArgs.Empty);
+            }
             SyncCurrentCell();
         }
 
@@ -357,6 +392,7 @@ namespace Infragistics.Win.UltraWinGrid
             _activeCell = cell;
             if (cell != null && cell.Row != _activeRow)
             {
+                CommitRow();
                 _activeRow = cell.Row;
                 AfterRowActivate?.Invoke(this, EventArgs.Empty);
             }
@@ -534,6 +570,31 @@ namespace Infragistics.Win.UltraWinGrid
         }
 
         internal void RefreshSelection() => RefreshView();
+
+        /// <summary>Shows the text cells' current text (their data filter may show other units now).</summary>
+        protected override void OnInvalidated(InvalidateEventArgs e)
+        {
+            base.OnInvalidated(e);
+            if (_syncing)
+            {
+                return;
+            }
+            _syncing = true;
+            try
+            {
+                foreach (DataGridViewRow viewRow in _view.Rows)
+                {
+                    foreach (DataGridViewTextBoxCell viewCell in viewRow.Cells.OfType<DataGridViewTextBoxCell>().Where(c => !c.IsInEditMode))
+                    {
+                        viewCell.Value = CellAt(viewRow.Index, viewCell.ColumnIndex)?.Text ?? viewCell.Value;
+                    }
+                }
+            }
+            finally
+            {
+                _syncing = false;
+            }
+        }
 
         protected override void OnHandleCreated(EventArgs e)
         {
@@ -742,7 +803,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 _view.CurrentCell = viewRow.Cells[Math.Min(column, viewRow.Cells.Count - 1)];
             }
-            catch (InvalidOperationException)
+            catch (Exception ex) when (ex is InvalidOperationException || ex is ArgumentOutOfRangeException)
             {
             }
             finally
@@ -843,6 +904,10 @@ namespace Infragistics.Win.UltraWinGrid
             }
             try
             {
+                if ((cell.Style == ColumnStyle.Double || cell.Column.Style == ColumnStyle.Double) && value is string text)
+                {
+                    value = double.Parse(text);
+                }
                 cell.SetValue(value, false);
                 OnRowUpdated(cell.Row);
             }
