@@ -8,6 +8,7 @@ using TALLENEX.Applications.Cam;
 using TALLENEX.Applications.Cam.BatchProcessing;
 using TALLENEX.Applications.Cam.Controls;
 using TALLENEX.Applications.Cam.Forms;
+using TALLENEX.Shared.StruCad;
 using Xunit;
 
 namespace Cam.Tests
@@ -121,6 +122,20 @@ namespace Cam.Tests
 			item.GetType().GetMethod("SetValue").Invoke(item, new[] { value, null });
 		}
 
+		/// <summary>Types into a grid cell as a person does: clicks the cell, types and leaves it.</summary>
+		private static void TypeIntoCell(Control grid, int row, int column, string text)
+		{
+			// The form's layout may leave the grid too small to click a cell in.
+			grid.Size = new System.Drawing.Size(600, 200);
+			Application.DoEvents();
+			DataGridView view = Field<DataGridView>(grid, "_view");
+			view.CurrentCell = view.Rows[row].Cells[column];
+			view.BeginEdit(true);
+			view.EditingControl.Text = text;
+			view.EndEdit();
+			Application.DoEvents();
+		}
+
 		[Fact]
 		public void C13_ChopRightEndThroughThePaneShortensThePiece()
 		{
@@ -163,10 +178,10 @@ namespace Cam.Tests
 			{
 				Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(f, "mSelectComboEditor").Value = FeatureType.PieceDimensions;
 				Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(f, "mActionComboEditor").Value = ActionType.ExtendRight;
-				var row = Field<Infragistics.Win.UltraWinDataSource.UltraDataSource>(f, "mActionDataSource").Rows.Add();
-				row[0] = ExtendLengthParameters.PieceLength;
-				row[1] = ActionOperation.Add;
-				row[2] = 500.0;
+				var grid = Field<Control>(f, "mActionGrid");
+				TypeIntoCell(grid, 0, 0, ExtendLengthParameters.PieceLength.GetLocalisedEnumValue());
+				TypeIntoCell(grid, 1, 1, ActionOperation.Add.GetLocalisedEnumValue());
+				TypeIntoCell(grid, 1, 2, "500");
 				Field<Infragistics.Win.Misc.UltraButton>(f, "mOkButton").PerformClick();
 			});
 			DataGridView cells = Field<DataGridView>(Field<Control>(processForm, "mBatchOperationsGrid"), "_view");

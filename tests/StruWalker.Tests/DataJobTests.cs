@@ -161,6 +161,21 @@ namespace StruWalker.Tests
             }
         }
 
+        [Fact]
+        public void S15_TheModelGridShrunkToASliverStillTakesAClickedRow()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                app.Click("ShowGridPanel");
+                var grid = (UltraGrid)Get<ModelDataControl>(app.Form, "mModelDataControl").UnitsProvider;
+                grid.Size = new Size(1, 1);
+                Application.DoEvents();
+                grid.Rows[1].Cells[0].Activate();
+                Application.DoEvents();
+                Assert.Same(grid.Rows[1], grid.ActiveRow);
+            }
+        }
+
         /// <summary>A panel's grid, given a size a person can type in (the panels' .resx layouts may leave it 1x1 px).</summary>
         private static UltraGrid Grid(object owner, string field)
         {

@@ -1,0 +1,63 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using TALLENEX.Applications.Cam;
+using TALLENEX.Applications.Cam.Controls;
+using TALLENEX.Shared.Utility;
+using Xunit;
+
+namespace Cam.Tests
+{
+	/// <summary>The holes grid of jobs C10 and C3, typed into below the licence-checked form: on a CamContainerControl in a plain form.</summary>
+	public sealed class CamHolesGridTests : IDisposable
+	{
+		private readonly Form _host = new Form { Size = new Size(1200, 800) };
+		private readonly CamContainerControl _container = new CamContainerControl { Dock = DockStyle.Fill };
+
+		public CamHolesGridTests()
+		{
+			_host.Controls.Add(_container);
+			_host.Show();
+			_container.CamControl.LoadCamFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_TALLENEXApplicationsCam/samples/beam.nc1"));
+			Application.DoEvents();
+		}
+
+		public void Dispose()
+		{
+			_host.Dispose();
+		}
+
+		private DataGridView Cells
+		{
+			get { return (DataGridView)typeof(Infragistics.Win.UltraWinGrid.UltraGridBase).GetField("_view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(_container.HolesViewControl.Grid); }
+		}
+
+		[Fact]
+		public void C10_AClickIn2DAfterAHolesGridEditDeselectsTheEditedHole()
+		{
+			HoleView hole = _container.CamControl.PieceView.Holes[0];
+			Cells.CurrentCell = Cells.Rows[1].Cells[(int)HolesViewControl.HoleColumn.Diameter];
+			Cells.BeginEdit(true);
+			Cells.EditingControl.Text = "26";
+			Cells.EndEdit();
+			Assert.Equal(26.0, (double)hole.Diameter);
+			Assert.True(hole.Selected);
+
+			// A click on an empty place of the 2D view with the selection tool.
+			_container.CamControl.ActiveUserTool.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+			_container.CamControl.ActiveUserTool.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+			Assert.False(hole.Selected);
+		}
+
+		[Fact]
+		public void C3_TheHolesGridShowsImperialUnitsAfterTheSwitch()
+		{
+			_container.Units = UnitsOfMeasurement.Imperial;
+			Application.DoEvents();
+			Assert.Equal(_container.HolesViewControl.Grid.Rows[0].Cells[(int)HolesViewControl.HoleColumn.Diameter].Text, Cells.Rows[1].Cells[(int)HolesViewControl.HoleColumn.Diameter].Value);
+			Assert.Contains("\"", (string)Cells.Rows[1].Cells[(int)HolesViewControl.HoleColumn.Diameter].Value);
+		}
+	}
+}
