@@ -31,7 +31,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         private readonly Dictionary<StruWalkerModel.Body, RenderableSolid> _solids = new Dictionary<StruWalkerModel.Body, RenderableSolid>();
         private readonly List<string> _recentFiles = new List<string>();
         private readonly Dictionary<Entity, Entity.DisplayFlag> _isolatedFlags = new Dictionary<Entity, Entity.DisplayFlag>();
-        private readonly Dictionary<Entity, Color> _cachedColours = new Dictionary<Entity, Color>();
+        private readonly Dictionary<Entity, Color[]> _cachedColours = new Dictionary<Entity, Color[]>();
         private readonly ToolTip _toolTip = new ToolTip();
         private StruWalkerDocument _document = new StruWalkerDocument();
         private View3DControl _view;
@@ -171,6 +171,9 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public bool DisplayClashes { get; set; }
 
         public bool DisplayClashResultLabels { get; set; }
+
+        /// <summary>The attribute whose values label the entities of models labelled by attribute.</summary>
+        public AttributeDefinition LabelAttribute { get; set; }
 
         public bool ClashResultsAlwaysOnTop { get; set; }
 
@@ -554,6 +557,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 Impl.DrawLine3d(annotation.StartPosition, annotation.EndPosition);
                 Impl.DrawText(annotation.EndPosition, annotation.DisplayText, TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Left, FontManager.VerticalAlignment.Bottom);
             }
+            foreach (StruWalkerModel model in _document.Models.Where(model => model.Visible && model.LabelByAttribute))
+            {
+                foreach (Entity entity in model.Entities.Where(entity => !entity.Hidden))
+                {
+                    object value;
+                    if (entity.GetAttributeRecursive(LabelAttribute, out value))
+                    {
+                        // A leader of the model's annotation length rises from the entity's centre to its value.
+                        Vector3 end = entity.WorldBoundingBox.Centre + new Vector3(0, 0, model.AttributeAnnotationsLength);
+                        Impl.SetColor(ForeColor);
+                        Impl.DrawLine3d(entity.WorldBoundingBox.Centre, end);
+                        Impl.DrawText(end, Convert.ToString(value), TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Left, FontManager.VerticalAlignment.Bottom);
+                    }
+                }
+            }
             if (DisplayAxes)
             {
                 Impl.SetColor(AxesColor);
@@ -927,17 +945,17 @@ namespace TALLENEX.Applications.StruWalker.Controls
             _cachedColours.Clear();
             foreach (Entity entity in GetAllEntities())
             {
-                _cachedColours[entity] = entity.DisplayColor;
+                _cachedColours[entity] = new[] { entity.DisplayColor, entity.EdgeDisplayColor };
             }
         }
 
         public void RestoreAllCachedEntityColors()
         {
-            foreach (KeyValuePair<Entity, Color> pair in _cachedColours)
+            foreach (KeyValuePair<Entity, Color[]> pair in _cachedColours)
             {
-                pair.Key.DisplayColor = pair.Value;
+                pair.Key.DisplayColor = pair.Value[0];
+                pair.Key.EdgeDisplayColor = pair.Value[1];
             }
-            _cachedColours.Clear();
             Invalidate(true);
         }
 
