@@ -125,8 +125,6 @@ namespace Cam.Tests
 		/// <summary>Types into a grid cell as a person does: clicks the cell, types and leaves it.</summary>
 		private static void TypeIntoCell(Control grid, int row, int column, string text)
 		{
-			// The form's layout may leave the grid too small to click a cell in.
-			grid.Size = new System.Drawing.Size(600, 200);
 			Application.DoEvents();
 			DataGridView view = Field<DataGridView>(grid, "_view");
 			view.CurrentCell = view.Rows[row].Cells[column];

@@ -31,7 +31,7 @@ namespace StruWalker.Tests
 
                 app.Click("Clash");
                 var clash = Get<ClashToolControl>(app.Form, "mClashTool");
-                var jobs = Grid(clash, "mJobGrid");
+                var jobs = Get<UltraGrid>(clash, "mJobGrid");
                 ClickTool(Tools(clash), "AddClashJob");
                 TypeIntoCell(jobs, 0, 0, "Posts");
                 ClashJob job = Assert.Single(document.ClashJobs);
@@ -39,7 +39,7 @@ namespace StruWalker.Tests
                 Get<DataGridView>(jobs, "_view").Rows[0].Selected = true;
                 var tabs = Get<Infragistics.Win.UltraWinTabControl.UltraTabControl>(clash, "mClashToolTabControl");
                 tabs.SelectedTab = tabs.Tabs["ClashSelections"];
-                var groups = Grid(clash, "mSelectionGroupsGrid");
+                var groups = Get<UltraGrid>(clash, "mSelectionGroupsGrid");
                 for (int i = 0; i < 2; i++)
                 {
                     ClickTool(Tools(clash), "AddClashGroup");
@@ -117,7 +117,7 @@ namespace StruWalker.Tests
             using (var app = new StruWalkerApp())
             {
                 StruWalkerControl control = app.Form.StruWalkerControl;
-                var grid = Grid(Get<Control>(app.Form, "mUserAttributeControl"), "mUserAttributesGrid");
+                var grid = Get<UltraGrid>(Get<Control>(app.Form, "mUserAttributeControl"), "mUserAttributesGrid");
                 foreach (string name in new[] { "Lift", "Crew" })
                 {
                     // The type is picked on the add-row, then the new row is named.
@@ -174,14 +174,6 @@ namespace StruWalker.Tests
                 Application.DoEvents();
                 Assert.Same(grid.Rows[1], grid.ActiveRow);
             }
-        }
-
-        /// <summary>A panel's grid, given a size a person can type in (the panels' .resx layouts may leave it 1x1 px).</summary>
-        private static UltraGrid Grid(object owner, string field)
-        {
-            var grid = Get<UltraGrid>(owner, field);
-            grid.Size = new Size(600, 200);
-            return grid;
         }
 
         /// <summary>Types into a grid cell as a person does: clicks the cell, types and leaves it. A negative row counts from the bottom.</summary>
