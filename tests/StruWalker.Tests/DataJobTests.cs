@@ -168,6 +168,7 @@ namespace StruWalker.Tests
             {
                 app.Click("ShowGridPanel");
                 var grid = (UltraGrid)Get<ModelDataControl>(app.Form, "mModelDataControl").UnitsProvider;
+                grid.Dock = DockStyle.None;
                 grid.Size = new Size(1, 1);
                 Application.DoEvents();
                 grid.Rows[1].Cells[0].Activate();
