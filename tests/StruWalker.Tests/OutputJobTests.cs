@@ -249,11 +249,11 @@ namespace StruWalker.Tests
         }
 
         [Fact]
-        public void S21_PrintPreviewHandsTheShellADocumentThatPrintsTheViewIntoThePageMargins()
+        public void S21_PrintPreviewHandsTheShellADocumentThatPrintsTheViewUprightIntoThePageMargins()
         {
             using (var app = new StruWalkerApp())
             {
-                app.Form.StruWalkerControl.Background = new TALLENEX.Shared.Graphics3D.SolidBackground(Color.SteelBlue);
+                app.Form.StruWalkerControl.Background = new TALLENEX.Shared.Graphics3D.GraduatedBackground(Color.Red, Color.Blue);
                 app.Click("PrintPreviewStruWalkerModel");
 
                 var page = new Bitmap(850, 1100);
@@ -263,7 +263,8 @@ namespace StruWalker.Tests
                     var e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
                     typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Assert.IsType<StruWalkerPrintDocument>(ShellPreviewDocument(app)), new object[] { e });
                 }
-                Assert.Equal(Color.SteelBlue.ToArgb(), page.GetPixel(105, 105).ToArgb());
+                Color top = page.GetPixel(105, 105);
+                Assert.True(top.R > top.B, "the page is upright");
                 Assert.Equal(Color.White.ToArgb(), page.GetPixel(95, 95).ToArgb());
             }
         }

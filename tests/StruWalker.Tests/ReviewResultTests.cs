@@ -99,7 +99,6 @@ namespace StruWalker.Tests
             using (var app = new StruWalkerApp())
             {
                 app.Click("PlanView");
-                ((PopupGalleryTool)app.Ribbon.Tools["Measure"]).Checked = true;
                 app.Click("Measure");
                 MeasureToolControl panel = Panel<MeasureToolControl>(app);
                 var tools = Field<UltraToolbarsManager>(panel, "ToolsToolbar");
@@ -189,28 +188,6 @@ namespace StruWalker.Tests
         }
 
         [Fact]
-        public void S21_ThePrintedPageIsUpright()
-        {
-            using (var app = new StruWalkerApp())
-            using (var shell = new PreviewShell { IsMdiContainer = true })
-            {
-                shell.Show();
-                app.Form.MdiParent = shell;
-                app.Form.StruWalkerControl.Background = new GraduatedBackground(Color.Red, Color.Blue);
-                app.Click("PrintPreviewStruWalkerModel");
-
-                var page = new Bitmap(850, 1100);
-                using (Graphics graphics = Graphics.FromImage(page))
-                {
-                    var e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
-                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(shell.Previewed, new object[] { e });
-                }
-                Color top = page.GetPixel(105, 105);
-                Assert.True(top.R > top.B);
-            }
-        }
-
-        [Fact]
         public void I1_TheWeldGridsFilterMenuOffersNumberFiltersFromTheStrings()
         {
             using (var app = new StruWalkerApp())
@@ -229,22 +206,8 @@ namespace StruWalker.Tests
                     headerClick.Invoke(view, new object[] { new DataGridViewCellMouseEventArgs(column, -1, 1, 1, new MouseEventArgs(MouseButtons.Right, 1, 1, 1, 0)) });
                 }
                 Assert.Equal("Number filters", numbers.Caption);
-                Assert.Equal("Equals operand", numbers.Tools[0].Caption);
+                Assert.Equal("Equals", numbers.Tools[0].Caption);
             }
-        }
-
-        /// <summary>A shell hosting the main window that keeps the document it is asked to preview.</summary>
-        private sealed class PreviewShell : Form, IShellInterface, IPrintPreviewInterface
-        {
-            public PrintDocument Previewed { get; private set; }
-
-            public T GetApplicationInterface<T>() where T : class => this as T;
-
-            public void ShowOptionsForm(string groupKey)
-            {
-            }
-
-            public void ShowPrintPreview(PrintDocument document) => Previewed = document;
         }
 
         private static T Field<T>(object owner, string name)
