@@ -254,7 +254,7 @@ namespace StruWalker.Tests
             using (var app = new StruWalkerApp())
             {
                 app.Form.StruWalkerControl.Background = new TALLENEX.Shared.Graphics3D.GraduatedBackground(Color.Red, Color.Blue);
-                app.Click("PrintPreviewStruWalkerModel");
+                app.Click("PrintPreviewStruWalkerModel", false);
 
                 var page = new Bitmap(850, 1100);
                 using (Graphics graphics = Graphics.FromImage(page))

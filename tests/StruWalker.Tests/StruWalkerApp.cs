@@ -47,7 +47,8 @@ namespace StruWalker.Tests
         }
 
         /// <summary>Clicks the item the designer placed for a tool, as a person does: opens the ribbon's tabs, the selected one first (else the 3D view's context menu) and the menus on the way to it.</summary>
-        public void Click(string key)
+        /// <param name="settle">false leaves the messages the click posted unhandled (a print preview closed before it draws: Mono has no printer to lay out its pages).</param>
+        public void Click(string key, bool settle = true)
         {
             string caption = Ribbon.Tools[key].CaptionResolved;
             MenuStrip ribbon = Descendants(Shell).OfType<MenuStrip>().First(strip => strip.Visible);
@@ -58,7 +59,10 @@ namespace StruWalker.Tests
                 Form.StruWalkerControl.ContextMenuStrip.Show(Form.StruWalkerControl, System.Drawing.Point.Empty);
                 Xunit.Assert.True(ClickIn(Form.StruWalkerControl.ContextMenuStrip, caption), key);
             }
-            Application.DoEvents();
+            if (settle)
+            {
+                Application.DoEvents();
+            }
         }
 
         /// <summary>Opens the menu, clicks the item in it (or in a popup menu it holds) and closes the menu.</summary>

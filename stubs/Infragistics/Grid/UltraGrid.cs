@@ -207,7 +207,15 @@ namespace Infragistics.Win.UltraWinGrid
                 return;
             }
             IList list = BuildBands();
-            InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(DisplayLayout));
+            _syncing = true; // the view shows the old rows until the new ones are loaded
+            try
+            {
+                InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(DisplayLayout));
+            }
+            finally
+            {
+                _syncing = false;
+            }
             LoadRows(list);
             _watchedSource = _dataSource as UltraDataSource;
             if (_watchedSource != null)
