@@ -279,7 +279,7 @@ namespace TALLENEX.Applications.Cam
 		public UnitsOfMeasurement Units
 		{
 			get { return mUnits; }
-			set { mUnits = value; }
+			set { mUnits = value; mHoles.ForEach(h => h.Units = value); }
 		}
 
 		public int ImperialPrecision

@@ -29,9 +29,9 @@ namespace Cam.Tests
 				view.LoadCamFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_TALLENEXApplicationsCam/samples/beam.nc1"));
 				HoleView hole = view.PieceView.Holes.First();
 				hole.Selected = true;
+				container.Units = UnitsOfMeasurement.Imperial; // already on when the properties open
 				var manager = Get<UltraToolbarsManager>(view, "mToolbarsManager");
 				Invoke(view, "ToolbarsManager_ToolClick", manager, new ToolClickEventArgs(manager.Tools["HoleProperties"], null));
-				container.Units = UnitsOfMeasurement.Imperial;
 
 				// What the property grid does with the text typed into the Position X row.
 				var grid = Get<PropertyGrid>(view.HoleEditControl, "mPropertyGrid");
