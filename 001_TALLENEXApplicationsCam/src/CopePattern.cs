@@ -139,14 +139,13 @@ namespace TALLENEX.Applications.Cam
         }
 
         /// <summary>
-        /// With diagram components given, <paramref name="components"/> bound the label; otherwise
-        /// they are the components drawn for the variable.
+        /// <paramref name="components"/> are the components drawn for the variable, the first its
+        /// primary one; <paramref name="diagramComponents"/>, when given, are the bounds components
+        /// (boundsEdge...) that bound its label.
         /// </summary>
         public void MapVariable(string name, double defaultValue, string[] components, string[] diagramComponents, int labelStaggerIndex = 0, bool hidden = false)
         {
-            string[] diagram = diagramComponents ?? components;
-            string[] bounds = diagramComponents != null ? components : null;
-            _variablePatterns[name] = new CopeVariablePattern(this, name, defaultValue, diagram, bounds, labelStaggerIndex, hidden);
+            _variablePatterns[name] = new CopeVariablePattern(this, name, defaultValue, components, diagramComponents, labelStaggerIndex, hidden);
         }
 
         public void AddDelegateMatch(DelegateCopeMatch match, List<ValueType> delegateParams = null)

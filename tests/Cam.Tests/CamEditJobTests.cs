@@ -242,7 +242,7 @@ namespace Cam.Tests
 			Application.DoEvents();
 			ClickAt(Web(50, 280));
 			var grid = Field<Infragistics.Win.UltraWinGrid.UltraGrid>(View2D.CopeEditControl, "mUltraGrid");
-			var cell = grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Single(r => ((string)r.Cells[0].Value).EndsWith("a")).Cells[1];
+			var cell = grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Single(r => (string)r.Cells[0].Value == "\u2194a").Cells[1]; // a is a span: the length sign
 			cell.Value = 150.0;
 			cell.Activate();
 			Call(View2D.CopeEditControl, "OnUserExitEditVariableMode", grid, EventArgs.Empty);
