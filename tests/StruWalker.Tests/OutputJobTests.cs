@@ -283,6 +283,8 @@ namespace StruWalker.Tests
                 });
                 app.Click("TakeScreenshot");
                 Assert.Equal(asked, new Bitmap(screenshot).Size);
+                WhenDialogOpens<SaveScreenShotForm>(dialog => { });
+                app.Click("EmailScreenshot");
 
                 app.Click("CameraPath");
                 CameraPathToolControl path = FindControl<CameraPathToolControl>(app.Form);

@@ -123,6 +123,7 @@ namespace StruWalker.Tests
                 app.Click("FrontView");
                 ClickTool(Field<UltraToolbarsManager>(panel, "MarkupToolbar"), "Show");
                 Assert.True((control.View3DControl.Camera.Forward - new Vector3(0, 0, -1)).Length() < 1e-6);
+                ClickTool(Field<UltraToolbarsManager>(panel, "MarkupToolbar"), "Email");
 
                 ClickTool(Field<UltraToolbarsManager>(panel, "MarkupToolbar"), "Delete");
                 Assert.Empty(control.StruWalkerDocument.MarkUps);

@@ -139,7 +139,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
         {
             string path = Path.Combine(Path.GetTempPath(), "MarkUp " + Identifier + ".eml");
             File.WriteAllText(path, CreateEmailMessage(), Encoding.ASCII);
-            Process.Start(new ProcessStartInfo(path) { UseShellExecute = true });
+            // Mono's shell execute finds xdg-open but never starts it, so the file goes to xdg-open itself.
+            Process.Start("xdg-open", "\"" + path + "\"");
         }
 
         /// <summary>The MIME text of the e-mail: the overview as subject, notes and replies as body, the snapshot as image/png.</summary>

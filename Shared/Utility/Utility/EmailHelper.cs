@@ -35,7 +35,8 @@ namespace TALLENEX.Shared.Utility
         public static void SendMessageLocal(string to, string attachment, EmailParameterPriority priority)
         {
             string body = string.IsNullOrEmpty(attachment) ? string.Empty : "?body=" + Uri.EscapeDataString(attachment);
-            Process.Start(new ProcessStartInfo("mailto:" + Uri.EscapeDataString(to ?? string.Empty) + body) { UseShellExecute = true });
+            // Mono's shell execute finds xdg-open but never starts it, so the link goes to xdg-open itself.
+            Process.Start("xdg-open", "\"mailto:" + Uri.EscapeDataString(to ?? string.Empty) + body + "\"");
         }
     }
 }
