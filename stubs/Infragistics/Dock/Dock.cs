@@ -310,7 +310,7 @@ namespace Infragistics.Win.UltraWinDock
                     host = new Panel { Size = area.Size, Visible = false };
                     _hosts.Add(area, host);
                     HostControl.Controls.Add(host);
-                    host.SendToBack();
+                    HostControl.Controls.SetChildIndex(host, HostControl.Controls.IndexOf(HostControl.Controls.Cast<Control>().FirstOrDefault(c => c.Dock == DockStyle.Fill)) + 1);
                 }
                 host.Dock = area.DockedLocation == DockedLocation.DockedLeft ? DockStyle.Left : area.DockedLocation == DockedLocation.DockedRight ? DockStyle.Right : area.DockedLocation == DockedLocation.DockedTop ? DockStyle.Top : DockStyle.Bottom;
                 if (!_layouts.TryGetValue(area, out List<DockableControlPane> placed) || !placed.SequenceEqual(panes))

@@ -100,6 +100,7 @@ namespace Infragistics.Win.UltraWinEditors
                 return;
             }
             Owner?.OnBeforeEditorButtonDropDown(new BeforeEditorButtonDropDownEventArgs());
+            Control.Visible = true;
             ToolStripDropDown drop = new ToolStripDropDown { Padding = Padding.Empty };
             drop.Items.Add(new ToolStripControlHost(Control) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, Size = Control.Size });
             if (Owner != null)

@@ -533,7 +533,7 @@ namespace Infragistics.Win.UltraWinToolbars
         {
         }
 
-        public Control Control { get => ((PopupControlContainerTool)Root)._control ?? _control; set => _control = value; }
+        public Control Control { get => ((PopupControlContainerTool)Root)._control ?? _control; set { _control = value; value?.Hide(); } }
         public string ControlName { get; set; }
 
         /// <summary>The control shown (and made visible): the one set, else the one named ControlName in the container the manager docks within.</summary>
@@ -552,8 +552,17 @@ namespace Infragistics.Win.UltraWinToolbars
             if (control != null)
             {
                 control.Visible = true;
-                items.Add(new ToolStripControlHost(control) { Tag = Root.Manager?.DockWithinContainer ?? control.Parent });
+                ToolStripControlHost host = new ToolStripControlHost(control) { Tag = Root.Manager?.DockWithinContainer ?? control.Parent };
+                items.Add(host);
+                host.Owner.PreviewKeyDown -= KeepKeys;
+                host.Owner.PreviewKeyDown += KeepKeys;
             }
+        }
+
+        /// <summary>Keys typed into the shown control go to it, not to the drop-down (whose Enter and arrows would close it); Escape still closes it.</summary>
+        private static void KeepKeys(object sender, PreviewKeyDownEventArgs e)
+        {
+            e.IsInputKey = e.KeyCode != Keys.Escape && ((Control)sender).ContainsFocus;
         }
 
         /// <summary>Takes the control out of a cleared drop-down: back, hidden, into the container it is kept in (disposed if that is being disposed); the host is not finalized, which would dispose the control.</summary>
