@@ -206,6 +206,7 @@ namespace TALLENEX.Applications.StruWalker
         {
             ((PopupGalleryTool)mToolbarsManager.Tools["ColorByAttribute"]).Checked = true;
             SetColorByAttribute();
+            UpdateColorByAttributeEnableStates();
         }
 
         private void LabelByAttribute_GalleryToolItemClick(object sender, GalleryToolItemEventArgs e)

@@ -315,6 +315,7 @@ namespace TALLENEX.Applications.StruWalker {
 					Color bottomColor = ((PopupColorPickerTool)mToolbarsManager.Tools["BottomColourPicker"]).SelectedColor;
 					mStruWalkerControl.Background = new GraduatedBackground(topColor, bottomColor);
 					break;
+				case "SkyBoxBackground":
 				case "TexturedBackground":
 					mToolbarsManager.Tools["BackgroundGallery"].SharedProps.Visible = tool.Checked;
 					// The textured case does not set Background here. It only rebuilds the gallery

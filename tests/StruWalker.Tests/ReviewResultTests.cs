@@ -71,7 +71,8 @@ namespace StruWalker.Tests
         {
             using (var app = new StruWalkerApp())
             {
-                app.Click("TexturedBackground");
+                app.Click("SkyBoxBackground");
+                Assert.True(app.Ribbon.Tools["BackgroundGallery"].SharedProps.Visible);
                 List<ToolStripMenuItem> backgrounds = GalleryItems(app.Ribbon, "BackgroundGallery");
                 Assert.Equal(2, backgrounds.Count);
                 backgrounds[1].PerformClick();
