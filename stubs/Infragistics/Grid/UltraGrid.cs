@@ -583,7 +583,7 @@ namespace Infragistics.Win.UltraWinGrid
         protected override void OnInvalidated(InvalidateEventArgs e)
         {
             base.OnInvalidated(e);
-            if (_syncing)
+            if (_syncing || _refreshPosted)
             {
                 return;
             }
