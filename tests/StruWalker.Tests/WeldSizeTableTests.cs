@@ -42,14 +42,14 @@ namespace StruWalker.Tests
                 panel.PopulateDataSource();
                 Application.DoEvents();
                 // The dialog has read the file; OK writes it anew.
-                OnNextDialog(dialog =>
+                Dialogs.WhenOpens<WeldSizeForm>(dialog =>
                 {
                     File.Delete(file);
                     Field<ACUltraButton>(dialog, "okButton").PerformClick();
                 });
                 Click(panel, "Weld Sizes");
                 object toSize = null;
-                OnNextDialog(dialog =>
+                Dialogs.WhenOpens<WeldSizeForm>(dialog =>
                 {
                     toSize = Field<ACUltraGrid>(dialog, "mGrid").Rows.Single().Cells["ToSize"].Value;
                     dialog.DialogResult = DialogResult.Cancel;
@@ -58,22 +58,6 @@ namespace StruWalker.Tests
                 Assert.Equal(new Length(10.0), toSize);
             }
             File.Delete(file);
-        }
-
-        /// <summary>Answers the weld-size dialog while the code waits on it.</summary>
-        private static void OnNextDialog(Action<WeldSizeForm> answer)
-        {
-            EventHandler idle = null;
-            idle = (sender, e) =>
-            {
-                WeldSizeForm dialog = Application.OpenForms.OfType<WeldSizeForm>().FirstOrDefault();
-                if (dialog != null)
-                {
-                    Application.Idle -= idle;
-                    answer(dialog);
-                }
-            };
-            Application.Idle += idle;
         }
 
         private static T Field<T>(object owner, string name)

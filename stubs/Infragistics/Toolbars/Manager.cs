@@ -416,7 +416,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     e.Cancel = true;
                     return;
                 }
-                AddItems(menu.Items, tool.ShownTools);
+                AddItems(menu.Items, tool.Tools);
                 e.Cancel = menu.Items.Count == 0;
             };
             menu.Closed += (s, e) => (Tools[key] as PopupMenuTool)?.RaiseAfterDropdown(true);

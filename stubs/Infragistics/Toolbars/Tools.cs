@@ -509,9 +509,6 @@ namespace Infragistics.Win.UltraWinToolbars
         public ToolsCollection Tools => _tools.Count > 0 ? _tools : ((PopupMenuTool)Root)._tools;
         public bool Checked { get => ((PopupMenuTool)Root)._checked; set { ((PopupMenuTool)Root)._checked = value; SharedProps.OnChanged(); } }
 
-        /// <summary>The instances the menu shows: its own, or those of the manager's tool with the same key.</summary>
-        internal ToolsCollection ShownTools => Tools.Count > 0 ? Tools : ((PopupMenuTool)Root).Tools;
-
         internal override void PressButton()
         {
             Checked = !Checked;
@@ -520,7 +517,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal override void FillDropDown(ToolStripItemCollection items)
         {
-            UltraToolbarsManager.AddItems(items, ShownTools);
+            UltraToolbarsManager.AddItems(items, Tools);
         }
     }
 
