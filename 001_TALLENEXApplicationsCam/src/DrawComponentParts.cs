@@ -13,14 +13,14 @@ namespace TALLENEX.Applications.Cam
 		ProfileDimensions = 1    <<  8,
 		FaceNameLabel     = 1    <<  9,
 		CopeLabels        = 1    << 10,
-		/// <summary>
-		/// 2047 is every bit from 0 to 10, that is (1 &lt;&lt; 11) - 1. Update it when adding a
-		/// part.
-		/// </summary>
 		HoleArea          = 1    << 11, // members used by CamControl and CamPrintDocument
 		CutProfile        = 1    << 12,
 		CutOutsides       = 1    << 13,
 		UCS               = 1    << 14,
+		/// <summary>
+		/// 32767 is every bit from 0 to 14, that is (1 &lt;&lt; 15) - 1. Update it when adding a
+		/// part.
+		/// </summary>
 		All               = 32767
 	};
 }

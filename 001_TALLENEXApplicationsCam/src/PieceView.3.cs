@@ -605,7 +605,7 @@ namespace TALLENEX.Applications.Cam
         {
             foreach (TALLENEX.StruCam.Hole temphole in piece.HoleList)
             {
-                // The Left and Bottom faces are swapped for holes, profiles, fittings, contours
+                // The two flange faces are swapped for holes, profiles, fittings, contours
                 // and polylines alike. Each item must be swapped exactly once, or it lands back on
                 // its own face.
                 if (temphole.Face == TALLENEX.StruCam.Face.TopFlange)
@@ -643,8 +643,7 @@ namespace TALLENEX.Applications.Cam
                     else if (tempcontour.Face == TALLENEX.StruCam.Face.BotFlange)
                         tempcontour.Face = TALLENEX.StruCam.Face.TopFlange;
 
-                    // This runs after the swap, so it catches contours that now sit on Left or
-                    // Bottom, whichever face they came from.
+                    // This runs after the swap, so it catches contours on either flange, whichever they came from.
                     if(tempcontour.Face == TALLENEX.StruCam.Face.TopFlange || tempcontour.Face == TALLENEX.StruCam.Face.BotFlange)
                         tempcontour.FlipInFaceYAxis(false);
                 }

@@ -164,7 +164,7 @@ namespace TALLENEX.Applications.Cam
             set;
         }
 
-        [Browsable(false)] public UnitsOfNthPower UnitsOfNthPower { get; set; } // IUnitsProvider member missing here
+        [Browsable(false)] public UnitsOfNthPower UnitsOfNthPower { get; set; }
 
         #endregion
 

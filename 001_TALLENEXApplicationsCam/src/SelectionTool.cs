@@ -58,8 +58,7 @@ namespace TALLENEX.Applications.Cam
 					rectangle.Width = Math.Abs(start.X - end.X);
 					rectangle.Height = Math.Abs(start.Y - end.Y);
 
-					// With Control held, window picking removes items from the selection; a single
-					// click toggles instead.
+					// With Control held, window picking toggles items in the selection, as a single click does.
 					mParentControl.Pick(rectangle, type, (controlDown ? View2DControl.SelectionModifier.Toggle : View2DControl.SelectionModifier.Replace));
 				}
 				else

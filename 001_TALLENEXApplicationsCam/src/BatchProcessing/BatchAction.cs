@@ -221,7 +221,7 @@ namespace TALLENEX.Applications.Cam.BatchProcessing
                     foreach (Object feature in features)
                     {
                         Object newValue = null;
-                        // Any operation other than SetValue passes null, which resets the property
+                        // Any operation other than SetEqual passes null, which resets the property
                         // to its default.
                         if (this.mOperation == ActionOperation.SetEqual)
                         {

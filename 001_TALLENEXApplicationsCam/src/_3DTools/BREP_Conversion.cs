@@ -1,7 +1,6 @@
-// Stand-in for the BREP_Conversion boolean kernel (outside code, native, not available here): it keeps the B-rep data handed to it; the subtraction itself is not available and says so.
+// Stand-in for the BREP_Conversion boolean kernel (outside code, native, not available here): it takes the B-rep data handed to it; the subtraction itself is not available and says so.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace BREP_Conversion
 {
@@ -22,28 +21,8 @@ namespace BREP_Conversion
 
         public List<LorviVia_BREP_Lump> Lumps() { return _lumps; }
 
-        /// <summary>The distinct edge end points, in the order the edges index them.</summary>
-        public List<LorviVia_BREP_Vector3> VertexPositions()
-        {
-            List<LorviVia_BREP_Vector3> positions = new List<LorviVia_BREP_Vector3>();
-            foreach (LorviVia_BREP_Edge edge in _lumps.SelectMany(l => l.Shells()).SelectMany(s => s.Faces())
-                .SelectMany(f => f.Loops()).SelectMany(l => l.CoEdges()).Select(c => c.Edge()))
-            {
-                edge.SetIndices(IndexOf(positions, edge.Start), IndexOf(positions, edge.End));
-            }
-            return positions;
-        }
-
-        private static int IndexOf(List<LorviVia_BREP_Vector3> positions, LorviVia_BREP_Vector3 p)
-        {
-            int index = positions.FindIndex(q => q.X() == p.X() && q.Y() == p.Y() && q.Z() == p.Z());
-            if (index < 0)
-            {
-                positions.Add(p);
-                index = positions.Count - 1;
-            }
-            return index;
-        }
+        /// <summary>Never reached: no subtraction result exists to read.</summary>
+        public List<LorviVia_BREP_Vector3> VertexPositions() { throw new NotSupportedException(); }
     }
 
     public class LorviVia_BREP_Lump
@@ -86,13 +65,9 @@ namespace BREP_Conversion
 
     public class LorviVia_BREP_Edge
     {
-        private int _start = -1, _end = -1;
-        public LorviVia_BREP_Edge(LorviVia_BREP_Vector3 start, LorviVia_BREP_Vector3 end) { Start = start; End = end; }
-        internal LorviVia_BREP_Vector3 Start { get; private set; }
-        internal LorviVia_BREP_Vector3 End { get; private set; }
-        internal void SetIndices(int start, int end) { _start = start; _end = end; }
-        public int StartVertexIndex() { return _start; }
-        public int EndVertexIndex() { return _end; }
+        public LorviVia_BREP_Edge(LorviVia_BREP_Vector3 start, LorviVia_BREP_Vector3 end) { }
+        public int StartVertexIndex() { return -1; }
+        public int EndVertexIndex() { return -1; }
     }
 
     public class LorviVia_BREP_Surface
