@@ -19,15 +19,6 @@ namespace Cam.Tests
 	/// </summary>
 	public sealed class CamBatchJobTests : IDisposable
 	{
-		// The DSTV beam of CamJobTests: 6000 long, a 100x50 notch at the left end, three holes.
-		private const string Beam =
-			"ST\r\n** sample\r\n  P1\r\n  D1\r\n  1\r\n  B1\r\n  S275\r\n  2\r\n  UB305x165x40\r\n  I\r\n  6000.00\r\n  303.40\r\n  165.00\r\n" +
-			"  10.20\r\n  6.00\r\n  8.90\r\n  40.30\r\n  1.20\r\n  0.00\r\n  0.00\r\n  0.00\r\n  0.00\r\n" +
-			"AK\r\n  v      0.00u    50.00   0.00\r\n       100.00     50.00   0.00\r\n       100.00      0.00   0.00\r\n" +
-			"      6000.00      0.00   0.00\r\n      6000.00    303.40   0.00\r\n         0.00    303.40   0.00\r\n         0.00     50.00   0.00\r\n" +
-			"BO\r\n  v    200.00u   100.00  22.00   0.00\r\n  v    200.00u   200.00  22.00   0.00\r\n" +
-			"  o    500.00     40.00  18.00   0.00l  60.00   0.00   0.00\r\nEN\r\n";
-
 		private readonly string _dir = Path.Combine(Path.GetTempPath(), "CamBatch" + Guid.NewGuid().ToString("N"));
 		private readonly string _file;
 		private CamForm _form;
@@ -36,7 +27,7 @@ namespace Cam.Tests
 		{
 			Directory.CreateDirectory(_dir);
 			_file = Path.Combine(_dir, "beam.nc1");
-			File.WriteAllText(_file, Beam);
+			File.Copy(CamJobTests.Sample, _file);
 		}
 
 		public void Dispose()
@@ -92,12 +83,6 @@ namespace Cam.Tests
 			}
 		}
 
-		/// <summary>Runs <paramref name="act"/> on the next dialog, which must match, once its modal loop shows it.</summary>
-		private void WhenShown(Func<Form, bool> match, Action<Form> act)
-		{
-			StruWalker.Tests.Dialogs.WhenOpens(match, act);
-		}
-
 		/// <summary>Types a value into the properties panel's grid row, as the grid's own editor does.</summary>
 		private void EditProperty(string name, object value)
 		{
@@ -123,26 +108,17 @@ namespace Cam.Tests
 		}
 
 		[Fact]
-		public void C13_ChopRightEndThroughThePaneShortensThePiece()
+		public void C13_ChopBothEndsThroughThePaneShortensThePieceAndStopsAtTheOrigin()
 		{
 			Start(_file);
 			CamControl view = Container.CamControl;
 			view.SelectUserTool(new ChopExtendTool());
 			Field<NumericUpDown>(Container.ChopExtendControl, "_extendRight").Value = -1000;
-			view.SelectUserTool(new SelectionTool());
-			Assert.Equal(5000.0, view.PieceView.PieceLength);
-			Assert.True(view.CanUndo);
-		}
-
-		[Fact]
-		public void ChopTypedBeyondThePieceStopsAtTheOrigin()
-		{
-			Start(_file);
-			CamControl view = Container.CamControl;
-			view.SelectUserTool(new ChopExtendTool());
+			// Typed beyond the piece: the left end stops at the origin, the centre (3000).
 			Field<NumericUpDown>(Container.ChopExtendControl, "_extendLeft").Value = -7000;
 			view.SelectUserTool(new SelectionTool());
-			Assert.Equal(3000.0, view.PieceView.PieceLength);
+			Assert.Equal(2000.0, view.PieceView.PieceLength);
+			Assert.True(view.CanUndo);
 		}
 
 		[Fact]
@@ -188,7 +164,7 @@ namespace Cam.Tests
 			BatchProcessForm processForm = new BatchProcessForm(new List<string> { _file });
 			processForm.Show();
 			Application.DoEvents();
-			WhenShown(f => f is BatchOperationForm, f =>
+			StruWalker.Tests.Dialogs.WhenOpens(f => f is BatchOperationForm, f =>
 			{
 				Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(f, "mSelectComboEditor").Value = FeatureType.PieceDimensions;
 				Field<Infragistics.Win.UltraWinEditors.UltraComboEditor>(f, "mActionComboEditor").Value = ActionType.ExtendRight;
@@ -225,13 +201,22 @@ namespace Cam.Tests
 		}
 
 		[Fact]
-		public void C18_BatchPrintLoadsEachExistingFileAndPrintsIt()
+		public void C18_BatchPrintLoadsEachFileInTurnAndSkipsTheMissingOne()
 		{
 			Start();
-			WhenShown(f => f.Text == "Print", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
-			Exception printing = Record.Exception(() => _form.BatchPrintCamFiles(new List<string> { Path.Combine(_dir, "none.nc1"), _file }));
+			string bad = Path.Combine(_dir, "bad.nc1");
+			File.WriteAllText(bad, "EN\r\n");
+			// The print dialog, then the load error of the bad file; the good one loads last.
+			var loadedWhenAsked = new List<string>();
+			StruWalker.Tests.Dialogs.WhenOpens(f => true, f =>
+			{
+				loadedWhenAsked.Add(Container.CamControl.LoadedFileName);
+				f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+			}, true);
+			// This machine has no printer: printing the good file may throw, after it is loaded.
+			Record.Exception(() => _form.BatchPrintCamFiles(new List<string> { Path.Combine(_dir, "none.nc1"), bad, _file }));
+			Assert.Equal(new[] { "", bad }, loadedWhenAsked);
 			Assert.Equal(_file, Container.CamControl.LoadedFileName);
-			Assert.True(printing == null || printing is System.Drawing.Printing.InvalidPrinterException && printing.StackTrace.Contains("QuickPrint"), "no printer here: " + printing);
 		}
 
 		[Fact]
@@ -239,7 +224,7 @@ namespace Cam.Tests
 		{
 			Start();
 			List<string> names = null;
-			WhenShown(f => f is TALLENEX.Shared.Controls.Forms.AboutForm, f =>
+			StruWalker.Tests.Dialogs.WhenOpens(f => f is TALLENEX.Shared.Controls.Forms.AboutForm, f =>
 			{
 				names = f.Controls.OfType<ListView>().First().Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
 				f.Close();
@@ -288,7 +273,7 @@ namespace Cam.Tests
 		public void SkewCutAngleEditAddsAnEndMitre()
 		{
 			Start(_file);
-			WhenShown(f => f.GetType().Name == "MessageBoxForm", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
+			StruWalker.Tests.Dialogs.WhenOpens(f => f.GetType().Name == "MessageBoxForm", f => f.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
 			EditProperty("SkewCutAngleWebEnd", 10.0);
 			Assert.NotNull(Container.CamControl.PieceView.Cope.GetParametersImplementingPattern(CopeSide.Right, CopeLibrary.IDEndMitre));
 		}

@@ -23,14 +23,6 @@ namespace Cam.Tests
 	/// </summary>
 	public sealed class CamEditJobTests : IDisposable
 	{
-		private const string Beam =
-			"ST\r\n** sample\r\n  P1\r\n  D1\r\n  1\r\n  B1\r\n  S275\r\n  2\r\n  UB305x165x40\r\n  I\r\n  6000.00\r\n  303.40\r\n  165.00\r\n" +
-			"  10.20\r\n  6.00\r\n  8.90\r\n  40.30\r\n  1.20\r\n  0.00\r\n  0.00\r\n  0.00\r\n  0.00\r\n" +
-			"AK\r\n  v      0.00u    50.00   0.00\r\n       100.00     50.00   0.00\r\n       100.00      0.00   0.00\r\n" +
-			"      6000.00      0.00   0.00\r\n      6000.00    303.40   0.00\r\n         0.00    303.40   0.00\r\n         0.00     50.00   0.00\r\n" +
-			"BO\r\n  v    200.00u   100.00  22.00   0.00\r\n  v    200.00u   200.00  22.00   0.00\r\n" +
-			"  o    500.00     40.00  18.00   0.00l  60.00   0.00   0.00\r\nEN\r\n";
-
 		private readonly string _folder = Path.Combine(Path.GetTempPath(), "CamEdit" + Guid.NewGuid().ToString("N"));
 		private readonly Form _host = new Form { Size = new Size(1200, 800) };
 		private readonly CamContainerControl _container = new CamContainerControl { Dock = DockStyle.Fill };
@@ -38,7 +30,7 @@ namespace Cam.Tests
 		public CamEditJobTests()
 		{
 			Directory.CreateDirectory(_folder);
-			File.WriteAllText(Path.Combine(_folder, "beam.nc1"), Beam);
+			File.Copy(CamJobTests.Sample, Path.Combine(_folder, "beam.nc1"));
 			_host.Controls.Add(_container);
 			_host.Show();
 			View2D.LoadCamFile(Path.Combine(_folder, "beam.nc1"));

@@ -20,7 +20,7 @@ namespace Cam.Tests
 		{
 			_host.Controls.Add(_container);
 			_host.Show();
-			_container.CamControl.LoadCamFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_TALLENEXApplicationsCam/samples/beam.nc1"));
+			_container.CamControl.LoadCamFile(CamJobTests.Sample);
 			Application.DoEvents();
 		}
 

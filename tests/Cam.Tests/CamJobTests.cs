@@ -17,24 +17,19 @@ namespace Cam.Tests
 {
 	/// <summary>
 	/// The viewer jobs C1-C6 on the CAM program as Program.Main starts it (no licence key:
-	/// the limited viewer), on a DSTV beam written by the test.
+	/// the limited viewer), on a copy of the sample beam.
 	/// </summary>
 	public sealed class CamJobTests : IDisposable
 	{
-		private const string Beam =
-			"ST\r\n** sample\r\n  P1\r\n  D1\r\n  1\r\n  B1\r\n  S275\r\n  2\r\n  UB305x165x40\r\n  I\r\n  6000.00\r\n  303.40\r\n  165.00\r\n" +
-			"  10.20\r\n  6.00\r\n  8.90\r\n  40.30\r\n  1.20\r\n  0.00\r\n  0.00\r\n  0.00\r\n  0.00\r\n" +
-			"AK\r\n  v      0.00u    50.00   0.00\r\n       100.00     50.00   0.00\r\n       100.00      0.00   0.00\r\n" +
-			"      6000.00      0.00   0.00\r\n      6000.00    303.40   0.00\r\n         0.00    303.40   0.00\r\n         0.00     50.00   0.00\r\n" +
-			"BO\r\n  v    200.00u   100.00  22.00   0.00\r\n  v    200.00u   200.00  22.00   0.00\r\n" +
-			"  o    500.00     40.00  18.00   0.00l  60.00   0.00   0.00\r\nEN\r\n";
+		/// <summary>The sample DSTV beam: 6000 long, a 100x50 notch at the left end, three holes.</summary>
+		internal static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_TALLENEXApplicationsCam/samples/beam.nc1");
 
 		private readonly string _file = Path.Combine(Path.GetTempPath(), "CamJob" + Guid.NewGuid().ToString("N") + ".nc1");
 		private readonly CamForm _form;
 
 		public CamJobTests()
 		{
-			File.WriteAllText(_file, Beam);
+			File.Copy(Sample, _file);
 			string key, piece;
 			Program.ParseArguments(new[] { _file }, out key, out piece);
 			_form = new CamForm(key, null);

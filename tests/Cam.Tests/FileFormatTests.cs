@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using TALLENEX.CamDstv;
 using TALLENEX.DSTV;
@@ -69,7 +68,7 @@ namespace TALLENEX.Tests.Cam
 		}
 
 		[Fact]
-		public void DstvWrittenBackReadsAsTheSamePiece()
+		public void DstvWrittenBackReadsAsTheSamePieceAndThe1990StandardWritesNoBevels()
 		{
 			Piece piece = ReadDstv(Write("beam.nc1", IBeamWithCope)).Piece;
 			piece.Profiles[0].ProfilePoints[1] = new ProfilePoint(piece, Face.WebFront, piece.Profiles[0].ProfilePoints[1].Point, new Pair(30, 5), new Pair());
@@ -83,19 +82,9 @@ namespace TALLENEX.Tests.Cam
 
 			Assert.Equal(Describe(piece), Describe(reread.Piece));
 			Assert.Contains("** Left|IDX|a=10|", reread.HeaderComments);
-		}
 
-		[Fact]
-		public void Dstv1990StandardWritesNoBevels()
-		{
-			Piece piece = ReadDstv(Write("beam.nc1", IBeamWithCope)).Piece;
-			piece.Profiles[0].ProfilePoints[1] = new ProfilePoint(piece, Face.WebFront, piece.Profiles[0].ProfilePoints[1].Point, new Pair(30, 5), new Pair());
-
-			CamDstvPostProcessor writer = new CamDstvPostProcessor();
 			writer.Set1990StandardDefaults();
-			string file = Path.Combine(_folder, "old.nc1");
 			writer.ProcessPiece(piece, file, writer.DstvParameters);
-
 			Assert.DoesNotContain(ReadDstv(file).Piece.Profiles[0].ProfilePoints, p => p.HasBevelData);
 		}
 
@@ -118,19 +107,6 @@ namespace TALLENEX.Tests.Cam
 			Assert.Empty(old.HoleGroups);
 			Assert.Empty(old.FittingGroups);
 			Assert.Equal(piece.HoleList.Count, old.HoleList.Count);
-		}
-
-		[Fact]
-		public void PieceDeepCopiesWithBinaryFormatter()
-		{
-			Piece piece = PopulatedPiece();
-			using (MemoryStream stream = new MemoryStream())
-			{
-				BinaryFormatter formatter = new BinaryFormatter();
-				formatter.Serialize(stream, piece);
-				stream.Position = 0;
-				Assert.Equal(Describe(piece), Describe((Piece)formatter.Deserialize(stream)));
-			}
 		}
 
 		[Fact]

@@ -26,7 +26,7 @@ namespace Cam.Tests
 				host.Controls.Add(container);
 				host.Show();
 				CamControl view = container.CamControl;
-				view.LoadCamFile(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_TALLENEXApplicationsCam/samples/beam.nc1"));
+				view.LoadCamFile(CamJobTests.Sample);
 				HoleView hole = view.PieceView.Holes.First();
 				hole.Selected = true;
 				container.Units = UnitsOfMeasurement.Imperial; // already on when the properties open

@@ -17,7 +17,7 @@ using Xunit;
 
 namespace StruWalker.Tests
 {
-    /// <summary>Jobs S17-S22 (sequence and Gantt, comparison, drawings and CAM files, exports, print, screenshot and video).</summary>
+    /// <summary>Jobs S17 and S19-S22 (sequence and Gantt, drawings and CAM files, exports, print, screenshot and video); S18 is in ReviewResultTests.</summary>
     public class OutputJobTests
     {
         private static readonly string Folder = Path.Combine(Path.GetTempPath(), "OutputJobTests");
@@ -168,33 +168,6 @@ namespace StruWalker.Tests
             catch (IOException)
             {
                 return "";
-            }
-        }
-
-        [Fact]
-        public void S18_ComparingWithAnEarlierRevisionColoursTheModifiedMember()
-        {
-            using (var app = new StruWalkerApp())
-            {
-                // Exported models carry an id per entity and assembly; the comparison pairs items by it.
-                StruWalkerDocument document = app.Form.StruWalkerControl.StruWalkerDocument;
-                int id = 0;
-                document.Models.SelectMany(model => model.Entities.Cast<ModelObject>().Concat(model.Assemblies)).ToList().ForEach(item => item.InstanceID = "H" + id++);
-                string revision = NewFile("earlier.bswx");
-                document.SerializeToFile(revision, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
-                StruWalkerDocument earlier = StruWalkerDocument.DeserializeFromFile(revision);
-                earlier.Models[0].Entities[1].SetAttribute("Mark", "C9");
-                earlier.SerializeToFile(revision, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
-
-                app.Click("ComparisonMode");
-                Assert.Equal("Compare", app.ShellRibbon.Ribbon.SelectedTab.UnderlyingTab.Key);
-                AnswerNextFileDialog(revision);
-                app.Click("LoadModel");
-                app.Click("Compare");
-
-                Entity[] entities = app.Form.StruWalkerControl.StruWalkerDocument.Models[0].Entities.ToArray();
-                Assert.Equal(System.Drawing.Color.PaleGoldenrod, entities[1].DisplayColor);
-                Assert.NotEqual(System.Drawing.Color.PaleGoldenrod, entities[0].DisplayColor);
             }
         }
 

@@ -164,7 +164,7 @@ namespace StruWalker.Tests
         }
 
         [Fact]
-        public void S18_ClosingComparisonPutsTheColoursBack()
+        public void S18_ComparingColoursTheModifiedMemberAndClosingPutsTheColoursBack()
         {
             using (var app = new StruWalkerApp())
             {
@@ -178,10 +178,12 @@ namespace StruWalker.Tests
                 Color before = document.Models[0].Entities[1].DisplayColor;
 
                 app.Click("ComparisonMode");
+                Assert.Equal("Compare", app.ShellRibbon.Ribbon.SelectedTab.UnderlyingTab.Key);
                 OutputJobTests.AnswerNextFileDialog(revision);
                 app.Click("LoadModel");
                 app.Click("Compare");
                 Assert.Equal(Color.PaleGoldenrod, document.Models[0].Entities[1].DisplayColor);
+                Assert.NotEqual(Color.PaleGoldenrod, document.Models[0].Entities[0].DisplayColor);
                 app.Click("CloseComparisonMode");
                 Assert.Equal(before, document.Models[0].Entities[1].DisplayColor);
                 File.Delete(revision);

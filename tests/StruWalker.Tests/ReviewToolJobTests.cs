@@ -108,7 +108,7 @@ namespace StruWalker.Tests
         }
 
         [Fact]
-        public void S12_DrawingMakesAMarkUpThatShowsItsViewAndIsDeleted()
+        public void S12_DrawingMakesAMarkUpThatShowsItsViewIsDeletedAndComesBackFromItsBcfZip()
         {
             using (var app = new StruWalkerApp())
             {
@@ -125,8 +125,20 @@ namespace StruWalker.Tests
                 Assert.True((control.View3DControl.Camera.Forward - new Vector3(0, 0, -1)).Length() < 1e-6);
                 ClickTool(Field<UltraToolbarsManager>(panel, "MarkupToolbar"), "Email");
 
+                markUp.Notes = "Check the cleat";
+                markUp.MarUpReplies.Add(new MarkUpCommentInfo { Guid = Guid.NewGuid().ToString(), Comment = "Done", Commentor = "QA", CommentDateAndTime = DateTime.Now });
                 ClickTool(Field<UltraToolbarsManager>(panel, "MarkupToolbar"), "Delete");
                 Assert.Empty(control.StruWalkerDocument.MarkUps);
+
+                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".bcfzip");
+                Invoke(panel, "WriteBCFFile", file, markUp);
+                app.Click("FrontView");
+                Invoke(panel, "ParseBCFFile", file);
+                System.IO.File.Delete(file);
+                MarkUp imported = Assert.Single(control.StruWalkerDocument.MarkUps);
+                Assert.Equal(new[] { markUp.Identifier, "Check the cleat", "Done" }, new[] { imported.Identifier, imported.Notes, Assert.Single(imported.MarUpReplies).Comment });
+                Assert.Single(imported.RedLines);
+                Assert.True((imported.Viewpoint.Value.Target - markUp.Viewpoint.Value.Target).Length() < 1e-3);
             }
         }
 
@@ -155,34 +167,6 @@ namespace StruWalker.Tests
                 Assert.Equal(control.View3DControl.Camera.CameraSetup.Rotation, viewPoint.Viewpoint.Value.Rotation);
                 ClickTool(toolbar, "DeleteViewPoint");
                 Assert.Empty(control.StruWalkerDocument.ViewPoints);
-            }
-        }
-
-        [Fact]
-        public void S12_AMarkUpExportedAsBcfZipImportsBackWithItsRepliesLinesAndView()
-        {
-            using (var app = new StruWalkerApp())
-            {
-                StruWalkerControl control = app.Form.StruWalkerControl;
-                app.Click("PlanView");
-                app.Click("MarkUp");
-                MarkUpToolControl panel = Panel<MarkUpToolControl>(app);
-                Drag(app, control.View3DControl.CurrentUserTool, 40);
-                MarkUp markUp = control.StruWalkerDocument.MarkUps.Single();
-                markUp.Notes = "Check the cleat";
-                markUp.MarUpReplies.Add(new MarkUpCommentInfo { Guid = Guid.NewGuid().ToString(), Comment = "Done", Commentor = "QA", CommentDateAndTime = DateTime.Now });
-                string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid() + ".bcfzip");
-                Invoke(panel, "WriteBCFFile", file, markUp);
-                control.RemoveMarkUp(markUp);
-                app.Click("FrontView");
-
-                Invoke(panel, "ParseBCFFile", file);
-                System.IO.File.Delete(file);
-
-                MarkUp imported = Assert.Single(control.StruWalkerDocument.MarkUps);
-                Assert.Equal(new[] { markUp.Identifier, "Check the cleat", "Done" }, new[] { imported.Identifier, imported.Notes, Assert.Single(imported.MarUpReplies).Comment });
-                Assert.Single(imported.RedLines);
-                Assert.True((imported.Viewpoint.Value.Target - markUp.Viewpoint.Value.Target).Length() < 1e-3);
             }
         }
 

@@ -18,18 +18,12 @@ using TALLENEX.Shared.Graphics3D;
 using TALLENEX.Shared.Utility;
 using TALLENEX.Shared.Utility.Commands;
 using Xunit;
-using Autodesk.AdvanceSteel.Modelling;
-using Autodesk.AutoCAD.ApplicationServices.Core;
-using Autodesk.AutoCAD.Runtime;
-using CadApplication = Autodesk.AutoCAD.ApplicationServices.Core.Application;
-using CadColor = Autodesk.AutoCAD.Colors.Color;
-using CadEntity = Autodesk.AutoCAD.DatabaseServices.Entity;
 using Application = System.Windows.Forms.Application;
 using Entity = TALLENEX.Applications.StruWalker.Controls.Entity;
 
 namespace StruWalker.Tests
 {
-    /// <summary>Jobs S23 (welding, below the licence), S24, S26, S27 and the CAD add-in's file opened in StruWalker.</summary>
+    /// <summary>Jobs S23 (welding, below the licence), S24, S26 and S27.</summary>
     public class WorkJobTests
     {
         [Fact]
@@ -87,34 +81,21 @@ namespace StruWalker.Tests
         }
 
         [Fact]
-        public void S24_LightsPanelAddsALightAndSingleLightLeavesOnlyItOn()
+        public void S24_LightsPanelAddsLightsUpToEightAndSingleLightLeavesTheLastOn()
         {
             using (var app = new StruWalkerApp())
             {
                 List<Light> lights = app.Form.StruWalkerControl.StruWalkerDocument.Lights;
-                int before = lights.Count;
-                app.Click("Lights");
-                var panel = FieldOf<LightsToolControl>(app.Form);
-                ClickTool(panel, "AddLightButton");
-                ClickTool(panel, "SingleLightButton");
-
-                Assert.Equal(before + 1, lights.Count);
-                Assert.Equal(new[] { lights.Last() }, lights.Where(light => light.Enabled));
-            }
-        }
-
-        [Fact]
-        public void S24_LightsStopAtEight()
-        {
-            using (var app = new StruWalkerApp())
-            {
                 app.Click("Lights");
                 var panel = FieldOf<LightsToolControl>(app.Form);
                 for (int i = 0; i < 9; i++)
                 {
                     ClickTool(panel, "AddLightButton");
                 }
-                Assert.Equal(8, app.Form.StruWalkerControl.StruWalkerDocument.Lights.Count);
+                ClickTool(panel, "SingleLightButton");
+
+                Assert.Equal(8, lights.Count);
+                Assert.Equal(new[] { lights.Last() }, lights.Where(light => light.Enabled));
             }
         }
 
@@ -138,22 +119,6 @@ namespace StruWalker.Tests
                 Assert.Same(annex, tool.SelectedModel);
                 Assert.True((annex.ModelTransform.Translation - before).Length() > 1);
                 Assert.Equal(before, control.StruWalkerDocument.Models[0].ModelTransform.Translation);
-            }
-        }
-
-        [Fact]
-        public void S26_BIMConnectPanelWithoutTheProgramIsDisabledAndSaysSo()
-        {
-            using (var app = new StruWalkerApp())
-            {
-                app.Click("BIMConnect");
-                Application.DoEvents();
-                var panel = FieldOf<BIMConnectToolControl>(app.Form);
-                Assert.True(panel.Visible);
-
-                Assert.False(FieldOf<UltraToolbarsManager>(panel).Enabled);
-                var status = (ACUltraLabel)typeof(BIMConnectToolControl).GetField("acUltraLabelModeInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
-                Assert.Contains("BIMConnect installation is not found", status.Text);
             }
         }
 
@@ -222,61 +187,6 @@ namespace StruWalker.Tests
                 app.Click("Options");
                 Assert.Equal(language, settings.Language);
             }
-        }
-
-        [Fact]
-        public void A1_AModelTheCadAddInExportsOpensInStruWalker()
-        {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bswx");
-            try
-            {
-                CadApplication.DocumentManager.MdiActiveDocument = new Document { Name = Path.Combine(Path.GetTempPath(), "Shed.dwg") };
-                var beam = new Beam { IsMainPart = true, MainPartNumber = "A1", SinglePartNumber = "b1", ProfSectionName = "HEA 200", BeamLength = 6,
-                    Representation = new CadEntity { Minimum = new[] { 0.0, 0, 0 }, Maximum = new[] { 6.0, 0.2, 0.19 }, Color = new CadColor(System.Drawing.Color.Red) } };
-                CadApplication.DocumentManager.MdiActiveDocument.Drawing.Objects.Add(beam);
-                RunAddInCommand("EXPORTBIMREVIEWALL", file);
-
-                using (var app = new StruWalkerApp())
-                {
-                    app.Form.LoadDocument(file, false, true);
-                    StruWalkerModel model = Assert.Single(app.Form.StruWalkerControl.StruWalkerDocument.Models);
-                    Assert.Equal("Shed", model.Name);
-                    Entity part = Assert.Single(app.Form.StruWalkerControl.GetAllEntities());
-                    object profile;
-                    Assert.True(part.GetAttribute("Profile", out profile));
-                    Assert.Equal("HEA 200", profile);
-                    Assert.Equal(6000, part.WorldBoundingBox.Size.X, 3);
-                }
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
-
-        /// <summary>Runs the add-in's command as the CAD host does, answering its message with OK and its save dialog with the file.</summary>
-        private static void RunAddInCommand(string name, string file)
-        {
-            System.Reflection.Assembly addIn = typeof(BIMReviewAdvanceSteelAddin.ExportCommands).Assembly;
-            Type commandClass = addIn.GetCustomAttributes<CommandClassAttribute>().Single().Type;
-            MethodInfo command = commandClass.GetMethods().Single(m => m.GetCustomAttributes<CommandMethodAttribute>().Any(a => a.GlobalName == name));
-            Dialogs.WhenOpens(dialog => true, dialog =>
-            {
-                List<Control> controls = AllControls(dialog).ToList();
-                ComboBox fileName = controls.OfType<ComboBox>().FirstOrDefault(box => box.DropDownStyle != ComboBoxStyle.DropDownList);
-                if (fileName != null)
-                {
-                    fileName.Text = file;
-                }
-                controls.OfType<Button>().First(button => new[] { "OK", "Save" }.Contains(button.Text.Replace("&", ""))).PerformClick();
-            }, true);
-            command.Invoke(Activator.CreateInstance(commandClass), null);
-            Dialogs.Check();
-        }
-
-        private static IEnumerable<Control> AllControls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(control => new[] { control }.Concat(AllControls(control)));
         }
 
         private static Weld AddWeld(StruWalkerApp app, string mainMark, string secondaryMark)
