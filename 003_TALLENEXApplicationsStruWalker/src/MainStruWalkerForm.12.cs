@@ -380,40 +380,31 @@ namespace TALLENEX.Applications.StruWalker
 
         private void TransparencyTrackbar_ValueChanged(object sender, EventArgs e)
         {
-            byte transparency = (byte)(255 - ((UltraTrackBar)sender).Value);
-            foreach (Entity entity in mStruWalkerControl.GetAllEntities())
-            {
-                entity.Transparency = transparency;
-            }
-            mStruWalkerControl.Invalidate(true);
+            SetTransparency(sender, mStruWalkerControl.GetAllEntities(), (entity, transparency) => entity.Transparency = transparency);
         }
 
         private void EdgeTransparencyTrackbar_ValueChanged(object sender, EventArgs e)
         {
-            byte transparency = (byte)(255 - ((UltraTrackBar)sender).Value);
-            foreach (Entity entity in mStruWalkerControl.GetAllEntities())
-            {
-                entity.EdgeTransparency = transparency;
-            }
-            mStruWalkerControl.Invalidate(true);
+            SetTransparency(sender, mStruWalkerControl.GetAllEntities(), (entity, transparency) => entity.EdgeTransparency = transparency);
         }
 
         private void EntityTransparencyTrackbar_ValueChanged(object sender, EventArgs e)
         {
-            byte transparency = (byte)(255 - ((UltraTrackBar)sender).Value);
-            foreach (Entity entity in mStruWalkerControl.GetSelectedEntities())
-            {
-                entity.Transparency = transparency;
-            }
-            mStruWalkerControl.Invalidate(true);
+            SetTransparency(sender, mStruWalkerControl.GetSelectedEntities(), (entity, transparency) => entity.Transparency = transparency);
         }
 
         private void EntityEdgeTransparencyTrackbar_ValueChanged(object sender, EventArgs e)
         {
-            byte transparency = (byte)(255 - ((UltraTrackBar)sender).Value);
-            foreach (Entity entity in mStruWalkerControl.GetSelectedEntities())
+            SetTransparency(sender, mStruWalkerControl.GetSelectedEntities(), (entity, transparency) => entity.EdgeTransparency = transparency);
+        }
+
+        /// <summary>Sets the entities' face or edge transparency from the track bar (its right end opaque).</summary>
+        private void SetTransparency(object trackBar, IEnumerable<Entity> entities, Action<Entity, byte> set)
+        {
+            byte transparency = (byte)(255 - ((UltraTrackBar)trackBar).Value);
+            foreach (Entity entity in entities)
             {
-                entity.EdgeTransparency = transparency;
+                set(entity, transparency);
             }
             mStruWalkerControl.Invalidate(true);
         }

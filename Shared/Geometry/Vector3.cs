@@ -64,11 +64,6 @@ namespace TALLENEX.Shared.Geometry
             return Math.Sqrt(X * X + Y * Y + Z * Z);
         }
 
-        public double LengthSquared()
-        {
-            return X * X + Y * Y + Z * Z;
-        }
-
         /// <summary>Scales this vector to unit length; false (and unchanged) when it has zero length.</summary>
         public bool Normalize()
         {

@@ -137,23 +137,6 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
             }
         }
 
-        /// <summary>Runs the check on this thread.</summary>
-        public void Run()
-        {
-            Status = ClashStatus.Processing;
-            List<ClashResult> found = null;
-            Exception error = null;
-            try
-            {
-                found = FindClashes(null);
-            }
-            catch (Exception exception)
-            {
-                error = exception;
-            }
-            Complete(error, found);
-        }
-
         private void Complete(Exception error, List<ClashResult> found)
         {
             if (error != null)
@@ -183,14 +166,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
 
         private void Report(BackgroundWorker worker, int phase, int value, int total)
         {
-            if (worker != null)
-            {
-                worker.ReportProgress(0, new[] { phase, value, total });
-            }
-            else
-            {
-                OnProgress(phase, value, total);
-            }
+            worker.ReportProgress(0, new[] { phase, value, total });
         }
 
         private List<ClashResult> FindClashes(BackgroundWorker worker)

@@ -569,7 +569,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 					clashFilter.AttributeType = FindSimpleDataType(attributeDefinition.DataType);
 					// When the attribute changes, the operator must still suit the new type.
 					// Booleans cannot use GreaterThan or LessThan, dates only allow EqualTo, and
-					// other types drop Between, Like and NotLike. Any such reset clears the value,
+					// other types drop StartsWith, Contains and EndsWith. Any such reset clears the value,
 					// because the old value may not fit the new type.
 					if (clashFilter.AttributeType == ClashFilter.SimpleType.Boolean)
 					{

@@ -65,11 +65,6 @@ namespace TALLENEX.Applications.StruWalker.Controls
             set { _timer.Interval = 10000 / Math.Max(1, Math.Min(100, value)); }
         }
 
-        public int StepCount
-        {
-            get { return _steps.Count; }
-        }
-
         public void Start()
         {
             if (!Enabled)

@@ -51,12 +51,6 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public DateTime CreatedDate { get; private set; }
         public DataSet GanttSource { get; set; }
 
-        /// <summary>The calendars' working days as read from a schedule file.</summary>
-        public Dictionary<string, Pair<bool, List<DateTime>>> WorkingDays
-        {
-            get { return _workingDays; }
-        }
-
         /// <summary>The chart's week (empty for the calendar's default).</summary>
         public List<DayOfWeek> WeekDays
         {

@@ -4,7 +4,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Windows.Forms;
 using TALLENEX.Shared.Geometry;
 
 namespace TALLENEX.Applications.StruWalker.Controls
@@ -28,14 +27,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Asks for a file name and writes the document to it.</summary>
         public void ExportDocument()
         {
-            using (SaveFileDialog dialog = new SaveFileDialog())
-            {
-                dialog.Filter = "IFC File (*.ifc)|*.ifc";
-                if (dialog.ShowDialog(_struWalkerControl) == DialogResult.OK)
-                {
-                    Write(_struWalkerControl.StruWalkerDocument, dialog.FileName);
-                }
-            }
+            _struWalkerControl.ExportDocument("IFC File (*.ifc)|*.ifc", Write);
         }
 
         public void Write(StruWalkerDocument document, string fileName)

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Windows.Forms;
 using System.Xml.Linq;
 using Ionic.Zip;
 using TALLENEX.Shared.Geometry;
@@ -32,14 +31,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Asks for a file name and writes the document to it.</summary>
         public void ExportDocument()
         {
-            using (SaveFileDialog dialog = new SaveFileDialog())
-            {
-                dialog.Filter = "Google Earth File (*.kmz)|*.kmz";
-                if (dialog.ShowDialog(_struWalkerControl) == DialogResult.OK)
-                {
-                    Write(_struWalkerControl.StruWalkerDocument, dialog.FileName);
-                }
-            }
+            _struWalkerControl.ExportDocument("Google Earth File (*.kmz)|*.kmz", Write);
         }
 
         public void Write(StruWalkerDocument document, string fileName)

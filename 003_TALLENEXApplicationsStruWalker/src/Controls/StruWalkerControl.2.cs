@@ -158,6 +158,18 @@ namespace TALLENEX.Applications.StruWalker.Controls
             new KmzExport(this).ExportDocument();
         }
 
+        /// <summary>Asks for a file of the filter's kind and writes the document to it.</summary>
+        internal void ExportDocument(string filter, Action<StruWalkerDocument, string> write)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = filter })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    write(_document, dialog.FileName);
+                }
+            }
+        }
+
         /// <summary>Asks for a zip file and stores the files in it, side by side.</summary>
         private void ExtractToZip(IEnumerable<string> files, string name)
         {

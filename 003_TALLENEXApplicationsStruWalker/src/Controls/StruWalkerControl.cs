@@ -97,27 +97,13 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public UnitsOfMeasurement Units
         {
             get { return _units; }
-            set
-            {
-                if (_units != value)
-                {
-                    _units = value;
-                    OnUnitsChanged();
-                }
-            }
+            set { SetUnits(ref _units, value); }
         }
 
         public UnitsOfMass UnitsOfMass
         {
             get { return _unitsOfMass; }
-            set
-            {
-                if (_unitsOfMass != value)
-                {
-                    _unitsOfMass = value;
-                    OnUnitsChanged();
-                }
-            }
+            set { SetUnits(ref _unitsOfMass, value); }
         }
 
         public UnitsOfArea UnitsOfArea
@@ -139,14 +125,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public int ImperialPrecision
         {
             get { return _imperialPrecision; }
-            set
-            {
-                if (_imperialPrecision != value)
-                {
-                    _imperialPrecision = value;
-                    OnUnitsChanged();
-                }
-            }
+            set { SetUnits(ref _imperialPrecision, value); }
         }
 
         public InchDisplayStyle InchesDisplayStyle
@@ -459,10 +438,15 @@ namespace TALLENEX.Applications.StruWalker.Controls
             OnSelectionChanged();
         }
 
-        private void OnUnitsChanged()
+        /// <summary>Sets a units setting; a change is raised and redrawn.</summary>
+        private void SetUnits<T>(ref T field, T value)
         {
-            UnitsChanged?.Invoke(this, EventArgs.Empty);
-            Invalidate(true);
+            if (!EqualityComparer<T>.Default.Equals(field, value))
+            {
+                field = value;
+                UnitsChanged?.Invoke(this, EventArgs.Empty);
+                Invalidate(true);
+            }
         }
 
         #endregion
@@ -915,18 +899,6 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 entity.DisplayColor = colour;
             }
             ChangesMade = true;
-            Invalidate(true);
-        }
-
-        /// <summary>Gives the selected entities the face and edge transparency (0 opaque, 255 clear), or every entity when none is selected.</summary>
-        public void SetEntityTransparency(byte transparency, byte edgeTransparency)
-        {
-            List<Entity> entities = GetSelectedEntities();
-            foreach (Entity entity in entities.Count > 0 ? entities : GetAllEntities().ToList())
-            {
-                entity.Transparency = transparency;
-                entity.EdgeTransparency = edgeTransparency;
-            }
             Invalidate(true);
         }
 

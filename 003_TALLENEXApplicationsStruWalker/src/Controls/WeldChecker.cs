@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using TALLENEX.Shared.Geometry;
 using TALLENEX.Shared.Utility;
-using TALLENEX.Shared.Utility.Commands;
 
 namespace TALLENEX.Applications.StruWalker.Controls.Welding
 {
@@ -11,7 +10,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// Checks the welds of assemblies and sets their status flags; the change is kept as one
     /// command (already applied) so it can be undone. Geometry is judged by the parts' boxes.
     /// </summary>
-    public class WeldChecker
+    public class WeldChecker : WeldCommandBatch
     {
         private readonly bool _overlap;
         private readonly bool _clash;
@@ -19,10 +18,9 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         private readonly bool _missingSecondary;
         private readonly bool _incomplete;
         private readonly bool _flangeWebSize;
-        private readonly List<ICommand> _commands = new List<ICommand>();
-        private readonly List<Assembly> _modifiedAssemblies = new List<Assembly>();
 
         public WeldChecker(bool overlap, bool clash, bool opening, bool missingSecondary, bool incomplete, bool flangeWebSize)
+            : base("Check welds")
         {
             _overlap = overlap;
             _clash = clash;
@@ -36,11 +34,6 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         /// <summary>The largest gap between the welded parts that is not reported.</summary>
         public Length MaximumOpening { get; set; }
 
-        public IEnumerable<Assembly> ModifiedAssemblies
-        {
-            get { return _modifiedAssemblies; }
-        }
-
         public void CheckAssemblies(List<Assembly> assemblies)
         {
             foreach (Assembly assembly in assemblies)
@@ -53,22 +46,10 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
                     Weld.WeldStatusEnum status = Check(welding, weld, welds, parts);
                     if (status != weld.Status && weld.Status != Weld.WeldStatusEnum.StatusSpecifiedByAttription)
                     {
-                        WeldPropertyCommand command = new WeldPropertyCommand("Check welds", weld, null, "Status", status);
-                        command.Execute();
-                        _commands.Add(command);
-                        if (!_modifiedAssemblies.Contains(assembly))
-                        {
-                            _modifiedAssemblies.Add(assembly);
-                        }
+                        Apply(assembly, new WeldPropertyCommand("Check welds", weld, null, "Status", status));
                     }
                 }
             }
-        }
-
-        /// <summary>The applied status changes as one command; null when nothing changed.</summary>
-        public ICommand CreateCommand()
-        {
-            return WeldCommandHelper.Combine("Check welds", _commands);
         }
 
         private Weld.WeldStatusEnum Check(AssemblyWelding welding, Weld weld, List<Weld> welds, List<Entity> parts)

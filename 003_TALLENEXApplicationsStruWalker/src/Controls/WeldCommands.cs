@@ -181,6 +181,40 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         }
     }
 
+    /// <summary>Changes to assemblies' welds, each applied at once and kept so that all can be undone as one command.</summary>
+    public abstract class WeldCommandBatch
+    {
+        private readonly string _caption;
+        private readonly List<ICommand> _commands = new List<ICommand>();
+        private readonly List<Assembly> _modifiedAssemblies = new List<Assembly>();
+
+        protected WeldCommandBatch(string caption)
+        {
+            _caption = caption;
+        }
+
+        public IEnumerable<Assembly> ModifiedAssemblies
+        {
+            get { return _modifiedAssemblies; }
+        }
+
+        /// <summary>The applied changes as one command; null when nothing changed.</summary>
+        public ICommand CreateCommand()
+        {
+            return WeldCommandHelper.Combine(_caption, _commands);
+        }
+
+        protected void Apply(Assembly assembly, ICommand command)
+        {
+            command.Execute();
+            _commands.Add(command);
+            if (!_modifiedAssemblies.Contains(assembly))
+            {
+                _modifiedAssemblies.Add(assembly);
+            }
+        }
+    }
+
     internal static class WeldCommandHelper
     {
         /// <summary>Null for no commands, the command itself for one, a compound command otherwise.</summary>

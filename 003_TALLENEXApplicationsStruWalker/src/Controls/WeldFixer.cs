@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Infragistics.Win.UltraWinDataSource;
 using TALLENEX.Shared.Utility;
-using TALLENEX.Shared.Utility.Commands;
 
 namespace TALLENEX.Applications.StruWalker.Controls.Welding
 {
@@ -11,7 +10,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// Repairs the welds of assemblies as chosen in the fix dialog. Every change is applied at
     /// once and kept as one command so it can be undone.
     /// </summary>
-    public class WeldFixer
+    public class WeldFixer : WeldCommandBatch
     {
         private const string Caption = "Fix welds";
         private readonly bool _clearWarnings;
@@ -24,11 +23,10 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         private readonly bool _incompleteWelds;
         private readonly bool _flangeWebSize;
         private readonly UltraDataSource _thicknessData;
-        private readonly List<ICommand> _commands = new List<ICommand>();
-        private readonly List<Assembly> _modifiedAssemblies = new List<Assembly>();
 
         public WeldFixer(bool clearWarnings, bool insertMissing, bool overlapping, bool mergeMultiple, bool filletEdge, bool trimClash,
             bool noPartContact, bool incompleteWelds, bool flangeWebSize, UltraDataSource thicknessData)
+            : base(Caption)
         {
             _clearWarnings = clearWarnings;
             _insertMissing = insertMissing;
@@ -40,11 +38,6 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
             _incompleteWelds = incompleteWelds;
             _flangeWebSize = flangeWebSize;
             _thicknessData = thicknessData;
-        }
-
-        public IEnumerable<Assembly> ModifiedAssemblies
-        {
-            get { return _modifiedAssemblies; }
         }
 
         public void FixAssemblies(List<Assembly> assemblies)
@@ -101,12 +94,6 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
             }
         }
 
-        /// <summary>The applied fixes as one command; null when nothing changed.</summary>
-        public ICommand CreateCommand()
-        {
-            return WeldCommandHelper.Combine(Caption, _commands);
-        }
-
         /// <summary>A fillet weld between the main part and every touching part that has no weld to it.</summary>
         private void InsertMissing(AssemblyWelding welding, Assembly assembly, List<Entity> parts, List<Weld> welds)
         {
@@ -154,16 +141,6 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         private static IEnumerable<Weld.WeldLinePositionEnum> Sides(Weld weld)
         {
             return weld.Sides == Weld.WeldLinePositionEnum.Both ? new[] { Weld.WeldLinePositionEnum.Above, Weld.WeldLinePositionEnum.Below } : new[] { weld.Sides };
-        }
-
-        private void Apply(Assembly assembly, ICommand command)
-        {
-            command.Execute();
-            _commands.Add(command);
-            if (!_modifiedAssemblies.Contains(assembly))
-            {
-                _modifiedAssemblies.Add(assembly);
-            }
         }
     }
 }

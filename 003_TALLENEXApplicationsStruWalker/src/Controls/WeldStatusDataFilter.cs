@@ -1,5 +1,5 @@
 using System;
-using Infragistics.Win;
+using TALLENEX.Shared.Controls;
 
 namespace TALLENEX.Applications.StruWalker.Controls.Welding
 {
@@ -7,36 +7,16 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// Editor data filter of a weld status column: shows the set flags as text ("OK" when none)
     /// and reads such text back into the flags.
     /// </summary>
-    public class WeldStatusDataFilter : IEditorDataFilter
+    public class WeldStatusDataFilter : TextEditorDataFilter<Weld.WeldStatusEnum>
     {
-        public object Convert(EditorDataFilterConvertArgs args)
+        protected override string ToText(Weld.WeldStatusEnum value)
         {
-            switch (args.Direction)
-            {
-                case ConversionDirection.EditorToDisplay:
-                case ConversionDirection.OwnerToEditor:
-                    if (args.Value is Weld.WeldStatusEnum)
-                    {
-                        args.Handled = true;
-                        return args.Value.ToString();
-                    }
-                    break;
-                case ConversionDirection.DisplayToEditor:
-                case ConversionDirection.EditorToOwner:
-                    string text = args.Value as string;
-                    if (text != null)
-                    {
-                        args.Handled = true;
-                        Weld.WeldStatusEnum status;
-                        if (Enum.TryParse(text, true, out status))
-                        {
-                            return status;
-                        }
-                        args.IsValid = false;
-                    }
-                    break;
-            }
-            return args.Value;
+            return value.ToString();
+        }
+
+        protected override bool TryParse(string text, out Weld.WeldStatusEnum value)
+        {
+            return Enum.TryParse(text, true, out value);
         }
     }
 }
