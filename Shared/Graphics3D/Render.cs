@@ -21,7 +21,6 @@ namespace TALLENEX
         public static class TextType
         {
             public const Shared.Graphics3D.Render.TextType Default = Shared.Graphics3D.Render.TextType.Default;
-            public const Shared.Graphics3D.Render.TextType AntiAliased = Shared.Graphics3D.Render.TextType.AntiAliased;
         }
 
         public sealed class Impl : Shared.Graphics3D.Render.Impl
@@ -51,7 +50,7 @@ namespace TALLENEX.Shared.Graphics3D
 {
     using System.Collections.Generic;
 
-    public enum RenderAPI { OpenGL, DirectX }
+    public enum RenderAPI { OpenGL }
 
     public static class RenderConst
     {

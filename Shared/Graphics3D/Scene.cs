@@ -100,11 +100,6 @@ namespace TALLENEX.Shared.Graphics3D
                 return _image;
             }
         }
-
-        public static implicit operator Image(Texture texture)
-        {
-            return texture == null ? null : texture.Image;
-        }
     }
 
     public abstract class Background

@@ -12,7 +12,7 @@ namespace TALLENEX.Shared.Graphics3D
 
     public abstract class UserTool
     {
-        public enum Selection { Single, Window, Crossing }
+        public enum Selection { Window, Crossing }
 
         protected UserTool(View3DControl view)
         {

@@ -90,7 +90,6 @@ namespace Infragistics.Win.UltraWinDataSource
         internal UltraDataBand Band { get; }
         internal UltraDataRow ParentRow { get; }
         public int Count => _rows.Count;
-        public UltraDataRow this[int index] => _rows[index];
 
         public UltraDataRow Add() => Add(null);
 

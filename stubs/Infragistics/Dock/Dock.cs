@@ -9,11 +9,11 @@ using System.Windows.Forms;
 namespace Infragistics.Win.UltraWinDock
 {
     public enum DockedLocation { DockedLeft, DockedRight, DockedTop, DockedBottom, Floating }
-    public enum ChildPaneStyle { Default, HorizontalSplit, TabGroup }
-    public enum CaptionStyle { Default, Office2007 }
-    public enum DragIndicatorStyle { Default, RoundedArrows }
-    public enum DragWindowStyle { Default, LayeredWindowWithIndicators, SolidDrag }
-    public enum WindowStyle { Default, Office2007 }
+    public enum ChildPaneStyle { HorizontalSplit, TabGroup }
+    public enum CaptionStyle { Office2007 }
+    public enum DragIndicatorStyle { RoundedArrows }
+    public enum DragWindowStyle { LayeredWindowWithIndicators, SolidDrag }
+    public enum WindowStyle { Office2007 }
 
     public class BeforeDockChangeEventArgs : CancelEventArgs
     {

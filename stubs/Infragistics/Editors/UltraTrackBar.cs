@@ -7,8 +7,8 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {
-    public enum TrackBarViewStyle { Default, ExtendedColor, Flat, Office2007, Office2010 }
-    public enum TrackClickAction { Default, JumpToDrop, LargeChange, LargeIncrement, SnapToDropPosition }
+    public enum TrackBarViewStyle { ExtendedColor, Flat, Office2007, Office2010 }
+    public enum TrackClickAction { JumpToDrop, LargeChange, LargeIncrement, SnapToDropPosition }
 
     public class TrackBarTickmarkSettings
     {

@@ -14,9 +14,9 @@ using Infragistics.Win.UltraWinSchedule;
 
 namespace Infragistics.Win.UltraWinGanttView
 {
-    public enum AutoDisplayDefaultContextMenu { Default, Never, GridAndChart }
+    public enum AutoDisplayDefaultContextMenu { GridAndChart }
     public enum AutoDisplayTaskDialog { Default, Never }
-    public enum GanttViewHorizontalResizeMode { Default, MaintainGridAreaWidth }
+    public enum GanttViewHorizontalResizeMode { MaintainGridAreaWidth }
 
     public delegate void ActiveTaskChangingHandler(object sender, ActiveTaskChangingEventArgs e);
     public delegate void ActiveTaskChangedHandler(object sender, ActiveTaskChangedEventArgs e);

@@ -13,7 +13,7 @@ using Infragistics.Win.UltraWinSchedule;
 
 namespace Infragistics.Win.UltraWinGanttView
 {
-    public enum AutoSizeGrid { Default, None, OnePage }
+    public enum AutoSizeGrid { OnePage }
 
     public class PrintHeaderFooter
     {

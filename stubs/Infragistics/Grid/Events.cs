@@ -80,14 +80,12 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class BeforeRowsDeletedEventArgs : CancelEventArgs
     {
-        internal BeforeRowsDeletedEventArgs(UltraGridRow[] rows, bool displayPromptMsg)
+        internal BeforeRowsDeletedEventArgs(UltraGridRow[] rows)
         {
             Rows = rows;
-            DisplayPromptMsg = displayPromptMsg;
         }
 
         public UltraGridRow[] Rows { get; }
-        public bool DisplayPromptMsg { get; set; }
     }
 
     public class CellEventArgs : EventArgs
@@ -130,14 +128,12 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class InitializeRowEventArgs : EventArgs
     {
-        internal InitializeRowEventArgs(UltraGridRow row, bool reInitialize)
+        internal InitializeRowEventArgs(UltraGridRow row)
         {
             Row = row;
-            ReInitialize = reInitialize;
         }
 
         public UltraGridRow Row { get; }
-        public bool ReInitialize { get; }
     }
 
     public class RowEventArgs : EventArgs

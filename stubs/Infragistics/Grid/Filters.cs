@@ -13,7 +13,7 @@ namespace Infragistics.Win.UltraWinGrid
     public enum FilterLogicalOperator { And }
 
     [Flags]
-    public enum FilterOperatorDropDownItems { None = 0, NotEquals = 1, LessThan = 2, LessThanOrEqualTo = 4, GreaterThan = 8, GreaterThanOrEqualTo = 16, Like = 32 }
+    public enum FilterOperatorDropDownItems { NotEquals = 1, LessThan = 2, LessThanOrEqualTo = 4, GreaterThan = 8, GreaterThanOrEqualTo = 16, Like = 32 }
 
     public class ColumnFiltersCollection : IEnumerable<ColumnFilter>
     {
@@ -24,8 +24,6 @@ namespace Infragistics.Win.UltraWinGrid
         {
             _band = band;
         }
-
-        public ColumnFilter this[string key] => this[_band.Columns[key]];
 
         public ColumnFilter this[UltraGridColumn column]
         {

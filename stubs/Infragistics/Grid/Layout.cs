@@ -250,13 +250,6 @@ namespace Infragistics.Win.UltraWinGrid
             return column;
         }
 
-        public UltraGridColumn Add(string key, string caption)
-        {
-            UltraGridColumn column = Add(key);
-            column.Header.Caption = caption;
-            return column;
-        }
-
         public void AddRange(object[] columns)
         {
             foreach (UltraGridColumn column in columns)
@@ -362,10 +355,8 @@ namespace Infragistics.Win.UltraWinGrid
         public string Key { get; set; }
         public UltraGridBand Band { get; internal set; }
         internal PropertyDescriptor Descriptor { get; set; }
-        public bool IsBound => Descriptor != null;
         public Type DataType => Descriptor?.PropertyType ?? typeof(string);
         public bool IsReadOnly => Descriptor != null && Descriptor.IsReadOnly;
-        public int Index => Band.Columns.ToList().IndexOf(this);
         public ColumnHeader Header { get; }
         public RowLayoutColumnInfo RowLayoutColumnInfo { get; } = new RowLayoutColumnInfo();
         public bool Hidden { get; set; }

@@ -57,19 +57,6 @@ namespace Infragistics.Win.UltraWinGrid
             _grid.RefreshView();
         }
 
-        public void Refresh(RefreshRow action)
-        {
-            if (action == RefreshRow.ReloadData)
-            {
-                _grid.Reload();
-                return;
-            }
-            foreach (UltraGridRow row in GetRowEnumerator(GridRowType.DataRow, null, null).ToList())
-            {
-                row.Refresh(action);
-            }
-        }
-
         /// <summary>Matches the rows to the list, keeping the row objects of list objects that are still there.</summary>
         internal void Load(IList list)
         {
@@ -99,7 +86,7 @@ namespace Infragistics.Win.UltraWinGrid
                 row.LoadChildren();
                 if (isNew)
                 {
-                    _grid.OnInitializeRow(row, false);
+                    _grid.OnInitializeRow(row);
                 }
             }
             foreach (UltraGridRow gone in old.Values)
@@ -144,7 +131,6 @@ namespace Infragistics.Win.UltraWinGrid
         public UltraGridRow ParentRow { get; }
         public object ListObject { get; }
         public int ListIndex { get; internal set; }
-        public int Index => ListIndex;
         public CellsCollection Cells { get; }
         public ChildBandsCollection ChildBands { get; }
         public Appearance Appearance { get; set; } = new Appearance();
@@ -272,7 +258,7 @@ namespace Infragistics.Win.UltraWinGrid
         {
             if (action == RefreshRow.FireInitializeRow)
             {
-                Grid.OnInitializeRow(this, true);
+                Grid.OnInitializeRow(this);
             }
             Grid.RefreshView();
         }
@@ -346,7 +332,6 @@ namespace Infragistics.Win.UltraWinGrid
 
         public int Count => _items.Count;
         public UltraGridChildBand this[int index] => _items[index];
-        public UltraGridChildBand this[string key] => _items.First(c => c.Band.Key == key);
 
         internal void Add(UltraGridChildBand child) => _items.Add(child);
 
@@ -377,7 +362,6 @@ namespace Infragistics.Win.UltraWinGrid
             _row = row;
         }
 
-        public int Count => _row.Band.Columns.Count;
         public UltraGridCell this[int index] => this[_row.Band.Columns[index]];
         public UltraGridCell this[string key] => this[_row.Band.Columns[key]];
 

@@ -320,7 +320,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        internal void OnInitializeRow(UltraGridRow row, bool reInitialize) => InitializeRow?.Invoke(this, new InitializeRowEventArgs(row, reInitialize));
+        internal void OnInitializeRow(UltraGridRow row) => InitializeRow?.Invoke(this, new InitializeRowEventArgs(row));
 
         /// <summary>A changed row stays in edit while it is the active row; a data source row ends its edit when it is committed.</summary>
         internal void OnCellUpdated(UltraGridCell cell)
@@ -412,9 +412,9 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>Removes the rows' list objects from their lists after BeforeRowsDeleted allows it.</summary>
         internal bool DeleteRows(UltraGridRow[] rows, bool displayPrompt)
         {
-            var e = new BeforeRowsDeletedEventArgs(rows, displayPrompt);
+            var e = new BeforeRowsDeletedEventArgs(rows);
             BeforeRowsDeleted?.Invoke(this, e);
-            if (e.Cancel || (e.DisplayPromptMsg && MessageBox.Show(this, "Delete " + rows.Length + " row(s)?", Text, MessageBoxButtons.YesNo) != DialogResult.Yes))
+            if (e.Cancel || (displayPrompt && MessageBox.Show(this, "Delete " + rows.Length + " row(s)?", Text, MessageBoxButtons.YesNo) != DialogResult.Yes))
             {
                 return false;
             }

@@ -11,8 +11,8 @@ using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinListView
 {
-    public enum AutoFitColumns { None, ResizeAllColumns }
-    public enum LassoSelectMode { None, Advanced }
+    public enum AutoFitColumns { ResizeAllColumns }
+    public enum LassoSelectMode { Advanced }
     public enum SelectionType { Default, Single }
     public enum UltraListViewAction { SelectFirst, AppendSelectLast }
     public enum UltraListViewStyle { Details, List, Icons, Tiles, Thumbnails }
@@ -197,14 +197,6 @@ namespace Infragistics.Win.UltraWinListView
         {
             Insert(_items.Count, item);
             return item;
-        }
-
-        public void AddRange(UltraListViewItem[] items)
-        {
-            foreach (UltraListViewItem item in items)
-            {
-                Add(item);
-            }
         }
 
         public void Insert(int index, UltraListViewItem item)

@@ -7,9 +7,9 @@ using Infragistics.Win.UltraWinToolbars;
 
 namespace Infragistics.Win.Misc
 {
-    public enum CollapseUIType { Default, None }
-    public enum GroupBoxViewStyle { Default, Excel, Office2003, Office2007 }
-    public enum SplitButtonDisplayStyle { Default, DropDownButtonOnly }
+    public enum CollapseUIType { None }
+    public enum GroupBoxViewStyle { Excel, Office2003, Office2007 }
+    public enum SplitButtonDisplayStyle { DropDownButtonOnly }
 
     /// <summary>Base of the misc controls: keeps an appearance and paints its text.</summary>
     public class ControlBase : Control

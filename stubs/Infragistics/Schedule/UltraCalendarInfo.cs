@@ -14,7 +14,7 @@ using Infragistics.Win.UltraWinScrollBar;
 namespace Infragistics.Win.UltraWinSchedule
 {
     public enum TaskWorkingHourMode { Default, Business }
-    public enum ViewStyle { Default, Office2007, Office2010 }
+    public enum ViewStyle { Office2007, Office2010 }
 
     public delegate void CalendarInfoChangedEventHandler(object sender, CalendarInfoChangedEventArgs e);
 

@@ -10,14 +10,14 @@ namespace Infragistics.Win.UltraWinTabs
 {
     public enum TabCloseButtonLocation { None, Tabs }
     public enum TabOrientation { Default, LeftTop }
-    public enum TabStyle { Default, Office2007Ribbon }
+    public enum TabStyle { Office2007Ribbon }
 }
 
 namespace Infragistics.Win.UltraWinTabControl
 {
     public enum UltraTabControlAction { FirstTab, SelectNextTab, SelectPreviousTab }
-    public enum UltraTabControlStyle { Default, Office2002, Office2007Ribbon, VS2010, VisualStudio2005 }
-    public enum ViewStyle { Default, Office2007, Office2010 }
+    public enum UltraTabControlStyle { Office2002, Office2007Ribbon, VS2010, VisualStudio2005 }
+    public enum ViewStyle { Office2007 }
 
     public class ActiveTabChangingEventArgs : CancelEventArgs
     {

@@ -9,21 +9,19 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {
-    public enum LargeTilePosition { Default, First, Left }
+    public enum LargeTilePosition { First, Left }
     public enum TileHeaderPosition { Auto, Top, Bottom }
-    public enum TileOrientation { Default, Horizontal, Vertical }
+    public enum TileOrientation { Horizontal, Vertical }
     public enum TileState { Normal, Large }
 
     public class TileStateChangingEventArgs : CancelEventArgs
     {
-        public TileStateChangingEventArgs(UltraTile tile, TileState newState)
+        public TileStateChangingEventArgs(UltraTile tile)
         {
             Tile = tile;
-            NewState = newState;
         }
 
         public UltraTile Tile { get; }
-        public TileState NewState { get; }
     }
 
     public class TileStateChangedEventArgs : EventArgs
@@ -201,7 +199,7 @@ namespace Infragistics.Win.Misc
             {
                 return;
             }
-            TileStateChangingEventArgs changing = new TileStateChangingEventArgs(tile, state);
+            TileStateChangingEventArgs changing = new TileStateChangingEventArgs(tile);
             TileStateChanging?.Invoke(this, changing);
             if (changing.Cancel)
             {

@@ -5,16 +5,16 @@ using System.ComponentModel;
 namespace Infragistics.Win.UltraWinToolbars
 {
     public enum DockedPosition { Top, Bottom, Left, Right }
-    public enum DropDownArrowStyle { Default, None, Segmented, SeparateDropDown }
-    public enum FileMenuStyle { Default, ApplicationMenu2010 }
-    public enum GrabHandleStyle { Default, Hidden, NoGrabHandle, None, NotPresent, Standard }
+    public enum DropDownArrowStyle { None, Segmented, SeparateDropDown }
+    public enum FileMenuStyle { ApplicationMenu2010 }
+    public enum GrabHandleStyle { Hidden, NoGrabHandle, None, NotPresent, Standard }
     public enum MiniToolbarAutoShow { Never, AboveOnSelection }
-    public enum RibbonGroupLayoutAlignment { Default, Horizontal, Vertical }
-    public enum RibbonToolSize { Default, ImageOnly, Large }
-    public enum RuntimeCustomizationOptions { Default, None }
-    public enum StateButtonMenuDisplayStyle { Default, DisplayToolImage }
-    public enum ToolbarStyle { Default, Office2003, Office2007, WindowsXP }
-    public enum ToolDisplayStyle { Default, ImageAndText, ImageOnlyOnToolbars, TextOnlyAlways, TextOnlyInMenus }
+    public enum RibbonGroupLayoutAlignment { Horizontal, Vertical }
+    public enum RibbonToolSize { ImageOnly, Large }
+    public enum RuntimeCustomizationOptions { None }
+    public enum StateButtonMenuDisplayStyle { DisplayToolImage }
+    public enum ToolbarStyle { Office2003, Office2007, WindowsXP }
+    public enum ToolDisplayStyle { ImageAndText, ImageOnlyOnToolbars, TextOnlyAlways, TextOnlyInMenus }
 
     public class ToolEventArgs : EventArgs
     {

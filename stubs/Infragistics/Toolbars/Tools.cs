@@ -12,8 +12,6 @@ namespace Infragistics.Win.UltraWinToolbars
     public class AppearancesHolder
     {
         public Appearance Appearance { get; set; } = new Appearance();
-        public Appearance HeaderAppearance { get; set; } = new Appearance();
-        public Appearance ActiveHeaderAppearance { get; set; } = new Appearance();
     }
 
     /// <summary>The state shared by every instance of a tool with the same key; tells its items when it changes.</summary>

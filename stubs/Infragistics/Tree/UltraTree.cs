@@ -11,15 +11,15 @@ using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinTree
 {
-    public enum CellClickAction { Default, SelectNodeOnly }
-    public enum HideExpansionIndicators { Default, Never }
-    public enum NodeConnectorStyle { Default, None }
+    public enum CellClickAction { SelectNodeOnly }
+    public enum HideExpansionIndicators { Never }
+    public enum NodeConnectorStyle { None }
     public enum NodePosition { Next, Previous }
     public enum NodeStyle { Default, CheckBox }
-    public enum ScrollBounds { ScrollToLastItem, ScrollToFill }
-    public enum SelectType { Default, Single, Extended }
+    public enum ScrollBounds { ScrollToFill }
+    public enum SelectType { Single, Extended }
     public enum UltraTreeAction { FirstNode }
-    public enum UltraTreeDisplayStyle { Standard, WindowsVista }
+    public enum UltraTreeDisplayStyle { WindowsVista }
 
     public delegate void AfterNodeChangedEventHandler(object sender, NodeEventArgs e);
     public delegate void AfterNodeSelectEventHandler(object sender, SelectEventArgs e);

@@ -1,5 +1,5 @@
 // Stand-in for the control suite's core type (outside code not available here): Alpha enum.
 namespace Infragistics.Win
 {
-    public enum Alpha { Default, Transparent, UseAlphaLevel }
+    public enum Alpha { Transparent, UseAlphaLevel }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the control suite's core type (outside code not available here): AutoCompleteMode enum.
 namespace Infragistics.Win
 {
-    public enum AutoCompleteMode { Default, Append, Suggest, SuggestAppend }
+    public enum AutoCompleteMode { Append, Suggest, SuggestAppend }
 }

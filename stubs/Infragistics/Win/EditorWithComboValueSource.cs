@@ -1,5 +1,5 @@
 // Stand-in for the control suite's core type (outside code not available here): EditorWithComboValueSource enum.
 namespace Infragistics.Win
 {
-    public enum EditorWithComboValueSource { Default, CheckedItems }
+    public enum EditorWithComboValueSource { CheckedItems }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the control suite's core type (outside code not available here): ItemCheckArea enum.
 namespace Infragistics.Win
 {
-    public enum ItemCheckArea { Default, Item }
+    public enum ItemCheckArea { Item }
 }

@@ -2,5 +2,5 @@
 namespace Infragistics.Win
 {
     [System.Flags]
-    public enum SpecialKeys { None = 0, Shift = 1, Ctrl = 2, Alt = 4, All = 7 }
+    public enum SpecialKeys { Shift = 1, Ctrl = 2, Alt = 4, All = 7 }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the control suite's core type (outside code not available here): VAlign enum.
 namespace Infragistics.Win
 {
-    public enum VAlign { Default, Top, Bottom }
+    public enum VAlign { Top }
 }
