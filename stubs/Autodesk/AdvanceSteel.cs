@@ -41,8 +41,7 @@ namespace Autodesk.AdvanceSteel.CADAccess
 
     public sealed class Transaction : IDisposable
     {
-        public bool Committed { get; private set; }
-        public void Commit() => Committed = true;
+        public void Commit() { }
         public void Dispose() { }
     }
 
@@ -78,9 +77,8 @@ namespace Autodesk.AdvanceSteel.DocumentManagement
 
     public static class DocumentManager
     {
-        public static bool IsLocked { get; private set; }
-        public static void LockCurrentDocument() => IsLocked = true;
-        public static void UnlockCurrentDocument() => IsLocked = false;
+        public static void LockCurrentDocument() { }
+        public static void UnlockCurrentDocument() { }
     }
 }
 

@@ -17,12 +17,6 @@ namespace Infragistics.Win.UltraWinDock
 
     public class BeforeDockChangeEventArgs : CancelEventArgs
     {
-        public BeforeDockChangeEventArgs(DockablePaneBase pane)
-        {
-            Pane = pane;
-        }
-
-        public DockablePaneBase Pane { get; }
     }
 
     public delegate void BeforeDockChangeEventHandler(object sender, BeforeDockChangeEventArgs e);

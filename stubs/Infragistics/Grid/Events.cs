@@ -20,12 +20,6 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class AfterRowFilterChangedEventArgs : EventArgs
     {
-        internal AfterRowFilterChangedEventArgs(ColumnFilter filter)
-        {
-            NewColumnFilter = filter;
-        }
-
-        public ColumnFilter NewColumnFilter { get; }
     }
 
     public class BeforeRowFilterChangedEventArgs : CancelEventArgs
@@ -54,12 +48,6 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class AfterSelectChangeEventArgs : EventArgs
     {
-        internal AfterSelectChangeEventArgs(Type type)
-        {
-            Type = type;
-        }
-
-        public Type Type { get; }
     }
 
     public class BeforeExitEditModeEventArgs : CancelEventArgs
@@ -68,24 +56,16 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class BeforeRowInsertEventArgs : CancelEventArgs
     {
-        internal BeforeRowInsertEventArgs(UltraGridBand band, UltraGridRow parentRow)
+        internal BeforeRowInsertEventArgs(UltraGridRow parentRow)
         {
-            Band = band;
             ParentRow = parentRow;
         }
 
-        public UltraGridBand Band { get; }
         public UltraGridRow ParentRow { get; }
     }
 
     public class BeforeRowsDeletedEventArgs : CancelEventArgs
     {
-        internal BeforeRowsDeletedEventArgs(UltraGridRow[] rows)
-        {
-            Rows = rows;
-        }
-
-        public UltraGridRow[] Rows { get; }
     }
 
     public class CellEventArgs : EventArgs
@@ -118,12 +98,6 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class InitializeLayoutEventArgs : EventArgs
     {
-        internal InitializeLayoutEventArgs(UltraGridLayout layout)
-        {
-            Layout = layout;
-        }
-
-        public UltraGridLayout Layout { get; }
     }
 
     public class InitializeRowEventArgs : EventArgs

@@ -235,7 +235,6 @@ namespace Infragistics.Win.UltraWinGrid
             _band = band;
         }
 
-        public int Count => _columns.Count;
         public UltraGridColumn this[int index] => _columns[index];
         public UltraGridColumn this[string key] => Find(key) ?? throw new ArgumentException("No column " + key);
 

@@ -210,7 +210,7 @@ namespace Infragistics.Win.UltraWinGrid
             _syncing = true; // the view shows the old rows until the new ones are loaded
             try
             {
-                InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(DisplayLayout));
+                InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs());
             }
             finally
             {
@@ -412,7 +412,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>Removes the rows' list objects from their lists after BeforeRowsDeleted allows it.</summary>
         internal bool DeleteRows(UltraGridRow[] rows, bool displayPrompt)
         {
-            var e = new BeforeRowsDeletedEventArgs(rows);
+            var e = new BeforeRowsDeletedEventArgs();
             BeforeRowsDeleted?.Invoke(this, e);
             if (e.Cancel || (displayPrompt && MessageBox.Show(this, "Delete " + rows.Length + " row(s)?", Text, MessageBoxButtons.YesNo) != DialogResult.Yes))
             {
@@ -451,7 +451,7 @@ namespace Infragistics.Win.UltraWinGrid
                 parentRow = parentRow.ParentRow;
             }
             RowsCollection rows = band.ParentBand == null ? Rows : parentRow?.ChildBands.FirstOrDefault(c => c.Band == band)?.Rows;
-            var e = new BeforeRowInsertEventArgs(band, band.ParentBand == null ? null : parentRow);
+            var e = new BeforeRowInsertEventArgs(band.ParentBand == null ? null : parentRow);
             BeforeRowInsert?.Invoke(this, e);
             if (e.Cancel || rows?.List == null)
             {
@@ -845,7 +845,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             Selected.Rows.Set(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Tag as UltraGridRow).Where(r => r != null));
             Selected.Cells.Set(_view.SelectedCells.Cast<DataGridViewCell>().Where(c => !c.OwningRow.Selected).Select(c => CellAt(c.RowIndex, c.ColumnIndex)).Where(c => c != null));
-            AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
+            AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs());
         }
 
         private void View_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
@@ -996,7 +996,7 @@ namespace Infragistics.Win.UltraWinGrid
             provider.ShowMenu(filter, values, _view, _view.PointToClient(Cursor.Position), () => BeginInvoke((Action)(() =>
             {
                 BeforeRowFilterChanged?.Invoke(this, new BeforeRowFilterChangedEventArgs(filter));
-                AfterRowFilterChanged?.Invoke(this, new AfterRowFilterChangedEventArgs(filter));
+                AfterRowFilterChanged?.Invoke(this, new AfterRowFilterChangedEventArgs());
                 RefreshView();
             })));
         }

@@ -16,12 +16,6 @@ namespace Infragistics.Win.Misc
 
     public class TileStateChangingEventArgs : CancelEventArgs
     {
-        public TileStateChangingEventArgs(UltraTile tile)
-        {
-            Tile = tile;
-        }
-
-        public UltraTile Tile { get; }
     }
 
     public class TileStateChangedEventArgs : EventArgs
@@ -199,7 +193,7 @@ namespace Infragistics.Win.Misc
             {
                 return;
             }
-            TileStateChangingEventArgs changing = new TileStateChangingEventArgs(tile);
+            TileStateChangingEventArgs changing = new TileStateChangingEventArgs();
             TileStateChanging?.Invoke(this, changing);
             if (changing.Cancel)
             {

@@ -69,12 +69,6 @@ namespace Infragistics.Win.UltraWinToolbars
 
     public class BeforeRibbonTabSelectedEventArgs : CancelEventArgs
     {
-        public BeforeRibbonTabSelectedEventArgs(RibbonTab tab)
-        {
-            Tab = tab;
-        }
-
-        public RibbonTab Tab { get; }
     }
 
     public class GalleryToolItemEventArgs : EventArgs

@@ -475,7 +475,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal bool OnBeforeRibbonTabSelected(RibbonTab tab)
         {
-            BeforeRibbonTabSelectedEventArgs e = new BeforeRibbonTabSelectedEventArgs(tab);
+            BeforeRibbonTabSelectedEventArgs e = new BeforeRibbonTabSelectedEventArgs();
             BeforeRibbonTabSelected?.Invoke(this, e);
             return !e.Cancel;
         }

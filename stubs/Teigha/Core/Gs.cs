@@ -19,12 +19,10 @@ namespace Teigha.Core
     /// <summary>A device rectangle in pixels, given as left, right, bottom, top.</summary>
     public class OdGsDCRect
     {
-        internal readonly int Left, Right, Bottom, Top;
+        internal readonly int Bottom, Top;
 
         public OdGsDCRect(int left, int right, int bottom, int top)
         {
-            Left = left;
-            Right = right;
             Bottom = bottom;
             Top = top;
         }
@@ -38,7 +36,6 @@ namespace Teigha.Core
     {
         private readonly OdRxDictionary _properties = new OdRxDictionary();
         private readonly List<OdGsView> _views = new List<OdGsView>();
-        private OdGiContextForDbDatabase _userContext;
         private OdGsDCRect _size;
         private uint _background;
         private uint[] _palette = new uint[0];
@@ -56,7 +53,6 @@ namespace Teigha.Core
 
         public void setUserGiContext(OdGiContextForDbDatabase context)
         {
-            _userContext = context;
         }
 
         public int numViews()
@@ -140,9 +136,6 @@ namespace Teigha.Core
         private double _targetX;
         private double _targetY;
         private double _fieldHeight;
-        private bool _borderVisible;
-        private uint _borderColour;
-        private int _borderWeight;
 
         internal OdGsView(OdGsDevice device)
         {
@@ -188,13 +181,10 @@ namespace Teigha.Core
 
         public void setViewportBorderVisibility(bool visible)
         {
-            _borderVisible = visible;
         }
 
         public void setViewportBorderProperties(uint colour, int lineweight)
         {
-            _borderColour = colour;
-            _borderWeight = lineweight;
         }
     }
 }

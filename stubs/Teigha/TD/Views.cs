@@ -5,9 +5,6 @@ namespace Teigha.TD
 {
     public class OdGiContextForDbDatabase : OdRxObject
     {
-        private OdDbDatabase _database;
-        private bool _gsModelEnabled;
-
         public static OdGiContextForDbDatabase createObject()
         {
             return new OdGiContextForDbDatabase();
@@ -15,12 +12,10 @@ namespace Teigha.TD
 
         public void enableGsModel(bool enable)
         {
-            _gsModelEnabled = enable;
         }
 
         public void setDatabase(OdDbDatabase database)
         {
-            _database = database;
         }
     }
 
