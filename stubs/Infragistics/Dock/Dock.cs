@@ -35,28 +35,14 @@ namespace Infragistics.Win.UltraWinDock
     }
 
     /// <summary>Panes of a dock area, by key.</summary>
-    public class DockablePanesCollection : System.Collections.ObjectModel.Collection<DockablePaneBase>
+    public class DockablePanesCollection : KeyedList<DockablePaneBase>
     {
         private readonly DockAreaPane _area;
 
         internal DockablePanesCollection(DockAreaPane area)
+            : base(p => p.Key, null)
         {
             _area = area;
-        }
-
-        public DockablePaneBase this[string key] => this.First(p => p.Key == key);
-
-        public bool Exists(string key)
-        {
-            return this.Any(p => p.Key == key);
-        }
-
-        public void AddRange(DockablePaneBase[] panes)
-        {
-            foreach (DockablePaneBase pane in panes)
-            {
-                Add(pane);
-            }
         }
 
         protected override void InsertItem(int index, DockablePaneBase item)
@@ -66,13 +52,13 @@ namespace Infragistics.Win.UltraWinDock
                 controlPane.DockAreaPane = _area;
             }
             base.InsertItem(index, item);
-            _area.Manager?.Arrange();
+            _area.Manager?.RefreshUI();
         }
 
         protected override void RemoveItem(int index)
         {
             base.RemoveItem(index);
-            _area.Manager?.Arrange();
+            _area.Manager?.RefreshUI();
         }
     }
 
@@ -104,7 +90,7 @@ namespace Infragistics.Win.UltraWinDock
         public void Close()
         {
             _closed = true;
-            DockAreaPane?.Manager?.Arrange();
+            DockAreaPane?.Manager?.RefreshUI();
         }
 
         public void Show()
@@ -115,7 +101,7 @@ namespace Infragistics.Win.UltraWinDock
             {
                 DockAreaPane.Closed = false;
             }
-            DockAreaPane?.Manager?.Arrange();
+            DockAreaPane?.Manager?.RefreshUI();
         }
 
         /// <summary>Shows the pane and brings its control forward.</summary>
@@ -157,38 +143,24 @@ namespace Infragistics.Win.UltraWinDock
         public Guid DockedBefore { get; set; }
         public Point FloatingLocation { get; set; }
         public Size Size { get; set; }
-        public bool Closed { get => _closed; set { _closed = value; Manager?.Arrange(); } }
+        public bool Closed { get => _closed; set { _closed = value; Manager?.RefreshUI(); } }
     }
 
-    public class DockAreasCollection : System.Collections.ObjectModel.Collection<DockAreaPane>
+    public class DockAreasCollection : KeyedList<DockAreaPane>
     {
         private readonly UltraDockManager _manager;
 
         internal DockAreasCollection(UltraDockManager manager)
+            : base(a => a.Key, null)
         {
             _manager = manager;
-        }
-
-        public DockAreaPane this[string key] => this.First(a => a.Key == key);
-
-        public bool Exists(string key)
-        {
-            return this.Any(a => a.Key == key);
-        }
-
-        public void AddRange(DockAreaPane[] areas)
-        {
-            foreach (DockAreaPane area in areas)
-            {
-                Add(area);
-            }
         }
 
         protected override void InsertItem(int index, DockAreaPane item)
         {
             item.Manager = _manager;
             base.InsertItem(index, item);
-            _manager.Arrange();
+            _manager.RefreshUI();
         }
     }
 
@@ -215,12 +187,11 @@ namespace Infragistics.Win.UltraWinDock
     }
 
     /// <summary>Places the pane controls of each open dock area, each in its DockableWindow, in a panel docked at the area's side of the host control.</summary>
-    public class UltraDockManager : Component, ISupportInitialize
+    public class UltraDockManager : UltraComponentControlManagerBase
     {
         private readonly Dictionary<DockAreaPane, Panel> _hosts = new Dictionary<DockAreaPane, Panel>();
         private readonly Dictionary<DockAreaPane, List<DockableControlPane>> _layouts = new Dictionary<DockAreaPane, List<DockableControlPane>>();
         private Panel _parking;
-        private int _updateDepth;
 
         public UltraDockManager(IContainer container)
         {
@@ -247,30 +218,6 @@ namespace Infragistics.Win.UltraWinDock
         public UltraWinTabs.TabStyle UnpinnedTabStyle { get; set; }
         public WindowStyle WindowStyle { get; set; }
 
-        public void BeginInit()
-        {
-            BeginUpdate();
-        }
-
-        public void EndInit()
-        {
-            EndUpdate();
-        }
-
-        public void BeginUpdate()
-        {
-            _updateDepth++;
-        }
-
-        public void EndUpdate()
-        {
-            if (_updateDepth > 0)
-            {
-                _updateDepth--;
-            }
-            Arrange();
-        }
-
         public DockableControlPane PaneFromControl(Control control)
         {
             return DockAreas.SelectMany(a => a.Panes).OfType<DockableControlPane>().FirstOrDefault(p => p.Control == control);
@@ -289,9 +236,9 @@ namespace Infragistics.Win.UltraWinDock
         /// Panels stay on the host and controls only move between containers that are on it (closed ones to a hidden panel),
         /// so a pane control never has a parentless moment; a shown pane's control is created (and loaded) at once.
         /// </summary>
-        internal void Arrange()
+        internal override void RefreshUI()
         {
-            if (_updateDepth > 0 || HostControl == null)
+            if (UpdateDepth > 0 || HostControl == null)
             {
                 return;
             }

@@ -86,23 +86,14 @@ namespace Infragistics.Win.UltraWinTabControl
     {
     }
 
-    public class UltraTabsCollection : System.Collections.ObjectModel.Collection<UltraTab>
+    public class UltraTabsCollection : KeyedList<UltraTab>
     {
         private readonly UltraTabControl _owner;
 
         internal UltraTabsCollection(UltraTabControl owner)
+            : base(t => t.Key, null)
         {
             _owner = owner;
-        }
-
-        public UltraTab this[string key] => this.First(t => t.Key == key);
-
-        public void AddRange(UltraTab[] tabs)
-        {
-            foreach (UltraTab tab in tabs)
-            {
-                Add(tab);
-            }
         }
 
         protected override void InsertItem(int index, UltraTab item)

@@ -216,11 +216,10 @@ namespace Infragistics.Win.UltraWinToolbars
     }
 
     /// <summary>Holds the tools, toolbars and ribbon of a container, shows them in its dock areas and raises the tool events.</summary>
-    public class UltraToolbarsManager : Component, ISupportInitialize
+    public class UltraToolbarsManager : UltraComponentControlManagerBase
     {
         private static readonly List<WeakReference<UltraToolbarsManager>> Managers = new List<WeakReference<UltraToolbarsManager>>();
         private readonly List<UltraToolbarsDockArea> _dockAreas = new List<UltraToolbarsDockArea>();
-        private int _updateDepth;
         private bool _mdiChildActivateHandled;
 
         public UltraToolbarsManager(IContainer container)
@@ -364,30 +363,6 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
-        public void BeginInit()
-        {
-            BeginUpdate();
-        }
-
-        public void EndInit()
-        {
-            EndUpdate();
-        }
-
-        public void BeginUpdate()
-        {
-            _updateDepth++;
-        }
-
-        public void EndUpdate()
-        {
-            if (_updateDepth > 0)
-            {
-                _updateDepth--;
-            }
-            RefreshUI();
-        }
-
         /// <summary>Gives the control a context menu that shows the popup menu tool with this key.</summary>
         public void SetContextMenuUltra(Control control, string key)
         {
@@ -488,9 +463,9 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
-        internal void RefreshUI()
+        internal override void RefreshUI()
         {
-            if (_updateDepth == 0)
+            if (UpdateDepth == 0)
             {
                 foreach (UltraToolbarsDockArea area in _dockAreas)
                 {
