@@ -1,5 +1,4 @@
 // Stand-in for the control suite's data source event data (outside code not available here).
-using System;
 
 namespace Infragistics.Win.UltraWinDataSource
 {

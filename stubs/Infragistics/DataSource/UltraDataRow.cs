@@ -1,8 +1,4 @@
 // Stand-in for the control suite's data source rows (outside code not available here): values per column, child row lists per child band.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinDataSource
 {

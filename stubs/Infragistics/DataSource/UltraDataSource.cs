@@ -1,9 +1,5 @@
 // Stand-in for the control suite's in-memory data source (outside code not available here): bands of typed columns,
 // rows holding values and child rows, change events; a grid binds to it through IListSource/ITypedList.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinDataSource
 {

@@ -1,10 +1,4 @@
 // Stand-in for the control suite's dock manager (outside code not available here): shows each dock area's pane controls at its side of the host control.
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinDock
 {

@@ -1,8 +1,5 @@
 // Stand-in for the control suite's editor controls (outside code not available here): a plain WinForms edit control
 // inside, editor buttons docked left and right, the text and value of the inner control, and the edit-mode events.
-using System;
-using System.ComponentModel;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {

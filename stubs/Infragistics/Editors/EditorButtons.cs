@@ -1,9 +1,5 @@
 // Stand-in for the control suite's editor buttons (outside code not available here): buttons held left or right of an
 // editor; a click raises the button's Click and the editor's EditorButtonClick, a drop-down button shows its control.
-using System;
-using System.Collections.ObjectModel;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {

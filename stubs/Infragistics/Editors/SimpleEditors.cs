@@ -1,10 +1,5 @@
 // Stand-in for the control suite's check editor, option set, picture box and control container editor (outside code not
 // available here): plain WinForms controls that hold their state and raise the WinForms events.
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {

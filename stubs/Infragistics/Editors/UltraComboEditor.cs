@@ -1,12 +1,6 @@
 // Stand-in for the control suite's combo editor (outside code not available here): a ComboBox inside showing the value
 // list items (or the rows of a data source); keeps the selected item and the value, checks items in a checked list,
 // and raises the selection and value events.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {

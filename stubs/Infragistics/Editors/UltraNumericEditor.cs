@@ -1,7 +1,5 @@
 // Stand-in for the control suite's numeric editor (outside code not available here): a NumericUpDown inside holding an
 // integer value within MinValue..MaxValue; raises ValueChanged.
-using System;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinMaskedEdit;
 
 namespace Infragistics.Win.UltraWinEditors

@@ -1,9 +1,5 @@
 // Stand-in for the control suite's track bar (outside code not available here): a WinForms TrackBar with the value range
 // named MinValue/MaxValue, tick marks from the tick settings, and the looks the callers set kept.
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinEditors
 {

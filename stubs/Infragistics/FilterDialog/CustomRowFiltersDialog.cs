@@ -1,10 +1,7 @@
 // Stand-in for the control suite's custom row filter dialog (outside code not available here): lists a column filter's
 // conditions (operator and operand) in a grid, adds and deletes conditions with its add/delete buttons, and on OK puts
 // the conditions with an operand back into the column filter.
-using System;
 using System.Data;
-using System.Linq;
-using System.Windows.Forms;
 using Infragistics.Win.Misc;
 
 namespace Infragistics.Win.UltraWinGrid

@@ -2,12 +2,6 @@
 // project as rows of a DataGridView (sub-tasks indented under their parent), keeps the active task, edits a task in a
 // plain task dialog, deletes the active task on Delete, and raises the task events the callers handle. No timeline is
 // drawn: the rows area stands in for the timeline area in the element events.
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinGanttView.UIElements;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinSchedule;

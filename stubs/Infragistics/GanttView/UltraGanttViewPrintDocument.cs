@@ -1,13 +1,7 @@
 // Stand-in for the control suite's Gantt view print document (outside code not available here): prints the Gantt view's
 // task rows (name, start, finish, percent complete) as a table under the header texts, page by page, with the details
 // text at the foot of each page ("[Page #]" and "[Total Pages]" filled in).
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
 using System.Drawing.Printing;
-using System.Linq;
-using System.Windows.Forms;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinSchedule;
 

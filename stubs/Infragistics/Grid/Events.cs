@@ -1,6 +1,4 @@
 // Stand-in for the control suite's grid event data (outside code not available here).
-using System;
-using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinGrid
 {

@@ -1,9 +1,5 @@
 // Stand-in for the control suite's grid row filters (outside code not available here): per-column conditions that hide
 // the rows they reject.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.Serialization;
 
 namespace Infragistics.Win.UltraWinGrid

@@ -1,10 +1,5 @@
 // Stand-in for the control suite's grid layout objects (outside code not available here): bands, columns, headers and
 // the override settings; it keeps what the callers set, and the grid reads the settings that change what it shows.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Linq;
 using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinGrid

@@ -1,10 +1,5 @@
 // Stand-in for the control suite's grid rows and cells (outside code not available here): each row wraps one bound list
 // object; cells read and write its values through the band's property descriptors.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Linq;
 
 namespace Infragistics.Win.UltraWinGrid
 {

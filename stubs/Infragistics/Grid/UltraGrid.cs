@@ -1,13 +1,6 @@
 // Stand-in for the control suite's grid control (outside code not available here): binds to a DataTable, a list or an
 // UltraDataSource, keeps rows, selection and the active row/cell, raises the events the callers handle, and shows the
 // rows (band 0 and expanded child rows) in a plain DataGridView inside.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinDataSource;
 
 namespace Infragistics.Win.UltraWinGrid

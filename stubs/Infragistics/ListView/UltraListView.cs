@@ -1,12 +1,5 @@
 // Stand-in for the control suite's list view (outside code not available here): items by key with value, sub-items per
 // column, check state and selection, shown in a plain ListView inside; raises selection, check and double-click events.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinListView

@@ -1,8 +1,4 @@
 // Stand-in for the control suite's misc controls (outside code not available here): plain WinForms controls that show their text and raise their clicks.
-using System;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinToolbars;
 
 namespace Infragistics.Win.Misc

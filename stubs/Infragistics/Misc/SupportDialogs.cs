@@ -1,9 +1,4 @@
 // Stand-in for the control suite's grid filter menu provider (outside code not available here): builds a column's filter menu, lets handlers change it, and reports the clicked tool.
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 
 namespace Infragistics.Win.SupportDialogs.FilterUIProvider

@@ -1,6 +1,5 @@
 // Stand-in for the control suite's print document and preview dialog (outside code not available here): prints through System.Drawing.Printing, one body per page.
 using System.Drawing.Printing;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.Printing
 {

@@ -1,10 +1,7 @@
 // Stand-in for the control suite's schedule tasks and projects (outside code not available here): tasks hold their
 // dates, progress, project and sub-tasks; a bound task writes its changes to its data row and reports them to its
 // calendar info.
-using System;
-using System.Collections.ObjectModel;
 using System.Data;
-using System.Linq;
 
 namespace Infragistics.Win.UltraWinSchedule
 {

@@ -1,14 +1,8 @@
 // Stand-in for the control suite's calendar info (outside code not available here): holds the projects, the task tree
 // and the week's working days; when bound to a Projects and a Tasks table it loads them from the rows and writes task
 // changes, added tasks and removed tasks back to the Tasks table; raises CalendarInfoChanged for task changes.
-using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.ComponentModel;
 using System.Data;
 using System.Globalization;
-using System.Linq;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinSchedule

@@ -1,10 +1,4 @@
 // Stand-in for the control suite's tab control (outside code not available here): a strip of tab buttons above the selected tab's page; raises the tab change events.
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinTabs
 {

@@ -1,11 +1,4 @@
 // Stand-in for the control suite's tile panel (outside code not available here): lays tiles out in a grid, the large tile first and bigger, and raises the tile state events.
-using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {

@@ -1,7 +1,4 @@
 // Stand-in for the control suite's tooltip manager (outside code not available here): keeps a tooltip per control and shows it with a WinForms tooltip.
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolTip
 {

@@ -1,6 +1,4 @@
 // Stand-in for the control suite's toolbar events and enums (outside code not available here): the data the toolbar events carry.
-using System;
-using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

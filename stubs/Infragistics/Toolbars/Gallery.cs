@@ -1,10 +1,4 @@
 // Stand-in for the control suite's gallery tool (outside code not available here): items in groups, shown as a drop-down list; a pick raises GalleryToolItemClick.
-using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

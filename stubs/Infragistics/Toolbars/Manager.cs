@@ -1,10 +1,4 @@
 // Stand-in for the control suite's toolbars manager and ribbon (outside code not available here): shows ribbon tabs and toolbars as WinForms menus and tool strips and raises the tool events.
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

@@ -1,10 +1,4 @@
 // Stand-in for the control suite's toolbar tools (outside code not available here): tools keep their state by key and raise their events when used.
-using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {

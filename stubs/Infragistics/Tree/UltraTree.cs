@@ -1,12 +1,5 @@
 // Stand-in for the control suite's tree control (outside code not available here): nodes by key with text, check state and
 // children, selection and the select/check/label-edit events, shown in a plain TreeView inside.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinTree

@@ -1,6 +1,4 @@
 // Stand-in for the control suite's core Appearance type (outside code not available here): keeps the looks set on it.
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace Infragistics.Win
 {

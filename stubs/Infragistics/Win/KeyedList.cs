@@ -1,7 +1,4 @@
 // Stand-in for the control suite's keyed collections (outside code not available here): items found by key, added one by one or as a range.
-using System;
-using System.Collections.ObjectModel;
-using System.Linq;
 
 namespace Infragistics.Win
 {

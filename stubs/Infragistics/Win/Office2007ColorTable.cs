@@ -1,5 +1,4 @@
 // Stand-in for the control suite's Office2007ColorTable (outside code not available here): holds the colour scheme and tells when it changes.
-using System;
 
 namespace Infragistics.Win
 {

@@ -1,7 +1,4 @@
 // Stand-in for the control suite's UIElement (outside code not available here): a node of the element tree with a rectangle and a context.
-using System;
-using System.Drawing;
-using System.Windows.Forms;
 
 namespace Infragistics.Win
 {

@@ -1,5 +1,4 @@
 // Stand-in for the control suite's draw parameters (outside code not available here): the element being drawn and the graphics to draw on.
-using System.Drawing;
 
 namespace Infragistics.Win
 {

@@ -1,5 +1,4 @@
 // Stand-in for the control suite's element event data (outside code not available here): names the element the mouse entered or left.
-using System;
 
 namespace Infragistics.Win
 {

@@ -1,5 +1,4 @@
 // Stand-in for the control suite's base of its component managers (outside code not available here): counts nested updates and refreshes the managed controls when the last one ends.
-using System.ComponentModel;
 
 namespace Infragistics.Win
 {

@@ -1,5 +1,4 @@
 // Stand-in for the control suite's ValueListItem type (outside code not available here): a value with its display text.
-using System.Windows.Forms;
 
 namespace Infragistics.Win
 {

@@ -1,5 +1,4 @@
 // Stand-in for the control suite's value list item collection (outside code not available here): an ordered list of items.
-using System.Collections.ObjectModel;
 
 namespace Infragistics.Win
 {
