@@ -1,6 +1,4 @@
 // Stand-in for the control suite's grid event data (outside code not available here).
-using System;
-using System.ComponentModel;
 
 namespace Infragistics.Win.UltraWinGrid
 {
@@ -20,12 +18,6 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class AfterRowFilterChangedEventArgs : EventArgs
     {
-        internal AfterRowFilterChangedEventArgs(ColumnFilter filter)
-        {
-            NewColumnFilter = filter;
-        }
-
-        public ColumnFilter NewColumnFilter { get; }
     }
 
     public class BeforeRowFilterChangedEventArgs : CancelEventArgs
@@ -54,12 +46,6 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class AfterSelectChangeEventArgs : EventArgs
     {
-        internal AfterSelectChangeEventArgs(Type type)
-        {
-            Type = type;
-        }
-
-        public Type Type { get; }
     }
 
     public class BeforeExitEditModeEventArgs : CancelEventArgs
@@ -68,26 +54,16 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class BeforeRowInsertEventArgs : CancelEventArgs
     {
-        internal BeforeRowInsertEventArgs(UltraGridBand band, UltraGridRow parentRow)
+        internal BeforeRowInsertEventArgs(UltraGridRow parentRow)
         {
-            Band = band;
             ParentRow = parentRow;
         }
 
-        public UltraGridBand Band { get; }
         public UltraGridRow ParentRow { get; }
     }
 
     public class BeforeRowsDeletedEventArgs : CancelEventArgs
     {
-        internal BeforeRowsDeletedEventArgs(UltraGridRow[] rows, bool displayPromptMsg)
-        {
-            Rows = rows;
-            DisplayPromptMsg = displayPromptMsg;
-        }
-
-        public UltraGridRow[] Rows { get; }
-        public bool DisplayPromptMsg { get; set; }
     }
 
     public class CellEventArgs : EventArgs
@@ -120,24 +96,16 @@ namespace Infragistics.Win.UltraWinGrid
 
     public class InitializeLayoutEventArgs : EventArgs
     {
-        internal InitializeLayoutEventArgs(UltraGridLayout layout)
-        {
-            Layout = layout;
-        }
-
-        public UltraGridLayout Layout { get; }
     }
 
     public class InitializeRowEventArgs : EventArgs
     {
-        internal InitializeRowEventArgs(UltraGridRow row, bool reInitialize)
+        internal InitializeRowEventArgs(UltraGridRow row)
         {
             Row = row;
-            ReInitialize = reInitialize;
         }
 
         public UltraGridRow Row { get; }
-        public bool ReInitialize { get; }
     }
 
     public class RowEventArgs : EventArgs

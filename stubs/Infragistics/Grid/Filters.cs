@@ -1,9 +1,5 @@
 // Stand-in for the control suite's grid row filters (outside code not available here): per-column conditions that hide
 // the rows they reject.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.Serialization;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -13,7 +9,7 @@ namespace Infragistics.Win.UltraWinGrid
     public enum FilterLogicalOperator { And }
 
     [Flags]
-    public enum FilterOperatorDropDownItems { None = 0, NotEquals = 1, LessThan = 2, LessThanOrEqualTo = 4, GreaterThan = 8, GreaterThanOrEqualTo = 16, Like = 32 }
+    public enum FilterOperatorDropDownItems { NotEquals = 1, LessThan = 2, LessThanOrEqualTo = 4, GreaterThan = 8, GreaterThanOrEqualTo = 16, Like = 32 }
 
     public class ColumnFiltersCollection : IEnumerable<ColumnFilter>
     {
@@ -24,8 +20,6 @@ namespace Infragistics.Win.UltraWinGrid
         {
             _band = band;
         }
-
-        public ColumnFilter this[string key] => this[_band.Columns[key]];
 
         public ColumnFilter this[UltraGridColumn column]
         {

@@ -1,10 +1,5 @@
 // Stand-in for the control suite's grid layout objects (outside code not available here): bands, columns, headers and
 // the override settings; it keeps what the callers set, and the grid reads the settings that change what it shows.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Linq;
 using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -235,7 +230,6 @@ namespace Infragistics.Win.UltraWinGrid
             _band = band;
         }
 
-        public int Count => _columns.Count;
         public UltraGridColumn this[int index] => _columns[index];
         public UltraGridColumn this[string key] => Find(key) ?? throw new ArgumentException("No column " + key);
 
@@ -247,13 +241,6 @@ namespace Infragistics.Win.UltraWinGrid
         {
             var column = new UltraGridColumn(key);
             Insert(column);
-            return column;
-        }
-
-        public UltraGridColumn Add(string key, string caption)
-        {
-            UltraGridColumn column = Add(key);
-            column.Header.Caption = caption;
             return column;
         }
 
@@ -362,10 +349,8 @@ namespace Infragistics.Win.UltraWinGrid
         public string Key { get; set; }
         public UltraGridBand Band { get; internal set; }
         internal PropertyDescriptor Descriptor { get; set; }
-        public bool IsBound => Descriptor != null;
         public Type DataType => Descriptor?.PropertyType ?? typeof(string);
         public bool IsReadOnly => Descriptor != null && Descriptor.IsReadOnly;
-        public int Index => Band.Columns.ToList().IndexOf(this);
         public ColumnHeader Header { get; }
         public RowLayoutColumnInfo RowLayoutColumnInfo { get; } = new RowLayoutColumnInfo();
         public bool Hidden { get; set; }

@@ -1,13 +1,6 @@
 // Stand-in for the control suite's grid control (outside code not available here): binds to a DataTable, a list or an
 // UltraDataSource, keeps rows, selection and the active row/cell, raises the events the callers handle, and shows the
 // rows (band 0 and expanded child rows) in a plain DataGridView inside.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinDataSource;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -210,7 +203,7 @@ namespace Infragistics.Win.UltraWinGrid
             _syncing = true; // the view shows the old rows until the new ones are loaded
             try
             {
-                InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs(DisplayLayout));
+                InitializeLayout?.Invoke(this, new InitializeLayoutEventArgs());
             }
             finally
             {
@@ -320,7 +313,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        internal void OnInitializeRow(UltraGridRow row, bool reInitialize) => InitializeRow?.Invoke(this, new InitializeRowEventArgs(row, reInitialize));
+        internal void OnInitializeRow(UltraGridRow row) => InitializeRow?.Invoke(this, new InitializeRowEventArgs(row));
 
         /// <summary>A changed row stays in edit while it is the active row; a data source row ends its edit when it is committed.</summary>
         internal void OnCellUpdated(UltraGridCell cell)
@@ -412,9 +405,9 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>Removes the rows' list objects from their lists after BeforeRowsDeleted allows it.</summary>
         internal bool DeleteRows(UltraGridRow[] rows, bool displayPrompt)
         {
-            var e = new BeforeRowsDeletedEventArgs(rows, displayPrompt);
+            var e = new BeforeRowsDeletedEventArgs();
             BeforeRowsDeleted?.Invoke(this, e);
-            if (e.Cancel || (e.DisplayPromptMsg && MessageBox.Show(this, "Delete " + rows.Length + " row(s)?", Text, MessageBoxButtons.YesNo) != DialogResult.Yes))
+            if (e.Cancel || (displayPrompt && MessageBox.Show(this, "Delete " + rows.Length + " row(s)?", Text, MessageBoxButtons.YesNo) != DialogResult.Yes))
             {
                 return false;
             }
@@ -451,7 +444,7 @@ namespace Infragistics.Win.UltraWinGrid
                 parentRow = parentRow.ParentRow;
             }
             RowsCollection rows = band.ParentBand == null ? Rows : parentRow?.ChildBands.FirstOrDefault(c => c.Band == band)?.Rows;
-            var e = new BeforeRowInsertEventArgs(band, band.ParentBand == null ? null : parentRow);
+            var e = new BeforeRowInsertEventArgs(band.ParentBand == null ? null : parentRow);
             BeforeRowInsert?.Invoke(this, e);
             if (e.Cancel || rows?.List == null)
             {
@@ -845,7 +838,7 @@ namespace Infragistics.Win.UltraWinGrid
             }
             Selected.Rows.Set(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Tag as UltraGridRow).Where(r => r != null));
             Selected.Cells.Set(_view.SelectedCells.Cast<DataGridViewCell>().Where(c => !c.OwningRow.Selected).Select(c => CellAt(c.RowIndex, c.ColumnIndex)).Where(c => c != null));
-            AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs(typeof(UltraGridRow)));
+            AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs());
         }
 
         private void View_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
@@ -996,7 +989,7 @@ namespace Infragistics.Win.UltraWinGrid
             provider.ShowMenu(filter, values, _view, _view.PointToClient(Cursor.Position), () => BeginInvoke((Action)(() =>
             {
                 BeforeRowFilterChanged?.Invoke(this, new BeforeRowFilterChangedEventArgs(filter));
-                AfterRowFilterChanged?.Invoke(this, new AfterRowFilterChangedEventArgs(filter));
+                AfterRowFilterChanged?.Invoke(this, new AfterRowFilterChangedEventArgs());
                 RefreshView();
             })));
         }

@@ -1,18 +1,11 @@
 // Stand-in for the control suite's list view (outside code not available here): items by key with value, sub-items per
 // column, check state and selection, shown in a plain ListView inside; raises selection, check and double-click events.
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 using Infragistics.Win.UltraWinScrollBar;
 
 namespace Infragistics.Win.UltraWinListView
 {
-    public enum AutoFitColumns { None, ResizeAllColumns }
-    public enum LassoSelectMode { None, Advanced }
+    public enum AutoFitColumns { ResizeAllColumns }
+    public enum LassoSelectMode { Advanced }
     public enum SelectionType { Default, Single }
     public enum UltraListViewAction { SelectFirst, AppendSelectLast }
     public enum UltraListViewStyle { Details, List, Icons, Tiles, Thumbnails }
@@ -197,14 +190,6 @@ namespace Infragistics.Win.UltraWinListView
         {
             Insert(_items.Count, item);
             return item;
-        }
-
-        public void AddRange(UltraListViewItem[] items)
-        {
-            foreach (UltraListViewItem item in items)
-            {
-                Add(item);
-            }
         }
 
         public void Insert(int index, UltraListViewItem item)

@@ -1,23 +1,17 @@
 // Stand-in for the control suite's tab control (outside code not available here): a strip of tab buttons above the selected tab's page; raises the tab change events.
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinTabs
 {
     public enum TabCloseButtonLocation { None, Tabs }
     public enum TabOrientation { Default, LeftTop }
-    public enum TabStyle { Default, Office2007Ribbon }
+    public enum TabStyle { Office2007Ribbon }
 }
 
 namespace Infragistics.Win.UltraWinTabControl
 {
     public enum UltraTabControlAction { FirstTab, SelectNextTab, SelectPreviousTab }
-    public enum UltraTabControlStyle { Default, Office2002, Office2007Ribbon, VS2010, VisualStudio2005 }
-    public enum ViewStyle { Default, Office2007, Office2010 }
+    public enum UltraTabControlStyle { Office2002, Office2007Ribbon, VS2010, VisualStudio2005 }
+    public enum ViewStyle { Office2007 }
 
     public class ActiveTabChangingEventArgs : CancelEventArgs
     {
@@ -86,23 +80,14 @@ namespace Infragistics.Win.UltraWinTabControl
     {
     }
 
-    public class UltraTabsCollection : System.Collections.ObjectModel.Collection<UltraTab>
+    public class UltraTabsCollection : KeyedList<UltraTab>
     {
         private readonly UltraTabControl _owner;
 
         internal UltraTabsCollection(UltraTabControl owner)
+            : base(t => t.Key, null)
         {
             _owner = owner;
-        }
-
-        public UltraTab this[string key] => this.First(t => t.Key == key);
-
-        public void AddRange(UltraTab[] tabs)
-        {
-            foreach (UltraTab tab in tabs)
-            {
-                Add(tab);
-            }
         }
 
         protected override void InsertItem(int index, UltraTab item)

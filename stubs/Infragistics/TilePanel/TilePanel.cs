@@ -1,29 +1,14 @@
 // Stand-in for the control suite's tile panel (outside code not available here): lays tiles out in a grid, the large tile first and bigger, and raises the tile state events.
-using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {
-    public enum LargeTilePosition { Default, First, Left }
+    public enum LargeTilePosition { First, Left }
     public enum TileHeaderPosition { Auto, Top, Bottom }
-    public enum TileOrientation { Default, Horizontal, Vertical }
+    public enum TileOrientation { Horizontal, Vertical }
     public enum TileState { Normal, Large }
 
     public class TileStateChangingEventArgs : CancelEventArgs
     {
-        public TileStateChangingEventArgs(UltraTile tile, TileState newState)
-        {
-            Tile = tile;
-            NewState = newState;
-        }
-
-        public UltraTile Tile { get; }
-        public TileState NewState { get; }
     }
 
     public class TileStateChangedEventArgs : EventArgs
@@ -201,7 +186,7 @@ namespace Infragistics.Win.Misc
             {
                 return;
             }
-            TileStateChangingEventArgs changing = new TileStateChangingEventArgs(tile, state);
+            TileStateChangingEventArgs changing = new TileStateChangingEventArgs();
             TileStateChanging?.Invoke(this, changing);
             if (changing.Cancel)
             {

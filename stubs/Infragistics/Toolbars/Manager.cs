@@ -1,10 +1,4 @@
 // Stand-in for the control suite's toolbars manager and ribbon (outside code not available here): shows ribbon tabs and toolbars as WinForms menus and tool strips and raises the tool events.
-using System;
-using System.Collections.Generic;
-using System.ComponentModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -216,11 +210,10 @@ namespace Infragistics.Win.UltraWinToolbars
     }
 
     /// <summary>Holds the tools, toolbars and ribbon of a container, shows them in its dock areas and raises the tool events.</summary>
-    public class UltraToolbarsManager : Component, ISupportInitialize
+    public class UltraToolbarsManager : UltraComponentControlManagerBase
     {
         private static readonly List<WeakReference<UltraToolbarsManager>> Managers = new List<WeakReference<UltraToolbarsManager>>();
         private readonly List<UltraToolbarsDockArea> _dockAreas = new List<UltraToolbarsDockArea>();
-        private int _updateDepth;
         private bool _mdiChildActivateHandled;
 
         public UltraToolbarsManager(IContainer container)
@@ -364,30 +357,6 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
-        public void BeginInit()
-        {
-            BeginUpdate();
-        }
-
-        public void EndInit()
-        {
-            EndUpdate();
-        }
-
-        public void BeginUpdate()
-        {
-            _updateDepth++;
-        }
-
-        public void EndUpdate()
-        {
-            if (_updateDepth > 0)
-            {
-                _updateDepth--;
-            }
-            RefreshUI();
-        }
-
         /// <summary>Gives the control a context menu that shows the popup menu tool with this key.</summary>
         public void SetContextMenuUltra(Control control, string key)
         {
@@ -475,7 +444,7 @@ namespace Infragistics.Win.UltraWinToolbars
 
         internal bool OnBeforeRibbonTabSelected(RibbonTab tab)
         {
-            BeforeRibbonTabSelectedEventArgs e = new BeforeRibbonTabSelectedEventArgs(tab);
+            BeforeRibbonTabSelectedEventArgs e = new BeforeRibbonTabSelectedEventArgs();
             BeforeRibbonTabSelected?.Invoke(this, e);
             return !e.Cancel;
         }
@@ -488,9 +457,9 @@ namespace Infragistics.Win.UltraWinToolbars
             }
         }
 
-        internal void RefreshUI()
+        internal override void RefreshUI()
         {
-            if (_updateDepth == 0)
+            if (UpdateDepth == 0)
             {
                 foreach (UltraToolbarsDockArea area in _dockAreas)
                 {

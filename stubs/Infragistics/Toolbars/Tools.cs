@@ -1,10 +1,4 @@
 // Stand-in for the control suite's toolbar tools (outside code not available here): tools keep their state by key and raise their events when used.
-using System;
-using System.Collections.Generic;
-using System.Collections.ObjectModel;
-using System.Drawing;
-using System.Linq;
-using System.Windows.Forms;
 
 namespace Infragistics.Win.UltraWinToolbars
 {
@@ -12,8 +6,6 @@ namespace Infragistics.Win.UltraWinToolbars
     public class AppearancesHolder
     {
         public Appearance Appearance { get; set; } = new Appearance();
-        public Appearance HeaderAppearance { get; set; } = new Appearance();
-        public Appearance ActiveHeaderAppearance { get; set; } = new Appearance();
     }
 
     /// <summary>The state shared by every instance of a tool with the same key; tells its items when it changes.</summary>
