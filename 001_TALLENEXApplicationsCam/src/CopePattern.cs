@@ -19,27 +19,27 @@ namespace TALLENEX.Applications.Cam
             ReadOnly = 1
         }
 
-        private readonly string _id;
-        private readonly CutTypeFlags _cutType;
-        private readonly DSTVShapeType _profilesMask;
-        private readonly CopeSide _sidesMask;
-        private readonly List<FaceType> _copingAxes;
-        private readonly Flags _flags;
-        private readonly Dictionary<FaceType, ProfilePattern> _profilePatterns = new Dictionary<FaceType, ProfilePattern>();
-        private readonly Dictionary<string, CopeVariablePattern> _variablePatterns = new Dictionary<string, CopeVariablePattern>();
-        private readonly List<KeyValuePair<string, string>> _edgeComponentExpressions = new List<KeyValuePair<string, string>>();
-        private readonly List<KeyValuePair<DelegateCopeMatch, List<ValueType>>> _delegateMatches = new List<KeyValuePair<DelegateCopeMatch, List<ValueType>>>();
-        private readonly List<DelegateVariableGet> _getters = new List<DelegateVariableGet>();
-        private readonly List<DelegateVariableSet> _setters = new List<DelegateVariableSet>();
+        private readonly string mId;
+        private readonly CutTypeFlags mCutType;
+        private readonly DSTVShapeType mProfilesMask;
+        private readonly CopeSide mSidesMask;
+        private readonly List<FaceType> mCopingAxes;
+        private readonly Flags mFlags;
+        private readonly Dictionary<FaceType, ProfilePattern> mProfilePatterns = new Dictionary<FaceType, ProfilePattern>();
+        private readonly Dictionary<string, CopeVariablePattern> mVariablePatterns = new Dictionary<string, CopeVariablePattern>();
+        private readonly List<KeyValuePair<string, string>> mEdgeComponentExpressions = new List<KeyValuePair<string, string>>();
+        private readonly List<KeyValuePair<DelegateCopeMatch, List<ValueType>>> mDelegateMatches = new List<KeyValuePair<DelegateCopeMatch, List<ValueType>>>();
+        private readonly List<DelegateVariableGet> mGetters = new List<DelegateVariableGet>();
+        private readonly List<DelegateVariableSet> mSetters = new List<DelegateVariableSet>();
 
         public CopePattern(string id, CutTypeFlags cutType, DSTVShapeType profilesMask, CopeSide sidesMask, List<FaceType> copingAxes, Flags flags = Flags.None)
         {
-            _id = id;
-            _cutType = cutType;
-            _profilesMask = profilesMask;
-            _sidesMask = sidesMask;
-            _copingAxes = new List<FaceType>(copingAxes);
-            _flags = flags;
+            mId = id;
+            mCutType = cutType;
+            mProfilesMask = profilesMask;
+            mSidesMask = sidesMask;
+            mCopingAxes = new List<FaceType>(copingAxes);
+            mFlags = flags;
         }
 
         public CopePattern(string id, CutTypeFlags cutType, DSTVShapeType profilesMask, CopeSide sidesMask, FaceType copingAxis, Flags flags = Flags.None)
@@ -49,47 +49,47 @@ namespace TALLENEX.Applications.Cam
 
         public string ID
         {
-            get { return _id; }
+            get { return mId; }
         }
 
         public string DisplayName
         {
-            get { return _id; }
+            get { return mId; }
         }
 
         public CutTypeFlags CutType
         {
-            get { return _cutType; }
+            get { return mCutType; }
         }
 
         public List<FaceType> CopingAxes
         {
-            get { return _copingAxes; }
+            get { return mCopingAxes; }
         }
 
         public Dictionary<FaceType, ProfilePattern> ProfilePatterns
         {
-            get { return _profilePatterns; }
+            get { return mProfilePatterns; }
         }
 
         public Dictionary<string, CopeVariablePattern> VariablePatterns
         {
-            get { return _variablePatterns; }
+            get { return mVariablePatterns; }
         }
 
         public IEnumerable<KeyValuePair<string, string>> EdgeComponentExpressions
         {
-            get { return _edgeComponentExpressions; }
+            get { return mEdgeComponentExpressions; }
         }
 
         public List<DelegateVariableGet> DelegateVariableGetters
         {
-            get { return _getters; }
+            get { return mGetters; }
         }
 
         public List<DelegateVariableSet> DelegateVariableSetters
         {
-            get { return _setters; }
+            get { return mSetters; }
         }
 
         public DelegateVariableBounds DelegateVariableBounds { get; private set; }
@@ -99,19 +99,19 @@ namespace TALLENEX.Applications.Cam
         public ProfilePattern ProfilePattern(FaceType faceType)
         {
             ProfilePattern pattern;
-            return _profilePatterns.TryGetValue(faceType, out pattern) ? pattern : null;
+            return mProfilePatterns.TryGetValue(faceType, out pattern) ? pattern : null;
         }
 
         public bool HasFlag(Flags flag)
         {
-            return (_flags & flag) == flag;
+            return (mFlags & flag) == flag;
         }
 
         #region Building
 
         public void AddProfilePattern(ProfilePattern profilePattern)
         {
-            _profilePatterns[profilePattern.FaceType] = profilePattern;
+            mProfilePatterns[profilePattern.FaceType] = profilePattern;
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace TALLENEX.Applications.Cam
                 int split = component.IndexOf('=');
                 string name = split < 0 ? component : component.Substring(0, split);
                 string expression = split < 0 ? component : component.Substring(split + 1);
-                _edgeComponentExpressions.Add(new KeyValuePair<string, string>(name.Trim(), expression.Trim()));
+                mEdgeComponentExpressions.Add(new KeyValuePair<string, string>(name.Trim(), expression.Trim()));
             }
         }
 
@@ -145,23 +145,23 @@ namespace TALLENEX.Applications.Cam
         /// </summary>
         public void MapVariable(string name, double defaultValue, string[] components, string[] diagramComponents, int labelStaggerIndex = 0, bool hidden = false)
         {
-            _variablePatterns[name] = new CopeVariablePattern(this, name, defaultValue, components, diagramComponents, labelStaggerIndex, hidden);
+            mVariablePatterns[name] = new CopeVariablePattern(this, name, defaultValue, components, diagramComponents, labelStaggerIndex, hidden);
         }
 
         public void AddDelegateMatch(DelegateCopeMatch match, List<ValueType> delegateParams = null)
         {
-            _delegateMatches.Add(new KeyValuePair<DelegateCopeMatch, List<ValueType>>(match, delegateParams));
+            mDelegateMatches.Add(new KeyValuePair<DelegateCopeMatch, List<ValueType>>(match, delegateParams));
         }
 
         public void AddDelegateGetAndSet(DelegateVariableGet getter, DelegateVariableSet setter)
         {
             if (getter != null)
             {
-                _getters.Add(getter);
+                mGetters.Add(getter);
             }
             if (setter != null)
             {
-                _setters.Add(setter);
+                mSetters.Add(setter);
             }
         }
 
@@ -181,59 +181,59 @@ namespace TALLENEX.Applications.Cam
 
         public bool IsNoneCutPattern()
         {
-            return _cutType == CutTypeFlags.None;
+            return mCutType == CutTypeFlags.None;
         }
 
         public bool IsUnknownCutPattern()
         {
-            return _cutType == CutTypeFlags.Unknown;
+            return mCutType == CutTypeFlags.Unknown;
         }
 
         public bool IsMitreCutPattern()
         {
-            return _cutType == CutTypeFlags.Mitre || _cutType == CutTypeFlags.MitreWithBevels;
+            return mCutType == CutTypeFlags.Mitre || mCutType == CutTypeFlags.MitreWithBevels;
         }
 
         public bool IsNotchSquarePattern()
         {
-            string name = _cutType.ToString();
+            string name = mCutType.ToString();
             return name.Contains("NotchSquare") && !name.Contains("Rathole");
         }
 
         public bool IsNotchSquareRatholePattern()
         {
-            return _cutType.ToString().Contains("NotchSquareRathole");
+            return mCutType.ToString().Contains("NotchSquareRathole");
         }
 
         public bool IsNotchChamferedPattern()
         {
-            return _cutType.ToString().Contains("NotchChamfered");
+            return mCutType.ToString().Contains("NotchChamfered");
         }
 
         public bool IsHangingVShapePattern()
         {
-            return _cutType == CutTypeFlags.HangingVShape;
+            return mCutType == CutTypeFlags.HangingVShape;
         }
 
         public bool IsAllMidSpans()
         {
-            return _profilePatterns.Count > 0 && _profilePatterns.Values.All(p => p.Span == CopeSpan.Mid);
+            return mProfilePatterns.Count > 0 && mProfilePatterns.Values.All(p => p.Span == CopeSpan.Mid);
         }
 
         public bool SupportsShapeType(ShapeType shapeType)
         {
             DSTVShapeType dstv;
-            return Cope.ShapeTypeToDSTV.TryGetValue(shapeType, out dstv) && ((int)_profilesMask & (int)dstv) != 0;
+            return Cope.ShapeTypeToDSTV.TryGetValue(shapeType, out dstv) && ((int)mProfilesMask & (int)dstv) != 0;
         }
 
         public bool SupportsCopeSide(CopeSide side)
         {
-            return (_sidesMask & side) != 0;
+            return (mSidesMask & side) != 0;
         }
 
         public bool ImplementsFace(FaceType faceType)
         {
-            return _profilePatterns.ContainsKey(faceType);
+            return mProfilePatterns.ContainsKey(faceType);
         }
 
         /// <summary>
@@ -264,7 +264,7 @@ namespace TALLENEX.Applications.Cam
             {
                 return false;
             }
-            foreach (KeyValuePair<FaceType, ProfilePattern> pair in _profilePatterns)
+            foreach (KeyValuePair<FaceType, ProfilePattern> pair in mProfilePatterns)
             {
                 ProfilePattern theirs = other.ProfilePattern(pair.Key);
                 if (theirs == null)
@@ -298,7 +298,7 @@ namespace TALLENEX.Applications.Cam
             Dictionary<FaceType, List<Edge2D>> originalEdgesForProfile,
             Cope cope, CopeSide copeSide)
         {
-            if (_profilePatterns.Count == 0)
+            if (mProfilePatterns.Count == 0)
             {
                 return false;
             }
@@ -307,7 +307,7 @@ namespace TALLENEX.Applications.Cam
             Dictionary<FaceType, List<Edge2D>> matched = new Dictionary<FaceType, List<Edge2D>>();
             Dictionary<FaceType, Dictionary<int, Edge2D>> missing = new Dictionary<FaceType, Dictionary<int, Edge2D>>();
 
-            foreach (KeyValuePair<FaceType, ProfilePattern> pair in _profilePatterns)
+            foreach (KeyValuePair<FaceType, ProfilePattern> pair in mProfilePatterns)
             {
                 List<Edge2D> edges;
                 if (!edgesForProfile.TryGetValue(pair.Key, out edges) || edges.Count == 0)
@@ -327,7 +327,7 @@ namespace TALLENEX.Applications.Cam
                 missing[pair.Key] = missingEdges;
             }
 
-            foreach (KeyValuePair<DelegateCopeMatch, List<ValueType>> match in _delegateMatches)
+            foreach (KeyValuePair<DelegateCopeMatch, List<ValueType>> match in mDelegateMatches)
             {
                 if (!match.Key(matched, this, cope, copeSide, match.Value))
                 {
@@ -370,7 +370,7 @@ namespace TALLENEX.Applications.Cam
 
         public override string ToString()
         {
-            return _id;
+            return mId;
         }
     }
 

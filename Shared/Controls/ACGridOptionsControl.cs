@@ -26,7 +26,7 @@ namespace TALLENEX.Shared.Controls
     {
         private readonly IContainer mBaseComponents;
         private UltraToolbarsDockArea mTopDockArea;
-        private bool _filterColumnsEnabled;
+        private bool mFilterColumnsEnabled;
 
         protected UltraToolbarsManager mGridOptionsToolbarsManager;
 
@@ -101,7 +101,7 @@ namespace TALLENEX.Shared.Controls
         [Browsable(false)]
         public bool FilterColumnsEnabled
         {
-            get { return _filterColumnsEnabled; }
+            get { return mFilterColumnsEnabled; }
         }
 
         /// <summary>
@@ -339,8 +339,8 @@ namespace TALLENEX.Shared.Controls
                     grid.DisplayLayout.GroupByBox.Hidden = !stateTool.Checked;
                     break;
                 case "FilterColumns":
-                    _filterColumnsEnabled = stateTool.Checked;
-                    grid.DisplayLayout.Override.AllowRowFiltering = _filterColumnsEnabled ? DefaultableBoolean.True : DefaultableBoolean.False;
+                    mFilterColumnsEnabled = stateTool.Checked;
+                    grid.DisplayLayout.Override.AllowRowFiltering = mFilterColumnsEnabled ? DefaultableBoolean.True : DefaultableBoolean.False;
                     foreach (UltraGridBand band in grid.DisplayLayout.Bands)
                     {
                         foreach (UltraGridColumn column in band.Columns)

@@ -12,7 +12,7 @@ namespace TALLENEX.Shared.Controls
     /// </summary>
     public class ACLengthControl : Control
     {
-        private string _lengthString = string.Empty;
+        private string mLengthString = string.Empty;
 
         public ACLengthControl()
         {
@@ -25,10 +25,10 @@ namespace TALLENEX.Shared.Controls
         [DefaultValue("")]
         public string LengthString
         {
-            get { return _lengthString; }
+            get { return mLengthString; }
             set
             {
-                _lengthString = value ?? string.Empty;
+                mLengthString = value ?? string.Empty;
                 Invalidate();
             }
         }
@@ -36,7 +36,7 @@ namespace TALLENEX.Shared.Controls
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            TextRenderer.DrawText(e.Graphics, _lengthString, this.Font, this.ClientRectangle, this.ForeColor,
+            TextRenderer.DrawText(e.Graphics, mLengthString, this.Font, this.ClientRectangle, this.ForeColor,
                 TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
         }
     }

@@ -10,7 +10,7 @@ namespace TALLENEX.Shared.Controls
     /// </summary>
     public class ACRichTextBox : RichTextBox
     {
-        private bool _transparent;
+        private bool mTransparent;
 
         /// <summary>
         /// Name of the data column whose value the box shows.
@@ -24,10 +24,10 @@ namespace TALLENEX.Shared.Controls
         [DefaultValue(false)]
         public bool Transparent
         {
-            get { return _transparent; }
+            get { return mTransparent; }
             set
             {
-                _transparent = value;
+                mTransparent = value;
                 this.ApplyTransparency();
             }
         }
@@ -40,7 +40,7 @@ namespace TALLENEX.Shared.Controls
 
         private void ApplyTransparency()
         {
-            if (_transparent)
+            if (mTransparent)
             {
                 this.BorderStyle = BorderStyle.None;
                 if (this.Parent != null && this.Parent.BackColor.A == 255)

@@ -10,7 +10,7 @@ namespace TALLENEX.Shared.Controls
     /// </summary>
     public class ACUltraFormattedTextEditor : RichTextBox
     {
-        private object _value;
+        private object mValue;
 
         /// <summary>
         /// Name of the data column whose value the editor shows.
@@ -24,10 +24,10 @@ namespace TALLENEX.Shared.Controls
         [DefaultValue(null)]
         public object Value
         {
-            get { return _value; }
+            get { return mValue; }
             set
             {
-                _value = value;
+                mValue = value;
                 this.Text = AboutForm.FormattedToPlainText(value as string);
                 this.SelectionStart = this.TextLength;
                 this.ScrollToCaret();

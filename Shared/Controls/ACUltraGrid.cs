@@ -19,10 +19,10 @@ namespace TALLENEX.Shared.Controls
     /// </summary>
     public class ACUltraGrid : UltraGrid, IUnitsProvider
     {
-        private UnitsOfMeasurement _units = UnitsOfMeasurement.Metric;
-        private UnitsOfMass _unitsOfMass = UnitsOfMass.Kilograms;
-        private UnitsOfArea _unitsOfArea = UnitsOfArea.Millimetres;
-        private int _imperialPrecision = Length.DefaultImperialPrecision;
+        private UnitsOfMeasurement mUnits = UnitsOfMeasurement.Metric;
+        private UnitsOfMass mUnitsOfMass = UnitsOfMass.Kilograms;
+        private UnitsOfArea mUnitsOfArea = UnitsOfArea.Millimetres;
+        private int mImperialPrecision = Length.DefaultImperialPrecision;
         private UIElement mElementUnderMouse;
 
         public ACUltraGrid()
@@ -89,10 +89,10 @@ namespace TALLENEX.Shared.Controls
         [DefaultValue(UnitsOfMeasurement.Metric)]
         public UnitsOfMeasurement Units
         {
-            get { return _units; }
+            get { return mUnits; }
             set
             {
-                _units = value;
+                mUnits = value;
                 this.FormatColumns();
             }
         }
@@ -100,10 +100,10 @@ namespace TALLENEX.Shared.Controls
         [DefaultValue(UnitsOfMass.Kilograms)]
         public UnitsOfMass UnitsOfMass
         {
-            get { return _unitsOfMass; }
+            get { return mUnitsOfMass; }
             set
             {
-                _unitsOfMass = value;
+                mUnitsOfMass = value;
                 this.FormatColumns();
             }
         }
@@ -111,10 +111,10 @@ namespace TALLENEX.Shared.Controls
         [DefaultValue(UnitsOfArea.Millimetres)]
         public UnitsOfArea UnitsOfArea
         {
-            get { return _unitsOfArea; }
+            get { return mUnitsOfArea; }
             set
             {
-                _unitsOfArea = value;
+                mUnitsOfArea = value;
                 this.FormatColumns();
             }
         }
@@ -122,22 +122,22 @@ namespace TALLENEX.Shared.Controls
         [Browsable(false)]
         public UnitsOfVolume UnitsOfVolume
         {
-            get { return _unitsOfArea == UnitsOfArea.Metres ? UnitsOfVolume.Metres : UnitsOfVolume.Millimetres; }
+            get { return mUnitsOfArea == UnitsOfArea.Metres ? UnitsOfVolume.Metres : UnitsOfVolume.Millimetres; }
         }
 
         [Browsable(false)]
         public UnitsOfNthPower UnitsOfNthPower
         {
-            get { return _unitsOfArea == UnitsOfArea.Metres ? UnitsOfNthPower.Metres : UnitsOfNthPower.Millimetres; }
+            get { return mUnitsOfArea == UnitsOfArea.Metres ? UnitsOfNthPower.Metres : UnitsOfNthPower.Millimetres; }
         }
 
         [DefaultValue(Length.DefaultImperialPrecision)]
         public int ImperialPrecision
         {
-            get { return _imperialPrecision; }
+            get { return mImperialPrecision; }
             set
             {
-                _imperialPrecision = value;
+                mImperialPrecision = value;
                 this.FormatColumns();
             }
         }
@@ -203,8 +203,8 @@ namespace TALLENEX.Shared.Controls
         public string GetColumnUnits(UltraGridColumn column)
         {
             Type type = column != null ? column.DataType : null;
-            bool imperial = _units == UnitsOfMeasurement.Imperial;
-            bool large = _unitsOfArea == UnitsOfArea.Metres;
+            bool imperial = mUnits == UnitsOfMeasurement.Imperial;
+            bool large = mUnitsOfArea == UnitsOfArea.Metres;
             if (type == typeof(Length))
             {
                 return imperial ? "ft-in" : "mm";
@@ -219,7 +219,7 @@ namespace TALLENEX.Shared.Controls
             }
             if (type == typeof(Mass))
             {
-                switch (_unitsOfMass)
+                switch (mUnitsOfMass)
                 {
                     case UnitsOfMass.MetricTons:
                         return "t";
@@ -316,7 +316,7 @@ namespace TALLENEX.Shared.Controls
             }
             if (type == typeof(Mass))
             {
-                return new MassEditorDataFilter(_unitsOfMass);
+                return new MassEditorDataFilter(mUnitsOfMass);
             }
             if (type == typeof(Area) || type == typeof(Volume))
             {

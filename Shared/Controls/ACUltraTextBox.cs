@@ -16,8 +16,8 @@ namespace TALLENEX.Shared.Controls
         private static readonly Regex EmailPattern = new Regex(@"^[^@\s]+@[^@\s]+\.[^@\s]+$");
 
         private readonly Label mWatermarkLabel;
-        private string _watermark = string.Empty;
-        private bool _watermarkItalic;
+        private string mWatermark = string.Empty;
+        private bool mWatermarkItalic;
 
         public ACUltraTextBox()
         {
@@ -51,10 +51,10 @@ namespace TALLENEX.Shared.Controls
         [DefaultValue("")]
         public string Watermark
         {
-            get { return _watermark; }
+            get { return mWatermark; }
             set
             {
-                _watermark = value ?? string.Empty;
+                mWatermark = value ?? string.Empty;
                 this.UpdateWatermark();
             }
         }
@@ -69,10 +69,10 @@ namespace TALLENEX.Shared.Controls
         [DefaultValue(false)]
         public bool WatermarkItalic
         {
-            get { return _watermarkItalic; }
+            get { return mWatermarkItalic; }
             set
             {
-                _watermarkItalic = value;
+                mWatermarkItalic = value;
                 this.UpdateWatermark();
             }
         }
@@ -112,9 +112,9 @@ namespace TALLENEX.Shared.Controls
 
         private void UpdateWatermark()
         {
-            this.mWatermarkLabel.Text = _watermark;
-            this.mWatermarkLabel.Font = new Font(this.Font, _watermarkItalic ? FontStyle.Italic : FontStyle.Regular);
-            this.mWatermarkLabel.Visible = _watermark.Length != 0 && string.IsNullOrEmpty(this.Text) && !this.ContainsFocus;
+            this.mWatermarkLabel.Text = mWatermark;
+            this.mWatermarkLabel.Font = new Font(this.Font, mWatermarkItalic ? FontStyle.Italic : FontStyle.Regular);
+            this.mWatermarkLabel.Visible = mWatermark.Length != 0 && string.IsNullOrEmpty(this.Text) && !this.ContainsFocus;
             if (this.mWatermarkLabel.Visible)
             {
                 this.mWatermarkLabel.BringToFront();

@@ -8,48 +8,48 @@ namespace TALLENEX.Shared.Geometry
     [Serializable]
     public class Box
     {
-        private Vector3 _minPoint;
-        private Vector3 _maxPoint;
+        private Vector3 mMinPoint;
+        private Vector3 mMaxPoint;
 
         public Box()
         {
-            _minPoint = new Vector3(double.MaxValue, double.MaxValue, double.MaxValue);
-            _maxPoint = new Vector3(double.MinValue, double.MinValue, double.MinValue);
+            mMinPoint = new Vector3(double.MaxValue, double.MaxValue, double.MaxValue);
+            mMaxPoint = new Vector3(double.MinValue, double.MinValue, double.MinValue);
         }
 
         public Box(Vector3 minPoint, Vector3 maxPoint)
         {
-            _minPoint = minPoint;
-            _maxPoint = maxPoint;
+            mMinPoint = minPoint;
+            mMaxPoint = maxPoint;
         }
 
         public Vector3 MinPoint
         {
-            get { return _minPoint; }
-            set { _minPoint = value; }
+            get { return mMinPoint; }
+            set { mMinPoint = value; }
         }
 
         public Vector3 MaxPoint
         {
-            get { return _maxPoint; }
-            set { _maxPoint = value; }
+            get { return mMaxPoint; }
+            set { mMaxPoint = value; }
         }
 
         /// <summary>True once the box holds at least one point (min not above max on any axis).</summary>
         public bool IsDefined
         {
-            get { return _minPoint.X <= _maxPoint.X && _minPoint.Y <= _maxPoint.Y && _minPoint.Z <= _maxPoint.Z; }
+            get { return mMinPoint.X <= mMaxPoint.X && mMinPoint.Y <= mMaxPoint.Y && mMinPoint.Z <= mMaxPoint.Z; }
         }
 
-        public Vector3 Centre { get { return (_minPoint + _maxPoint) / 2.0; } }
+        public Vector3 Centre { get { return (mMinPoint + mMaxPoint) / 2.0; } }
 
-        public Vector3 Size { get { return IsDefined ? _maxPoint - _minPoint : Vector3.Zero; } }
+        public Vector3 Size { get { return IsDefined ? mMaxPoint - mMinPoint : Vector3.Zero; } }
 
         /// <summary>Grows the box to hold the point.</summary>
         public void Expand(Vector3 point)
         {
-            _minPoint = new Vector3(Math.Min(_minPoint.X, point.X), Math.Min(_minPoint.Y, point.Y), Math.Min(_minPoint.Z, point.Z));
-            _maxPoint = new Vector3(Math.Max(_maxPoint.X, point.X), Math.Max(_maxPoint.Y, point.Y), Math.Max(_maxPoint.Z, point.Z));
+            mMinPoint = new Vector3(Math.Min(mMinPoint.X, point.X), Math.Min(mMinPoint.Y, point.Y), Math.Min(mMinPoint.Z, point.Z));
+            mMaxPoint = new Vector3(Math.Max(mMaxPoint.X, point.X), Math.Max(mMaxPoint.Y, point.Y), Math.Max(mMaxPoint.Z, point.Z));
         }
 
         /// <summary>Grows the box to hold the other box (an undefined box adds nothing).</summary>
@@ -57,8 +57,8 @@ namespace TALLENEX.Shared.Geometry
         {
             if (box != null && box.IsDefined)
             {
-                Expand(box._minPoint);
-                Expand(box._maxPoint);
+                Expand(box.mMinPoint);
+                Expand(box.mMaxPoint);
             }
         }
 
@@ -70,8 +70,8 @@ namespace TALLENEX.Shared.Geometry
                 return;
             }
             var delta = new Vector3(amount, amount, amount);
-            _minPoint -= delta;
-            _maxPoint += delta;
+            mMinPoint -= delta;
+            mMaxPoint += delta;
         }
 
         /// <summary>True when the boxes overlap or touch.</summary>
@@ -83,7 +83,7 @@ namespace TALLENEX.Shared.Geometry
             }
             for (var i = 0; i < 3; i++)
             {
-                if (other._minPoint[i] > _maxPoint[i] || other._maxPoint[i] < _minPoint[i])
+                if (other.mMinPoint[i] > mMaxPoint[i] || other.mMaxPoint[i] < mMinPoint[i])
                 {
                     return false;
                 }
@@ -96,7 +96,7 @@ namespace TALLENEX.Shared.Geometry
         {
             for (var i = 0; i < 3; i++)
             {
-                if (point[i] < _minPoint[i] || point[i] > _maxPoint[i])
+                if (point[i] < mMinPoint[i] || point[i] > mMaxPoint[i])
                 {
                     return false;
                 }
@@ -110,9 +110,9 @@ namespace TALLENEX.Shared.Geometry
             var corners = new Vector3[8];
             for (var i = 0; i < 8; i++)
             {
-                corners[i] = new Vector3((i & 1) == 0 ? _minPoint.X : _maxPoint.X,
-                                         (i & 2) == 0 ? _minPoint.Y : _maxPoint.Y,
-                                         (i & 4) == 0 ? _minPoint.Z : _maxPoint.Z);
+                corners[i] = new Vector3((i & 1) == 0 ? mMinPoint.X : mMaxPoint.X,
+                                         (i & 2) == 0 ? mMinPoint.Y : mMaxPoint.Y,
+                                         (i & 4) == 0 ? mMinPoint.Z : mMaxPoint.Z);
             }
             return corners;
         }
@@ -133,7 +133,7 @@ namespace TALLENEX.Shared.Geometry
 
         public override string ToString()
         {
-            return "[" + _minPoint + " - " + _maxPoint + "]";
+            return "[" + mMinPoint + " - " + mMaxPoint + "]";
         }
     }
 }

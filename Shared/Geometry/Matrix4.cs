@@ -9,13 +9,13 @@ namespace TALLENEX.Shared.Geometry
     [Serializable]
     public struct Matrix4
     {
-        private Matrix3 _matrix3;
-        private Vector3 _translation;
+        private Matrix3 mMatrix3;
+        private Vector3 mTranslation;
 
         public Matrix4(Matrix3 matrix3, Vector3 translation)
         {
-            _matrix3 = matrix3;
-            _translation = translation;
+            mMatrix3 = matrix3;
+            mTranslation = translation;
         }
 
         public static Matrix4 Identity { get { return new Matrix4(Matrix3.Identity, Vector3.Zero); } }
@@ -23,21 +23,21 @@ namespace TALLENEX.Shared.Geometry
         /// <summary>The linear (rotation/scale) part.</summary>
         public Matrix3 Matrix3
         {
-            get { return _matrix3; }
-            set { _matrix3 = value; }
+            get { return mMatrix3; }
+            set { mMatrix3 = value; }
         }
 
         public Vector3 Translation
         {
-            get { return _translation; }
-            set { _translation = value; }
+            get { return mTranslation; }
+            set { mTranslation = value; }
         }
 
         /// <summary>First column (M11, M21, M31, 0).</summary>
-        public Vector4 Column1 { get { return new Vector4(_matrix3.M11, _matrix3.M21, _matrix3.M31, 0); } }
+        public Vector4 Column1 { get { return new Vector4(mMatrix3.M11, mMatrix3.M21, mMatrix3.M31, 0); } }
 
         /// <summary>Second column (M12, M22, M32, 0).</summary>
-        public Vector4 Column2 { get { return new Vector4(_matrix3.M12, _matrix3.M22, _matrix3.M32, 0); } }
+        public Vector4 Column2 { get { return new Vector4(mMatrix3.M12, mMatrix3.M22, mMatrix3.M32, 0); } }
 
         public static Matrix4 ScaleMatrix(Vector3 scale)
         {
@@ -53,12 +53,12 @@ namespace TALLENEX.Shared.Geometry
 
         public static Vector3 operator *(Matrix4 m, Vector3 v)
         {
-            return m._matrix3 * v + m._translation;
+            return m.mMatrix3 * v + m.mTranslation;
         }
 
         public static Vector3 operator *(Vector3 v, Matrix4 m)
         {
-            return m._matrix3 * v + m._translation;
+            return m.mMatrix3 * v + m.mTranslation;
         }
     }
 }

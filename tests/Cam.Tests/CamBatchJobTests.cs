@@ -113,9 +113,9 @@ namespace Cam.Tests
 			Start(_file);
 			CamControl view = Container.CamControl;
 			view.SelectUserTool(new ChopExtendTool());
-			Field<NumericUpDown>(Container.ChopExtendControl, "_extendRight").Value = -1000;
+			Field<NumericUpDown>(Container.ChopExtendControl, "mExtendRight").Value = -1000;
 			// Typed beyond the piece: the left end stops at the origin, the centre (3000).
-			Field<NumericUpDown>(Container.ChopExtendControl, "_extendLeft").Value = -7000;
+			Field<NumericUpDown>(Container.ChopExtendControl, "mExtendLeft").Value = -7000;
 			view.SelectUserTool(new SelectionTool());
 			Assert.Equal(2000.0, view.PieceView.PieceLength);
 			Assert.True(view.CanUndo);

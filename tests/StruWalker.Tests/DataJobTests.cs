@@ -100,7 +100,7 @@ namespace StruWalker.Tests
 
                 ClickGalleryItem(app.Ribbon, "ColorByAttribute", "Mark");
                 Assert.Equal(7, app.Form.StruWalkerControl.GetAllEntities().Select(entity => entity.DisplayColor).Distinct().Count());
-                Assert.Equal(7, Get<ListView>(Get<Control>(app.Form, "mAttributeColorLegend"), "_list").Items.Count);
+                Assert.Equal(7, Get<ListView>(Get<Control>(app.Form, "mAttributeColorLegend"), "mList").Items.Count);
 
                 Assert.True(app.Ribbon.Tools["ColorGradient"].SharedProps.Visible);
                 // Text values have no gradient: the colours stay keyed and the gradient button is released.

@@ -11,15 +11,15 @@ namespace TALLENEX.Applications.Cam.Controls
     /// </summary>
     public class CamSolids
     {
-        private readonly PieceView _pieceView;
-        private readonly List<RenderablePlate> _plates = new List<RenderablePlate>();
-        private readonly List<RenderableSolid> _holes = new List<RenderableSolid>();
-        private readonly List<RenderableSolid> _clashingHoles = new List<RenderableSolid>();
-        private bool _edited = true;
+        private readonly PieceView mPieceView;
+        private readonly List<RenderablePlate> mPlates = new List<RenderablePlate>();
+        private readonly List<RenderableSolid> mHoles = new List<RenderableSolid>();
+        private readonly List<RenderableSolid> mClashingHoles = new List<RenderableSolid>();
+        private bool mEdited = true;
 
         public CamSolids(PieceView pieceView)
         {
-            _pieceView = pieceView;
+            mPieceView = pieceView;
             EnsureBRepsAreCurrent();
         }
 
@@ -54,7 +54,7 @@ namespace TALLENEX.Applications.Cam.Controls
             get
             {
                 EnsureBRepsAreCurrent();
-                return _plates;
+                return mPlates;
             }
         }
 
@@ -63,7 +63,7 @@ namespace TALLENEX.Applications.Cam.Controls
             get
             {
                 EnsureBRepsAreCurrent();
-                return _holes;
+                return mHoles;
             }
         }
 
@@ -72,40 +72,40 @@ namespace TALLENEX.Applications.Cam.Controls
             get
             {
                 EnsureBRepsAreCurrent();
-                return _clashingHoles;
+                return mClashingHoles;
             }
         }
 
         public void FlagPieceEdited()
         {
-            _edited = true;
+            mEdited = true;
         }
 
         /// <summary>Rebuilds the B-reps and their renderables if the piece was edited since.</summary>
         public void EnsureBRepsAreCurrent()
         {
-            if (!_edited || _pieceView == null)
+            if (!mEdited || mPieceView == null)
             {
                 return;
             }
-            _edited = false;
-            _pieceView.UpdateSolidsWithCurrentEdits();
+            mEdited = false;
+            mPieceView.UpdateSolidsWithCurrentEdits();
             DisposeNativeMemory();
-            foreach (BrepPlate plate in _pieceView.FaceSolids)
+            foreach (BrepPlate plate in mPieceView.FaceSolids)
             {
-                _plates.Add(new RenderablePlate(_pieceView, plate.FaceType, RenderableSolid.FromBrepSolid(plate.BrepSolid)));
+                mPlates.Add(new RenderablePlate(mPieceView, plate.FaceType, RenderableSolid.FromBrepSolid(plate.BrepSolid)));
             }
-            foreach (BrepHole hole in _pieceView.DrillHoleSolids)
+            foreach (BrepHole hole in mPieceView.DrillHoleSolids)
             {
                 if (hole.BrepSolid == null)
                 {
                     continue;
                 }
                 RenderableSolid solid = RenderableSolid.FromBrepSolid(hole.BrepSolid);
-                _holes.Add(solid);
+                mHoles.Add(solid);
                 if (hole.IsClashing)
                 {
-                    _clashingHoles.Add(solid);
+                    mClashingHoles.Add(solid);
                 }
             }
         }
@@ -113,9 +113,9 @@ namespace TALLENEX.Applications.Cam.Controls
         /// <summary>Lets go of the renderables (the renderer keeps no buffers of its own here).</summary>
         public void DisposeNativeMemory()
         {
-            _plates.Clear();
-            _holes.Clear();
-            _clashingHoles.Clear();
+            mPlates.Clear();
+            mHoles.Clear();
+            mClashingHoles.Clear();
         }
     }
 }

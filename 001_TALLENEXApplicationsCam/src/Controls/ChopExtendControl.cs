@@ -10,37 +10,37 @@ namespace TALLENEX.Applications.Cam.Controls
     /// </summary>
     public class ChopExtendControl : BaseControl
     {
-        private readonly NumericUpDown _extendLeft = NewNumber();
-        private readonly NumericUpDown _extendRight = NewNumber();
-        private readonly NumericUpDown _leftOrigin = NewNumber();
-        private readonly NumericUpDown _rightOrigin = NewNumber();
-        private readonly CheckBox _shiftLeft = new CheckBox { Text = CamViewerStrings.ChopExtendShiftFeaturesLeftCaption, AutoSize = true };
-        private readonly CheckBox _shiftRight = new CheckBox { Text = CamViewerStrings.ChopExtendShiftFeaturesRightCaption, AutoSize = true };
-        private readonly CheckBox _lockOrigins = new CheckBox { Text = CamViewerStrings.ChopExtendLockOriginCentreCaption, AutoSize = true };
-        private bool _fetching;
+        private readonly NumericUpDown mExtendLeft = NewNumber();
+        private readonly NumericUpDown mExtendRight = NewNumber();
+        private readonly NumericUpDown mLeftOrigin = NewNumber();
+        private readonly NumericUpDown mRightOrigin = NewNumber();
+        private readonly CheckBox mShiftLeft = new CheckBox { Text = CamViewerStrings.ChopExtendShiftFeaturesLeftCaption, AutoSize = true };
+        private readonly CheckBox mShiftRight = new CheckBox { Text = CamViewerStrings.ChopExtendShiftFeaturesRightCaption, AutoSize = true };
+        private readonly CheckBox mLockOrigins = new CheckBox { Text = CamViewerStrings.ChopExtendLockOriginCentreCaption, AutoSize = true };
+        private bool mFetching;
 
         public ChopExtendControl()
         {
             TableLayoutPanel table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoScroll = true };
-            AddRow(table, CamViewerStrings.ChopExtendLeftAmountCaption, _extendLeft);
-            AddRow(table, CamViewerStrings.ChopExtendLeftOriginCaption, _leftOrigin);
-            AddRow(table, CamViewerStrings.ChopExtendRightAmountCaption, _extendRight);
-            AddRow(table, CamViewerStrings.ChopExtendRightOriginCaption, _rightOrigin);
-            AddRow(table, null, _shiftLeft);
-            AddRow(table, null, _shiftRight);
-            AddRow(table, null, _lockOrigins);
+            AddRow(table, CamViewerStrings.ChopExtendLeftAmountCaption, mExtendLeft);
+            AddRow(table, CamViewerStrings.ChopExtendLeftOriginCaption, mLeftOrigin);
+            AddRow(table, CamViewerStrings.ChopExtendRightAmountCaption, mExtendRight);
+            AddRow(table, CamViewerStrings.ChopExtendRightOriginCaption, mRightOrigin);
+            AddRow(table, null, mShiftLeft);
+            AddRow(table, null, mShiftRight);
+            AddRow(table, null, mLockOrigins);
             Button close = new Button { Text = "Close", AutoSize = true };
             close.Click += (s, e) => CloseTool();
             AddRow(table, null, close);
             Controls.Add(table);
 
-            _extendLeft.ValueChanged += (s, e) => Push(t => t.ExtendLeft = Bounded(t.GetExtendLeftBounds, _extendLeft));
-            _extendRight.ValueChanged += (s, e) => Push(t => t.ExtendRight = Bounded(t.GetExtendRightBounds, _extendRight));
-            _leftOrigin.ValueChanged += (s, e) => Push(t => t.ExtendLeftOrigin = (double)_leftOrigin.Value);
-            _rightOrigin.ValueChanged += (s, e) => Push(t => t.ExtendRightOrigin = (double)_rightOrigin.Value);
-            _shiftLeft.CheckedChanged += (s, e) => Push(t => t.ShiftLeftFeatures = _shiftLeft.Checked);
-            _shiftRight.CheckedChanged += (s, e) => Push(t => t.ShiftRightFeatures = _shiftRight.Checked);
-            _lockOrigins.CheckedChanged += (s, e) => Push(t => t.LockOriginsToCentre = _lockOrigins.Checked);
+            mExtendLeft.ValueChanged += (s, e) => Push(t => t.ExtendLeft = Bounded(t.GetExtendLeftBounds, mExtendLeft));
+            mExtendRight.ValueChanged += (s, e) => Push(t => t.ExtendRight = Bounded(t.GetExtendRightBounds, mExtendRight));
+            mLeftOrigin.ValueChanged += (s, e) => Push(t => t.ExtendLeftOrigin = (double)mLeftOrigin.Value);
+            mRightOrigin.ValueChanged += (s, e) => Push(t => t.ExtendRightOrigin = (double)mRightOrigin.Value);
+            mShiftLeft.CheckedChanged += (s, e) => Push(t => t.ShiftLeftFeatures = mShiftLeft.Checked);
+            mShiftRight.CheckedChanged += (s, e) => Push(t => t.ShiftRightFeatures = mShiftRight.Checked);
+            mLockOrigins.CheckedChanged += (s, e) => Push(t => t.LockOriginsToCentre = mLockOrigins.Checked);
         }
 
         public CamControl CamControl { get; set; }
@@ -58,27 +58,27 @@ namespace TALLENEX.Applications.Cam.Controls
             {
                 return;
             }
-            _fetching = true;
+            mFetching = true;
             try
             {
-                SetNumber(_extendLeft, tool.ExtendLeft);
-                SetNumber(_extendRight, tool.ExtendRight);
-                SetNumber(_leftOrigin, tool.ExtendLeftOrigin);
-                SetNumber(_rightOrigin, tool.ExtendRightOrigin);
-                _shiftLeft.Checked = tool.ShiftLeftFeatures;
-                _shiftRight.Checked = tool.ShiftRightFeatures;
-                _lockOrigins.Checked = tool.LockOriginsToCentre;
+                SetNumber(mExtendLeft, tool.ExtendLeft);
+                SetNumber(mExtendRight, tool.ExtendRight);
+                SetNumber(mLeftOrigin, tool.ExtendLeftOrigin);
+                SetNumber(mRightOrigin, tool.ExtendRightOrigin);
+                mShiftLeft.Checked = tool.ShiftLeftFeatures;
+                mShiftRight.Checked = tool.ShiftRightFeatures;
+                mLockOrigins.Checked = tool.LockOriginsToCentre;
             }
             finally
             {
-                _fetching = false;
+                mFetching = false;
             }
         }
 
         private void Push(Action<ChopExtendTool> apply)
         {
             ChopExtendTool tool = Tool;
-            if (_fetching || tool == null)
+            if (mFetching || tool == null)
             {
                 return;
             }

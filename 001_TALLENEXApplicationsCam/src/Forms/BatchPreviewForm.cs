@@ -8,11 +8,11 @@ namespace TALLENEX.Applications.Cam.Forms
     /// </summary>
     public class BatchPreviewForm : Form
     {
-        private readonly List<string> _selectedFiles = new List<string>();
+        private readonly List<string> mSelectedFiles = new List<string>();
 
         public List<string> SelectedFiles
         {
-            get { return _selectedFiles; }
+            get { return mSelectedFiles; }
         }
 
         public new DialogResult ShowDialog()
@@ -22,10 +22,10 @@ namespace TALLENEX.Applications.Cam.Forms
                 dialog.Multiselect = true;
                 dialog.Filter = CamViewerStrings.LoadCamFilter;
                 DialogResult result = dialog.ShowDialog();
-                _selectedFiles.Clear();
+                mSelectedFiles.Clear();
                 if (result == DialogResult.OK)
                 {
-                    _selectedFiles.AddRange(dialog.FileNames);
+                    mSelectedFiles.AddRange(dialog.FileNames);
                 }
                 return result;
             }

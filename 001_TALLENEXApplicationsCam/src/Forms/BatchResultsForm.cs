@@ -10,14 +10,14 @@ namespace TALLENEX.Applications.Cam.Forms
     /// </summary>
     public class BatchResultsForm : Form
     {
-        private readonly TextBox _text = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false };
+        private readonly TextBox mText = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false };
 
         public BatchResultsForm()
         {
             ClientSize = new Size(640, 480);
             StartPosition = FormStartPosition.CenterScreen;
             Button ok = new Button { Text = "OK", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
-            Controls.Add(_text);
+            Controls.Add(mText);
             Controls.Add(ok);
             AcceptButton = ok;
         }
@@ -25,7 +25,7 @@ namespace TALLENEX.Applications.Cam.Forms
         public void SetTextBoxText(string html)
         {
             string text = Regex.Replace(html ?? string.Empty, @"<br\s*/?>", "\r\n", RegexOptions.IgnoreCase);
-            _text.Text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]+>", string.Empty));
+            mText.Text = WebUtility.HtmlDecode(Regex.Replace(text, "<[^>]+>", string.Empty));
         }
     }
 }

@@ -11,16 +11,16 @@ namespace TALLENEX.Applications.Cam.Geometry
     /// </summary>
     public class Solid2D
     {
-        private readonly List<Face2D> _faces = new List<Face2D>();
+        private readonly List<Face2D> mFaces = new List<Face2D>();
 
         public List<Face2D> Faces
         {
-            get { return _faces; }
+            get { return mFaces; }
         }
 
         public IEnumerable<Edge2D> Edges
         {
-            get { return _faces.SelectMany(f => f.Loops).SelectMany(l => l.Edges); }
+            get { return mFaces.SelectMany(f => f.Loops).SelectMany(l => l.Edges); }
         }
 
         public IEnumerable<Vertex2D> Vertices
@@ -37,14 +37,14 @@ namespace TALLENEX.Applications.Cam.Geometry
         public Face2D AddFace()
         {
             Face2D face = new Face2D();
-            _faces.Add(face);
+            mFaces.Add(face);
             return face;
         }
 
         public Solid2D Clone()
         {
             Solid2D copy = new Solid2D();
-            foreach (Face2D face in _faces)
+            foreach (Face2D face in mFaces)
             {
                 Face2D faceCopy = copy.AddFace();
                 foreach (Loop2D loop in face.Loops)
@@ -60,7 +60,7 @@ namespace TALLENEX.Applications.Cam.Geometry
         /// </summary>
         public bool PointInsideSolid(Vector2 point)
         {
-            return _faces.Any(f => f.PointInsideFace(point));
+            return mFaces.Any(f => f.PointInsideFace(point));
         }
 
         /// <summary>
@@ -102,11 +102,11 @@ namespace TALLENEX.Applications.Cam.Geometry
     /// </summary>
     public class Face2D
     {
-        private readonly List<Loop2D> _loops = new List<Loop2D>();
+        private readonly List<Loop2D> mLoops = new List<Loop2D>();
 
         public List<Loop2D> Loops
         {
-            get { return _loops; }
+            get { return mLoops; }
         }
 
         /// <summary>
@@ -120,14 +120,14 @@ namespace TALLENEX.Applications.Cam.Geometry
 
         public Loop2D AddLoop(Loop2D loop)
         {
-            _loops.Add(loop);
+            mLoops.Add(loop);
             return loop;
         }
 
         public bool PointInsideFace(Vector2 point)
         {
             bool inside = false;
-            foreach (Loop2D loop in _loops)
+            foreach (Loop2D loop in mLoops)
             {
                 if (loop.ProfileType == Profile.ProfileType.INSIDE)
                 {
@@ -147,7 +147,7 @@ namespace TALLENEX.Applications.Cam.Geometry
         public bool PointOnFaceEdge(Vector2 point)
         {
             const double tolerance = 0.01;
-            return _loops.SelectMany(l => l.Edges).Any(e => PointOnEdge(e, point, tolerance));
+            return mLoops.SelectMany(l => l.Edges).Any(e => PointOnEdge(e, point, tolerance));
         }
 
         internal static bool PointOnEdge(Edge2D edge, Vector2 point, double tolerance)
@@ -168,7 +168,7 @@ namespace TALLENEX.Applications.Cam.Geometry
     public class Loop2D
     {
         private const double ArcFitTolerance = 0.05;
-        private readonly List<Edge2D> _edges = new List<Edge2D>();
+        private readonly List<Edge2D> mEdges = new List<Edge2D>();
 
         public Loop2D()
             : this(Profile.ProfileType.OUTSIDE, ScribeType.None)
@@ -183,7 +183,7 @@ namespace TALLENEX.Applications.Cam.Geometry
 
         public List<Edge2D> Edges
         {
-            get { return _edges; }
+            get { return mEdges; }
         }
 
         public Profile.ProfileType ProfileType { get; set; }
@@ -192,7 +192,7 @@ namespace TALLENEX.Applications.Cam.Geometry
 
         public void AddEdge(Edge2D edge)
         {
-            _edges.Add(edge);
+            mEdges.Add(edge);
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace TALLENEX.Applications.Cam.Geometry
         /// </summary>
         public int AddToEdgeIndex(int index, int add)
         {
-            int count = _edges.Count;
+            int count = mEdges.Count;
             if (count == 0)
             {
                 return 0;
@@ -211,9 +211,9 @@ namespace TALLENEX.Applications.Cam.Geometry
         public Loop2D Clone()
         {
             Loop2D copy = new Loop2D(ProfileType, ScribeType);
-            foreach (Edge2D edge in _edges)
+            foreach (Edge2D edge in mEdges)
             {
-                copy._edges.Add(edge.Clone());
+                copy.mEdges.Add(edge.Clone());
             }
             return copy;
         }
@@ -223,8 +223,8 @@ namespace TALLENEX.Applications.Cam.Geometry
         /// </summary>
         public void Reverse()
         {
-            _edges.Reverse();
-            foreach (Edge2D edge in _edges)
+            mEdges.Reverse();
+            foreach (Edge2D edge in mEdges)
             {
                 edge.FlipDirection();
                 ArcEdge2D arc = edge as ArcEdge2D;
@@ -237,18 +237,18 @@ namespace TALLENEX.Applications.Cam.Geometry
 
         public void RemoveZeroLengthEdges()
         {
-            _edges.RemoveAll(e => !(e is ArcEdge2D && ((ArcEdge2D)e).IsCircle) && e.DirectionVector.Length() < 1e-6);
+            mEdges.RemoveAll(e => !(e is ArcEdge2D && ((ArcEdge2D)e).IsCircle) && e.DirectionVector.Length() < 1e-6);
         }
 
         public bool HasAnyVertexInsideOtherLoop(Loop2D other)
         {
-            return _edges.Any(e => other.PointInsideLoop(e.StartVertex.Position));
+            return mEdges.Any(e => other.PointInsideLoop(e.StartVertex.Position));
         }
 
         internal List<Vector2> GetPolygon()
         {
             List<Vector2> points = new List<Vector2>();
-            foreach (Edge2D edge in _edges)
+            foreach (Edge2D edge in mEdges)
             {
                 ArcEdge2D arc = edge as ArcEdge2D;
                 if (arc != null)
@@ -277,16 +277,16 @@ namespace TALLENEX.Applications.Cam.Geometry
         public void ConvertPieceWiseLinearCurvesIntoArcs()
         {
             int i = 0;
-            while (i < _edges.Count)
+            while (i < mEdges.Count)
             {
                 int runEnd = FindArcRun(i, out Vector2 centre, out CurveDirection direction);
                 if (runEnd - i >= 3)
                 {
-                    Edge2D first = _edges[i];
-                    Edge2D last = _edges[runEnd - 1];
+                    Edge2D first = mEdges[i];
+                    Edge2D last = mEdges[runEnd - 1];
                     ArcEdge2D arc = new ArcEdge2D(first.StartVertex, last.EndVertex, centre, direction, first.BevelA, first.BevelB);
-                    _edges.RemoveRange(i, runEnd - i);
-                    _edges.Insert(i, arc);
+                    mEdges.RemoveRange(i, runEnd - i);
+                    mEdges.Insert(i, arc);
                 }
                 i++;
             }
@@ -296,13 +296,13 @@ namespace TALLENEX.Applications.Cam.Geometry
         {
             centre = Vector2.Zero;
             direction = CurveDirection.AntiClockwise;
-            if (start + 1 >= _edges.Count || _edges[start] is ArcEdge2D || _edges[start + 1] is ArcEdge2D)
+            if (start + 1 >= mEdges.Count || mEdges[start] is ArcEdge2D || mEdges[start + 1] is ArcEdge2D)
             {
                 return start + 1;
             }
-            Vector2 a = _edges[start].StartVertex.Position;
-            Vector2 b = _edges[start].EndVertex.Position;
-            Vector2 c = _edges[start + 1].EndVertex.Position;
+            Vector2 a = mEdges[start].StartVertex.Position;
+            Vector2 b = mEdges[start].EndVertex.Position;
+            Vector2 c = mEdges[start + 1].EndVertex.Position;
             if (!CircleThrough(a, b, c, out centre))
             {
                 return start + 1;
@@ -317,11 +317,11 @@ namespace TALLENEX.Applications.Cam.Geometry
             double turn = Cross(b - a, c - b);
             direction = turn > 0 ? CurveDirection.AntiClockwise : CurveDirection.Clockwise;
             int end = start + 2;
-            while (end < _edges.Count && !(_edges[end] is ArcEdge2D))
+            while (end < mEdges.Count && !(mEdges[end] is ArcEdge2D))
             {
-                Edge2D edge = _edges[end];
+                Edge2D edge = mEdges[end];
                 Vector2 p = edge.EndVertex.Position;
-                Vector2 prev = _edges[end - 1].DirectionVector;
+                Vector2 prev = mEdges[end - 1].DirectionVector;
                 if (Math.Abs(centre.DistanceToPoint(p) - radius) > ArcFitTolerance
                     || Math.Abs(edge.DirectionVector.Length() - segment) > ArcFitTolerance
                     || Cross(prev, edge.DirectionVector) * turn <= 0)

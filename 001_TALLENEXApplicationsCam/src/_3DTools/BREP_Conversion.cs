@@ -15,11 +15,11 @@ namespace BREP_Conversion
 
     public class LorviVia_BREP
     {
-        private readonly List<LorviVia_BREP_Lump> _lumps = new List<LorviVia_BREP_Lump>();
+        private readonly List<LorviVia_BREP_Lump> mLumps = new List<LorviVia_BREP_Lump>();
 
-        public void AddLump(LorviVia_BREP_Lump lump) { _lumps.Add(lump); }
+        public void AddLump(LorviVia_BREP_Lump lump) { mLumps.Add(lump); }
 
-        public List<LorviVia_BREP_Lump> Lumps() { return _lumps; }
+        public List<LorviVia_BREP_Lump> Lumps() { return mLumps; }
 
         /// <summary>Never reached: no subtraction result exists to read.</summary>
         public List<LorviVia_BREP_Vector3> VertexPositions() { throw new NotSupportedException(); }
@@ -27,40 +27,40 @@ namespace BREP_Conversion
 
     public class LorviVia_BREP_Lump
     {
-        private readonly List<LorviVia_BREP_Shell> _shells = new List<LorviVia_BREP_Shell>();
-        public void AddShell(LorviVia_BREP_Shell shell) { _shells.Add(shell); }
-        public List<LorviVia_BREP_Shell> Shells() { return _shells; }
+        private readonly List<LorviVia_BREP_Shell> mShells = new List<LorviVia_BREP_Shell>();
+        public void AddShell(LorviVia_BREP_Shell shell) { mShells.Add(shell); }
+        public List<LorviVia_BREP_Shell> Shells() { return mShells; }
     }
 
     public class LorviVia_BREP_Shell
     {
-        private readonly List<LorviVia_BREP_Face> _faces = new List<LorviVia_BREP_Face>();
-        public void AddFace(LorviVia_BREP_Face face) { _faces.Add(face); }
-        public List<LorviVia_BREP_Face> Faces() { return _faces; }
+        private readonly List<LorviVia_BREP_Face> mFaces = new List<LorviVia_BREP_Face>();
+        public void AddFace(LorviVia_BREP_Face face) { mFaces.Add(face); }
+        public List<LorviVia_BREP_Face> Faces() { return mFaces; }
     }
 
     public class LorviVia_BREP_Face
     {
-        private readonly LorviVia_BREP_Surface _surface;
-        private readonly List<LorviVia_BREP_Loop> _loops;
-        public LorviVia_BREP_Face(LorviVia_BREP_Surface surface, List<LorviVia_BREP_Loop> loops) { _surface = surface; _loops = loops; }
-        public List<LorviVia_BREP_Loop> Loops() { return _loops; }
-        public LorviVia_BREP_Surface GetSurface() { return _surface; }
+        private readonly LorviVia_BREP_Surface mSurface;
+        private readonly List<LorviVia_BREP_Loop> mLoops;
+        public LorviVia_BREP_Face(LorviVia_BREP_Surface surface, List<LorviVia_BREP_Loop> loops) { mSurface = surface; mLoops = loops; }
+        public List<LorviVia_BREP_Loop> Loops() { return mLoops; }
+        public LorviVia_BREP_Surface GetSurface() { return mSurface; }
     }
 
     public class LorviVia_BREP_Loop
     {
-        private readonly List<LorviVia_BREP_CoEdge> _coEdges = new List<LorviVia_BREP_CoEdge>();
-        public void AddCoEdge(LorviVia_BREP_CoEdge coEdge) { _coEdges.Add(coEdge); }
-        public List<LorviVia_BREP_CoEdge> CoEdges() { return _coEdges; }
+        private readonly List<LorviVia_BREP_CoEdge> mCoEdges = new List<LorviVia_BREP_CoEdge>();
+        public void AddCoEdge(LorviVia_BREP_CoEdge coEdge) { mCoEdges.Add(coEdge); }
+        public List<LorviVia_BREP_CoEdge> CoEdges() { return mCoEdges; }
     }
 
     public class LorviVia_BREP_CoEdge
     {
-        private readonly LorviVia_BREP_Edge _edge;
-        public LorviVia_BREP_CoEdge(LorviVia_BREP_Edge edge, bool forward) { _edge = edge; Forward = forward; }
+        private readonly LorviVia_BREP_Edge mEdge;
+        public LorviVia_BREP_CoEdge(LorviVia_BREP_Edge edge, bool forward) { mEdge = edge; Forward = forward; }
         public bool Forward { get; private set; }
-        public LorviVia_BREP_Edge Edge() { return _edge; }
+        public LorviVia_BREP_Edge Edge() { return mEdge; }
     }
 
     public class LorviVia_BREP_Edge
@@ -72,20 +72,20 @@ namespace BREP_Conversion
 
     public class LorviVia_BREP_Surface
     {
-        private readonly float _nx, _ny, _nz, _d;
-        public LorviVia_BREP_Surface(float nx, float ny, float nz, float d) { _nx = nx; _ny = ny; _nz = nz; _d = d; }
-        public float NormalX() { return _nx; }
-        public float NormalY() { return _ny; }
-        public float NormalZ() { return _nz; }
-        public float Distance() { return _d; }
+        private readonly float mNx, mNy, mNz, mD;
+        public LorviVia_BREP_Surface(float nx, float ny, float nz, float d) { mNx = nx; mNy = ny; mNz = nz; mD = d; }
+        public float NormalX() { return mNx; }
+        public float NormalY() { return mNy; }
+        public float NormalZ() { return mNz; }
+        public float Distance() { return mD; }
     }
 
     public class LorviVia_BREP_Vector3
     {
-        private readonly double _x, _y, _z;
-        public LorviVia_BREP_Vector3(double x, double y, double z) { _x = x; _y = y; _z = z; }
-        public double X() { return _x; }
-        public double Y() { return _y; }
-        public double Z() { return _z; }
+        private readonly double mX, mY, mZ;
+        public LorviVia_BREP_Vector3(double x, double y, double z) { mX = x; mY = y; mZ = z; }
+        public double X() { return mX; }
+        public double Y() { return mY; }
+        public double Z() { return mZ; }
     }
 }

@@ -21,7 +21,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             { Translator.Language.Portuguese, "pt" }, { Translator.Language.Polish, "pl" }
         };
 
-        private string _translatedText;
+        private string mTranslatedText;
 
         public Annotation(Entity entity, Vector3 startPosition, Vector3 endPosition, string text, string category)
         {
@@ -48,21 +48,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The text as written; editing it drops the translation.</summary>
         public string OriginalText
         {
-            get { return _originalText; }
-            set { _originalText = value; _translatedText = null; }
+            get { return mOriginalText; }
+            set { mOriginalText = value; mTranslatedText = null; }
         }
 
-        private string _originalText;
+        private string mOriginalText;
 
         /// <summary>The translation when there is one, else the original text.</summary>
         public string DisplayText
         {
-            get { return _translatedText ?? _originalText; }
+            get { return mTranslatedText ?? mOriginalText; }
         }
 
         public void ClearTranslation()
         {
-            _translatedText = null;
+            mTranslatedText = null;
         }
 
         /// <summary>Translates the text through the translation service with the user's key (<see cref="Translator.GoogleTranslateAPIKey"/>).</summary>
@@ -72,7 +72,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             {
                 throw new InvalidOperationException("No key for the translation service.");
             }
-            if (string.IsNullOrEmpty(_originalText) || source == destination)
+            if (string.IsNullOrEmpty(mOriginalText) || source == destination)
             {
                 return;
             }
@@ -83,14 +83,14 @@ namespace TALLENEX.Applications.StruWalker.Controls
             {
                 query.Append("&source=").Append(LanguageCodes[source]);
             }
-            query.Append("&q=").Append(Uri.EscapeDataString(_originalText));
+            query.Append("&q=").Append(Uri.EscapeDataString(mOriginalText));
             using (var client = new WebClient { Encoding = Encoding.UTF8 })
             {
                 string response = client.UploadString(query.ToString(), string.Empty);
                 Match match = Regex.Match(response, "\"translatedText\"\\s*:\\s*\"((?:[^\"\\\\]|\\\\.)*)\"");
                 if (match.Success)
                 {
-                    _translatedText = Regex.Unescape(match.Groups[1].Value);
+                    mTranslatedText = Regex.Unescape(match.Groups[1].Value);
                 }
             }
         }

@@ -27,10 +27,10 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         public const string ThicknessKey = "Thickness";
         public const string MainPartKey = "Is Main Part";
 
-        private static WeldInputData _newWeldInputData;
-        private readonly List<AssemblyInstance> _otherInstances = new List<AssemblyInstance>();
-        private readonly CommandManager _commandManager = new CommandManager();
-        private readonly List<ICommand> _sessionCommands = new List<ICommand>();
+        private static WeldInputData mNewWeldInputData;
+        private readonly List<AssemblyInstance> mOtherInstances = new List<AssemblyInstance>();
+        private readonly CommandManager mCommandManager = new CommandManager();
+        private readonly List<ICommand> mSessionCommands = new List<ICommand>();
 
         public AssemblyWelding(Assembly assembly)
         {
@@ -42,7 +42,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
             : this(assembly)
         {
             ApplyChanges = ApplyChangesEnum.eYes;
-            _commandManager.CommandEvent += OnSessionCommand;
+            mCommandManager.CommandEvent += OnSessionCommand;
         }
 
         /// <summary>Raised with <see cref="WeldEventArgs"/> when welds are added, deleted, changed or selected.</summary>
@@ -56,7 +56,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         /// <summary>The data new welds are made from.</summary>
         public static WeldInputData _NewWeldInputData
         {
-            get { return _newWeldInputData ?? (_newWeldInputData = new WeldInputData(null)); }
+            get { return mNewWeldInputData ?? (mNewWeldInputData = new WeldInputData(null)); }
         }
 
         public Assembly CurrentAssembly { get; private set; }
@@ -66,13 +66,13 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
 
         public CommandManager CommandManager
         {
-            get { return _commandManager; }
+            get { return mCommandManager; }
         }
 
         /// <summary>True when the session changed the model.</summary>
         public bool RefreshNeeded
         {
-            get { return _sessionCommands.Count > 0; }
+            get { return mSessionCommands.Count > 0; }
         }
 
         public string AssemblyMark
@@ -104,7 +104,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         /// <summary>The other instances as found by the last <see cref="CheckAssemblyConsistency"/>.</summary>
         public IEnumerable<AssemblyInstance> OtherInstances
         {
-            get { return _otherInstances; }
+            get { return mOtherInstances; }
         }
 
         public int AssemblyCount
@@ -140,20 +140,20 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         /// <summary>Ends the session: the welding command history is dropped.</summary>
         public void Close()
         {
-            _commandManager.CommandEvent -= OnSessionCommand;
-            _commandManager.Clear();
+            mCommandManager.CommandEvent -= OnSessionCommand;
+            mCommandManager.Clear();
             _Active = false;
         }
 
         /// <summary>One command holding every change of the session (and, when chosen, its copy to the other instances); null when nothing changed.</summary>
         public CompoundCommand GetChangeCommand()
         {
-            if (_sessionCommands.Count == 0)
+            if (mSessionCommands.Count == 0)
             {
                 return null;
             }
             CompoundCommand command = new CompoundCommand(string.Format("{0} {1}", "Welding", AssemblyMark));
-            command.CommandList.AddRange(_sessionCommands);
+            command.CommandList.AddRange(mSessionCommands);
             if (ApplyChanges == ApplyChangesEnum.eYes)
             {
                 ICommand sync = SynchronizeWelding();
@@ -162,7 +162,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
                     command.CommandList.Add(sync);
                 }
             }
-            _sessionCommands.Clear();
+            mSessionCommands.Clear();
             return command;
         }
 
@@ -274,7 +274,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         /// </summary>
         public AssemblyInstance.ConsistencyEnum CheckAssemblyConsistency()
         {
-            _otherInstances.Clear();
+            mOtherInstances.Clear();
             AssemblyInstance.ConsistencyEnum result = AssemblyInstance.ConsistencyEnum.Consistent;
             List<Entity> templateParts = GetTemplateAssemblyParts();
             List<Weld> templateWelds = GetWelds(CurrentAssembly);
@@ -316,7 +316,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
                 {
                     result = instance.Consistency;
                 }
-                _otherInstances.Add(instance);
+                mOtherInstances.Add(instance);
             }
             return result;
         }
@@ -329,7 +329,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         {
             CheckAssemblyConsistency();
             List<ICommand> commands = new List<ICommand>();
-            foreach (AssemblyInstance instance in _otherInstances.Where(item => item.Consistency == AssemblyInstance.ConsistencyEnum.WeldsInconsistent))
+            foreach (AssemblyInstance instance in mOtherInstances.Where(item => item.Consistency == AssemblyInstance.ConsistencyEnum.WeldsInconsistent))
             {
                 foreach (Weld weld in GetWelds(instance.Instance))
                 {
@@ -433,7 +433,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
             ICommand command = checker.CreateCommand();
             if (command != null)
             {
-                _commandManager.Store(command);
+                mCommandManager.Store(command);
             }
             RaiseWeldEvent(WeldEventArgs.ActionEnum.Modify, GetWelds(CurrentAssembly));
         }
@@ -445,7 +445,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
             ICommand command = fixer.CreateCommand();
             if (command != null)
             {
-                _commandManager.Store(command);
+                mCommandManager.Store(command);
             }
             List<Weld> after = GetWelds(CurrentAssembly);
             RaiseWeldEvent(WeldEventArgs.ActionEnum.Delete, before.Except(after));
@@ -500,15 +500,15 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
 
         private void Run(ICommand command)
         {
-            _commandManager.StoreAndExecute(command);
+            mCommandManager.StoreAndExecute(command);
             RaiseInvalidateView();
         }
 
         private void OnSessionCommand(object sender, EventArgs e)
         {
             // The session's own history is what its change command replays.
-            _sessionCommands.Clear();
-            _sessionCommands.AddRange(_commandManager.UndoCommandList);
+            mSessionCommands.Clear();
+            mSessionCommands.AddRange(mCommandManager.UndoCommandList);
             RaiseInvalidateView();
         }
 

@@ -9,16 +9,16 @@ namespace TALLENEX.Applications.StruWalker.Controls
     [Serializable]
     public class FileListAttribute
     {
-        private readonly List<FileAttribute> _files = new List<FileAttribute>();
+        private readonly List<FileAttribute> mFiles = new List<FileAttribute>();
 
         public List<FileAttribute> Files
         {
-            get { return _files; }
+            get { return mFiles; }
         }
 
         public override string ToString()
         {
-            return string.Join(", ", _files.Select(file => file.FileName));
+            return string.Join(", ", mFiles.Select(file => file.FileName));
         }
     }
 
@@ -46,16 +46,16 @@ namespace TALLENEX.Applications.StruWalker.Controls
     [Serializable]
     public class LinkListAttribute
     {
-        private readonly List<LinkAttribute> _links = new List<LinkAttribute>();
+        private readonly List<LinkAttribute> mLinks = new List<LinkAttribute>();
 
         public List<LinkAttribute> Links
         {
-            get { return _links; }
+            get { return mLinks; }
         }
 
         public override string ToString()
         {
-            return string.Join(", ", _links.Select(link => link.LinkText));
+            return string.Join(", ", mLinks.Select(link => link.LinkText));
         }
     }
 

@@ -12,17 +12,17 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// </summary>
     public class AttributeColorLegendList : UserControl
     {
-        private readonly Label _title = new Label { Dock = DockStyle.Top, Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold) };
-        private readonly ListView _list = new ListView { Dock = DockStyle.Fill, View = View.List, CheckBoxes = true, SmallImageList = new ImageList() };
-        private bool _filling;
+        private readonly Label mTitle = new Label { Dock = DockStyle.Top, Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold) };
+        private readonly ListView mList = new ListView { Dock = DockStyle.Fill, View = View.List, CheckBoxes = true, SmallImageList = new ImageList() };
+        private bool mFilling;
 
         public AttributeColorLegendList()
         {
-            Controls.Add(_list);
-            Controls.Add(_title);
-            _list.ItemChecked += (sender, e) =>
+            Controls.Add(mList);
+            Controls.Add(mTitle);
+            mList.ItemChecked += (sender, e) =>
             {
-                if (!_filling)
+                if (!mFilling)
                 {
                     CheckChanged?.Invoke(this, EventArgs.Empty);
                 }
@@ -40,14 +40,14 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public string Title
         {
-            get { return _title.Text; }
-            set { _title.Text = value; }
+            get { return mTitle.Text; }
+            set { mTitle.Text = value; }
         }
 
         public void Clear()
         {
-            _list.Items.Clear();
-            _list.SmallImageList.Images.Clear();
+            mList.Items.Clear();
+            mList.SmallImageList.Images.Clear();
         }
 
         /// <summary>Shows the gradient's ends: blue for the minimum, red for the maximum.</summary>
@@ -67,7 +67,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private void Fill(List<Pair<object, Color>> colors)
         {
-            _filling = true;
+            mFilling = true;
             Clear();
             foreach (Pair<object, Color> pair in colors)
             {
@@ -76,18 +76,18 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 {
                     graphics.Clear(pair.Second);
                 }
-                _list.SmallImageList.Images.Add(swatch);
+                mList.SmallImageList.Images.Add(swatch);
                 string text = pair.First is Length ? ((Length)pair.First).ToString(Units, ImperialPrecision)
                     : pair.First is Mass ? ((Mass)pair.First).ToString(UnitsOfMass) : Convert.ToString(pair.First);
-                _list.Items.Add(new ListViewItem(text, _list.SmallImageList.Images.Count - 1) { Checked = true, Tag = pair });
+                mList.Items.Add(new ListViewItem(text, mList.SmallImageList.Images.Count - 1) { Checked = true, Tag = pair });
             }
-            _filling = false;
+            mFilling = false;
         }
 
         /// <summary>Finds a listed value: its colour and whether it is ticked; false for a value not listed.</summary>
         public bool FindValue(object value, out Color color, out bool isChecked)
         {
-            foreach (ListViewItem item in _list.Items)
+            foreach (ListViewItem item in mList.Items)
             {
                 var pair = (Pair<object, Color>)item.Tag;
                 if (Equals(pair.First, value))
@@ -119,18 +119,18 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// <summary>The legend of label by attribute: clicking a value reports it.</summary>
     public class AttributeLabelLegend : UserControl
     {
-        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill };
+        private readonly ListBox mList = new ListBox { Dock = DockStyle.Fill };
 
         public delegate void AttributeLegendClickDelegate(object key);
 
         public AttributeLabelLegend()
         {
-            Controls.Add(_list);
-            _list.SelectedIndexChanged += (sender, e) =>
+            Controls.Add(mList);
+            mList.SelectedIndexChanged += (sender, e) =>
             {
-                if (_list.SelectedItem != null)
+                if (mList.SelectedItem != null)
                 {
-                    KeySelected?.Invoke(_list.SelectedItem);
+                    KeySelected?.Invoke(mList.SelectedItem);
                 }
             };
         }

@@ -16,7 +16,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// </summary>
     public class AttributeTemplate
     {
-        private readonly List<AttributeTemplateComponent> _components = new List<AttributeTemplateComponent>();
+        private readonly List<AttributeTemplateComponent> mComponents = new List<AttributeTemplateComponent>();
 
         public static string UserFolder
         {
@@ -27,21 +27,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public List<AttributeTemplateComponent> ListOfComponents
         {
-            get { return _components; }
+            get { return mComponents; }
         }
 
         public void Read(string fileName)
         {
             XElement root = XElement.Parse(File.ReadAllText(fileName));
             TemplateName = (string)root.Attribute("Name") ?? Path.GetFileNameWithoutExtension(fileName);
-            _components.Clear();
+            mComponents.Clear();
             foreach (XElement element in root.Elements("Component"))
             {
                 AttributeTemplateComponent component = new AttributeTemplateComponent();
                 component.Colour = Color.FromArgb(int.Parse((string)element.Attribute("Colour"), NumberStyles.HexNumber, CultureInfo.InvariantCulture));
                 component.Transparency = (byte)(int)element.Attribute("Transparency");
                 component.AttributeTemplateItem = AttributeTemplateItem.FromXml(element.Element("AttributeTemplateItem"));
-                _components.Add(component);
+                mComponents.Add(component);
             }
         }
 
@@ -50,7 +50,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         {
             Directory.CreateDirectory(UserFolder);
             new XElement("AttributeTemplate", new XAttribute("Name", TemplateName ?? string.Empty),
-                _components.Select(component => new XElement("Component",
+                mComponents.Select(component => new XElement("Component",
                     new XAttribute("Colour", component.Colour.ToArgb().ToString("X8", CultureInfo.InvariantCulture)),
                     new XAttribute("Transparency", component.Transparency),
                     component.AttributeTemplateItem.ToXml()))).Save(Path.Combine(UserFolder, AttributeTemplateItem.SafeFileName(TemplateName) + ".xml"));
@@ -97,7 +97,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.AttributeTemplates
     /// <summary>A named set of conditions, all of which an entity or assembly must meet. Kept in <see cref="UserFolder"/>.</summary>
     public class AttributeTemplateItem
     {
-        private readonly List<AttributeTemplateItemCondition> _conditions = new List<AttributeTemplateItemCondition>();
+        private readonly List<AttributeTemplateItemCondition> mConditions = new List<AttributeTemplateItemCondition>();
 
         public static string UserFolder
         {
@@ -108,7 +108,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.AttributeTemplates
 
         public List<AttributeTemplateItemCondition> ItemConditions
         {
-            get { return _conditions; }
+            get { return mConditions; }
         }
 
         /// <summary>Writes the item to <see cref="UserFolder"/>, named after it.</summary>
@@ -131,7 +131,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.AttributeTemplates
         internal XElement ToXml()
         {
             return new XElement("AttributeTemplateItem", new XAttribute("Name", ItemName ?? string.Empty),
-                _conditions.Select(condition => new XElement("Condition",
+                mConditions.Select(condition => new XElement("Condition",
                     new XAttribute("Item", condition.Item ?? string.Empty),
                     new XAttribute("Key", condition.Attribute.Key ?? string.Empty),
                     new XAttribute("Name", condition.Attribute.Name ?? string.Empty),

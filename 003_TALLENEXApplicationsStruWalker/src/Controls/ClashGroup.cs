@@ -38,13 +38,13 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
     /// <summary>A named set of entities of one model, kept as indexes into the model's entity list.</summary>
     public partial class ClashSelection
     {
-        private readonly List<int> _entityIndexes = new List<int>();
+        private readonly List<int> mEntityIndexes = new List<int>();
 
         public string ModelIdentifier { get; set; }
 
         public List<int> EntityIndexes
         {
-            get { return _entityIndexes; }
+            get { return mEntityIndexes; }
         }
 
         /// <summary>Thumbnail of the view when entities were last added.</summary>

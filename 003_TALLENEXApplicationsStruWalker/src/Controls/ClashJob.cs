@@ -26,12 +26,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
             Error
         }
 
-        private readonly StruWalkerDocument _document;
-        private readonly List<ClashResult> _results = new List<ClashResult>();
-        private readonly List<ClashGroup> _selectionGroups = new List<ClashGroup>();
-        private readonly List<ClashFilter> _filters = new List<ClashFilter>();
-        private readonly HashSet<string> _excludedInstanceIds = new HashSet<string>();
-        private readonly Dictionary<ClashResult.ResultStatus, Color> _clashStatusColours = new Dictionary<ClashResult.ResultStatus, Color>
+        private readonly StruWalkerDocument mDocument;
+        private readonly List<ClashResult> mResults = new List<ClashResult>();
+        private readonly List<ClashGroup> mSelectionGroups = new List<ClashGroup>();
+        private readonly List<ClashFilter> mFilters = new List<ClashFilter>();
+        private readonly HashSet<string> mExcludedInstanceIds = new HashSet<string>();
+        private readonly Dictionary<ClashResult.ResultStatus, Color> mClashStatusColours = new Dictionary<ClashResult.ResultStatus, Color>
         {
             { ClashResult.ResultStatus.New, Color.Red },
             { ClashResult.ResultStatus.ApprovedConflict, Color.Orange },
@@ -42,11 +42,11 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
         };
 
         [NonSerialized]
-        private BackgroundWorker _worker;
+        private BackgroundWorker mWorker;
 
         public ClashJob(UnitsOfMeasurement units, StruWalkerDocument document)
         {
-            _document = document;
+            mDocument = document;
             OverlapUnits = units;
             MinimumDistanceUnits = units;
             CheckOverlap = true;
@@ -78,11 +78,11 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
         /// <summary>Pairs the last run skipped because an entity had no solid.</summary>
         public int SkippedEntityCount { get; private set; }
 
-        public List<ClashResult> Results { get { return _results; } }
+        public List<ClashResult> Results { get { return mResults; } }
 
-        public List<ClashGroup> SelectionGroups { get { return _selectionGroups; } }
+        public List<ClashGroup> SelectionGroups { get { return mSelectionGroups; } }
 
-        public List<ClashFilter> Filters { get { return _filters; } }
+        public List<ClashFilter> Filters { get { return mFilters; } }
 
         /// <summary>Overlaps shallower than <see cref="OverlapTolerance"/> are not reported.</summary>
         public bool CheckOverlap { get; set; }
@@ -105,9 +105,9 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
         public bool UseStruCadExcludeFiles { get; set; }
 
         /// <summary>Instance ids read from the exclude files.</summary>
-        public HashSet<string> ExcludedInstanceIds { get { return _excludedInstanceIds; } }
+        public HashSet<string> ExcludedInstanceIds { get { return mExcludedInstanceIds; } }
 
-        public Dictionary<ClashResult.ResultStatus, Color> ClashStatusColours { get { return _clashStatusColours; } }
+        public Dictionary<ClashResult.ResultStatus, Color> ClashStatusColours { get { return mClashStatusColours; } }
 
         /// <summary>Runs the check in the background; progress and completion are raised on the caller's thread.</summary>
         public void Start()
@@ -117,23 +117,23 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
                 return;
             }
             Status = ClashStatus.Processing;
-            _worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
+            mWorker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
             List<ClashResult> found = null;
-            _worker.DoWork += (sender, e) => found = FindClashes((BackgroundWorker)sender);
-            _worker.ProgressChanged += (sender, e) =>
+            mWorker.DoWork += (sender, e) => found = FindClashes((BackgroundWorker)sender);
+            mWorker.ProgressChanged += (sender, e) =>
             {
                 var progress = (int[])e.UserState;
                 OnProgress(progress[0], progress[1], progress[2]);
             };
-            _worker.RunWorkerCompleted += (sender, e) => Complete(e.Error, e.Cancelled || _worker.CancellationPending ? null : found);
-            _worker.RunWorkerAsync();
+            mWorker.RunWorkerCompleted += (sender, e) => Complete(e.Error, e.Cancelled || mWorker.CancellationPending ? null : found);
+            mWorker.RunWorkerAsync();
         }
 
         public void Stop()
         {
-            if (_worker != null && _worker.IsBusy)
+            if (mWorker != null && mWorker.IsBusy)
             {
-                _worker.CancelAsync();
+                mWorker.CancelAsync();
             }
         }
 
@@ -150,8 +150,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
             }
             else
             {
-                _results.Clear();
-                _results.AddRange(found);
+                mResults.Clear();
+                mResults.AddRange(found);
                 Status = ClashStatus.Results;
                 ErrorText = null;
             }
@@ -172,7 +172,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
         private List<ClashResult> FindClashes(BackgroundWorker worker)
         {
             // Phase 0: the entities of each group.
-            var groups = _selectionGroups.Select((group, index) => { Report(worker, 0, index, _selectionGroups.Count); return GroupEntities(group); }).ToList();
+            var groups = mSelectionGroups.Select((group, index) => { Report(worker, 0, index, mSelectionGroups.Count); return GroupEntities(group); }).ToList();
 
             // Phase 1: the pairs to check and the entities' solids in world space.
             var pairs = new List<Tuple<Entity, Entity>>();
@@ -181,7 +181,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
             {
                 for (int j = i; j < groups.Count; j++)
                 {
-                    if (i == j && !_selectionGroups[i].SelfClash)
+                    if (i == j && !mSelectionGroups[i].SelfClash)
                     {
                         continue;
                     }
@@ -243,7 +243,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
         /// <summary>The group's entities that have a solid and are neither filtered nor excluded.</summary>
         private List<Entity> GroupEntities(ClashGroup group)
         {
-            StruWalkerModel model = _document.Models.FirstOrDefault(item => item.Identifier == group.ModelIdentifier);
+            StruWalkerModel model = mDocument.Models.FirstOrDefault(item => item.Identifier == group.ModelIdentifier);
             if (model == null)
             {
                 return new List<Entity>();
@@ -262,7 +262,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
                         (entity.Body != null && entity.Body.Attributes.HasStringValue(definition, group.SelectionValue)));
                     break;
                 case ClashGroup.SelectionGroupType.SelectionSet:
-                    ClashSelection selection = _document.ClashSelectionSets.FirstOrDefault(item => item.Name == group.SelectionKey && item.ModelIdentifier == model.Identifier);
+                    ClashSelection selection = mDocument.ClashSelectionSets.FirstOrDefault(item => item.Name == group.SelectionKey && item.ModelIdentifier == model.Identifier);
                     entities = selection == null ? Enumerable.Empty<Entity>() : selection.EntityIndexes
                         .Where(index => index >= 0 && index < model.Entities.Count)
                         .Select(index => model.Entities[index])
@@ -270,8 +270,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.Clash
                     break;
             }
             var kept = entities.Distinct()
-                .Where(entity => !_filters.Any(filter => filter.Matches(entity)))
-                .Where(entity => !UseStruCadExcludeFiles || entity.InstanceID == null || !_excludedInstanceIds.Contains(entity.InstanceID))
+                .Where(entity => !mFilters.Any(filter => filter.Matches(entity)))
+                .Where(entity => !UseStruCadExcludeFiles || entity.InstanceID == null || !mExcludedInstanceIds.Contains(entity.InstanceID))
                 .ToList();
             SkippedEntityCount = kept.Count(entity => entity.Body == null || entity.Body.Solid == null);
             return kept.Where(entity => entity.Body != null && entity.Body.Solid != null).ToList();

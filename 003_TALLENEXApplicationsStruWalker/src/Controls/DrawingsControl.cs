@@ -12,24 +12,24 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// </summary>
     public class DrawingsControl : UserControl
     {
-        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill };
+        private readonly ListBox mList = new ListBox { Dock = DockStyle.Fill };
 
         public DrawingsControl(StruWalkerDocument document)
         {
-            Controls.Add(_list);
+            Controls.Add(mList);
             string folder = string.IsNullOrEmpty(document.DocumentPath) ? null : Path.GetDirectoryName(document.DocumentPath);
             if (folder != null && Directory.Exists(folder))
             {
                 foreach (string file in Directory.GetFiles(folder).Where(f => f.EndsWith(".dwg", StringComparison.OrdinalIgnoreCase) || f.EndsWith(".dgn", StringComparison.OrdinalIgnoreCase)).OrderBy(f => f))
                 {
-                    _list.Items.Add(file);
+                    mList.Items.Add(file);
                 }
             }
-            _list.DoubleClick += (sender, e) =>
+            mList.DoubleClick += (sender, e) =>
             {
-                if (_list.SelectedItem != null)
+                if (mList.SelectedItem != null)
                 {
-                    ShowDrawing(this, (string)_list.SelectedItem);
+                    ShowDrawing(this, (string)mList.SelectedItem);
                 }
             };
         }

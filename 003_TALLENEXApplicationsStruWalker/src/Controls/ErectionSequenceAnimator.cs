@@ -24,28 +24,28 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// </summary>
     public class ErectionSequenceAnimator
     {
-        private readonly List<KeyValuePair<Task, List<Entity>>> _steps;
-        private readonly Timer _timer = new Timer();
-        private int _next;
+        private readonly List<KeyValuePair<Task, List<Entity>>> mSteps;
+        private readonly Timer mTimer = new Timer();
+        private int mNext;
 
         public ErectionSequenceAnimator(GanttChartDocument chart, UltraCalendarInfo calendarInfo)
         {
-            _steps = AllTasks(calendarInfo.Tasks).OrderBy(task => task.StartDateTime)
+            mSteps = AllTasks(calendarInfo.Tasks).OrderBy(task => task.StartDateTime)
                 .Select(task => new KeyValuePair<Task, List<Entity>>(task, chart.GetTaskEntities(task.Id)))
                 .Where(step => step.Value.Count > 0).ToList();
-            _timer.Tick += (sender, e) => Step();
+            mTimer.Tick += (sender, e) => Step();
             Speed = 5;
         }
 
         public ErectionSequenceAnimator(IEnumerable<Entity> entities, AttributeDefinition attribute)
         {
-            _steps = entities
+            mSteps = entities
                 .Select(entity => { object value; return new { Entity = entity, Value = entity.GetAttributeRecursive(attribute, out value) ? value : null }; })
                 .Where(item => item.Value != null)
                 .GroupBy(item => item.Value.ToString())
                 .OrderBy(group => group.Key, StringComparer.CurrentCultureIgnoreCase)
                 .Select(group => new KeyValuePair<Task, List<Entity>>(null, group.Select(item => item.Entity).ToList())).ToList();
-            _timer.Tick += (sender, e) => Step();
+            mTimer.Tick += (sender, e) => Step();
             Speed = 5;
         }
 
@@ -61,32 +61,32 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Steps per ten seconds (1 to 100).</summary>
         public int Speed
         {
-            get { return 10000 / _timer.Interval; }
-            set { _timer.Interval = 10000 / Math.Max(1, Math.Min(100, value)); }
+            get { return 10000 / mTimer.Interval; }
+            set { mTimer.Interval = 10000 / Math.Max(1, Math.Min(100, value)); }
         }
 
         public void Start()
         {
             if (!Enabled)
             {
-                _steps.SelectMany(step => step.Value).ToList().ForEach(entity => entity.ShowFaces = entity.ShowEdges = false);
-                _next = 0;
+                mSteps.SelectMany(step => step.Value).ToList().ForEach(entity => entity.ShowFaces = entity.ShowEdges = false);
+                mNext = 0;
                 Enabled = true;
             }
-            _timer.Start();
+            mTimer.Start();
         }
 
         public void Pause()
         {
-            _timer.Stop();
+            mTimer.Stop();
         }
 
         public void Stop()
         {
-            _timer.Stop();
+            mTimer.Stop();
             if (Enabled)
             {
-                _steps.SelectMany(step => step.Value).ToList().ForEach(entity => entity.ShowFaces = entity.ShowEdges = true);
+                mSteps.SelectMany(step => step.Value).ToList().ForEach(entity => entity.ShowFaces = entity.ShowEdges = true);
                 Enabled = false;
                 OnTaskUpdated(null);
             }
@@ -95,9 +95,9 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Shows the next step's entities.</summary>
         public void Step()
         {
-            if (_next >= _steps.Count)
+            if (mNext >= mSteps.Count)
             {
-                _timer.Stop();
+                mTimer.Stop();
                 EventHandler finished = Finished;
                 if (finished != null)
                 {
@@ -105,7 +105,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 }
                 return;
             }
-            KeyValuePair<Task, List<Entity>> step = _steps[_next++];
+            KeyValuePair<Task, List<Entity>> step = mSteps[mNext++];
             step.Value.ForEach(entity => entity.ShowFaces = entity.ShowEdges = true);
             OnTaskUpdated(step.Key);
         }

@@ -16,10 +16,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
     [Serializable]
     public class GanttChartDocument
     {
-        private readonly Dictionary<object, List<Entity>> _taskEntities;
-        private readonly Dictionary<string, Pair<bool, List<DateTime>>> _workingDays;
+        private readonly Dictionary<object, List<Entity>> mTaskEntities;
+        private readonly Dictionary<string, Pair<bool, List<DateTime>>> mWorkingDays;
         [NonSerialized]
-        private List<DayOfWeek> _weekDays;
+        private List<DayOfWeek> mWeekDays;
 
         public GanttChartDocument(AttributeDefinition baseAttribute, StruWalkerModel model, string createdBy, string description, string notes, DateTime createdDate)
         {
@@ -30,8 +30,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
             Notes = notes;
             CreatedDate = createdDate;
             GanttSource = CreateBlankDataSource();
-            _taskEntities = new Dictionary<object, List<Entity>>();
-            _workingDays = new Dictionary<string, Pair<bool, List<DateTime>>>();
+            mTaskEntities = new Dictionary<object, List<Entity>>();
+            mWorkingDays = new Dictionary<string, Pair<bool, List<DateTime>>>();
         }
 
         /// <summary>A chart read from a schedule file: its tables, task entities and the calendars' working days.</summary>
@@ -39,8 +39,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
             : this(baseAttribute, model, null, null, null, DateTime.Today)
         {
             GanttSource = ganttSource;
-            _taskEntities = taskEntities ?? new Dictionary<object, List<Entity>>();
-            _workingDays = workingDays ?? new Dictionary<string, Pair<bool, List<DateTime>>>();
+            mTaskEntities = taskEntities ?? new Dictionary<object, List<Entity>>();
+            mWorkingDays = workingDays ?? new Dictionary<string, Pair<bool, List<DateTime>>>();
         }
 
         public AttributeDefinition BaseAttribute { get; private set; }
@@ -54,15 +54,15 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The chart's week (empty for the calendar's default).</summary>
         public List<DayOfWeek> WeekDays
         {
-            get { return _weekDays ?? (_weekDays = new List<DayOfWeek>()); }
-            set { _weekDays = value; }
+            get { return mWeekDays ?? (mWeekDays = new List<DayOfWeek>()); }
+            set { mWeekDays = value; }
         }
 
         /// <summary>The entities erected in a task.</summary>
         public List<Entity> GetTaskEntities(object taskId)
         {
             List<Entity> entities;
-            return taskId != null && _taskEntities.TryGetValue(taskId, out entities) ? entities : new List<Entity>();
+            return taskId != null && mTaskEntities.TryGetValue(taskId, out entities) ? entities : new List<Entity>();
         }
 
         /// <summary>The Projects and Tasks tables the Gantt view binds to, empty.</summary>
@@ -100,7 +100,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public void CreateBasicChart()
         {
             GanttSource = CreateBlankDataSource();
-            _taskEntities.Clear();
+            mTaskEntities.Clear();
             string projectKey = BaseAttribute.Name;
             DateTime start = CreatedDate.Date;
             GanttSource.Tables["Projects"].Rows.Add(Guid.NewGuid().ToString(), projectKey, projectKey, start);
@@ -119,7 +119,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 row["TaskStartTime"] = start;
                 row["TaskDuration"] = TimeSpan.FromDays(1);
                 GanttSource.Tables["Tasks"].Rows.Add(row);
-                _taskEntities[taskId] = group.Select(item => item.Entity).ToList();
+                mTaskEntities[taskId] = group.Select(item => item.Entity).ToList();
                 start = start.AddDays(1);
             }
         }
@@ -128,10 +128,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public bool AddEntityToTask(Task task, Entity entity)
         {
             List<Entity> entities;
-            if (!_taskEntities.TryGetValue(task.Id, out entities))
+            if (!mTaskEntities.TryGetValue(task.Id, out entities))
             {
                 entities = new List<Entity>();
-                _taskEntities[task.Id] = entities;
+                mTaskEntities[task.Id] = entities;
             }
             if (entities.Contains(entity))
             {

@@ -15,25 +15,25 @@ namespace TALLENEX.Applications.StruWalker.Controls
     public class IfcExport
     {
         private const string Base64Chars = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz_$";
-        private readonly StruWalkerControl _struWalkerControl;
-        private readonly StringBuilder _data = new StringBuilder();
-        private int _next;
+        private readonly StruWalkerControl mStruWalkerControl;
+        private readonly StringBuilder mData = new StringBuilder();
+        private int mNext;
 
         public IfcExport(StruWalkerControl struWalkerControl)
         {
-            _struWalkerControl = struWalkerControl;
+            mStruWalkerControl = struWalkerControl;
         }
 
         /// <summary>Asks for a file name and writes the document to it.</summary>
         public void ExportDocument()
         {
-            _struWalkerControl.ExportDocument("IFC File (*.ifc)|*.ifc", Write);
+            mStruWalkerControl.ExportDocument("IFC File (*.ifc)|*.ifc", Write);
         }
 
         public void Write(StruWalkerDocument document, string fileName)
         {
-            _data.Clear();
-            _next = 0;
+            mData.Clear();
+            mNext = 0;
             int person = Add("IFCPERSON($,$,'',$,$,$,$,$)");
             int organisation = Add("IFCORGANIZATION($,'',$,$,$)");
             int user = Add("IFCPERSONANDORGANIZATION(#{0},#{1},$)", person, organisation);
@@ -100,7 +100,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             file.AppendLine("FILE_SCHEMA(('IFC2X3'));");
             file.AppendLine("ENDSEC;");
             file.AppendLine("DATA;");
-            file.Append(_data);
+            file.Append(mData);
             file.AppendLine("ENDSEC;");
             file.AppendLine("END-ISO-10303-21;");
             File.WriteAllText(fileName, file.ToString(), Encoding.ASCII);
@@ -108,8 +108,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private int Add(string format, params object[] args)
         {
-            int id = ++_next;
-            _data.Append('#').Append(id).Append('=').AppendFormat(CultureInfo.InvariantCulture, format, args).AppendLine(";");
+            int id = ++mNext;
+            mData.Append('#').Append(id).Append('=').AppendFormat(CultureInfo.InvariantCulture, format, args).AppendLine(";");
             return id;
         }
 

@@ -21,17 +21,17 @@ namespace TALLENEX.Applications.StruWalker.Controls
         private const double OriginLatitude = 0.0;
         private const double OriginLongitude = 0.0;
         private static readonly XNamespace Kml = "http://www.opengis.net/kml/2.2";
-        private readonly StruWalkerControl _struWalkerControl;
+        private readonly StruWalkerControl mStruWalkerControl;
 
         public KmzExport(StruWalkerControl struWalkerControl)
         {
-            _struWalkerControl = struWalkerControl;
+            mStruWalkerControl = struWalkerControl;
         }
 
         /// <summary>Asks for a file name and writes the document to it.</summary>
         public void ExportDocument()
         {
-            _struWalkerControl.ExportDocument("Google Earth File (*.kmz)|*.kmz", Write);
+            mStruWalkerControl.ExportDocument("Google Earth File (*.kmz)|*.kmz", Write);
         }
 
         public void Write(StruWalkerDocument document, string fileName)

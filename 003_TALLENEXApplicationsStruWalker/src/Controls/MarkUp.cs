@@ -39,12 +39,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
     {
         public delegate void MarkUpChangedEventHandler(object sender, EventArgs e);
 
-        private readonly List<RedLine> _redLines = new List<RedLine>();
-        private readonly List<MarkUpCommentInfo> _replies = new List<MarkUpCommentInfo>();
-        private List<string> _parentModelIdentifiers = new List<string>();
-        private StoredCamera _camera;
-        private string _notes;
-        private string _status = MarkUpStatus.Open.ToString();
+        private readonly List<RedLine> mRedLines = new List<RedLine>();
+        private readonly List<MarkUpCommentInfo> mReplies = new List<MarkUpCommentInfo>();
+        private List<string> mParentModelIdentifiers = new List<string>();
+        private StoredCamera mCamera;
+        private string mNotes;
+        private string mStatus = MarkUpStatus.Open.ToString();
 
         public MarkUp()
         {
@@ -57,7 +57,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
         public MarkUp(List<string> parentModelIdentifiers, Rectangle viewRectangle)
             : this()
         {
-            _parentModelIdentifiers = parentModelIdentifiers ?? new List<string>();
+            mParentModelIdentifiers = parentModelIdentifiers ?? new List<string>();
             ViewRectangle = viewRectangle;
         }
 
@@ -68,8 +68,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
 
         public string Notes
         {
-            get { return _notes; }
-            set { _notes = value; Changed(); }
+            get { return mNotes; }
+            set { mNotes = value; Changed(); }
         }
 
         public string CreatedBy { get; set; }
@@ -77,8 +77,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
         /// <summary>A <see cref="MarkUpStatus"/> name.</summary>
         public string Status
         {
-            get { return _status; }
-            set { _status = value; Changed(); }
+            get { return mStatus; }
+            set { mStatus = value; Changed(); }
         }
 
         public DateTime MarkUpDateTime { get; set; }
@@ -87,8 +87,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
 
         public CameraSetup? Viewpoint
         {
-            get { return StoredCamera.Get(_camera); }
-            set { _camera = StoredCamera.From(value); }
+            get { return StoredCamera.Get(mCamera); }
+            set { mCamera = StoredCamera.From(value); }
         }
 
         public Image ViewPointImage { get; set; }
@@ -103,22 +103,22 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
 
         public List<string> ParentModelIdentifiers
         {
-            get { return _parentModelIdentifiers; }
+            get { return mParentModelIdentifiers; }
         }
 
         public List<RedLine> RedLines
         {
-            get { return _redLines; }
+            get { return mRedLines; }
         }
 
         public RedLine ActiveRedLine
         {
-            get { return _redLines.LastOrDefault(); }
+            get { return mRedLines.LastOrDefault(); }
         }
 
         public List<MarkUpCommentInfo> MarUpReplies
         {
-            get { return _replies; }
+            get { return mReplies; }
         }
 
         public MarkupFileList Attachment { get; set; }
@@ -149,7 +149,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
             const string boundary = "markup-boundary";
             var body = new StringBuilder();
             body.AppendLine(Notes);
-            foreach (MarkUpCommentInfo reply in _replies)
+            foreach (MarkUpCommentInfo reply in mReplies)
             {
                 body.AppendLine(reply.CommentDateAndTime + " " + reply.Commentor + ": " + reply.Comment);
             }
@@ -203,7 +203,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
     [Serializable]
     public class Markup_FreeHandShape
     {
-        private readonly List<Point> _mousePoints = new List<Point>();
+        private readonly List<Point> mMousePoints = new List<Point>();
 
         public Markup_FreeHandShape(int penWidth)
         {
@@ -214,14 +214,14 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
 
         public List<Point> MousePoints
         {
-            get { return _mousePoints; }
+            get { return mMousePoints; }
         }
 
         public IEnumerable<Tuple<Point, Point>> GetLineList()
         {
-            for (int i = 1; i < _mousePoints.Count; i++)
+            for (int i = 1; i < mMousePoints.Count; i++)
             {
-                yield return Tuple.Create(_mousePoints[i - 1], _mousePoints[i]);
+                yield return Tuple.Create(mMousePoints[i - 1], mMousePoints[i]);
             }
         }
     }
@@ -259,16 +259,16 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
     [Serializable]
     public class MarkupFileList
     {
-        private readonly List<FileAttribute> _attachments = new List<FileAttribute>();
+        private readonly List<FileAttribute> mAttachments = new List<FileAttribute>();
 
         public List<FileAttribute> Attachments
         {
-            get { return _attachments; }
+            get { return mAttachments; }
         }
 
         public override string ToString()
         {
-            return string.Join(", ", _attachments.Select(file => file.FileName));
+            return string.Join(", ", mAttachments.Select(file => file.FileName));
         }
     }
 

@@ -9,28 +9,28 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
     /// <summary>Lists a mark-up's attachments and adds or removes files.</summary>
     public class MarkupFileAttributeControl : BaseControl
     {
-        private readonly ListBox _list = new ListBox { Dock = DockStyle.Fill };
-        private readonly Button _add = new Button { Text = "Add...", Dock = DockStyle.Bottom };
-        private readonly Button _remove = new Button { Text = "Remove", Dock = DockStyle.Bottom };
-        private MarkupFileList _files = new MarkupFileList();
+        private readonly ListBox mList = new ListBox { Dock = DockStyle.Fill };
+        private readonly Button mAdd = new Button { Text = "Add...", Dock = DockStyle.Bottom };
+        private readonly Button mRemove = new Button { Text = "Remove", Dock = DockStyle.Bottom };
+        private MarkupFileList mFiles = new MarkupFileList();
 
         public MarkupFileAttributeControl()
         {
-            Controls.Add(_list);
-            Controls.Add(_remove);
-            Controls.Add(_add);
-            _add.Click += (sender, e) => AddFile();
-            _remove.Click += (sender, e) => RemoveFile();
+            Controls.Add(mList);
+            Controls.Add(mRemove);
+            Controls.Add(mAdd);
+            mAdd.Click += (sender, e) => AddFile();
+            mRemove.Click += (sender, e) => RemoveFile();
         }
 
         public event EventHandler FilesChanged;
 
         public MarkupFileList FileListAttribute
         {
-            get { return _files; }
+            get { return mFiles; }
             set
             {
-                _files = value ?? new MarkupFileList();
+                mFiles = value ?? new MarkupFileList();
                 RefreshList();
             }
         }
@@ -41,7 +41,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    _files.Attachments.Add(new FileAttribute(dialog.FileName));
+                    mFiles.Attachments.Add(new FileAttribute(dialog.FileName));
                     RefreshList();
                     FilesChanged?.Invoke(this, EventArgs.Empty);
                 }
@@ -50,8 +50,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
 
         private void RemoveFile()
         {
-            var file = _list.SelectedItem as FileAttribute;
-            if (file != null && _files.Attachments.Remove(file))
+            var file = mList.SelectedItem as FileAttribute;
+            if (file != null && mFiles.Attachments.Remove(file))
             {
                 RefreshList();
                 FilesChanged?.Invoke(this, EventArgs.Empty);
@@ -60,8 +60,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
 
         private void RefreshList()
         {
-            _list.Items.Clear();
-            _list.Items.AddRange(_files.Attachments.Cast<object>().ToArray());
+            mList.Items.Clear();
+            mList.Items.AddRange(mFiles.Attachments.Cast<object>().ToArray());
         }
     }
 
@@ -70,16 +70,16 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
     {
         public delegate void SaveButtonClickedHandler(List<object> data);
 
-        private readonly TextBox _comment = new TextBox { Multiline = true, Dock = DockStyle.Fill };
-        private readonly TextBox _commentor = new TextBox { Dock = DockStyle.Top, Text = Environment.UserName };
-        private readonly Button _save = new Button { Text = "Reply", Dock = DockStyle.Bottom };
+        private readonly TextBox mComment = new TextBox { Multiline = true, Dock = DockStyle.Fill };
+        private readonly TextBox mCommentor = new TextBox { Dock = DockStyle.Top, Text = Environment.UserName };
+        private readonly Button mSave = new Button { Text = "Reply", Dock = DockStyle.Bottom };
 
         public MarkUpReplyControl()
         {
-            Controls.Add(_comment);
-            Controls.Add(_commentor);
-            Controls.Add(_save);
-            _save.Click += (sender, e) => Save();
+            Controls.Add(mComment);
+            Controls.Add(mCommentor);
+            Controls.Add(mSave);
+            mSave.Click += (sender, e) => Save();
         }
 
         /// <summary>Raised with the comment, the commentor and the time.</summary>
@@ -87,12 +87,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.MarkUps
 
         private void Save()
         {
-            if (_comment.Text.Trim().Length == 0)
+            if (mComment.Text.Trim().Length == 0)
             {
                 return;
             }
-            OnSaveClicked?.Invoke(new List<object> { _comment.Text, _commentor.Text, DateTime.Now });
-            _comment.Clear();
+            OnSaveClicked?.Invoke(new List<object> { mComment.Text, mCommentor.Text, DateTime.Now });
+            mComment.Clear();
         }
     }
 }

@@ -10,21 +10,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// <summary>The drawing side of the mark-up tool: the chosen shape is dragged out on the view into the active mark-up's red lines.</summary>
     public partial class MarkUpTool
     {
-        private Shapes _shape = Shapes.None;
-        private RedLine _drawing;
-        private Point _start;
+        private Shapes mShape = Shapes.None;
+        private RedLine mDrawing;
+        private Point mStart;
 
         public MarkUp ActiveMarkUp { get; set; }
 
         public void ChangeDrawShapeTool(Shapes shape)
         {
-            _shape = shape;
-            _drawing = null;
+            mShape = shape;
+            mDrawing = null;
         }
 
         public override bool AllowViewChange()
         {
-            return _shape == Shapes.None || _shape == Shapes.AnnotationText;
+            return mShape == Shapes.None || mShape == Shapes.AnnotationText;
         }
 
         public override void OnMouseDown(MouseEventArgs e)
@@ -35,37 +35,37 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 {
                     ActiveMarkUp = NewMarkUp();
                 }
-                _start = e.Location;
-                _drawing = new RedLine(_shape, View.ClientRectangle);
-                _drawing.Shape.MousePoints.Add(e.Location);
-                ActiveMarkUp.RedLines.Add(_drawing);
+                mStart = e.Location;
+                mDrawing = new RedLine(mShape, View.ClientRectangle);
+                mDrawing.Shape.MousePoints.Add(e.Location);
+                ActiveMarkUp.RedLines.Add(mDrawing);
             }
         }
 
         public override void OnMouseMove(MouseEventArgs e)
         {
-            if (_drawing == null)
+            if (mDrawing == null)
             {
                 return;
             }
-            List<Point> points = _drawing.Shape.MousePoints;
-            if (_shape == Shapes.Freehand)
+            List<Point> points = mDrawing.Shape.MousePoints;
+            if (mShape == Shapes.Freehand)
             {
                 points.Add(e.Location);
             }
             else
             {
                 points.Clear();
-                points.AddRange(Outline(_shape, _start, e.Location));
+                points.AddRange(Outline(mShape, mStart, e.Location));
             }
             View.Invalidate();
         }
 
         public override void OnMouseUp(MouseEventArgs e)
         {
-            if (_drawing != null)
+            if (mDrawing != null)
             {
-                _drawing = null;
+                mDrawing = null;
                 StruWalkerControl.OnMarkUpChanged(ActiveMarkUp);
                 View.Invalidate();
             }

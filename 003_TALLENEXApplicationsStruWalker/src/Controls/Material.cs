@@ -9,7 +9,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     {
         public const string DefaultMaterialName = "Default";
 
-        private static readonly Material _defaultMaterial = new Material();
+        private static readonly Material mDefaultMaterial = new Material();
 
         public Material()
         {
@@ -20,7 +20,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The material of entities that have none of their own.</summary>
         public static Material DefaultMaterial
         {
-            get { return _defaultMaterial; }
+            get { return mDefaultMaterial; }
         }
 
         [DisplayName("Name")]

@@ -45,7 +45,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The measurements made so far, as the panel lists them.</summary>
         public IEnumerable<Measurement_Base> Measurements
         {
-            get { return _measurements; }
+            get { return mMeasurements; }
         }
 
         /// <summary>Tells the panel of a measurement just made.</summary>
@@ -56,7 +56,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void CreateNew()
         {
-            _points.Clear();
+            mPoints.Clear();
             View.Invalidate();
         }
 
@@ -75,9 +75,9 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void DeleteSelected()
         {
-            if (_measurements.Count > 0)
+            if (mMeasurements.Count > 0)
             {
-                _measurements.RemoveAt(_measurements.Count - 1);
+                mMeasurements.RemoveAt(mMeasurements.Count - 1);
             }
             View.Invalidate();
         }
@@ -86,7 +86,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public void SaveGroup(string groupName)
         {
             StruWalkerModel model = StruWalkerControl.StruWalkerDocument.Models.FirstOrDefault();
-            if (model == null || _measurements.Count == 0)
+            if (model == null || mMeasurements.Count == 0)
             {
                 return;
             }
@@ -117,7 +117,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         {
             CentreOfGravityActive = CentreOfGravityOfAssembly = false;
             AutoMeasureFace = AutoMeasureSolid = false;
-            _points.Clear();
+            mPoints.Clear();
             View.Invalidate();
         }
     }

@@ -19,19 +19,19 @@ namespace TALLENEX.Applications.StruWalker.Controls.Measurements
             MultiPoint
         }
 
-        private readonly List<Vector3> _points = new List<Vector3>();
+        private readonly List<Vector3> mPoints = new List<Vector3>();
 
         public Measurement_Base(MeasurementType measureType, IEnumerable<Vector3> points)
         {
             MeasureType = measureType;
-            _points.AddRange(points);
+            mPoints.AddRange(points);
         }
 
         public MeasurementType MeasureType { get; private set; }
 
         public IList<Vector3> Points
         {
-            get { return _points; }
+            get { return mPoints; }
         }
 
         /// <summary>The length along the points (mm), or for an angle the angle at the second point (degrees).</summary>
@@ -41,19 +41,19 @@ namespace TALLENEX.Applications.StruWalker.Controls.Measurements
             {
                 if (MeasureType == MeasurementType.Angle)
                 {
-                    if (_points.Count < 3)
+                    if (mPoints.Count < 3)
                     {
                         return 0;
                     }
-                    Vector3 a = _points[0] - _points[1];
-                    Vector3 b = _points[2] - _points[1];
+                    Vector3 a = mPoints[0] - mPoints[1];
+                    Vector3 b = mPoints[2] - mPoints[1];
                     double cos = (a.X * b.X + a.Y * b.Y + a.Z * b.Z) / (a.Length() * b.Length());
                     return Math.Acos(Math.Max(-1.0, Math.Min(1.0, cos))) * 180.0 / Math.PI;
                 }
                 double length = 0;
-                for (int i = 1; i < _points.Count; i++)
+                for (int i = 1; i < mPoints.Count; i++)
                 {
-                    length += (_points[i] - _points[i - 1]).Length();
+                    length += (mPoints[i] - mPoints[i - 1]).Length();
                 }
                 return length;
             }
@@ -64,13 +64,13 @@ namespace TALLENEX.Applications.StruWalker.Controls.Measurements
     [Serializable]
     public class Measurement_Group
     {
-        private readonly List<Measurement_Base> _measurements;
+        private readonly List<Measurement_Base> mMeasurements;
 
         public Measurement_Group(string groupName, IEnumerable<Measurement_Base> measurements)
         {
             ID = Guid.NewGuid();
             GroupName = groupName;
-            _measurements = measurements.ToList();
+            mMeasurements = measurements.ToList();
         }
 
         public Guid ID { get; private set; }
@@ -84,7 +84,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Measurements
 
         public List<Measurement_Base> Measurements
         {
-            get { return _measurements; }
+            get { return mMeasurements; }
         }
     }
 

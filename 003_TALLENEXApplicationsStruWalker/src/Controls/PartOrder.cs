@@ -64,12 +64,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         public const string PositionKey = "Part Order Position";
         public const string DependencyKey = "Part Order Dependency";
 
-        private readonly List<ICommand> _pending = new List<ICommand>();
-        private readonly List<Assembly> _modifiedAssemblies = new List<Assembly>();
+        private readonly List<ICommand> mPending = new List<ICommand>();
+        private readonly List<Assembly> mModifiedAssemblies = new List<Assembly>();
 
         public IEnumerable<Assembly> ModifiedAssemblies
         {
-            get { return _modifiedAssemblies; }
+            get { return mModifiedAssemblies; }
         }
 
         /// <summary>"OK" for an accepted order, "Not OK" when some part is not welded to the main part, "Needs review" otherwise.</summary>
@@ -270,9 +270,9 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
             {
                 Add(new AttributeCommand("Part order", dependency.Weld, DependencyKey, welding.GetPartId(dependency.Part)));
             }
-            if (!_modifiedAssemblies.Contains(assembly))
+            if (!mModifiedAssemblies.Contains(assembly))
             {
-                _modifiedAssemblies.Add(assembly);
+                mModifiedAssemblies.Add(assembly);
             }
         }
 
@@ -280,8 +280,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         public ICommand CreateCommand(string caption)
         {
             CompoundCommand command = new CompoundCommand(caption);
-            command.CommandList.AddRange(_pending);
-            _pending.Clear();
+            command.CommandList.AddRange(mPending);
+            mPending.Clear();
             return command;
         }
 
@@ -347,7 +347,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
 
         private void Add(ICommand command)
         {
-            _pending.Add(command);
+            mPending.Add(command);
         }
     }
 }

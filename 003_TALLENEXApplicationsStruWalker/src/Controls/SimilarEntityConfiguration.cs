@@ -12,7 +12,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// </summary>
     public class SimilarEntityConfiguration
     {
-        private readonly List<AttributeDefinition> _attributes = new List<AttributeDefinition>();
+        private readonly List<AttributeDefinition> mAttributes = new List<AttributeDefinition>();
 
         public static string UserFolder
         {
@@ -23,18 +23,18 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public List<AttributeDefinition> ListOfAttributes
         {
-            get { return _attributes; }
+            get { return mAttributes; }
         }
 
         public void Read(string fileName)
         {
             XElement root = XElement.Parse(File.ReadAllText(fileName));
             ConfigurationName = (string)root.Attribute("Name");
-            _attributes.Clear();
+            mAttributes.Clear();
             foreach (XElement element in root.Elements("Attribute"))
             {
                 string key = (string)element.Attribute("Key");
-                _attributes.Add(new AttributeDefinition
+                mAttributes.Add(new AttributeDefinition
                 {
                     Key = string.IsNullOrEmpty(key) ? null : key,
                     Name = (string)element.Attribute("Name"),
@@ -48,7 +48,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         {
             Directory.CreateDirectory(UserFolder);
             new XElement("SimilarEntityConfiguration", new XAttribute("Name", ConfigurationName ?? string.Empty),
-                _attributes.Select(attribute => new XElement("Attribute",
+                mAttributes.Select(attribute => new XElement("Attribute",
                     new XAttribute("Key", attribute.Key ?? string.Empty),
                     new XAttribute("Name", attribute.Name ?? string.Empty),
                     new XAttribute("Type", (attribute.DataType ?? typeof(string)).AssemblyQualifiedName)))).Save(FileName);

@@ -12,13 +12,13 @@ namespace TALLENEX.Applications.StruWalker.Controls
     {
         private const string BodyTypeKey = "BodyType";
 
-        private ErectionSequenceAnimator _sequenceAnimator = new ErectionSequenceAnimator(Enumerable.Empty<Entity>(), null);
-        private int _sequenceSpeed = 5;
+        private ErectionSequenceAnimator mSequenceAnimator = new ErectionSequenceAnimator(Enumerable.Empty<Entity>(), null);
+        private int mSequenceSpeed = 5;
 
         /// <summary>The erection sequence last prepared (empty until one is).</summary>
         public ErectionSequenceAnimator SequenceAnimator
         {
-            get { return _sequenceAnimator; }
+            get { return mSequenceAnimator; }
         }
 
         /// <summary>Asks the licence server to unlock the key; the state it answers becomes this control's.</summary>
@@ -31,7 +31,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Tells the panels that the models changed in place and redraws.</summary>
         public void UpdateModel()
         {
-            _solids.Clear();
+            mSolids.Clear();
             ChangesMade = true;
             Invalidate(true);
             ModelChanged?.Invoke(this, EventArgs.Empty);
@@ -165,7 +165,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             {
                 if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    write(_document, dialog.FileName);
+                    write(mDocument, dialog.FileName);
                 }
             }
         }
@@ -198,7 +198,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The distinct files the entities (or their assemblies) name by the attribute; relative names are taken from the document's folder.</summary>
         private IEnumerable<string> FilesOf(IEnumerable<Entity> entities, string key)
         {
-            string folder = string.IsNullOrEmpty(_document.DocumentPath) ? string.Empty : Path.GetDirectoryName(_document.DocumentPath);
+            string folder = string.IsNullOrEmpty(mDocument.DocumentPath) ? string.Empty : Path.GetDirectoryName(mDocument.DocumentPath);
             return entities.Select(entity => FileAttributeOf(entity, key)).Where(name => !string.IsNullOrWhiteSpace(name))
                 .Select(name => Path.GetFullPath(Path.Combine(folder, name.Trim()))).Distinct(StringComparer.OrdinalIgnoreCase);
         }
@@ -256,34 +256,34 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void StartErectionSequenceAnimation()
         {
-            _sequenceAnimator.Start();
+            mSequenceAnimator.Start();
         }
 
         public void PauseErectionSequenceAnimation()
         {
-            _sequenceAnimator.Pause();
+            mSequenceAnimator.Pause();
         }
 
         /// <summary>Stops the sequence and shows its entities again.</summary>
         public void StopErectionSequenceAnimation()
         {
-            _sequenceAnimator.Stop();
+            mSequenceAnimator.Stop();
             Invalidate(true);
         }
 
         /// <summary>Steps per ten seconds (1 to 100).</summary>
         public void SetErectionSequenceSpeed(double speed)
         {
-            _sequenceAnimator.Speed = (int)speed;
-            _sequenceSpeed = (int)speed;
+            mSequenceAnimator.Speed = (int)speed;
+            mSequenceSpeed = (int)speed;
         }
 
         private void SetSequenceAnimator(ErectionSequenceAnimator animator)
         {
-            _sequenceAnimator.Stop();
-            _sequenceAnimator = animator;
-            _sequenceAnimator.Speed = _sequenceSpeed;
-            _sequenceAnimator.TaskUpdated += (sender, e) =>
+            mSequenceAnimator.Stop();
+            mSequenceAnimator = animator;
+            mSequenceAnimator.Speed = mSequenceSpeed;
+            mSequenceAnimator.TaskUpdated += (sender, e) =>
             {
                 Invalidate(true);
                 TaskUpdated?.Invoke(this, e);

@@ -29,7 +29,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void AddMarkUp(MarkUp markUp)
         {
-            _document.MarkUps.Add(markUp);
+            mDocument.MarkUps.Add(markUp);
             ChangesMade = true;
             MarkUpAdded?.Invoke(this, new MarkUpEventArgs(markUp));
             Invalidate(true);
@@ -37,7 +37,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void RemoveMarkUp(MarkUp markUp)
         {
-            if (_document.MarkUps.Remove(markUp))
+            if (mDocument.MarkUps.Remove(markUp))
             {
                 ChangesMade = true;
                 MarkUpRemoved?.Invoke(this, new MarkUpEventArgs(markUp));
@@ -65,13 +65,13 @@ namespace TALLENEX.Applications.StruWalker.Controls
         {
             int model = result.GetMinDepthChild();
             int entity = model < 0 ? -1 : result.Children[model].GetMinDepthChild();
-            return entity < 0 ? null : _document.Models[model].Entities[entity];
+            return entity < 0 ? null : mDocument.Models[model].Entities[entity];
         }
 
         /// <summary>Gives each annotation the colour of its category.</summary>
         public void AssignAnnotationColorsByCategory()
         {
-            foreach (Annotation annotation in _document.Annotations)
+            foreach (Annotation annotation in mDocument.Annotations)
             {
                 if (annotation.Category != null && Categories.ContainsKey(annotation.Category))
                 {

@@ -28,19 +28,19 @@ namespace TALLENEX.Applications.StruWalker.Controls
         private const int MaxRecentFiles = 10;
         private static readonly string RecentListPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "StruWalker", "RecentFiles.txt");
 
-        private readonly Dictionary<StruWalkerModel.Body, RenderableSolid> _solids = new Dictionary<StruWalkerModel.Body, RenderableSolid>();
-        private readonly List<string> _recentFiles = new List<string>();
-        private readonly Dictionary<Entity, Entity.DisplayFlag> _isolatedFlags = new Dictionary<Entity, Entity.DisplayFlag>();
-        private readonly Dictionary<Entity, Color[]> _cachedColours = new Dictionary<Entity, Color[]>();
-        private readonly ToolTip _toolTip = new ToolTip();
-        private StruWalkerDocument _document = new StruWalkerDocument();
-        private View3DControl _view;
-        private UnitsOfMeasurement _units = UnitsOfMeasurement.Metric;
-        private UnitsOfMass _unitsOfMass = UnitsOfMass.Kilograms;
-        private int _imperialPrecision = 16;
-        private Background _background = new GraduatedBackground(Color.SteelBlue, Color.White);
-        private UserTool _defaultUserTool;
-        private Form _fullScreenForm;
+        private readonly Dictionary<StruWalkerModel.Body, RenderableSolid> mSolids = new Dictionary<StruWalkerModel.Body, RenderableSolid>();
+        private readonly List<string> mRecentFiles = new List<string>();
+        private readonly Dictionary<Entity, Entity.DisplayFlag> mIsolatedFlags = new Dictionary<Entity, Entity.DisplayFlag>();
+        private readonly Dictionary<Entity, Color[]> mCachedColours = new Dictionary<Entity, Color[]>();
+        private readonly ToolTip mToolTip = new ToolTip();
+        private StruWalkerDocument mDocument = new StruWalkerDocument();
+        private View3DControl mView;
+        private UnitsOfMeasurement mUnits = UnitsOfMeasurement.Metric;
+        private UnitsOfMass mUnitsOfMass = UnitsOfMass.Kilograms;
+        private int mImperialPrecision = 16;
+        private Background mBackground = new GraduatedBackground(Color.SteelBlue, Color.White);
+        private UserTool mDefaultUserTool;
+        private Form mFullScreenForm;
 
         public StruWalkerControl()
         {
@@ -67,12 +67,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public StruWalkerDocument StruWalkerDocument
         {
-            get { return _document; }
+            get { return mDocument; }
         }
 
         public View3DControl View3DControl
         {
-            get { return _view; }
+            get { return mView; }
         }
 
         public StruWalkerMode Mode { get; set; }
@@ -89,21 +89,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public List<string> RecentFileList
         {
-            get { return _recentFiles; }
+            get { return mRecentFiles; }
         }
 
         public Dictionary<string, Color> Categories { get; private set; }
 
         public UnitsOfMeasurement Units
         {
-            get { return _units; }
-            set { SetUnits(ref _units, value); }
+            get { return mUnits; }
+            set { SetUnits(ref mUnits, value); }
         }
 
         public UnitsOfMass UnitsOfMass
         {
-            get { return _unitsOfMass; }
-            set { SetUnits(ref _unitsOfMass, value); }
+            get { return mUnitsOfMass; }
+            set { SetUnits(ref mUnitsOfMass, value); }
         }
 
         public UnitsOfArea UnitsOfArea
@@ -124,8 +124,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Denominator of imperial fractions (16 for sixteenths).</summary>
         public int ImperialPrecision
         {
-            get { return _imperialPrecision; }
-            set { SetUnits(ref _imperialPrecision, value); }
+            get { return mImperialPrecision; }
+            set { SetUnits(ref mImperialPrecision, value); }
         }
 
         public InchDisplayStyle InchesDisplayStyle
@@ -135,10 +135,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public Background Background
         {
-            get { return _background; }
+            get { return mBackground; }
             set
             {
-                _background = value;
+                mBackground = value;
                 Invalidate(true);
             }
         }
@@ -180,7 +180,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public GroundPlane GroundPlane
         {
-            get { return _document.GroundPlane; }
+            get { return mDocument.GroundPlane; }
         }
 
         /// <summary>Whether pointing at an entity shows its attributes in a tooltip.</summary>
@@ -188,7 +188,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public bool FullScreen
         {
-            get { return _fullScreenForm != null; }
+            get { return mFullScreenForm != null; }
         }
 
         public SelectionMode CurrentSelectionMode { get; set; }
@@ -196,27 +196,27 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The tool the view returns to when no other is chosen; null gives the rotate tool.</summary>
         public UserTool DefaultUserTool
         {
-            get { return _defaultUserTool; }
+            get { return mDefaultUserTool; }
             set
             {
-                _defaultUserTool = value;
-                _view.SelectUserTool(value ?? new RotateTool(_view));
+                mDefaultUserTool = value;
+                mView.SelectUserTool(value ?? new RotateTool(mView));
             }
         }
 
         /// <summary>Creates the 3D view and shows it filling the control, once.</summary>
         public void CreateView3DControl()
         {
-            if (_view != null)
+            if (mView != null)
             {
                 return;
             }
-            _view = new View3DControl(RenderAPI.OpenGL) { Dock = DockStyle.Fill };
-            _view.DrawEvent += View_DrawEvent;
-            _view.PickDrawEvent += DrawPickBoxes;
-            _view.PickResultEvent += View_PickResultEvent;
-            _view.SelectUserTool(new SelectionMultiPurpose(_view));
-            Controls.Add(_view);
+            mView = new View3DControl(RenderAPI.OpenGL) { Dock = DockStyle.Fill };
+            mView.DrawEvent += View_DrawEvent;
+            mView.PickDrawEvent += DrawPickBoxes;
+            mView.PickResultEvent += View_PickResultEvent;
+            mView.SelectUserTool(new SelectionMultiPurpose(mView));
+            Controls.Add(mView);
         }
 
         public new void Invalidate()
@@ -227,12 +227,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public new void Invalidate(bool invalidateChildren)
         {
             base.Invalidate(invalidateChildren);
-            _view?.Invalidate();
+            mView?.Invalidate();
         }
 
         public new void Focus()
         {
-            _view.Focus();
+            mView.Focus();
         }
 
         #region Documents
@@ -261,11 +261,11 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 return;
             }
             AddToRecentList(fileName);
-            if (importToExistingDocument && _document.Models.Count > 0)
+            if (importToExistingDocument && mDocument.Models.Count > 0)
             {
                 foreach (StruWalkerModel model in loaded.Models.ToList())
                 {
-                    _document.AddModel(model);
+                    mDocument.AddModel(model);
                 }
                 ChangesMade = true;
             }
@@ -283,7 +283,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             FitView();
             if (AutoSave && !string.IsNullOrEmpty(AutoSaveFileName))
             {
-                _document.SerializeToFile(AutoSaveFileName, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
+                mDocument.SerializeToFile(AutoSaveFileName, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
                 ChangesMade = false;
             }
         }
@@ -314,7 +314,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// </summary>
         public bool SaveModel(bool askForFileName)
         {
-            string fileName = _document.DocumentPath;
+            string fileName = mDocument.DocumentPath;
             bool native = fileName != null && string.Equals(Path.GetExtension(fileName), ".bswx", StringComparison.OrdinalIgnoreCase);
             if (askForFileName || !native)
             {
@@ -329,7 +329,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                     fileName = dialog.FileName;
                 }
             }
-            _document.SerializeToFile(fileName, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
+            mDocument.SerializeToFile(fileName, StruWalkerDocument.FileFormat.CurrentBinary, new AdditionalSerialisedData());
             ChangesMade = false;
             AddToRecentList(fileName);
             return true;
@@ -341,7 +341,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// </summary>
         public void UnloadModel(ref bool cancel)
         {
-            if (ChangesMade && _document.Models.Count > 0)
+            if (ChangesMade && mDocument.Models.Count > 0)
             {
                 DialogResult answer = MessageBox.Show(this, "Save the changes to the model?", Application.ProductName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (answer == DialogResult.Cancel || (answer == DialogResult.Yes && !SaveModel(false)))
@@ -350,7 +350,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                     return;
                 }
             }
-            if (_document.Models.Count > 0)
+            if (mDocument.Models.Count > 0)
             {
                 SetDocument(new StruWalkerDocument());
                 OnDocumentChanged();
@@ -360,7 +360,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void RemoveModel(StruWalkerModel model)
         {
-            if (model != null && _document.Models.Remove(model))
+            if (model != null && mDocument.Models.Remove(model))
             {
                 ChangesMade = true;
                 OnDocumentChanged();
@@ -369,10 +369,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void LoadRecentList()
         {
-            _recentFiles.Clear();
+            mRecentFiles.Clear();
             if (File.Exists(RecentListPath))
             {
-                _recentFiles.AddRange(File.ReadAllLines(RecentListPath).Where(line => line.Length > 0).Take(MaxRecentFiles));
+                mRecentFiles.AddRange(File.ReadAllLines(RecentListPath).Where(line => line.Length > 0).Take(MaxRecentFiles));
             }
         }
 
@@ -381,16 +381,16 @@ namespace TALLENEX.Applications.StruWalker.Controls
         {
             LoadRecentList();
             string fullName = Path.GetFullPath(fileName);
-            _recentFiles.RemoveAll(name => string.Equals(name, fullName, StringComparison.OrdinalIgnoreCase));
-            _recentFiles.Add(fullName);
-            while (_recentFiles.Count > MaxRecentFiles)
+            mRecentFiles.RemoveAll(name => string.Equals(name, fullName, StringComparison.OrdinalIgnoreCase));
+            mRecentFiles.Add(fullName);
+            while (mRecentFiles.Count > MaxRecentFiles)
             {
-                _recentFiles.RemoveAt(0);
+                mRecentFiles.RemoveAt(0);
             }
             try
             {
                 Directory.CreateDirectory(Path.GetDirectoryName(RecentListPath));
-                File.WriteAllLines(RecentListPath, _recentFiles);
+                File.WriteAllLines(RecentListPath, mRecentFiles);
             }
             catch (IOException)
             {
@@ -424,10 +424,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private void SetDocument(StruWalkerDocument document)
         {
-            _document = document;
-            _solids.Clear();
-            _isolatedFlags.Clear();
-            _cachedColours.Clear();
+            mDocument = document;
+            mSolids.Clear();
+            mIsolatedFlags.Clear();
+            mCachedColours.Clear();
         }
 
         private void OnDocumentChanged()
@@ -455,11 +455,11 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void FitView()
         {
-            Box box = _document.BoundingBox;
+            Box box = mDocument.BoundingBox;
             if (box.IsDefined)
             {
-                _view.Camera.UpdateModelSize(box);
-                _view.FitView(box);
+                mView.Camera.UpdateModelSize(box);
+                mView.FitView(box);
             }
         }
 
@@ -477,7 +477,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             }
             if (box.IsDefined)
             {
-                _view.FitView(box);
+                mView.FitView(box);
             }
         }
 
@@ -491,22 +491,22 @@ namespace TALLENEX.Applications.StruWalker.Controls
             if (fullScreen)
             {
                 Control parent = Parent;
-                _fullScreenForm = new Form { FormBorderStyle = FormBorderStyle.None, WindowState = FormWindowState.Maximized, KeyPreview = true, ShowInTaskbar = false };
-                _fullScreenForm.KeyDown += (s, e) =>
+                mFullScreenForm = new Form { FormBorderStyle = FormBorderStyle.None, WindowState = FormWindowState.Maximized, KeyPreview = true, ShowInTaskbar = false };
+                mFullScreenForm.KeyDown += (s, e) =>
                 {
                     if (e.KeyCode == Keys.Escape)
                     {
                         SetFullScreen(false);
                     }
                 };
-                _fullScreenForm.Tag = parent;
-                _fullScreenForm.Controls.Add(this);
-                _fullScreenForm.Show(parent == null ? null : parent.FindForm());
+                mFullScreenForm.Tag = parent;
+                mFullScreenForm.Controls.Add(this);
+                mFullScreenForm.Show(parent == null ? null : parent.FindForm());
             }
             else
             {
-                Form form = _fullScreenForm;
-                _fullScreenForm = null;
+                Form form = mFullScreenForm;
+                mFullScreenForm = null;
                 Control parent = (Control)form.Tag;
                 if (parent != null)
                 {
@@ -520,13 +520,13 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void HideToolTip()
         {
-            _toolTip.Hide(_view);
+            mToolTip.Hide(mView);
         }
 
         private View3DControl.DrawResult View_DrawEvent(View3DControl view)
         {
-            _background?.Draw(view);
-            foreach (StruWalkerModel model in _document.Models.Where(model => model.Visible))
+            mBackground?.Draw(view);
+            foreach (StruWalkerModel model in mDocument.Models.Where(model => model.Visible))
             {
                 Impl.PushMatrix();
                 Impl.MultMatrix(model.ModelTransform);
@@ -536,13 +536,13 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 }
                 Impl.PopMatrix();
             }
-            foreach (Annotation annotation in _document.Annotations.Where(annotation => !annotation.Hidden))
+            foreach (Annotation annotation in mDocument.Annotations.Where(annotation => !annotation.Hidden))
             {
                 Impl.SetColor(annotation.DrawColor);
                 Impl.DrawLine3d(annotation.StartPosition, annotation.EndPosition);
                 Impl.DrawText(annotation.EndPosition, annotation.DisplayText, TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Left, FontManager.VerticalAlignment.Bottom);
             }
-            foreach (StruWalkerModel model in _document.Models.Where(model => model.Visible && model.LabelByAttribute))
+            foreach (StruWalkerModel model in mDocument.Models.Where(model => model.Visible && model.LabelByAttribute))
             {
                 foreach (Entity entity in model.Entities.Where(entity => !entity.Hidden))
                 {
@@ -593,10 +593,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 return null;
             }
             RenderableSolid solid;
-            if (!_solids.TryGetValue(entity.Body, out solid))
+            if (!mSolids.TryGetValue(entity.Body, out solid))
             {
                 solid = RenderableSolid.FromBrepSolid(entity.Body.Solid);
-                _solids[entity.Body] = solid;
+                mSolids[entity.Body] = solid;
             }
             return solid;
         }
@@ -613,14 +613,14 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 return false;
             }
             Vector3[] corners = box.GetBoundaryVertices();
-            if (_document.ClipPlanes != null && _document.ClipPlanes.Any(plane => plane.Enabled && corners.All(corner => (corner - plane.Origin) % plane.Normal > 0)))
+            if (mDocument.ClipPlanes != null && mDocument.ClipPlanes.Any(plane => plane.Enabled && corners.All(corner => (corner - plane.Origin) % plane.Normal > 0)))
             {
                 return true;
             }
-            Box section = _document.SectioningBox;
-            if (_view.CurrentUserTool is SectioningTool && section != null && section.IsDefined)
+            Box section = mDocument.SectioningBox;
+            if (mView.CurrentUserTool is SectioningTool && section != null && section.IsDefined)
             {
-                return _document.SectioningInverted ? corners.All(section.Contains) : !section.Intersects(box);
+                return mDocument.SectioningInverted ? corners.All(section.Contains) : !section.Intersects(box);
             }
             return false;
         }
@@ -628,9 +628,9 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Draws each shown entity under the names (model index, entity index) for picking.</summary>
         private void DrawPickBoxes()
         {
-            for (int m = 0; m < _document.Models.Count; m++)
+            for (int m = 0; m < mDocument.Models.Count; m++)
             {
-                StruWalkerModel model = _document.Models[m];
+                StruWalkerModel model = mDocument.Models[m];
                 if (!model.Visible)
                 {
                     continue;
@@ -661,7 +661,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             List<Entity> hits = new List<Entity>();
             foreach (KeyValuePair<int, PickResult> modelHit in e.PickResult.Children)
             {
-                StruWalkerModel model = _document.Models[modelHit.Key];
+                StruWalkerModel model = mDocument.Models[modelHit.Key];
                 IEnumerable<int> entityIndexes = e.PickType == View3DControl.PickType.Single
                     ? new[] { modelHit.Value.GetMinDepthChild() }
                     : modelHit.Value.Children.Keys.AsEnumerable();
@@ -670,12 +670,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
             if (e.PickType == View3DControl.PickType.Single && hits.Count > 1)
             {
                 int nearestModel = e.PickResult.GetMinDepthChild();
-                hits = hits.Where(entity => entity.ParentModel == _document.Models[nearestModel]).ToList();
+                hits = hits.Where(entity => entity.ParentModel == mDocument.Models[nearestModel]).ToList();
             }
             bool add = (ModifierKeys & (Keys.Control | Keys.Shift)) != 0 || e.PickType == View3DControl.PickType.Window;
             if (!add)
             {
-                _document.DeselectAllEntities();
+                mDocument.DeselectAllEntities();
             }
             foreach (Entity entity in hits.SelectMany(ExpandToSelectionScope))
             {
@@ -716,7 +716,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void ClearSelection()
         {
-            _document.DeselectAllEntities();
+            mDocument.DeselectAllEntities();
             OnSelectionChanged();
         }
 
@@ -737,12 +737,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public IEnumerable<Entity> GetAllEntities()
         {
-            return _document.Models.SelectMany(model => model.Entities);
+            return mDocument.Models.SelectMany(model => model.Entities);
         }
 
         public IEnumerable<Assembly> GetAllAssemblies()
         {
-            return _document.Models.SelectMany(model => model.Assemblies);
+            return mDocument.Models.SelectMany(model => model.Assemblies);
         }
 
         public Box GetSelectedBoundingBox()
@@ -819,11 +819,11 @@ namespace TALLENEX.Applications.StruWalker.Controls
             }
             foreach (Entity entity in GetAllEntities())
             {
-                if (!_isolatedFlags.ContainsKey(entity))
+                if (!mIsolatedFlags.ContainsKey(entity))
                 {
-                    _isolatedFlags[entity] = entity.DisplayFlags;
+                    mIsolatedFlags[entity] = entity.DisplayFlags;
                 }
-                entity.DisplayFlags = keep.Contains(entity) ? _isolatedFlags[entity] | Entity.DisplayFlag.DisplayFaces | Entity.DisplayFlag.DisplayEdges : _isolatedFlags[entity] & ~Entity.DisplayFlag.Display;
+                entity.DisplayFlags = keep.Contains(entity) ? mIsolatedFlags[entity] | Entity.DisplayFlag.DisplayFaces | Entity.DisplayFlag.DisplayEdges : mIsolatedFlags[entity] & ~Entity.DisplayFlag.Display;
             }
             if (fitView)
             {
@@ -835,11 +835,11 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Shows again what an isolation hid; with <paramref name="fitView"/> fits the view to the whole model.</summary>
         public void ResetIsolate(bool fitView)
         {
-            foreach (KeyValuePair<Entity, Entity.DisplayFlag> pair in _isolatedFlags)
+            foreach (KeyValuePair<Entity, Entity.DisplayFlag> pair in mIsolatedFlags)
             {
                 pair.Key.DisplayFlags = pair.Value;
             }
-            _isolatedFlags.Clear();
+            mIsolatedFlags.Clear();
             if (fitView)
             {
                 FitView();
@@ -854,7 +854,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             {
                 entity.DisplayFlags = (entity.DisplayFlags & ~Entity.DisplayFlag.Display) | (display & Entity.DisplayFlag.Display);
             }
-            _isolatedFlags.Clear();
+            mIsolatedFlags.Clear();
             ChangesMade = true;
             Invalidate(true);
         }
@@ -915,16 +915,16 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void CacheAllEntityColors()
         {
-            _cachedColours.Clear();
+            mCachedColours.Clear();
             foreach (Entity entity in GetAllEntities())
             {
-                _cachedColours[entity] = new[] { entity.DisplayColor, entity.EdgeDisplayColor };
+                mCachedColours[entity] = new[] { entity.DisplayColor, entity.EdgeDisplayColor };
             }
         }
 
         public void RestoreAllCachedEntityColors()
         {
-            foreach (KeyValuePair<Entity, Color[]> pair in _cachedColours)
+            foreach (KeyValuePair<Entity, Color[]> pair in mCachedColours)
             {
                 pair.Key.DisplayColor = pair.Value[0];
                 pair.Key.EdgeDisplayColor = pair.Value[1];

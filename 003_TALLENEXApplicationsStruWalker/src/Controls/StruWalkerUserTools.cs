@@ -45,9 +45,9 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// </summary>
     public partial class MeasureTool : StruWalkerUserTool
     {
-        private readonly List<Measurement_Base> _measurements = new List<Measurement_Base>();
-        private readonly List<Vector3> _points = new List<Vector3>();
-        private IEnumerable<Measurement_Base> _selected = Enumerable.Empty<Measurement_Base>();
+        private readonly List<Measurement_Base> mMeasurements = new List<Measurement_Base>();
+        private readonly List<Vector3> mPoints = new List<Vector3>();
+        private IEnumerable<Measurement_Base> mSelected = Enumerable.Empty<Measurement_Base>();
 
         public MeasureTool(StruWalkerControl struWalkerControl)
             : base(struWalkerControl)
@@ -73,12 +73,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
             {
                 return;
             }
-            _points.Add(Snap(point.Value, entity));
-            if (_points.Count == (MeasureToolActive == Measurement_Base.MeasurementType.Angle ? 3 : 2))
+            mPoints.Add(Snap(point.Value, entity));
+            if (mPoints.Count == (MeasureToolActive == Measurement_Base.MeasurementType.Angle ? 3 : 2))
             {
-                var measurement = new Measurement_Base(MeasureToolActive, _points);
-                _measurements.Add(measurement);
-                _points.Clear();
+                var measurement = new Measurement_Base(MeasureToolActive, mPoints);
+                mMeasurements.Add(measurement);
+                mPoints.Clear();
                 OnMeasurementAdded(measurement);
             }
             View.Invalidate();
@@ -116,8 +116,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public override bool CancelAction()
         {
-            bool measuring = _points.Count > 0;
-            _points.Clear();
+            bool measuring = mPoints.Count > 0;
+            mPoints.Clear();
             return measuring;
         }
 
@@ -128,7 +128,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 return;
             }
             Impl.SetColor(Color.OrangeRed);
-            foreach (Measurement_Base measurement in _measurements.Concat(_selected))
+            foreach (Measurement_Base measurement in mMeasurements.Concat(mSelected))
             {
                 for (int i = 1; i < measurement.Points.Count; i++)
                 {
@@ -137,7 +137,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 string text = measurement.MeasureType == Measurement_Base.MeasurementType.Angle ? measurement.Length.ToString("0.00") + "\u00b0" : ((Length)measurement.Length).ToString(StruWalkerControl);
                 Impl.DrawText((measurement.Points[0] + measurement.Points[measurement.Points.Count - 1]) * 0.5, text, TALLENEX.Shared.Graphics3D.Render.TextType.Default, FontManager.HorizontalAlignment.Centre, FontManager.VerticalAlignment.Bottom);
             }
-            foreach (Vector3 point in _points)
+            foreach (Vector3 point in mPoints)
             {
                 Impl.DrawPoint(point);
             }
@@ -151,8 +151,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void ClearMeasurements()
         {
-            _measurements.Clear();
-            _points.Clear();
+            mMeasurements.Clear();
+            mPoints.Clear();
             View.Invalidate();
             MeasureGroupsChanged?.Invoke(this);
         }
@@ -160,14 +160,14 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Shows the saved group with this ID.</summary>
         public void MeasureSelectRequest(string group)
         {
-            _selected = SavedGroup(group);
+            mSelected = SavedGroup(group);
             View.Invalidate();
         }
 
         /// <summary>Shows the measurement at this position of the saved group with this ID.</summary>
         public void MeasureSelectRequest(string group, int measurement)
         {
-            _selected = SavedGroup(group).Skip(measurement).Take(1);
+            mSelected = SavedGroup(group).Skip(measurement).Take(1);
             View.Invalidate();
         }
 
@@ -185,11 +185,11 @@ namespace TALLENEX.Applications.StruWalker.Controls
     {
         public enum MoveToolMode { DefaultMode, MoveByTwoPointsMode }
 
-        private Point? _last;
-        private Vector3? _firstPoint;
-        private StruWalkerModel _selectedModel;
-        private double _scale = 1.0;
-        private MoveToolMode _mode;
+        private Point? mLast;
+        private Vector3? mFirstPoint;
+        private StruWalkerModel mSelectedModel;
+        private double mScale = 1.0;
+        private MoveToolMode mMode;
 
         public MoveTool(StruWalkerControl struWalkerControl)
             : base(struWalkerControl)
@@ -203,11 +203,11 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public StruWalkerModel SelectedModel
         {
-            get { return _selectedModel; }
+            get { return mSelectedModel; }
             set
             {
-                _selectedModel = value;
-                _scale = 1.0;
+                mSelectedModel = value;
+                mScale = 1.0;
                 SelectedModelChanged?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -215,17 +215,17 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Scale of the selected model against its size when it was chosen; values of zero and below are ignored.</summary>
         public double Scale
         {
-            get { return _scale; }
+            get { return mScale; }
             set
             {
                 if (value <= 0.0 || SelectedModel == null)
                 {
                     return;
                 }
-                double factor = value / _scale;
+                double factor = value / mScale;
                 Matrix4 transform = SelectedModel.ModelTransform;
                 SelectedModel.ModelTransform = new Matrix4(new Matrix3(factor, 0, 0, 0, factor, 0, 0, 0, factor) * transform.Matrix3, transform.Translation);
-                _scale = value;
+                mScale = value;
                 StruWalkerControl.ChangesMade = true;
                 View.Invalidate();
             }
@@ -233,8 +233,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void SetToolMoveMode(MoveToolMode mode)
         {
-            _mode = mode;
-            _firstPoint = null;
+            mMode = mode;
+            mFirstPoint = null;
         }
 
         public override bool AllowViewChange()
@@ -245,45 +245,45 @@ namespace TALLENEX.Applications.StruWalker.Controls
         public override void OnMouseDown(MouseEventArgs e)
         {
             SelectModelOfSelection();
-            if (e.Button == MouseButtons.Left && SelectedModel != null && _mode == MoveToolMode.DefaultMode)
+            if (e.Button == MouseButtons.Left && SelectedModel != null && mMode == MoveToolMode.DefaultMode)
             {
-                _last = e.Location;
+                mLast = e.Location;
             }
         }
 
         public override void OnMouseMove(MouseEventArgs e)
         {
-            if (!_last.HasValue)
+            if (!mLast.HasValue)
             {
                 return;
             }
-            Vector3 from = View.Camera.MapPoint(ViewPointOf(_last.Value));
+            Vector3 from = View.Camera.MapPoint(ViewPointOf(mLast.Value));
             Vector3 to = View.Camera.MapPoint(ViewPointOf(e.Location));
             MoveBy(to - from);
-            _last = e.Location;
+            mLast = e.Location;
         }
 
         public override void OnMouseUp(MouseEventArgs e)
         {
-            if (_last.HasValue)
+            if (mLast.HasValue)
             {
-                _last = null;
+                mLast = null;
                 ModelMoved?.Invoke(this, EventArgs.Empty);
             }
-            else if (_mode == MoveToolMode.MoveByTwoPointsMode && e.Button == MouseButtons.Left && SelectedModel != null)
+            else if (mMode == MoveToolMode.MoveByTwoPointsMode && e.Button == MouseButtons.Left && SelectedModel != null)
             {
                 Vector3? point = PickPoint(e.Location);
                 if (!point.HasValue)
                 {
                     return;
                 }
-                if (!_firstPoint.HasValue)
+                if (!mFirstPoint.HasValue)
                 {
-                    _firstPoint = point;
+                    mFirstPoint = point;
                     return;
                 }
-                MoveBy(point.Value - _firstPoint.Value);
-                _firstPoint = null;
+                MoveBy(point.Value - mFirstPoint.Value);
+                mFirstPoint = null;
                 ModelMoved?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -299,7 +299,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         private void SelectModelOfSelection()
         {
             Entity selected = StruWalkerControl.GetSelectedEntities().FirstOrDefault();
-            if (selected != null && selected.ParentModel != _selectedModel)
+            if (selected != null && selected.ParentModel != mSelectedModel)
             {
                 SelectedModel = selected.ParentModel;
             }
@@ -314,7 +314,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// <summary>Shows the part of the model inside the document's sectioning box; dragging up and down grows or shrinks the box.</summary>
     public partial class SectioningTool : StruWalkerUserTool
     {
-        private int? _lastY;
+        private int? mLastY;
 
         public SectioningTool(StruWalkerControl struWalkerControl)
             : base(struWalkerControl)
@@ -345,25 +345,25 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public override void OnMouseDown(MouseEventArgs e)
         {
-            _lastY = e.Button == MouseButtons.Left ? e.Y : (int?)null;
+            mLastY = e.Button == MouseButtons.Left ? e.Y : (int?)null;
         }
 
         public override void OnMouseMove(MouseEventArgs e)
         {
             Box box = StruWalkerControl.StruWalkerDocument.SectioningBox;
-            if (!_lastY.HasValue || box == null || !box.IsDefined)
+            if (!mLastY.HasValue || box == null || !box.IsDefined)
             {
                 return;
             }
-            box.Inflate((_lastY.Value - e.Y) * View.Camera.Scale / Math.Max(1, View.ClientSize.Height));
-            _lastY = e.Y;
+            box.Inflate((mLastY.Value - e.Y) * View.Camera.Scale / Math.Max(1, View.ClientSize.Height));
+            mLastY = e.Y;
             BoundingBoxResized?.Invoke(this, EventArgs.Empty);
             View.Invalidate();
         }
 
         public override void OnMouseUp(MouseEventArgs e)
         {
-            _lastY = null;
+            mLastY = null;
         }
 
         public override void Draw()

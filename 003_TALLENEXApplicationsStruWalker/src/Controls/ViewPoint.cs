@@ -14,20 +14,20 @@ namespace TALLENEX.Applications.StruWalker.Controls.ViewPoints
     /// </summary>
     public partial class ViewPoint
     {
-        private readonly List<EntityVisual> _entityVisuals = new List<EntityVisual>();
-        private StoredCamera _camera;
-        private List<string> _parentModelIdentifiers = new List<string>();
-        private List<Entity> _hiddenEntities = new List<Entity>();
+        private readonly List<EntityVisual> mEntityVisuals = new List<EntityVisual>();
+        private StoredCamera mCamera;
+        private List<string> mParentModelIdentifiers = new List<string>();
+        private List<Entity> mHiddenEntities = new List<Entity>();
         [NonSerialized]
-        private List<ClipPlane> _enabledClipPlanes;
+        private List<ClipPlane> mEnabledClipPlanes;
 
         public string Notes { get; set; }
 
         /// <summary>The camera; null for a viewpoint whose view was never stored.</summary>
         public CameraSetup? Viewpoint
         {
-            get { return StoredCamera.Get(_camera); }
-            set { _camera = StoredCamera.From(value); }
+            get { return StoredCamera.Get(mCamera); }
+            set { mCamera = StoredCamera.From(value); }
         }
 
         public Image ViewPointImage { get; set; }
@@ -36,21 +36,21 @@ namespace TALLENEX.Applications.StruWalker.Controls.ViewPoints
 
         public List<string> ParentModelIdentifiers
         {
-            get { return _parentModelIdentifiers; }
-            set { _parentModelIdentifiers = value ?? new List<string>(); }
+            get { return mParentModelIdentifiers; }
+            set { mParentModelIdentifiers = value ?? new List<string>(); }
         }
 
         public List<Entity> HiddenEntities
         {
-            get { return _hiddenEntities; }
-            set { _hiddenEntities = value == null ? new List<Entity>() : value.ToList(); }
+            get { return mHiddenEntities; }
+            set { mHiddenEntities = value == null ? new List<Entity>() : value.ToList(); }
         }
 
         /// <summary>The renderer's clip planes are not written with the document; a read viewpoint has none.</summary>
         public List<ClipPlane> EnabledClipPlanes
         {
-            get { return _enabledClipPlanes ?? (_enabledClipPlanes = new List<ClipPlane>()); }
-            set { _enabledClipPlanes = value == null ? new List<ClipPlane>() : value.ToList(); }
+            get { return mEnabledClipPlanes ?? (mEnabledClipPlanes = new List<ClipPlane>()); }
+            set { mEnabledClipPlanes = value == null ? new List<ClipPlane>() : value.ToList(); }
         }
 
         /// <summary>The clash pair isolated when the viewpoint was saved from a clash result.</summary>
@@ -61,13 +61,13 @@ namespace TALLENEX.Applications.StruWalker.Controls.ViewPoints
         /// <summary>Stores every entity's colour, transparency and display flags.</summary>
         public void SetEntityVisualSettings(StruWalkerDocument document)
         {
-            _entityVisuals.Clear();
+            mEntityVisuals.Clear();
             foreach (StruWalkerModel model in document.Models)
             {
                 for (int i = 0; i < model.Entities.Count; i++)
                 {
                     Entity entity = model.Entities[i];
-                    _entityVisuals.Add(new EntityVisual(model.Identifier, i, entity.DisplayColor, entity.Transparency, entity.DisplayFlags));
+                    mEntityVisuals.Add(new EntityVisual(model.Identifier, i, entity.DisplayColor, entity.Transparency, entity.DisplayFlags));
                 }
             }
         }
@@ -75,7 +75,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.ViewPoints
         /// <summary>Gives the entities the colours, transparency and display flags stored with the viewpoint.</summary>
         public void ApplyEntityVisualSettings(StruWalkerDocument document)
         {
-            foreach (EntityVisual visual in _entityVisuals)
+            foreach (EntityVisual visual in mEntityVisuals)
             {
                 StruWalkerModel model = document.Models.FirstOrDefault(item => item.Identifier == visual.ModelIdentifier);
                 if (model != null && visual.Index < model.Entities.Count)
@@ -116,15 +116,15 @@ namespace TALLENEX.Applications.StruWalker.Controls.ViewPoints
     [Serializable]
     internal class StoredCamera
     {
-        private Vector3 _target;
-        private Quaternion _rotation;
-        private double _scale;
-        private double _fov;
+        private Vector3 mTarget;
+        private Quaternion mRotation;
+        private double mScale;
+        private double mFov;
 
         public static StoredCamera From(CameraSetup? setup)
         {
             return setup.HasValue
-                ? new StoredCamera { _target = setup.Value.Target, _rotation = setup.Value.Rotation, _scale = setup.Value.Scale, _fov = setup.Value.Fov }
+                ? new StoredCamera { mTarget = setup.Value.Target, mRotation = setup.Value.Rotation, mScale = setup.Value.Scale, mFov = setup.Value.Fov }
                 : null;
         }
 
@@ -134,7 +134,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.ViewPoints
             {
                 return null;
             }
-            return new CameraSetup { Target = camera._target, Rotation = camera._rotation, Scale = camera._scale, Fov = camera._fov };
+            return new CameraSetup { Target = camera.mTarget, Rotation = camera.mRotation, Scale = camera.mScale, Fov = camera.mFov };
         }
     }
 }

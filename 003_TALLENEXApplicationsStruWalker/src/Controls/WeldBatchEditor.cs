@@ -19,13 +19,13 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         private static readonly string[] CommonProperties = { "ReferenceText", "ShopWeld", "ElectrodeClassification", "Finish", "NDTInspection", "RootFace", "RootOpening" };
         private static readonly string[] SideProperties = { "WeldType", "SizeDefinition", "Size", "GrooveAngle", "Contour", "EffectiveThroat", "WeldProcess", "StitchLength", "StitchPitch", "StitchOffset", "Length" };
 
-        private readonly List<Weld> _welds;
-        private readonly List<ICommand> _commandList = new List<ICommand>();
-        private readonly List<Assembly> _modifiedAssemblies = new List<Assembly>();
+        private readonly List<Weld> mWelds;
+        private readonly List<ICommand> mCommandList = new List<ICommand>();
+        private readonly List<Assembly> mModifiedAssemblies = new List<Assembly>();
 
         public WeldBatchEditor(IEnumerable<Weld> welds)
         {
-            _welds = welds.Where(weld => weld != null).Distinct().ToList();
+            mWelds = welds.Where(weld => weld != null).Distinct().ToList();
         }
 
         /// <summary>Edits every weld of the models.</summary>
@@ -36,12 +36,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
 
         public List<ICommand> CommandList
         {
-            get { return _commandList; }
+            get { return mCommandList; }
         }
 
         public IEnumerable<Assembly> ModifiedAssemblies
         {
-            get { return _modifiedAssemblies; }
+            get { return mModifiedAssemblies; }
         }
 
         /// <summary>The properties the batch dialog offers: Key, Caption, DataType and Common (kept once per weld, not per side).</summary>
@@ -67,18 +67,18 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         /// <summary>Sets a property of every weld (of the weld when <paramref name="position"/> is null, else of that side).</summary>
         public void ChangeProperty(Weld.WeldLinePositionEnum? position, string property, object value, string commandName)
         {
-            Store(commandName, _welds.Select(weld => (ICommand)new WeldPropertyCommand(commandName, weld, position, property, value)).ToList());
+            Store(commandName, mWelds.Select(weld => (ICommand)new WeldPropertyCommand(commandName, weld, position, property, value)).ToList());
         }
 
         /// <summary>The value every weld has for the property; null when they differ or there are none.</summary>
         public object GetCommonValue(string property, Weld.WeldLinePositionEnum? position)
         {
-            if (string.IsNullOrEmpty(property) || _welds.Count == 0)
+            if (string.IsNullOrEmpty(property) || mWelds.Count == 0)
             {
                 return null;
             }
             List<object> values = new List<object>();
-            foreach (Weld weld in _welds)
+            foreach (Weld weld in mWelds)
             {
                 if (position == Weld.WeldLinePositionEnum.Both)
                 {
@@ -123,7 +123,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
             string from = byThickness ? "FromThickness" : "FromSize";
             string to = byThickness ? "ToThickness" : "ToSize";
             List<ICommand> commands = new List<ICommand>();
-            foreach (Weld weld in _welds)
+            foreach (Weld weld in mWelds)
             {
                 AssemblyWelding welding = new AssemblyWelding(weld.ParentAssembly);
                 double thickness = weld.MainPart == null || weld.SecondaryPart == null ? 0
@@ -168,12 +168,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
                 return;
             }
             command.Execute();
-            _commandList.Add(command);
+            mCommandList.Add(command);
             foreach (Assembly assembly in AssemblyWelding.GetAffectedAssemblies(command))
             {
-                if (!_modifiedAssemblies.Contains(assembly))
+                if (!mModifiedAssemblies.Contains(assembly))
                 {
-                    _modifiedAssemblies.Add(assembly);
+                    mModifiedAssemblies.Add(assembly);
                 }
             }
         }
@@ -186,28 +186,28 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         /// <summary>Sets a model's welding standard.</summary>
         private class ModelWeldStandardCommand : ICommand
         {
-            private readonly StruWalkerModel _model;
-            private readonly Weld.WeldStandard _standard;
-            private readonly Weld.WeldStandard _oldStandard;
+            private readonly StruWalkerModel mModel;
+            private readonly Weld.WeldStandard mStandard;
+            private readonly Weld.WeldStandard mOldStandard;
 
             public ModelWeldStandardCommand(string caption, StruWalkerModel model, Weld.WeldStandard standard)
             {
                 Caption = caption;
-                _model = model;
-                _standard = standard;
-                _oldStandard = model.WeldStandard;
+                mModel = model;
+                mStandard = standard;
+                mOldStandard = model.WeldStandard;
             }
 
             public string Caption { get; private set; }
 
             public void Execute()
             {
-                _model.WeldStandard = _standard;
+                mModel.WeldStandard = mStandard;
             }
 
             public void Rollback()
             {
-                _model.WeldStandard = _oldStandard;
+                mModel.WeldStandard = mOldStandard;
             }
         }
     }

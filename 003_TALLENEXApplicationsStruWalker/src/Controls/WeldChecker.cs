@@ -12,22 +12,22 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// </summary>
     public class WeldChecker : WeldCommandBatch
     {
-        private readonly bool _overlap;
-        private readonly bool _clash;
-        private readonly bool _opening;
-        private readonly bool _missingSecondary;
-        private readonly bool _incomplete;
-        private readonly bool _flangeWebSize;
+        private readonly bool mOverlap;
+        private readonly bool mClash;
+        private readonly bool mOpening;
+        private readonly bool mMissingSecondary;
+        private readonly bool mIncomplete;
+        private readonly bool mFlangeWebSize;
 
         public WeldChecker(bool overlap, bool clash, bool opening, bool missingSecondary, bool incomplete, bool flangeWebSize)
             : base("Check welds")
         {
-            _overlap = overlap;
-            _clash = clash;
-            _opening = opening;
-            _missingSecondary = missingSecondary;
-            _incomplete = incomplete;
-            _flangeWebSize = flangeWebSize;
+            mOverlap = overlap;
+            mClash = clash;
+            mOpening = opening;
+            mMissingSecondary = missingSecondary;
+            mIncomplete = incomplete;
+            mFlangeWebSize = flangeWebSize;
             MaximumOpening = new Length(1.0);
         }
 
@@ -56,19 +56,19 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         {
             Weld.WeldStatusEnum status = Weld.WeldStatusEnum.OK;
             bool hasSecondary = weld.SecondaryPart != null && parts.Contains(weld.SecondaryPart);
-            if (_missingSecondary && !hasSecondary)
+            if (mMissingSecondary && !hasSecondary)
             {
                 status |= Weld.WeldStatusEnum.MissingSecondaryPart;
             }
-            if (_incomplete && !weld.GetLines(weld.Sides).Any(line => line.WeldType != Weld.WeldTypeEnum.NotSpecified && line.Size.Millimeters > 0))
+            if (mIncomplete && !weld.GetLines(weld.Sides).Any(line => line.WeldType != Weld.WeldTypeEnum.NotSpecified && line.Size.Millimeters > 0))
             {
                 status |= Weld.WeldStatusEnum.Incomplete;
             }
-            if (_overlap && welds.Any(other => other != weld && other.MainPart == weld.MainPart && other.SecondaryPart == weld.SecondaryPart && Overlaps(weld, other)))
+            if (mOverlap && welds.Any(other => other != weld && other.MainPart == weld.MainPart && other.SecondaryPart == weld.SecondaryPart && Overlaps(weld, other)))
             {
                 status |= Weld.WeldStatusEnum.Overlapping;
             }
-            if (_clash)
+            if (mClash)
             {
                 Box box = PathBox(weld);
                 if (parts.Any(part => part != weld.MainPart && part != weld.SecondaryPart && part.BoundingBox.IsDefined && part.BoundingBox.Intersects(box)))
@@ -76,11 +76,11 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
                     status |= Weld.WeldStatusEnum.Clash;
                 }
             }
-            if (_opening && hasSecondary && weld.MainPart != null && Gap(weld.MainPart, weld.SecondaryPart) > MaximumOpening.Millimeters)
+            if (mOpening && hasSecondary && weld.MainPart != null && Gap(weld.MainPart, weld.SecondaryPart) > MaximumOpening.Millimeters)
             {
                 status |= Weld.WeldStatusEnum.Opening;
             }
-            if (_flangeWebSize && hasSecondary && weld.MainPart != null)
+            if (mFlangeWebSize && hasSecondary && weld.MainPart != null)
             {
                 double thickness = Math.Min(welding.GetPartThickness(weld.MainPart).Millimeters, welding.GetPartThickness(weld.SecondaryPart).Millimeters);
                 if (thickness > 0 && weld.GetLines(weld.Sides).Any(line => line.Size.Millimeters > thickness))

@@ -12,24 +12,24 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// <summary>Sets one weld property (of the weld, or of one or both sides); rollback restores the old values.</summary>
     public class WeldPropertyCommand : IAssemblyCommand
     {
-        private readonly Weld _weld;
-        private readonly Weld.WeldLinePositionEnum? _position;
-        private readonly string _name;
-        private readonly object _newValue;
-        private readonly object _oldValue;
-        private readonly object _oldBelowValue;
+        private readonly Weld mWeld;
+        private readonly Weld.WeldLinePositionEnum? mPosition;
+        private readonly string mName;
+        private readonly object mNewValue;
+        private readonly object mOldValue;
+        private readonly object mOldBelowValue;
 
         public WeldPropertyCommand(string caption, Weld weld, Weld.WeldLinePositionEnum? position, string name, object newValue)
         {
             Caption = caption;
-            _weld = weld;
-            _position = position;
-            _name = name;
-            _newValue = newValue;
-            _oldValue = weld.GetProperty(position, name);
+            mWeld = weld;
+            mPosition = position;
+            mName = name;
+            mNewValue = newValue;
+            mOldValue = weld.GetProperty(position, name);
             if (position == Weld.WeldLinePositionEnum.Both)
             {
-                _oldBelowValue = weld.GetProperty(Weld.WeldLinePositionEnum.Below, name);
+                mOldBelowValue = weld.GetProperty(Weld.WeldLinePositionEnum.Below, name);
             }
         }
 
@@ -37,24 +37,24 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
 
         public Assembly Assembly
         {
-            get { return _weld.ParentAssembly; }
+            get { return mWeld.ParentAssembly; }
         }
 
         public void Execute()
         {
-            _weld.SetProperty(_position, _name, _newValue);
+            mWeld.SetProperty(mPosition, mName, mNewValue);
         }
 
         public void Rollback()
         {
-            if (_position == Weld.WeldLinePositionEnum.Both)
+            if (mPosition == Weld.WeldLinePositionEnum.Both)
             {
-                _weld.SetProperty(Weld.WeldLinePositionEnum.Above, _name, _oldValue);
-                _weld.SetProperty(Weld.WeldLinePositionEnum.Below, _name, _oldBelowValue);
+                mWeld.SetProperty(Weld.WeldLinePositionEnum.Above, mName, mOldValue);
+                mWeld.SetProperty(Weld.WeldLinePositionEnum.Below, mName, mOldBelowValue);
             }
             else
             {
-                _weld.SetProperty(_position, _name, _oldValue);
+                mWeld.SetProperty(mPosition, mName, mOldValue);
             }
         }
     }
@@ -62,12 +62,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// <summary>Puts a weld into an assembly (and its model); rollback takes it out again.</summary>
     public class AddWeldCommand : IAssemblyCommand
     {
-        private readonly Weld _weld;
+        private readonly Weld mWeld;
 
         public AddWeldCommand(string caption, Weld weld, Assembly assembly)
         {
             Caption = caption;
-            _weld = weld;
+            mWeld = weld;
             Assembly = assembly;
         }
 
@@ -77,12 +77,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
 
         public void Execute()
         {
-            Attach(_weld, Assembly);
+            Attach(mWeld, Assembly);
         }
 
         public void Rollback()
         {
-            Detach(_weld);
+            Detach(mWeld);
         }
 
         internal static void Attach(Weld weld, Assembly assembly)
@@ -105,12 +105,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// <summary>Takes a weld out of its assembly; rollback puts it back.</summary>
     public class DeleteWeldCommand : IAssemblyCommand
     {
-        private readonly Weld _weld;
+        private readonly Weld mWeld;
 
         public DeleteWeldCommand(string caption, Weld weld)
         {
             Caption = caption;
-            _weld = weld;
+            mWeld = weld;
             Assembly = weld.ParentAssembly;
         }
 
@@ -120,31 +120,31 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
 
         public void Execute()
         {
-            AddWeldCommand.Detach(_weld);
+            AddWeldCommand.Detach(mWeld);
         }
 
         public void Rollback()
         {
-            AddWeldCommand.Attach(_weld, Assembly);
+            AddWeldCommand.Attach(mWeld, Assembly);
         }
     }
 
     /// <summary>Sets (or, with a null value, removes) an attribute of an entity or assembly.</summary>
     public class AttributeCommand : IAssemblyCommand
     {
-        private readonly ModelObject _target;
-        private readonly string _key;
-        private readonly object _newValue;
-        private readonly object _oldValue;
-        private readonly bool _hadValue;
+        private readonly ModelObject mTarget;
+        private readonly string mKey;
+        private readonly object mNewValue;
+        private readonly object mOldValue;
+        private readonly bool mHadValue;
 
         public AttributeCommand(string caption, ModelObject target, string key, object newValue)
         {
             Caption = caption;
-            _target = target;
-            _key = key;
-            _newValue = newValue;
-            _hadValue = target.GetAttribute(key, out _oldValue);
+            mTarget = target;
+            mKey = key;
+            mNewValue = newValue;
+            mHadValue = target.GetAttribute(key, out mOldValue);
         }
 
         public string Caption { get; private set; }
@@ -153,30 +153,30 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         {
             get
             {
-                Entity entity = _target as Entity;
-                return entity == null ? _target as Assembly : entity.ParentAssembly;
+                Entity entity = mTarget as Entity;
+                return entity == null ? mTarget as Assembly : entity.ParentAssembly;
             }
         }
 
         public void Execute()
         {
-            Set(_newValue != null, _newValue);
+            Set(mNewValue != null, mNewValue);
         }
 
         public void Rollback()
         {
-            Set(_hadValue, _oldValue);
+            Set(mHadValue, mOldValue);
         }
 
         private void Set(bool present, object value)
         {
             if (present)
             {
-                _target.SetAttribute(_key, value);
+                mTarget.SetAttribute(mKey, value);
             }
             else
             {
-                _target.RemoveAttribute(_key);
+                mTarget.RemoveAttribute(mKey);
             }
         }
     }
@@ -184,33 +184,33 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// <summary>Changes to assemblies' welds, each applied at once and kept so that all can be undone as one command.</summary>
     public abstract class WeldCommandBatch
     {
-        private readonly string _caption;
-        private readonly List<ICommand> _commands = new List<ICommand>();
-        private readonly List<Assembly> _modifiedAssemblies = new List<Assembly>();
+        private readonly string mCaption;
+        private readonly List<ICommand> mCommands = new List<ICommand>();
+        private readonly List<Assembly> mModifiedAssemblies = new List<Assembly>();
 
         protected WeldCommandBatch(string caption)
         {
-            _caption = caption;
+            mCaption = caption;
         }
 
         public IEnumerable<Assembly> ModifiedAssemblies
         {
-            get { return _modifiedAssemblies; }
+            get { return mModifiedAssemblies; }
         }
 
         /// <summary>The applied changes as one command; null when nothing changed.</summary>
         public ICommand CreateCommand()
         {
-            return WeldCommandHelper.Combine(_caption, _commands);
+            return WeldCommandHelper.Combine(mCaption, mCommands);
         }
 
         protected void Apply(Assembly assembly, ICommand command)
         {
             command.Execute();
-            _commands.Add(command);
-            if (!_modifiedAssemblies.Contains(assembly))
+            mCommands.Add(command);
+            if (!mModifiedAssemblies.Contains(assembly))
             {
-                _modifiedAssemblies.Add(assembly);
+                mModifiedAssemblies.Add(assembly);
             }
         }
     }

@@ -11,23 +11,23 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// </summary>
     public class WeldDependencyTool : UserTool
     {
-        private readonly StruWalkerControl _struWalkerControl;
-        private readonly Assembly _assembly;
-        private readonly Action<Dependency> _completed;
-        private Weld _weld;
+        private readonly StruWalkerControl mStruWalkerControl;
+        private readonly Assembly mAssembly;
+        private readonly Action<Dependency> mCompleted;
+        private Weld mWeld;
 
         public WeldDependencyTool(StruWalkerControl struWalkerControl, Assembly assembly, Action<Dependency> completed)
             : base(struWalkerControl.View3DControl)
         {
-            _struWalkerControl = struWalkerControl;
-            _assembly = assembly;
-            _completed = completed;
+            mStruWalkerControl = struWalkerControl;
+            mAssembly = assembly;
+            mCompleted = completed;
         }
 
         public override bool CancelAction()
         {
-            _weld = null;
-            _completed(null);
+            mWeld = null;
+            mCompleted(null);
             return true;
         }
 
@@ -37,22 +37,22 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
             {
                 return;
             }
-            _struWalkerControl.ClearSelection();
+            mStruWalkerControl.ClearSelection();
             View.Pick(ViewPoint(e.Location), View3DControl.PickType.Single);
-            Entity picked = _struWalkerControl.GetSelectedEntities().FirstOrDefault();
-            if (_weld == null)
+            Entity picked = mStruWalkerControl.GetSelectedEntities().FirstOrDefault();
+            if (mWeld == null)
             {
-                _weld = picked as Weld;
-                if (_weld != null && _weld.ParentAssembly != _assembly)
+                mWeld = picked as Weld;
+                if (mWeld != null && mWeld.ParentAssembly != mAssembly)
                 {
-                    _weld = null;
+                    mWeld = null;
                 }
             }
-            else if (picked != null && !(picked is Weld) && new AssemblyWelding(_assembly).GetTemplateAssemblyParts().Contains(picked))
+            else if (picked != null && !(picked is Weld) && new AssemblyWelding(mAssembly).GetTemplateAssemblyParts().Contains(picked))
             {
-                Dependency dependency = new Dependency(_weld, picked);
-                _weld = null;
-                _completed(dependency);
+                Dependency dependency = new Dependency(mWeld, picked);
+                mWeld = null;
+                mCompleted(dependency);
             }
             View.Invalidate();
         }

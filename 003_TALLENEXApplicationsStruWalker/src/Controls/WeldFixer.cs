@@ -13,31 +13,31 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     public class WeldFixer : WeldCommandBatch
     {
         private const string Caption = "Fix welds";
-        private readonly bool _clearWarnings;
-        private readonly bool _insertMissing;
-        private readonly bool _overlapping;
-        private readonly bool _mergeMultiple;
-        private readonly bool _filletEdge;
-        private readonly bool _trimClash;
-        private readonly bool _noPartContact;
-        private readonly bool _incompleteWelds;
-        private readonly bool _flangeWebSize;
-        private readonly UltraDataSource _thicknessData;
+        private readonly bool mClearWarnings;
+        private readonly bool mInsertMissing;
+        private readonly bool mOverlapping;
+        private readonly bool mMergeMultiple;
+        private readonly bool mFilletEdge;
+        private readonly bool mTrimClash;
+        private readonly bool mNoPartContact;
+        private readonly bool mIncompleteWelds;
+        private readonly bool mFlangeWebSize;
+        private readonly UltraDataSource mThicknessData;
 
         public WeldFixer(bool clearWarnings, bool insertMissing, bool overlapping, bool mergeMultiple, bool filletEdge, bool trimClash,
             bool noPartContact, bool incompleteWelds, bool flangeWebSize, UltraDataSource thicknessData)
             : base(Caption)
         {
-            _clearWarnings = clearWarnings;
-            _insertMissing = insertMissing;
-            _overlapping = overlapping;
-            _mergeMultiple = mergeMultiple;
-            _filletEdge = filletEdge;
-            _trimClash = trimClash;
-            _noPartContact = noPartContact;
-            _incompleteWelds = incompleteWelds;
-            _flangeWebSize = flangeWebSize;
-            _thicknessData = thicknessData;
+            mClearWarnings = clearWarnings;
+            mInsertMissing = insertMissing;
+            mOverlapping = overlapping;
+            mMergeMultiple = mergeMultiple;
+            mFilletEdge = filletEdge;
+            mTrimClash = trimClash;
+            mNoPartContact = noPartContact;
+            mIncompleteWelds = incompleteWelds;
+            mFlangeWebSize = flangeWebSize;
+            mThicknessData = thicknessData;
         }
 
         public void FixAssemblies(List<Assembly> assemblies)
@@ -54,8 +54,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
                     bool clashing = parts.Any(part => part != weld.MainPart && part != weld.SecondaryPart && part.BoundingBox.IsDefined
                         && part.BoundingBox.Contains(weld.Start) && part.BoundingBox.Contains(weld.End));
                     Weld duplicate = welds.FirstOrDefault(other => other != weld && other.MainPart == weld.MainPart && other.SecondaryPart == weld.SecondaryPart
-                        && (_mergeMultiple || (_overlapping && WeldChecker.Overlaps(weld, other))));
-                    if ((_noPartContact && noContact) || (_trimClash && clashing) || duplicate != null)
+                        && (mMergeMultiple || (mOverlapping && WeldChecker.Overlaps(weld, other))));
+                    if ((mNoPartContact && noContact) || (mTrimClash && clashing) || duplicate != null)
                     {
                         welds.Remove(weld);
                         Apply(assembly, new DeleteWeldCommand(Caption, weld));
@@ -64,12 +64,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
                     foreach (Weld.WeldLinePositionEnum side in Sides(weld))
                     {
                         Weld.WeldLine line = weld.GetLines(side)[0];
-                        if (_filletEdge && line.WeldType == Weld.WeldTypeEnum.NotSpecified)
+                        if (mFilletEdge && line.WeldType == Weld.WeldTypeEnum.NotSpecified)
                         {
                             Apply(assembly, new WeldPropertyCommand(Caption, weld, side, "WeldType", Weld.WeldTypeEnum.Fillet));
                         }
                         double thickness = weld.SecondaryPart == null ? 0 : Math.Min(welding.GetPartThickness(weld.MainPart).Millimeters, welding.GetPartThickness(weld.SecondaryPart).Millimeters);
-                        if (_incompleteWelds && line.Size.Millimeters <= 0)
+                        if (mIncompleteWelds && line.Size.Millimeters <= 0)
                         {
                             Length size = SizeForThickness(thickness, line.WeldType);
                             if (size.Millimeters > 0)
@@ -77,17 +77,17 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
                                 Apply(assembly, new WeldPropertyCommand(Caption, weld, side, "Size", size));
                             }
                         }
-                        if (_flangeWebSize && thickness > 0 && line.Size.Millimeters > thickness)
+                        if (mFlangeWebSize && thickness > 0 && line.Size.Millimeters > thickness)
                         {
                             Apply(assembly, new WeldPropertyCommand(Caption, weld, side, "Size", new Length(thickness)));
                         }
                     }
-                    if (_clearWarnings && weld.Status != Weld.WeldStatusEnum.OK && weld.Status != Weld.WeldStatusEnum.StatusSpecifiedByAttription)
+                    if (mClearWarnings && weld.Status != Weld.WeldStatusEnum.OK && weld.Status != Weld.WeldStatusEnum.StatusSpecifiedByAttription)
                     {
                         Apply(assembly, new WeldPropertyCommand(Caption, weld, null, "Status", Weld.WeldStatusEnum.OK));
                     }
                 }
-                if (_insertMissing)
+                if (mInsertMissing)
                 {
                     InsertMissing(welding, assembly, parts, welds);
                 }
@@ -122,9 +122,9 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
         /// <summary>The size the thickness table gives the thinner part's thickness (rows of another weld type are skipped).</summary>
         private Length SizeForThickness(double thickness, Weld.WeldTypeEnum type)
         {
-            if (_thicknessData != null)
+            if (mThicknessData != null)
             {
-                foreach (UltraDataRow row in _thicknessData.Rows)
+                foreach (UltraDataRow row in mThicknessData.Rows)
                 {
                     Weld.WeldTypeEnum rowType = (Weld.WeldTypeEnum)row.GetCellValue("Type");
                     if ((rowType == Weld.WeldTypeEnum.NotSpecified || rowType == type)

@@ -20,7 +20,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     public class WeldMarkingDSTVExport
     {
         private const string CamFileKey = "CamFile";
-        private readonly StringBuilder _log = new StringBuilder();
+        private readonly StringBuilder mLog = new StringBuilder();
 
         public WeldMarkingDSTVExport()
         {
@@ -64,25 +64,25 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public string ResultsLog
         {
-            get { return _log.ToString(); }
+            get { return mLog.ToString(); }
         }
 
         public void ExportWeldAndLayoutMarking(UnitsOfMeasurement units, int precision, Assembly assembly, string outputFile)
         {
             AssemblyWelding welding = new AssemblyWelding(assembly);
             Entity mainPart = welding.GetMainPart(assembly);
-            _log.AppendLine("Assembly: " + welding.AssemblyMark);
+            mLog.AppendLine("Assembly: " + welding.AssemblyMark);
             string camFile = null;
             if (mainPart == null || !mainPart.GetAttribute(CamFileKey, out camFile) || string.IsNullOrEmpty(camFile))
             {
                 CamFilenameNullOrEmpty = true;
-                _log.AppendLine("The main part has no nc file; nothing was written.");
+                mLog.AppendLine("The main part has no nc file; nothing was written.");
                 return;
             }
             if (!File.Exists(camFile))
             {
                 CamFilenameNullOrEmpty = true;
-                _log.AppendLine("The main part's nc file was not found: " + camFile);
+                mLog.AppendLine("The main part's nc file was not found: " + camFile);
                 return;
             }
             List<string> lines = File.ReadAllLines(camFile).ToList();
@@ -92,7 +92,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 string file;
                 return part.GetAttribute(CamFileKey, out file) && File.Exists(file) && HasBlock(File.ReadAllLines(file).ToList(), "KA");
             });
-            _log.AppendLine("Main part: " + welding.GetPartMark(mainPart) + "  nc file: " + camFile);
+            mLog.AppendLine("Main part: " + welding.GetPartMark(mainPart) + "  nc file: " + camFile);
 
             Box box = mainPart.BoundingBox;
             int lengthAxis = LargestAxis(box.Size, -1);
@@ -118,7 +118,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 Weld.WeldLine line = weld.GetLines(weld.Sides)[0];
                 if (Excluded(line))
                 {
-                    _log.AppendLine("Weld " + number + ": excluded (" + line.WeldType + ")");
+                    mLog.AppendLine("Weld " + number + ": excluded (" + line.WeldType + ")");
                     continue;
                 }
                 double[] start = local(weld.Start);
@@ -127,12 +127,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 if (!clear(start) || !clear(end))
                 {
                     NumFailedWelds++;
-                    _log.AppendLine("Weld " + number + ": FAILED, too near an edge or a hole (" + text + ")");
+                    mLog.AppendLine("Weld " + number + ": FAILED, too near an edge or a hole (" + text + ")");
                     continue;
                 }
                 marks.Add(Point(start) + Environment.NewLine + Point(end));
                 texts.Add(Text(new[] { (start[0] + end[0]) / 2.0, (start[1] + end[1]) / 2.0 }, text));
-                _log.AppendLine("Weld " + number + ": marked " + text + " at x=" + new Length(start[0]).ToString(units, precision));
+                mLog.AppendLine("Weld " + number + ": marked " + text + " at x=" + new Length(start[0]).ToString(units, precision));
             }
 
             // Layout marking: the outline of each part welded to the main part, with its mark.
@@ -146,7 +146,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 marks.Add(string.Join(Environment.NewLine, inside.Concat(new[] { inside[0] }).Select(corner => Point(corner))));
                 double[] centre = { (inside[0][0] + inside[2][0]) / 2.0, (inside[0][1] + inside[2][1]) / 2.0 };
                 texts.Add(Text(centre, welding.GetPartMark(part)));
-                _log.AppendLine("Part " + welding.GetPartMark(part) + ": layout marked");
+                mLog.AppendLine("Part " + welding.GetPartMark(part) + ": layout marked");
             }
 
             int endIndex = lines.FindLastIndex(text => text.Trim() == "EN");
@@ -167,7 +167,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 lines.Add("EN");
             }
             File.WriteAllLines(outputFile, lines);
-            _log.AppendLine("Written: " + outputFile + " (" + NumFailedWelds + " failed marks)");
+            mLog.AppendLine("Written: " + outputFile + " (" + NumFailedWelds + " failed marks)");
         }
 
         private bool Excluded(Weld.WeldLine line)

@@ -13,15 +13,15 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
     /// </summary>
     public class WeldTool : UserTool
     {
-        private readonly StruWalkerControl _struWalkerControl;
-        private readonly AssemblyWelding _assemblyWelding;
-        private Entity _mainPart;
+        private readonly StruWalkerControl mStruWalkerControl;
+        private readonly AssemblyWelding mAssemblyWelding;
+        private Entity mMainPart;
 
         public WeldTool(StruWalkerControl struWalkerControl, AssemblyWelding assemblyWelding)
             : base(struWalkerControl.View3DControl)
         {
-            _struWalkerControl = struWalkerControl;
-            _assemblyWelding = assemblyWelding;
+            mStruWalkerControl = struWalkerControl;
+            mAssemblyWelding = assemblyWelding;
             InputData = AssemblyWelding._NewWeldInputData;
         }
 
@@ -29,8 +29,8 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
 
         public override bool CancelAction()
         {
-            bool picking = _mainPart != null;
-            _mainPart = null;
+            bool picking = mMainPart != null;
+            mMainPart = null;
             return picking;
         }
 
@@ -40,27 +40,27 @@ namespace TALLENEX.Applications.StruWalker.Controls.Welding
             {
                 return;
             }
-            _struWalkerControl.ClearSelection();
+            mStruWalkerControl.ClearSelection();
             View.Pick(ViewPoint(e.Location), View3DControl.PickType.Single);
-            Entity picked = _struWalkerControl.GetSelectedEntities().FirstOrDefault();
+            Entity picked = mStruWalkerControl.GetSelectedEntities().FirstOrDefault();
             Weld pickedWeld = picked as Weld;
             if (pickedWeld != null)
             {
-                _assemblyWelding.SelectWelds(new[] { pickedWeld });
+                mAssemblyWelding.SelectWelds(new[] { pickedWeld });
             }
-            else if (picked != null && _assemblyWelding.GetTemplateAssemblyParts().Contains(picked))
+            else if (picked != null && mAssemblyWelding.GetTemplateAssemblyParts().Contains(picked))
             {
-                if (_mainPart == null || _mainPart == picked)
+                if (mMainPart == null || mMainPart == picked)
                 {
-                    _mainPart = picked;
+                    mMainPart = picked;
                 }
                 else
                 {
-                    Weld weld = new Weld(_assemblyWelding.CurrentAssembly.ParentModel, _mainPart, picked) { History = Weld.WeldHistoryEnum.Created };
+                    Weld weld = new Weld(mAssemblyWelding.CurrentAssembly.ParentModel, mMainPart, picked) { History = Weld.WeldHistoryEnum.Created };
                     InputData.ApplyTo(weld);
-                    SetPath(weld, _mainPart.BoundingBox, picked.BoundingBox);
-                    _mainPart = null;
-                    _assemblyWelding.AddWeld(weld);
+                    SetPath(weld, mMainPart.BoundingBox, picked.BoundingBox);
+                    mMainPart = null;
+                    mAssemblyWelding.AddWeld(weld);
                 }
             }
             View.Invalidate();

@@ -17,32 +17,32 @@ namespace TALLENEX.Applications.StruWalker.Forms
     /// </summary>
     public class ColourByAttributeTemplateForm : BaseFormLite
     {
-        private readonly AttributeTemplateItem _item = new AttributeTemplateItem();
-        private readonly AttributeTemplate _template = new AttributeTemplate();
-        private readonly TextBox _templateName = new TextBox { Dock = DockStyle.Fill };
-        private readonly TextBox _itemName = new TextBox { Dock = DockStyle.Fill };
-        private readonly ComboBox _itemKind = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly ComboBox _attribute = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly ComboBox _condition = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly TextBox _value = new TextBox { Dock = DockStyle.Fill };
-        private readonly ListBox _conditions = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
-        private readonly ComboBox _items = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly Button _colour = new Button { Text = "Colour", BackColor = Color.Red, Dock = DockStyle.Fill };
-        private readonly NumericUpDown _transparency = new NumericUpDown { Maximum = 255, Dock = DockStyle.Fill };
-        private readonly ListView _components = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
+        private readonly AttributeTemplateItem mItem = new AttributeTemplateItem();
+        private readonly AttributeTemplate mTemplate = new AttributeTemplate();
+        private readonly TextBox mTemplateName = new TextBox { Dock = DockStyle.Fill };
+        private readonly TextBox mItemName = new TextBox { Dock = DockStyle.Fill };
+        private readonly ComboBox mItemKind = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly ComboBox mAttribute = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly ComboBox mCondition = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly TextBox mValue = new TextBox { Dock = DockStyle.Fill };
+        private readonly ListBox mConditions = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+        private readonly ComboBox mItems = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly Button mColour = new Button { Text = "Colour", BackColor = Color.Red, Dock = DockStyle.Fill };
+        private readonly NumericUpDown mTransparency = new NumericUpDown { Maximum = 255, Dock = DockStyle.Fill };
+        private readonly ListView mComponents = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
 
         public ColourByAttributeTemplateForm(StruWalkerDocument document)
         {
             Text = "Colour By Attribute Template";
             Size = new Size(820, 460);
-            _itemKind.Items.AddRange(new object[] { "Entity", "Assembly" });
-            _itemKind.SelectedIndex = 0;
-            _attribute.Items.AddRange(document.GetAllUniqueAttributes().Cast<object>().ToArray());
-            _condition.Items.AddRange(Enum.GetValues(typeof(ColourByAttributeTemplateItem.ComparisonCondtionEnum)).Cast<object>().ToArray());
-            _condition.SelectedIndex = 0;
-            _components.Columns.Add("Item", 160);
-            _components.Columns.Add("Colour", 90);
-            _components.Columns.Add("Transparency", 90);
+            mItemKind.Items.AddRange(new object[] { "Entity", "Assembly" });
+            mItemKind.SelectedIndex = 0;
+            mAttribute.Items.AddRange(document.GetAllUniqueAttributes().Cast<object>().ToArray());
+            mCondition.Items.AddRange(Enum.GetValues(typeof(ColourByAttributeTemplateItem.ComparisonCondtionEnum)).Cast<object>().ToArray());
+            mCondition.SelectedIndex = 0;
+            mComponents.Columns.Add("Item", 160);
+            mComponents.Columns.Add("Colour", 90);
+            mComponents.Columns.Add("Transparency", 90);
             LoadItems();
             // The caller lists this folder once the dialog closes.
             Directory.CreateDirectory(AttributeTemplate.UserFolder);
@@ -51,24 +51,24 @@ namespace TALLENEX.Applications.StruWalker.Forms
             addCondition.Click += AddCondition_Click;
             Button saveItem = new Button { Text = "Save Item", Dock = DockStyle.Fill };
             saveItem.Click += SaveItem_Click;
-            _colour.Click += (sender, e) =>
+            mColour.Click += (sender, e) =>
             {
-                using (ColorDialog dialog = new ColorDialog { Color = _colour.BackColor })
+                using (ColorDialog dialog = new ColorDialog { Color = mColour.BackColor })
                 {
                     if (dialog.ShowDialog(this) == DialogResult.OK)
                     {
-                        _colour.BackColor = dialog.Color;
+                        mColour.BackColor = dialog.Color;
                     }
                 }
             };
             Button addComponent = new Button { Text = "Add To Template", Dock = DockStyle.Fill };
             addComponent.Click += AddComponent_Click;
 
-            TableLayoutPanel item = Grid("Item", new Control[] { new Label { Text = "Name" }, _itemName, new Label { Text = "Applies to" }, _itemKind,
-                new Label { Text = "Attribute" }, _attribute, new Label { Text = "Condition" }, _condition, new Label { Text = "Value" }, _value,
-                new Label(), addCondition }, _conditions, saveItem);
-            TableLayoutPanel template = Grid("Template", new Control[] { new Label { Text = "Name" }, _templateName, new Label { Text = "Item" }, _items,
-                _colour, _transparency, new Label(), addComponent }, _components, null);
+            TableLayoutPanel item = Grid("Item", new Control[] { new Label { Text = "Name" }, mItemName, new Label { Text = "Applies to" }, mItemKind,
+                new Label { Text = "Attribute" }, mAttribute, new Label { Text = "Condition" }, mCondition, new Label { Text = "Value" }, mValue,
+                new Label(), addCondition }, mConditions, saveItem);
+            TableLayoutPanel template = Grid("Template", new Control[] { new Label { Text = "Name" }, mTemplateName, new Label { Text = "Item" }, mItems,
+                mColour, mTransparency, new Label(), addComponent }, mComponents, null);
             SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, SplitterDistance = 380 };
             split.Panel1.Controls.Add(item);
             split.Panel2.Controls.Add(template);
@@ -116,74 +116,74 @@ namespace TALLENEX.Applications.StruWalker.Forms
 
         private void LoadItems()
         {
-            _items.Items.Clear();
+            mItems.Items.Clear();
             if (Directory.Exists(AttributeTemplateItem.UserFolder))
             {
                 foreach (string file in Directory.GetFiles(AttributeTemplateItem.UserFolder, "*.xml"))
                 {
-                    _items.Items.Add(AttributeTemplateItem.Read(file));
+                    mItems.Items.Add(AttributeTemplateItem.Read(file));
                 }
             }
-            if (_items.Items.Count > 0)
+            if (mItems.Items.Count > 0)
             {
-                _items.SelectedIndex = 0;
+                mItems.SelectedIndex = 0;
             }
         }
 
         private void AddCondition_Click(object sender, EventArgs e)
         {
-            AttributeDefinition attribute = _attribute.SelectedItem as AttributeDefinition;
+            AttributeDefinition attribute = mAttribute.SelectedItem as AttributeDefinition;
             if (attribute == null)
             {
                 return;
             }
             AttributeTemplateItemCondition condition = new AttributeTemplateItemCondition();
-            condition.Item = (string)_itemKind.SelectedItem;
+            condition.Item = (string)mItemKind.SelectedItem;
             condition.Attribute = attribute;
-            condition.Condition = (ColourByAttributeTemplateItem.ComparisonCondtionEnum)_condition.SelectedItem;
-            condition.Value = AttributeTemplateItemCondition.ParseValue(_value.Text, attribute.DataType);
-            _item.ItemConditions.Add(condition);
-            _conditions.Items.Add(condition.Item + ": " + attribute + " " + condition.Condition + " " + _value.Text);
+            condition.Condition = (ColourByAttributeTemplateItem.ComparisonCondtionEnum)mCondition.SelectedItem;
+            condition.Value = AttributeTemplateItemCondition.ParseValue(mValue.Text, attribute.DataType);
+            mItem.ItemConditions.Add(condition);
+            mConditions.Items.Add(condition.Item + ": " + attribute + " " + condition.Condition + " " + mValue.Text);
         }
 
         private void SaveItem_Click(object sender, EventArgs e)
         {
-            if (_itemName.Text.Trim().Length == 0 || _item.ItemConditions.Count == 0)
+            if (mItemName.Text.Trim().Length == 0 || mItem.ItemConditions.Count == 0)
             {
                 MessageBox.Show(this, "Name the item and give it at least one condition.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            _item.ItemName = _itemName.Text.Trim();
-            _item.Write();
-            _item.ItemConditions.Clear();
-            _conditions.Items.Clear();
-            _itemName.Clear();
+            mItem.ItemName = mItemName.Text.Trim();
+            mItem.Write();
+            mItem.ItemConditions.Clear();
+            mConditions.Items.Clear();
+            mItemName.Clear();
             LoadItems();
         }
 
         private void AddComponent_Click(object sender, EventArgs e)
         {
-            AttributeTemplateItem item = _items.SelectedItem as AttributeTemplateItem;
+            AttributeTemplateItem item = mItems.SelectedItem as AttributeTemplateItem;
             if (item == null)
             {
                 return;
             }
-            AttributeTemplateComponent component = new AttributeTemplateComponent { AttributeTemplateItem = item, Colour = _colour.BackColor, Transparency = (byte)_transparency.Value };
-            _template.ListOfComponents.Add(component);
+            AttributeTemplateComponent component = new AttributeTemplateComponent { AttributeTemplateItem = item, Colour = mColour.BackColor, Transparency = (byte)mTransparency.Value };
+            mTemplate.ListOfComponents.Add(component);
             ListViewItem row = new ListViewItem(new[] { item.ItemName, ColorTranslator.ToHtml(component.Colour), component.Transparency.ToString() });
             row.BackColor = component.Colour;
-            _components.Items.Add(row);
+            mComponents.Items.Add(row);
         }
 
         private void SaveTemplate_Click(object sender, EventArgs e)
         {
-            if (_templateName.Text.Trim().Length == 0 || _template.ListOfComponents.Count == 0)
+            if (mTemplateName.Text.Trim().Length == 0 || mTemplate.ListOfComponents.Count == 0)
             {
                 MessageBox.Show(this, "Name the template and add at least one item to it.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            _template.TemplateName = _templateName.Text.Trim();
-            _template.Write();
+            mTemplate.TemplateName = mTemplateName.Text.Trim();
+            mTemplate.Write();
         }
 
         private void OnApplyClicked()
@@ -191,7 +191,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
             EventHandler<ApplyTemplateEventArgs> handler = ApplyClicked;
             if (handler != null)
             {
-                handler(this, new ApplyTemplateEventArgs(_template));
+                handler(this, new ApplyTemplateEventArgs(mTemplate));
             }
         }
     }

@@ -20,7 +20,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
     /// <summary>Chooses which attribute columns of the model data grid may be edited.</summary>
     public class EnableDisableColumnEditingForm : BaseFormLite
     {
-        private readonly CheckedListBox _attributes = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
+        private readonly CheckedListBox mAttributes = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
 
         public EnableDisableColumnEditingForm(StruWalkerDocument document, HashSet<string> editableAttributeKeys)
         {
@@ -29,7 +29,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
             // User attributes ("EUA" keys) are always editable, so only the others are offered.
             foreach (AttributeDefinition attribute in document.GetAllUniqueAttributes().Where(attribute => attribute.Key != null && !attribute.Key.StartsWith("EUA")))
             {
-                _attributes.Items.Add(attribute, editableAttributeKeys.Contains(attribute.Key));
+                mAttributes.Items.Add(attribute, editableAttributeKeys.Contains(attribute.Key));
             }
 
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
@@ -37,7 +37,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
             Button apply = new Button { Text = "Apply" };
             apply.Click += Apply_Click;
             buttons.Controls.AddRange(new Control[] { close, apply });
-            Controls.Add(_attributes);
+            Controls.Add(mAttributes);
             Controls.Add(buttons);
             CancelButton = close;
         }
@@ -49,7 +49,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
             EventHandler<EditableAttributeKeysEventArgs> handler = ApplyClicked;
             if (handler != null)
             {
-                handler(this, new EditableAttributeKeysEventArgs(new HashSet<string>(_attributes.CheckedItems.Cast<AttributeDefinition>().Select(attribute => attribute.Key))));
+                handler(this, new EditableAttributeKeysEventArgs(new HashSet<string>(mAttributes.CheckedItems.Cast<AttributeDefinition>().Select(attribute => attribute.Key))));
             }
         }
     }

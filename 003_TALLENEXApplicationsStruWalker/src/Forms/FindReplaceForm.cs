@@ -16,16 +16,16 @@ namespace TALLENEX.Applications.StruWalker.Forms
     /// </summary>
     public class FindReplaceForm : BaseFormLite
     {
-        private readonly StruWalkerDocument _document;
-        private readonly ComboBox _column = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly TextBox _find = new TextBox { Dock = DockStyle.Fill };
-        private readonly TextBox _replace = new TextBox { Dock = DockStyle.Fill };
-        private readonly CheckBox _matchCase = new CheckBox { Text = "Match case", AutoSize = true };
-        private readonly Label _result = new Label { AutoSize = true };
+        private readonly StruWalkerDocument mDocument;
+        private readonly ComboBox mColumn = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly TextBox mFind = new TextBox { Dock = DockStyle.Fill };
+        private readonly TextBox mReplace = new TextBox { Dock = DockStyle.Fill };
+        private readonly CheckBox mMatchCase = new CheckBox { Text = "Match case", AutoSize = true };
+        private readonly Label mResult = new Label { AutoSize = true };
 
         public FindReplaceForm(StruWalkerDocument document, ACUltraGrid grid)
         {
-            _document = document;
+            mDocument = document;
             Text = "Find and Replace";
             Size = new System.Drawing.Size(420, 230);
 
@@ -34,31 +34,31 @@ namespace TALLENEX.Applications.StruWalker.Forms
             {
                 WeakReference reference = column.Tag as WeakReference;
                 AttributeDefinition attribute = reference == null ? null : reference.Target as AttributeDefinition;
-                if (attribute != null && !_column.Items.Contains(attribute))
+                if (attribute != null && !mColumn.Items.Contains(attribute))
                 {
-                    _column.Items.Add(attribute);
+                    mColumn.Items.Add(attribute);
                 }
             }
-            if (_column.Items.Count > 0)
+            if (mColumn.Items.Count > 0)
             {
-                _column.SelectedIndex = 0;
+                mColumn.SelectedIndex = 0;
             }
 
             TableLayoutPanel layout = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2 };
             layout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(SizeType.AutoSize));
             layout.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(SizeType.Percent, 100));
             layout.Controls.Add(new Label { Text = "Column", AutoSize = true }, 0, 0);
-            layout.Controls.Add(_column, 1, 0);
+            layout.Controls.Add(mColumn, 1, 0);
             layout.Controls.Add(new Label { Text = "Find", AutoSize = true }, 0, 1);
-            layout.Controls.Add(_find, 1, 1);
+            layout.Controls.Add(mFind, 1, 1);
             layout.Controls.Add(new Label { Text = "Replace with", AutoSize = true }, 0, 2);
-            layout.Controls.Add(_replace, 1, 2);
-            layout.Controls.Add(_matchCase, 1, 3);
-            layout.Controls.Add(_result, 1, 4);
+            layout.Controls.Add(mReplace, 1, 2);
+            layout.Controls.Add(mMatchCase, 1, 3);
+            layout.Controls.Add(mResult, 1, 4);
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
             Button close = new Button { Text = "Close", DialogResult = DialogResult.Cancel };
             Button replaceAll = new Button { Text = "Replace All", AutoSize = true };
-            replaceAll.Click += (sender, e) => _result.Text = ReplaceAll() + " values replaced";
+            replaceAll.Click += (sender, e) => mResult.Text = ReplaceAll() + " values replaced";
             buttons.Controls.AddRange(new Control[] { close, replaceAll });
             Controls.Add(layout);
             Controls.Add(buttons);
@@ -68,13 +68,13 @@ namespace TALLENEX.Applications.StruWalker.Forms
         /// <summary>Replaces the text in every value of the chosen attribute; returns how many values changed.</summary>
         private int ReplaceAll()
         {
-            AttributeDefinition attribute = _column.SelectedItem as AttributeDefinition;
-            if (attribute == null || _find.Text.Length == 0)
+            AttributeDefinition attribute = mColumn.SelectedItem as AttributeDefinition;
+            if (attribute == null || mFind.Text.Length == 0)
             {
                 return 0;
             }
-            StringComparison comparison = _matchCase.Checked ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
-            IEnumerable<ModelObject> items = _document.Models.SelectMany(model => model.Entities.Cast<ModelObject>().Concat(model.Assemblies));
+            StringComparison comparison = mMatchCase.Checked ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
+            IEnumerable<ModelObject> items = mDocument.Models.SelectMany(model => model.Entities.Cast<ModelObject>().Concat(model.Assemblies));
             int count = 0;
             foreach (ModelObject item in items)
             {
@@ -84,7 +84,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
                     continue;
                 }
                 string text = value.ToString();
-                string replaced = Replace(text, _find.Text, _replace.Text, comparison);
+                string replaced = Replace(text, mFind.Text, mReplace.Text, comparison);
                 if (replaced != text)
                 {
                     item.Attributes[attribute] = value is string ? replaced : AttributeTemplateItemCondition.ParseValue(replaced, value.GetType());

@@ -15,24 +15,24 @@ namespace TALLENEX.Applications.StruWalker.Forms
     /// </summary>
     public class SimilarEntitiesForm : BaseFormLite
     {
-        private readonly List<SimilarEntityConfiguration> _configurations;
-        private readonly ListBox _rules = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
-        private readonly TextBox _name = new TextBox { Dock = DockStyle.Fill };
-        private readonly CheckedListBox _attributes = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
+        private readonly List<SimilarEntityConfiguration> mConfigurations;
+        private readonly ListBox mRules = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+        private readonly TextBox mName = new TextBox { Dock = DockStyle.Fill };
+        private readonly CheckedListBox mAttributes = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
 
         public SimilarEntitiesForm(StruWalkerDocument document)
         {
             Document = document;
-            _configurations = new List<SimilarEntityConfiguration>(document.SavedSimilarEntityConfigurations ?? new List<SimilarEntityConfiguration>());
+            mConfigurations = new List<SimilarEntityConfiguration>(document.SavedSimilarEntityConfigurations ?? new List<SimilarEntityConfiguration>());
             if (Directory.Exists(SimilarEntityConfiguration.UserFolder))
             {
                 foreach (string file in Directory.GetFiles(SimilarEntityConfiguration.UserFolder, "*.xml"))
                 {
                     SimilarEntityConfiguration configuration = new SimilarEntityConfiguration();
                     configuration.Read(file);
-                    if (_configurations.All(existing => existing.ConfigurationName != configuration.ConfigurationName))
+                    if (mConfigurations.All(existing => existing.ConfigurationName != configuration.ConfigurationName))
                     {
-                        _configurations.Add(configuration);
+                        mConfigurations.Add(configuration);
                     }
                 }
             }
@@ -41,10 +41,10 @@ namespace TALLENEX.Applications.StruWalker.Forms
             Size = new System.Drawing.Size(560, 420);
             foreach (AttributeDefinition attribute in document.GetAllUniqueAttributes())
             {
-                _attributes.Items.Add(attribute);
+                mAttributes.Items.Add(attribute);
             }
-            _rules.Items.AddRange(_configurations.ToArray());
-            _rules.SelectedIndexChanged += Rules_SelectedIndexChanged;
+            mRules.Items.AddRange(mConfigurations.ToArray());
+            mRules.SelectedIndexChanged += Rules_SelectedIndexChanged;
 
             TableLayoutPanel layout = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, RowCount = 3 };
             layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 40));
@@ -53,9 +53,9 @@ namespace TALLENEX.Applications.StruWalker.Forms
             layout.RowStyles.Add(new RowStyle(SizeType.Percent, 100));
             layout.RowStyles.Add(new RowStyle(SizeType.AutoSize));
             layout.Controls.Add(new Label { Text = "Rules", AutoSize = true }, 0, 0);
-            layout.Controls.Add(_name, 1, 0);
-            layout.Controls.Add(_rules, 0, 1);
-            layout.Controls.Add(_attributes, 1, 1);
+            layout.Controls.Add(mName, 1, 0);
+            layout.Controls.Add(mRules, 0, 1);
+            layout.Controls.Add(mAttributes, 1, 1);
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
@@ -63,7 +63,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
             Button save = new Button { Text = "Save Rule" };
             save.Click += Save_Click;
             delete.Click += Delete_Click;
-            ok.Click += (sender, e) => Document.SavedSimilarEntityConfigurations = _configurations;
+            ok.Click += (sender, e) => Document.SavedSimilarEntityConfigurations = mConfigurations;
             buttons.Controls.AddRange(new Control[] { cancel, ok, delete, save });
             layout.Controls.Add(buttons, 0, 2);
             layout.SetColumnSpan(buttons, 2);
@@ -76,42 +76,42 @@ namespace TALLENEX.Applications.StruWalker.Forms
 
         private void Rules_SelectedIndexChanged(object sender, EventArgs e)
         {
-            SimilarEntityConfiguration configuration = _rules.SelectedItem as SimilarEntityConfiguration;
+            SimilarEntityConfiguration configuration = mRules.SelectedItem as SimilarEntityConfiguration;
             if (configuration == null)
             {
                 return;
             }
-            _name.Text = configuration.ConfigurationName;
-            for (int i = 0; i < _attributes.Items.Count; i++)
+            mName.Text = configuration.ConfigurationName;
+            for (int i = 0; i < mAttributes.Items.Count; i++)
             {
-                _attributes.SetItemChecked(i, configuration.ListOfAttributes.Contains((AttributeDefinition)_attributes.Items[i]));
+                mAttributes.SetItemChecked(i, configuration.ListOfAttributes.Contains((AttributeDefinition)mAttributes.Items[i]));
             }
         }
 
         private void Save_Click(object sender, EventArgs e)
         {
-            string name = _name.Text.Trim();
+            string name = mName.Text.Trim();
             if (name.Length == 0 || name.IndexOfAny(Path.GetInvalidFileNameChars().Concat(new[] { '\\', '/' }).ToArray()) >= 0)
             {
                 MessageBox.Show(this, "Enter a name that can be a file name.", Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            SimilarEntityConfiguration configuration = _configurations.FirstOrDefault(existing => existing.ConfigurationName == name);
+            SimilarEntityConfiguration configuration = mConfigurations.FirstOrDefault(existing => existing.ConfigurationName == name);
             if (configuration == null)
             {
                 configuration = new SimilarEntityConfiguration { ConfigurationName = name };
-                _configurations.Add(configuration);
-                _rules.Items.Add(configuration);
+                mConfigurations.Add(configuration);
+                mRules.Items.Add(configuration);
             }
             configuration.ListOfAttributes.Clear();
-            configuration.ListOfAttributes.AddRange(_attributes.CheckedItems.Cast<AttributeDefinition>());
+            configuration.ListOfAttributes.AddRange(mAttributes.CheckedItems.Cast<AttributeDefinition>());
             configuration.Write();
-            _rules.SelectedItem = configuration;
+            mRules.SelectedItem = configuration;
         }
 
         private void Delete_Click(object sender, EventArgs e)
         {
-            SimilarEntityConfiguration configuration = _rules.SelectedItem as SimilarEntityConfiguration;
+            SimilarEntityConfiguration configuration = mRules.SelectedItem as SimilarEntityConfiguration;
             if (configuration == null)
             {
                 return;
@@ -120,8 +120,8 @@ namespace TALLENEX.Applications.StruWalker.Forms
             {
                 File.Delete(configuration.FileName);
             }
-            _configurations.Remove(configuration);
-            _rules.Items.Remove(configuration);
+            mConfigurations.Remove(configuration);
+            mRules.Items.Remove(configuration);
         }
     }
 }

@@ -9,8 +9,8 @@ namespace TALLENEX.Applications.StruWalker
     /// <summary>The options dialog: one page per settings group; OK saves them, Cancel puts them back.</summary>
     public class StruWalkerOptionsForm : Form
     {
-        private readonly TabControl _pages = new TabControl { Dock = DockStyle.Fill };
-        private readonly ApplicationSettingsBase[] _settings = { StruWalkerSettings.Default, FormSettings.Default };
+        private readonly TabControl mPages = new TabControl { Dock = DockStyle.Fill };
+        private readonly ApplicationSettingsBase[] mSettings = { StruWalkerSettings.Default, FormSettings.Default };
 
         public StruWalkerOptionsForm()
         {
@@ -26,7 +26,7 @@ namespace TALLENEX.Applications.StruWalker
             var ok = new Button { Text = "OK", DialogResult = DialogResult.OK };
             buttons.Controls.Add(cancel);
             buttons.Controls.Add(ok);
-            Controls.Add(_pages);
+            Controls.Add(mPages);
             Controls.Add(buttons);
             AcceptButton = ok;
             CancelButton = cancel;
@@ -36,9 +36,9 @@ namespace TALLENEX.Applications.StruWalker
         public StruWalkerOptionsForm(int groupIndex)
             : this()
         {
-            if (groupIndex >= 0 && groupIndex < _pages.TabPages.Count)
+            if (groupIndex >= 0 && groupIndex < mPages.TabPages.Count)
             {
-                _pages.SelectedIndex = groupIndex;
+                mPages.SelectedIndex = groupIndex;
             }
         }
 
@@ -46,15 +46,15 @@ namespace TALLENEX.Applications.StruWalker
         public StruWalkerOptionsForm(string groupName)
             : this()
         {
-            if (_pages.TabPages.ContainsKey(groupName))
+            if (mPages.TabPages.ContainsKey(groupName))
             {
-                _pages.SelectedTab = _pages.TabPages[groupName];
+                mPages.SelectedTab = mPages.TabPages[groupName];
             }
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
-            foreach (ApplicationSettingsBase settings in _settings)
+            foreach (ApplicationSettingsBase settings in mSettings)
             {
                 if (DialogResult == DialogResult.OK)
                 {
@@ -72,7 +72,7 @@ namespace TALLENEX.Applications.StruWalker
         {
             var page = new TabPage(caption) { Name = key };
             page.Controls.Add(new PropertyGrid { Dock = DockStyle.Fill, SelectedObject = settings, ToolbarVisible = false });
-            _pages.TabPages.Add(page);
+            mPages.TabPages.Add(page);
         }
     }
 }

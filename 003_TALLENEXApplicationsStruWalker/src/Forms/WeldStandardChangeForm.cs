@@ -9,7 +9,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
     {
         public enum StandardChangeOption { AllWelds, NewWeldsOnly }
 
-        private readonly RadioButton _allWeldsButton;
+        private readonly RadioButton mAllWeldsButton;
 
         public WeldStandardChangeForm(Weld.WeldStandard standard)
         {
@@ -18,18 +18,18 @@ namespace TALLENEX.Applications.StruWalker.Forms
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = MaximizeBox = ShowInTaskbar = false;
             ClientSize = new Size(360, 130);
-            _allWeldsButton = new RadioButton { Text = "Change every weld to " + standard, Location = new Point(12, 12), AutoSize = true, Checked = true };
+            mAllWeldsButton = new RadioButton { Text = "Change every weld to " + standard, Location = new Point(12, 12), AutoSize = true, Checked = true };
             RadioButton newWeldsButton = new RadioButton { Text = "Use " + standard + " for new welds only", Location = new Point(12, 40), AutoSize = true };
             Button okButton = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(192, 92) };
             Button cancelButton = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(276, 92) };
-            Controls.AddRange(new Control[] { _allWeldsButton, newWeldsButton, okButton, cancelButton });
+            Controls.AddRange(new Control[] { mAllWeldsButton, newWeldsButton, okButton, cancelButton });
             AcceptButton = okButton;
             CancelButton = cancelButton;
         }
 
         public StandardChangeOption Option
         {
-            get { return _allWeldsButton.Checked ? StandardChangeOption.AllWelds : StandardChangeOption.NewWeldsOnly; }
+            get { return mAllWeldsButton.Checked ? StandardChangeOption.AllWelds : StandardChangeOption.NewWeldsOnly; }
         }
     }
 }

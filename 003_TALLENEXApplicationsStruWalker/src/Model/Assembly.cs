@@ -11,9 +11,9 @@ namespace TALLENEX.Applications.StruWalker.Controls
     [Serializable]
     public class Assembly : ModelObject
     {
-        private readonly List<Entity> _entities = new List<Entity>();
-        private readonly List<Assembly> _childAssemblies = new List<Assembly>();
-        private Assembly _parentAssembly;
+        private readonly List<Entity> mEntities = new List<Entity>();
+        private readonly List<Assembly> mChildAssemblies = new List<Assembly>();
+        private Assembly mParentAssembly;
 
         public Assembly(StruWalkerModel parentModel)
             : base(parentModel)
@@ -23,29 +23,29 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The entities whose parent assembly is this one.</summary>
         public List<Entity> Entities
         {
-            get { return _entities; }
+            get { return mEntities; }
         }
 
         public Assembly ParentAssembly
         {
-            get { return _parentAssembly; }
+            get { return mParentAssembly; }
             set
             {
-                if (_parentAssembly != null)
+                if (mParentAssembly != null)
                 {
-                    _parentAssembly._childAssemblies.Remove(this);
+                    mParentAssembly.mChildAssemblies.Remove(this);
                 }
-                _parentAssembly = value;
+                mParentAssembly = value;
                 if (value != null)
                 {
-                    value._childAssemblies.Add(this);
+                    value.mChildAssemblies.Add(this);
                 }
             }
         }
 
         public IEnumerable<Assembly> GetChildAssemblies(bool recursive)
         {
-            return recursive ? _childAssemblies.SelectMany(child => new[] { child }.Concat(child.GetChildAssemblies(true))).ToList() : _childAssemblies.ToList();
+            return recursive ? mChildAssemblies.SelectMany(child => new[] { child }.Concat(child.GetChildAssemblies(true))).ToList() : mChildAssemblies.ToList();
         }
     }
 }

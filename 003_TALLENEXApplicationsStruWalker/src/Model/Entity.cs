@@ -34,9 +34,9 @@ namespace TALLENEX.Applications.StruWalker.Controls
             eWeld = Weld
         }
 
-        private readonly List<Entity> _childEntities = new List<Entity>();
-        private Entity _parentEntity;
-        private Assembly _parentAssembly;
+        private readonly List<Entity> mChildEntities = new List<Entity>();
+        private Entity mParentEntity;
+        private Assembly mParentAssembly;
 
         public Entity(StruWalkerModel parentModel, StruWalkerModel.Body body)
             : base(parentModel)
@@ -58,31 +58,31 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public Entity ParentEntity
         {
-            get { return _parentEntity; }
+            get { return mParentEntity; }
             set
             {
-                if (_parentEntity != null)
+                if (mParentEntity != null)
                 {
-                    _parentEntity._childEntities.Remove(this);
+                    mParentEntity.mChildEntities.Remove(this);
                 }
-                _parentEntity = value;
+                mParentEntity = value;
                 if (value != null)
                 {
-                    value._childEntities.Add(this);
+                    value.mChildEntities.Add(this);
                 }
             }
         }
 
         public Assembly ParentAssembly
         {
-            get { return _parentAssembly; }
+            get { return mParentAssembly; }
             set
             {
-                if (_parentAssembly != null)
+                if (mParentAssembly != null)
                 {
-                    _parentAssembly.Entities.Remove(this);
+                    mParentAssembly.Entities.Remove(this);
                 }
-                _parentAssembly = value;
+                mParentAssembly = value;
                 if (value != null)
                 {
                     value.Entities.Add(this);
@@ -151,7 +151,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public IEnumerable<Entity> GetChildEntities(bool recursive)
         {
-            return recursive ? _childEntities.SelectMany(child => new[] { child }.Concat(child.GetChildEntities(true))).ToList() : _childEntities.ToList();
+            return recursive ? mChildEntities.SelectMany(child => new[] { child }.Concat(child.GetChildEntities(true))).ToList() : mChildEntities.ToList();
         }
 
         /// <summary>

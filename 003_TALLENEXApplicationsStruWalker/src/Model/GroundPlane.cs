@@ -8,7 +8,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     public class GroundPlane
     {
         [NonSerialized]
-        private Texture _groundTexture;
+        private Texture mGroundTexture;
 
         /// <summary>Height of the ground, in millimetres.</summary>
         public double Elevation { get; set; }
@@ -18,8 +18,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The renderer's texture; not written to the file.</summary>
         public Texture GroundTexture
         {
-            get { return _groundTexture; }
-            set { _groundTexture = value; }
+            get { return mGroundTexture; }
+            set { mGroundTexture = value; }
         }
     }
 }

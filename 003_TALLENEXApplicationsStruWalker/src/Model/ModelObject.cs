@@ -9,7 +9,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
     [Serializable]
     public abstract class ModelObject
     {
-        private readonly AttributeValueCollection _attributes = new AttributeValueCollection();
+        private readonly AttributeValueCollection mAttributes = new AttributeValueCollection();
 
         protected ModelObject(StruWalkerModel parentModel)
         {
@@ -20,7 +20,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public AttributeValueCollection Attributes
         {
-            get { return _attributes; }
+            get { return mAttributes; }
         }
 
         /// <summary>The identity the source model gives this object; it matches across revisions of a model.</summary>
@@ -32,12 +32,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>Reads this object's own value of the attribute with the given key.</summary>
         public bool GetAttribute<T>(string key, out T value)
         {
-            return _attributes.TryGet(key, out value);
+            return mAttributes.TryGet(key, out value);
         }
 
         public bool GetAttribute<T>(AttributeDefinition definition, out T value)
         {
-            return _attributes.TryGet(definition, out value);
+            return mAttributes.TryGet(definition, out value);
         }
 
         /// <summary>
@@ -51,12 +51,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
             {
                 definition = new AttributeDefinition { Key = key, Name = key, DataType = value == null ? typeof(object) : value.GetType() };
             }
-            _attributes[definition] = value;
+            mAttributes[definition] = value;
         }
 
         public void RemoveAttribute(string key)
         {
-            _attributes.Remove(new AttributeDefinition { Key = key, Name = key });
+            mAttributes.Remove(new AttributeDefinition { Key = key, Name = key });
         }
     }
 }

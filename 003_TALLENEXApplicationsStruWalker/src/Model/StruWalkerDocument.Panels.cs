@@ -9,21 +9,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// <summary>What the document keeps for the panels: ground, annotations, measurements, similar-entity rules, BIMShare.</summary>
     public partial class StruWalkerDocument
     {
-        private readonly GroundPlane _groundPlane = new GroundPlane();
+        private readonly GroundPlane mGroundPlane = new GroundPlane();
         [NonSerialized]
-        private BIMShareProject _bimShareProject;
+        private BIMShareProject mBimShareProject;
         [NonSerialized]
-        private List<SimilarEntityConfiguration> _savedSimilarEntityConfigurations;
+        private List<SimilarEntityConfiguration> mSavedSimilarEntityConfigurations;
 
         public GroundPlane GroundPlane
         {
-            get { return _groundPlane; }
+            get { return mGroundPlane; }
         }
 
         /// <summary>The annotations of every model.</summary>
         public IEnumerable<Annotation> Annotations
         {
-            get { return _models.SelectMany(model => model.Annotations).ToList(); }
+            get { return mModels.SelectMany(model => model.Annotations).ToList(); }
         }
 
         public bool HideMeasurements { get; set; }
@@ -31,21 +31,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The number of measurements saved in the groups of every model.</summary>
         public int MeasurementCount
         {
-            get { return _models.Sum(model => model.MeasurementGroups.Sum(group => group.Measurements.Count)); }
+            get { return mModels.Sum(model => model.MeasurementGroups.Sum(group => group.Measurements.Count)); }
         }
 
         /// <summary>The select-similar rules chosen for the document; not written to the file (the rules are kept as files of their own).</summary>
         public List<SimilarEntityConfiguration> SavedSimilarEntityConfigurations
         {
-            get { return _savedSimilarEntityConfigurations; }
-            set { _savedSimilarEntityConfigurations = value; }
+            get { return mSavedSimilarEntityConfigurations; }
+            set { mSavedSimilarEntityConfigurations = value; }
         }
 
         /// <summary>The BIMShare project the document is shared through, if any; not written to the file.</summary>
         public BIMShareProject BIMShareProject
         {
-            get { return _bimShareProject; }
-            set { _bimShareProject = value; }
+            get { return mBimShareProject; }
+            set { mBimShareProject = value; }
         }
 
         /// <summary>Puts the ground at the bottom of the models.</summary>
@@ -54,7 +54,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             Box box = BoundingBox;
             if (box.IsDefined)
             {
-                _groundPlane.Elevation = box.MinPoint.Z;
+                mGroundPlane.Elevation = box.MinPoint.Z;
             }
         }
     }

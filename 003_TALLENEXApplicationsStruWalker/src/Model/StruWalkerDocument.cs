@@ -35,21 +35,21 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private const string FileSignature = "BSWX";
 
-        private readonly List<StruWalkerModel> _models = new List<StruWalkerModel>();
-        private readonly List<ViewPoint> _viewPoints = new List<ViewPoint>();
-        private readonly List<MarkUp> _markUps = new List<MarkUp>();
-        private readonly List<ClashJob> _clashJobs = new List<ClashJob>();
-        private readonly List<ClashSelection> _clashSelectionSets = new List<ClashSelection>();
-        private List<string> _invalidDuplicateAttributeNames = new List<string>();
+        private readonly List<StruWalkerModel> mModels = new List<StruWalkerModel>();
+        private readonly List<ViewPoint> mViewPoints = new List<ViewPoint>();
+        private readonly List<MarkUp> mMarkUps = new List<MarkUp>();
+        private readonly List<ClashJob> mClashJobs = new List<ClashJob>();
+        private readonly List<ClashSelection> mClashSelectionSets = new List<ClashSelection>();
+        private List<string> mInvalidDuplicateAttributeNames = new List<string>();
 
         [NonSerialized]
-        private List<ClipPlane> _clipPlanes;
+        private List<ClipPlane> mClipPlanes;
         [NonSerialized]
-        private List<Light> _lights;
+        private List<Light> mLights;
         [NonSerialized]
-        private Texture _logo;
+        private Texture mLogo;
         [NonSerialized]
-        private string _documentPath;
+        private string mDocumentPath;
 
         public StruWalkerDocument()
         {
@@ -58,64 +58,64 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public List<StruWalkerModel> Models
         {
-            get { return _models; }
+            get { return mModels; }
         }
 
         public List<ViewPoint> ViewPoints
         {
-            get { return _viewPoints; }
+            get { return mViewPoints; }
         }
 
         public List<MarkUp> MarkUps
         {
-            get { return _markUps; }
+            get { return mMarkUps; }
         }
 
         public List<ClashJob> ClashJobs
         {
-            get { return _clashJobs; }
+            get { return mClashJobs; }
         }
 
         public List<ClashSelection> ClashSelectionSets
         {
-            get { return _clashSelectionSets; }
+            get { return mClashSelectionSets; }
         }
 
         /// <summary>Six planes, in the order +X, -X, +Y, -Y, +Z, -Z (see <see cref="SetupDefaultClipPlanes"/>).</summary>
         public List<ClipPlane> ClipPlanes
         {
-            get { return _clipPlanes; }
+            get { return mClipPlanes; }
         }
 
         /// <summary>A copy of the clip planes with their enabled states, index for index.</summary>
         public List<ClipPlane> EnabledClipPlanes
         {
-            get { return _clipPlanes.Select(plane => new ClipPlane { Enabled = plane.Enabled, Origin = plane.Origin, Normal = plane.Normal }).ToList(); }
+            get { return mClipPlanes.Select(plane => new ClipPlane { Enabled = plane.Enabled, Origin = plane.Origin, Normal = plane.Normal }).ToList(); }
         }
 
         public List<Light> Lights
         {
-            get { return _lights; }
+            get { return mLights; }
         }
 
         public Texture Logo
         {
-            get { return _logo; }
-            set { _logo = value; }
+            get { return mLogo; }
+            set { mLogo = value; }
         }
 
         /// <summary>The file the document was last read from or written to.</summary>
         public string DocumentPath
         {
-            get { return _documentPath; }
+            get { return mDocumentPath; }
         }
 
         public string LastLoadedGridLayout { get; set; }
 
         public List<string> InvalidDuplicateAttributeNames
         {
-            get { return _invalidDuplicateAttributeNames; }
-            set { _invalidDuplicateAttributeNames = value; }
+            get { return mInvalidDuplicateAttributeNames; }
+            set { mInvalidDuplicateAttributeNames = value; }
         }
 
         public Box SectioningBox { get; set; }
@@ -152,13 +152,13 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private IEnumerable<Entity> AllEntities
         {
-            get { return _models.SelectMany(model => model.Entities); }
+            get { return mModels.SelectMany(model => model.Entities); }
         }
 
         public void AddModel(StruWalkerModel model)
         {
             model.ParentDocument = this;
-            _models.Add(model);
+            mModels.Add(model);
         }
 
         public void DeselectAllEntities()
@@ -172,7 +172,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The attribute definitions of all models, one per attribute.</summary>
         public IEnumerable<AttributeDefinition> GetAllUniqueAttributes()
         {
-            return _models.SelectMany(model => model.AttributeDefinitions).Distinct(new AttributeEqualityComparer());
+            return mModels.SelectMany(model => model.AttributeDefinitions).Distinct(new AttributeEqualityComparer());
         }
 
         /// <summary>
@@ -184,7 +184,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             Box box = BoundingBox;
             Vector3 min = box.IsDefined ? box.MinPoint : Vector3.Zero;
             Vector3 max = box.IsDefined ? box.MaxPoint : Vector3.Zero;
-            _clipPlanes = new List<ClipPlane>
+            mClipPlanes = new List<ClipPlane>
             {
                 new ClipPlane { Origin = max, Normal = Vector3.XAxis },
                 new ClipPlane { Origin = min, Normal = -Vector3.XAxis },
@@ -287,7 +287,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 formatter.Serialize(stream, this);
                 formatter.Serialize(stream, additionalData ?? new AdditionalSerialisedData());
             }
-            _documentPath = fileName;
+            mDocumentPath = fileName;
         }
 
         /// <summary>
@@ -313,7 +313,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 var formatter = new BinaryFormatter();
                 var document = (StruWalkerDocument)formatter.Deserialize(stream);
                 formatter.Deserialize(stream);
-                document._documentPath = fileName;
+                document.mDocumentPath = fileName;
                 document.InitialiseRendererState();
                 return document;
             }
@@ -321,7 +321,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private void InitialiseRendererState()
         {
-            _lights = new List<Light>();
+            mLights = new List<Light>();
             SetupDefaultClipPlanes();
         }
 

@@ -11,48 +11,48 @@ namespace TALLENEX.Applications.StruWalker.Controls
     /// <summary>What a model keeps for the panels: annotations, measurements, Gantt charts, welding, materials, grid.</summary>
     public partial class StruWalkerModel
     {
-        private readonly List<Annotation> _annotations = new List<Annotation>();
-        private readonly List<Measurement_Group> _measurementGroups = new List<Measurement_Group>();
-        private readonly Dictionary<AttributeDefinition, GanttChartDocument> _ganttCharts = new Dictionary<AttributeDefinition, GanttChartDocument>();
-        private readonly List<Vector3> _centresOfGravity = new List<Vector3>();
-        private readonly List<ClashResult> _clashes = new List<ClashResult>();
-        private readonly ModelGrid _grid = new ModelGrid();
+        private readonly List<Annotation> mAnnotations = new List<Annotation>();
+        private readonly List<Measurement_Group> mMeasurementGroups = new List<Measurement_Group>();
+        private readonly Dictionary<AttributeDefinition, GanttChartDocument> mGanttCharts = new Dictionary<AttributeDefinition, GanttChartDocument>();
+        private readonly List<Vector3> mCentresOfGravity = new List<Vector3>();
+        private readonly List<ClashResult> mClashes = new List<ClashResult>();
+        private readonly ModelGrid mGrid = new ModelGrid();
         [NonSerialized]
-        private List<Material> _materials;
+        private List<Material> mMaterials;
         [NonSerialized]
-        private List<BIMConnection> _bimConnections;
+        private List<BIMConnection> mBimConnections;
 
         public List<Annotation> Annotations
         {
-            get { return _annotations; }
+            get { return mAnnotations; }
         }
 
         public List<Measurement_Group> MeasurementGroups
         {
-            get { return _measurementGroups; }
+            get { return mMeasurementGroups; }
         }
 
         /// <summary>The model's Gantt charts, by the attribute each is built on.</summary>
         public Dictionary<AttributeDefinition, GanttChartDocument> GanttCharts
         {
-            get { return _ganttCharts; }
+            get { return mGanttCharts; }
         }
 
         /// <summary>The centres of gravity shown for the model, in model space.</summary>
         public List<Vector3> CentresOfGravity
         {
-            get { return _centresOfGravity; }
+            get { return mCentresOfGravity; }
         }
 
         /// <summary>Clash results kept with the model (those of clash jobs are under the document).</summary>
         public List<ClashResult> Clashes
         {
-            get { return _clashes; }
+            get { return mClashes; }
         }
 
         public ModelGrid Grid
         {
-            get { return _grid; }
+            get { return mGrid; }
         }
 
         public Weld.WeldStandard WeldStandard { get; set; }
@@ -60,13 +60,13 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// <summary>The materials of the model's entities (renderer textures: not written to the file).</summary>
         public List<Material> Materials
         {
-            get { return _materials ?? (_materials = new List<Material>()); }
+            get { return mMaterials ?? (mMaterials = new List<Material>()); }
         }
 
         /// <summary>The BIMConnect connections defined on the model; not written to the file.</summary>
         public List<BIMConnection> BIMConnections
         {
-            get { return _bimConnections ?? (_bimConnections = new List<BIMConnection>()); }
+            get { return mBimConnections ?? (mBimConnections = new List<BIMConnection>()); }
         }
     }
 
@@ -74,24 +74,24 @@ namespace TALLENEX.Applications.StruWalker.Controls
     [Serializable]
     public class ModelGrid
     {
-        private readonly Dictionary<string, double> _gridLevels = new Dictionary<string, double>();
+        private readonly Dictionary<string, double> mGridLevels = new Dictionary<string, double>();
 
         public Dictionary<string, double> GridLevels
         {
-            get { return _gridLevels; }
+            get { return mGridLevels; }
         }
     }
 
     public partial class Entity
     {
         [NonSerialized]
-        private Material _material;
+        private Material mMaterial;
 
         /// <summary>The entity's material; the default material when none is set.</summary>
         public Material Material
         {
-            get { return _material ?? Material.DefaultMaterial; }
-            set { _material = value; }
+            get { return mMaterial ?? Material.DefaultMaterial; }
+            set { mMaterial = value; }
         }
     }
 }

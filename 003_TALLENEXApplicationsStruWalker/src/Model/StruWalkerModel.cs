@@ -50,24 +50,24 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 Weld
             }
 
-            private readonly AttributeValueCollection _attributes = new AttributeValueCollection();
+            private readonly AttributeValueCollection mAttributes = new AttributeValueCollection();
 
             public BrepSolid Solid { get; set; }
 
             public AttributeValueCollection Attributes
             {
-                get { return _attributes; }
+                get { return mAttributes; }
             }
 
             public bool GetAttribute<T>(string key, out T value)
             {
-                return _attributes.TryGet(key, out value);
+                return mAttributes.TryGet(key, out value);
             }
         }
 
-        private readonly List<Entity> _entities = new List<Entity>();
-        private readonly List<Assembly> _assemblies = new List<Assembly>();
-        private readonly List<AttributeDefinition> _attributeDefinitions = new List<AttributeDefinition>();
+        private readonly List<Entity> mEntities = new List<Entity>();
+        private readonly List<Assembly> mAssemblies = new List<Assembly>();
+        private readonly List<AttributeDefinition> mAttributeDefinitions = new List<AttributeDefinition>();
 
         public StruWalkerModel(ModelSource source)
         {
@@ -97,17 +97,17 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public List<Entity> Entities
         {
-            get { return _entities; }
+            get { return mEntities; }
         }
 
         public List<Assembly> Assemblies
         {
-            get { return _assemblies; }
+            get { return mAssemblies; }
         }
 
         public List<AttributeDefinition> AttributeDefinitions
         {
-            get { return _attributeDefinitions; }
+            get { return mAttributeDefinitions; }
         }
 
         /// <summary>True while the model's entities are labelled with attribute values.</summary>
@@ -118,12 +118,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public void AddAssembly(Assembly assembly)
         {
-            _assemblies.Add(assembly);
+            mAssemblies.Add(assembly);
         }
 
         public IEnumerable<Entity> GetSelectedEntities()
         {
-            return _entities.Where(entity => entity.Selected).ToList();
+            return mEntities.Where(entity => entity.Selected).ToList();
         }
 
         /// <summary>Declares an attribute; a key already declared returns its definition.</summary>
@@ -140,19 +140,19 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         public AttributeDefinition GetAttributeDefinition(string key)
         {
-            return _attributeDefinitions.FirstOrDefault(definition => definition.Key == key);
+            return mAttributeDefinitions.FirstOrDefault(definition => definition.Key == key);
         }
 
         public AttributeDefinition GetAttributeDefinitionByName(string name)
         {
-            return _attributeDefinitions.FirstOrDefault(definition => definition.Name == name);
+            return mAttributeDefinitions.FirstOrDefault(definition => definition.Name == name);
         }
 
         /// <summary>Removes the definition and every value the model's entities and assemblies hold for it.</summary>
         public void DeleteAttributeDefinition(AttributeDefinition definition)
         {
-            _attributeDefinitions.Remove(definition);
-            foreach (ModelObject item in _entities.Cast<ModelObject>().Concat(_assemblies))
+            mAttributeDefinitions.Remove(definition);
+            foreach (ModelObject item in mEntities.Cast<ModelObject>().Concat(mAssemblies))
             {
                 item.Attributes.Remove(definition);
             }
@@ -175,12 +175,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private AttributeDefinition Add(AttributeDefinition definition)
         {
-            AttributeDefinition existing = _attributeDefinitions.FirstOrDefault(item => item.Equals(definition));
+            AttributeDefinition existing = mAttributeDefinitions.FirstOrDefault(item => item.Equals(definition));
             if (existing != null)
             {
                 return existing;
             }
-            _attributeDefinitions.Add(definition);
+            mAttributeDefinitions.Add(definition);
             return definition;
         }
     }

@@ -25,8 +25,8 @@ namespace TALLENEX.Shared.Controls.BaseControls
         internal static readonly Color LightBlue = Color.FromArgb(191, 219, 255);
         internal static readonly Color DarkBlue = Color.FromArgb(101, 147, 207);
 
-        private BackgroundStyle _formBackgroundStyle = BackgroundStyle.Default;
-        private bool _transparentBackground;
+        private BackgroundStyle mFormBackgroundStyle = BackgroundStyle.Default;
+        private bool mTransparentBackground;
 
         public BaseControl()
         {
@@ -39,10 +39,10 @@ namespace TALLENEX.Shared.Controls.BaseControls
         [DefaultValue(BackgroundStyle.Default)]
         public BackgroundStyle FormBackgroundStyle
         {
-            get { return _formBackgroundStyle; }
+            get { return mFormBackgroundStyle; }
             set
             {
-                _formBackgroundStyle = value;
+                mFormBackgroundStyle = value;
                 Invalidate();
             }
         }
@@ -50,10 +50,10 @@ namespace TALLENEX.Shared.Controls.BaseControls
         [DefaultValue(false)]
         public bool TransparentBackground
         {
-            get { return _transparentBackground; }
+            get { return mTransparentBackground; }
             set
             {
-                _transparentBackground = value;
+                mTransparentBackground = value;
                 if (value)
                 {
                     BackColor = Color.Transparent;
@@ -64,18 +64,18 @@ namespace TALLENEX.Shared.Controls.BaseControls
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            if (_transparentBackground || ClientRectangle.Width <= 0 || ClientRectangle.Height <= 0)
+            if (mTransparentBackground || ClientRectangle.Width <= 0 || ClientRectangle.Height <= 0)
             {
                 base.OnPaintBackground(e);
                 return;
             }
-            switch (_formBackgroundStyle)
+            switch (mFormBackgroundStyle)
             {
                 case BackgroundStyle.Painted:
                 case BackgroundStyle.Gradient:
                 case BackgroundStyle.WorldBlue:
                     Color top = BackColor.A == 255 ? BackColor : LightBlue;
-                    Color bottom = _formBackgroundStyle == BackgroundStyle.Painted ? ControlPaint.Light(top) : DarkBlue;
+                    Color bottom = mFormBackgroundStyle == BackgroundStyle.Painted ? ControlPaint.Light(top) : DarkBlue;
                     using (LinearGradientBrush brush = new LinearGradientBrush(ClientRectangle, top, bottom, LinearGradientMode.Vertical))
                     {
                         e.Graphics.FillRectangle(brush, ClientRectangle);

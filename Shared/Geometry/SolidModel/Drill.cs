@@ -15,7 +15,7 @@ namespace TALLENEX.Shared.Geometry.SolidModel
         private const double PopMarkDepth = 1.0;
 
         [ThreadStatic]
-        private static BrepSolid _lastHole;
+        private static BrepSolid mLastHole;
 
         /// <summary>One end of a hole: its shape, centre on a face, axis and diameter.</summary>
         public class Hole
@@ -48,22 +48,22 @@ namespace TALLENEX.Shared.Geometry.SolidModel
 
         public static BrepSolid LastHoleDrilled()
         {
-            return _lastHole;
+            return mLastHole;
         }
 
         public static void DrillHole(BrepSolid solid, Hole start, Hole end, bool finalPass)
         {
-            _lastHole = Prism(start, start.Diameter, end.Position - start.Position);
+            mLastHole = Prism(start, start.Diameter, end.Position - start.Position);
         }
 
         public static void DrillBlindHole(BrepSolid solid, Hole start, double depth, bool finalPass)
         {
-            _lastHole = Prism(start, start.Diameter, start.Axis * depth);
+            mLastHole = Prism(start, start.Diameter, start.Axis * depth);
         }
 
         public static void DrillPopMark(BrepSolid solid, Hole start, Hole end, bool finalPass)
         {
-            _lastHole = Prism(start, start.Diameter, start.Axis * PopMarkDepth);
+            mLastHole = Prism(start, start.Diameter, start.Axis * PopMarkDepth);
         }
 
         /// <summary>The head (start diameter, to the countersink depth) and the bore through to the end.</summary>
@@ -73,7 +73,7 @@ namespace TALLENEX.Shared.Geometry.SolidModel
             BrepSolid bore = Prism(end, end.Diameter, start.Position - end.Position);
             var shells = new List<Shell>(head.LumpList[0].ShellList);
             shells.AddRange(bore.LumpList[0].ShellList);
-            _lastHole = new BrepSolid(new Lump(shells.ToArray()));
+            mLastHole = new BrepSolid(new Lump(shells.ToArray()));
         }
 
         private static BrepSolid Prism(Hole hole, double diameter, Vector3 along)

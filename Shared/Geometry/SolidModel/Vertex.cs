@@ -12,7 +12,7 @@ namespace TALLENEX.Shared.Geometry.SolidModel
         /// <summary>Positions closer than this compare as the same.</summary>
         public const double Tolerance = 1e-6;
 
-        private readonly List<Edge> _edgeList = new List<Edge>();
+        private readonly List<Edge> mEdgeList = new List<Edge>();
 
         public Vertex(Vector3 position)
         {
@@ -22,13 +22,13 @@ namespace TALLENEX.Shared.Geometry.SolidModel
         public Vector3 Position { get; set; }
 
         /// <summary>The edges registered at this vertex with AddEdge.</summary>
-        internal List<Edge> EdgeList { get { return _edgeList; } }
+        internal List<Edge> EdgeList { get { return mEdgeList; } }
 
         public void AddEdge(Edge edge)
         {
-            if (!_edgeList.Contains(edge))
+            if (!mEdgeList.Contains(edge))
             {
-                _edgeList.Add(edge);
+                mEdgeList.Add(edge);
             }
         }
 

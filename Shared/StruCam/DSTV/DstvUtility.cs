@@ -39,7 +39,7 @@ namespace TALLENEX.DSTV
 			CUT
 		}
 
-		private static readonly Dictionary<string, string> _shapeToDstvCode = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+		private static readonly Dictionary<string, string> mShapeToDstvCode = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
 		{
 			{ "UB", "I" }, { "UC", "I" }, { "RSJ", "I" }, { "ASB", "I" },
 			{ "RSC", "U" }, { "PFC", "U" },
@@ -52,7 +52,7 @@ namespace TALLENEX.DSTV
 			{ "RO", "RO" }, { "RU", "RU" }, { "T", "T" }, { "SO", "SO" }
 		};
 
-		private static readonly Dictionary<string, Shape> _dstvCodeToShape = new Dictionary<string, Shape>()
+		private static readonly Dictionary<string, Shape> mDstvCodeToShape = new Dictionary<string, Shape>()
 		{
 			{ "I", Shape.I }, { "U", Shape.U }, { "C", Shape.Channel }, { "L", Shape.Angle }, { "B", Shape.Square },
 			{ "M", Shape.RecHollow }, { "RO", Shape.CircHollow }, { "RU", Shape.Circle }, { "T", Shape.T }
@@ -64,7 +64,7 @@ namespace TALLENEX.DSTV
 		/// </summary>
 		public static void ConvertToDSTVShapeCode(string shape, out string dstvCode)
 		{
-			if (shape == null || !_shapeToDstvCode.TryGetValue(shape.Trim(), out dstvCode))
+			if (shape == null || !mShapeToDstvCode.TryGetValue(shape.Trim(), out dstvCode))
 			{
 				dstvCode = "SO";
 			}
@@ -73,7 +73,7 @@ namespace TALLENEX.DSTV
 		internal static Shape ShapeFromDstvCode(string dstvCode)
 		{
 			Shape shape;
-			return _dstvCodeToShape.TryGetValue(dstvCode.ToUpperInvariant(), out shape) ? shape : Shape.Undefined;
+			return mDstvCodeToShape.TryGetValue(dstvCode.ToUpperInvariant(), out shape) ? shape : Shape.Undefined;
 		}
 
 		/// <summary>

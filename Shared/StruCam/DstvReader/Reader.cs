@@ -19,16 +19,16 @@ namespace DstvReader
 	public class Reader
 	{
 		private const double DegreesPerArcPoint = 18.0;
-		private static readonly Regex _blockCode = new Regex("^(ST|EN|AK|IK|BO|SI|KO|PU|KA|SL|SC|TO|UE|E[0-9])$");
-		private static readonly char[] _separators = { ' ', '\t' };
+		private static readonly Regex mBlockCode = new Regex("^(ST|EN|AK|IK|BO|SI|KO|PU|KA|SL|SC|TO|UE|E[0-9])$");
+		private static readonly char[] mSeparators = { ' ', '\t' };
 
-		private string _fileName;
-		private string[] _lines;
+		private string mFileName;
+		private string[] mLines;
 
 		public void Read(string path)
 		{
-			_fileName = path;
-			_lines = File.ReadAllLines(path);
+			mFileName = path;
+			mLines = File.ReadAllLines(path);
 		}
 
 		/// <summary>
@@ -42,7 +42,7 @@ namespace DstvReader
 			int lineNumber = 0;
 			try
 			{
-				foreach (string rawLine in _lines)
+				foreach (string rawLine in mLines)
 				{
 					lineNumber++;
 					string line = rawLine.Trim();
@@ -58,7 +58,7 @@ namespace DstvReader
 						}
 						continue;
 					}
-					if (_blockCode.IsMatch(line))
+					if (mBlockCode.IsMatch(line))
 					{
 						if (line == "EN")
 						{
@@ -89,7 +89,7 @@ namespace DstvReader
 			}
 			catch (Exception ex) when (!(ex is InvalidDataException))
 			{
-				throw new InvalidDataException(string.Format("Failed to read DSTV file {0} near line {1}", _fileName, lineNumber), ex);
+				throw new InvalidDataException(string.Format("Failed to read DSTV file {0} near line {1}", mFileName, lineNumber), ex);
 			}
 		}
 
@@ -155,7 +155,7 @@ namespace DstvReader
 			Vector2? previous = null;
 			foreach (string line in lines)
 			{
-				List<string> tokens = new List<string>(line.Split(_separators, StringSplitOptions.RemoveEmptyEntries));
+				List<string> tokens = new List<string>(line.Split(mSeparators, StringSplitOptions.RemoveEmptyEntries));
 				Face? lineFace = DstvUtility.LetterToFace(tokens[0]);
 				bool faceChanged = lineFace.HasValue && lineFace.Value != face;
 				if (lineFace.HasValue)

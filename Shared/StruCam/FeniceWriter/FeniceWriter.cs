@@ -26,32 +26,32 @@ namespace FeniceWriter
 	/// </summary>
 	public class FeniceWriter
 	{
-		private readonly FeniceData _data;
-		private readonly string _customerCode;
-		private readonly string _machineCode;
-		private readonly IFeniceParameters _parameters;
+		private readonly FeniceData mData;
+		private readonly string mCustomerCode;
+		private readonly string mMachineCode;
+		private readonly IFeniceParameters mParameters;
 
 		public FeniceWriter(FeniceData data, string customerCode, string machineCode, IFeniceParameters parameters)
 		{
-			_data = data;
-			_customerCode = customerCode;
-			_machineCode = machineCode;
-			_parameters = parameters;
+			mData = data;
+			mCustomerCode = customerCode;
+			mMachineCode = machineCode;
+			mParameters = parameters;
 		}
 
 		public void Output(string fileName)
 		{
 			StringBuilder text = new StringBuilder();
 			text.AppendLine("[HEADER]");
-			text.AppendLine("CUSTOMER=" + _customerCode);
-			text.AppendLine("MACHINE=" + _machineCode);
-			text.AppendLine("PIECES=" + _data.Pieces.Count);
-			for (int i = 0; i < _data.Pieces.Count; i++)
+			text.AppendLine("CUSTOMER=" + mCustomerCode);
+			text.AppendLine("MACHINE=" + mMachineCode);
+			text.AppendLine("PIECES=" + mData.Pieces.Count);
+			for (int i = 0; i < mData.Pieces.Count; i++)
 			{
 				text.AppendLine("[PIECE " + (i + 1) + "]");
-				if (_parameters.OutputMacros)
+				if (mParameters.OutputMacros)
 				{
-					foreach (FeniceMacro macro in _data.Pieces[i].Macros)
+					foreach (FeniceMacro macro in mData.Pieces[i].Macros)
 					{
 						text.AppendLine("MACRO=" + macro._MacroName + string.Concat(macro._NumericParameters.Select(p =>
 							" " + p.Key + "=" + p.Value.ToString("0.###", CultureInfo.InvariantCulture))));

@@ -11,7 +11,7 @@ namespace TALLENEX.StruCam
 	/// </summary>
 	public class CamReader
 	{
-		private string[] _values;
+		private string[] mValues;
 
 		public Piece Read(string fileName)
 		{
@@ -36,7 +36,7 @@ namespace TALLENEX.StruCam
 					int space = line.IndexOf(' ');
 					string keyword = space < 0 ? line : line.Substring(0, space);
 					string text = space < 0 ? string.Empty : line.Substring(space + 1);
-					_values = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					mValues = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 					switch (keyword)
 					{
 						case "CAM": piece.Version = Int(0); break;
@@ -60,7 +60,7 @@ namespace TALLENEX.StruCam
 							section.RootRadius = Num(4);
 							break;
 						case "Parameters":
-							for (int i = 0; i < _values.Length; i++)
+							for (int i = 0; i < mValues.Length; i++)
 							{
 								section.Parameters.Add(Num(i));
 							}
@@ -95,7 +95,7 @@ namespace TALLENEX.StruCam
 						case "Hole":
 							Hole hole = new Hole(piece);
 							hole.Face = Enum<Face>(0);
-							hole.HoleCode = _values[1][0];
+							hole.HoleCode = mValues[1][0];
 							hole.ToolType = Enum<ToolType>(2);
 							hole.X = Num(3);
 							hole.Y = Num(4);
@@ -105,8 +105,8 @@ namespace TALLENEX.StruCam
 							hole.CounterSunkAngle = Num(8);
 							hole.HoleDirection = Enum<ProfileDirection>(9);
 							hole.DimReference = NullableEnum<DimensionReference>(10);
-							hole.IsSlot = bool.Parse(_values[11]);
-							hole.IsVirtual = bool.Parse(_values[12]);
+							hole.IsSlot = bool.Parse(mValues[11]);
+							hole.IsVirtual = bool.Parse(mValues[12]);
 							hole.SlotId = Int(13);
 							hole.SlotLength = Num(14);
 							hole.SlotAngle = Num(15);
@@ -135,7 +135,7 @@ namespace TALLENEX.StruCam
 							break;
 						case "HoleGroup":
 							HoleGroup holeGroup = new HoleGroup(Enum<HoleGroup.GroupType>(0));
-							for (int i = 1; i < _values.Length; i++)
+							for (int i = 1; i < mValues.Length; i++)
 							{
 								holeGroup.AddHole(piece.HoleList[Int(i)]);
 							}
@@ -161,7 +161,7 @@ namespace TALLENEX.StruCam
 							SLPoint slPoint = new SLPoint();
 							slPoint.Face = Enum<Face>(0);
 							slPoint.Point = new Pair(Num(1), Num(2));
-							slPoint.FullPower = bool.Parse(_values[3]);
+							slPoint.FullPower = bool.Parse(mValues[3]);
 							slPoint.Radius = Num(4);
 							polyLine.SLPoints.Add(slPoint);
 							break;
@@ -184,9 +184,9 @@ namespace TALLENEX.StruCam
 		{
 			int count = Int(1);
 			List<Guid> guids = new List<Guid>();
-			for (int i = 2 + count; i < _values.Length; i++)
+			for (int i = 2 + count; i < mValues.Length; i++)
 			{
-				guids.Add(Guid.Parse(_values[i]));
+				guids.Add(Guid.Parse(mValues[i]));
 			}
 
 			object data = null;
@@ -219,27 +219,27 @@ namespace TALLENEX.StruCam
 
 		private double Num(int index)
 		{
-			return double.Parse(_values[index], NumberStyles.Float, CultureInfo.InvariantCulture);
+			return double.Parse(mValues[index], NumberStyles.Float, CultureInfo.InvariantCulture);
 		}
 
 		private double? NullableNum(int index)
 		{
-			return _values[index] == "-" ? (double?)null : Num(index);
+			return mValues[index] == "-" ? (double?)null : Num(index);
 		}
 
 		private int Int(int index)
 		{
-			return int.Parse(_values[index], CultureInfo.InvariantCulture);
+			return int.Parse(mValues[index], CultureInfo.InvariantCulture);
 		}
 
 		private T Enum<T>(int index) where T : struct
 		{
-			return (T)System.Enum.Parse(typeof(T), _values[index]);
+			return (T)System.Enum.Parse(typeof(T), mValues[index]);
 		}
 
 		private T? NullableEnum<T>(int index) where T : struct
 		{
-			return _values[index] == "-" ? (T?)null : Enum<T>(index);
+			return mValues[index] == "-" ? (T?)null : Enum<T>(index);
 		}
 	}
 }

@@ -16,16 +16,16 @@ namespace TALLENEX.StruCam
 		public const int CurrentVersion = 30;
 		internal const int FirstVersionWithGroups = 30;
 
-		private readonly Piece _piece;
+		private readonly Piece mPiece;
 
 		public CamWriter(Piece piece)
 		{
-			_piece = piece;
+			mPiece = piece;
 		}
 
 		public void Write(string fileName, int version)
 		{
-			Piece p = _piece;
+			Piece p = mPiece;
 			Section s = p.Section;
 			List<string> lines = new List<string>();
 			lines.Add(Record("CAM", version));

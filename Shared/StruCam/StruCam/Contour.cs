@@ -12,12 +12,12 @@ namespace TALLENEX.StruCam
 	{
 		private const double DegreesPerTessellationStep = 10.0;
 
-		private readonly Piece _piece;
-		private List<ContourEdge> _edges = new List<ContourEdge>();
+		private readonly Piece mPiece;
+		private List<ContourEdge> mEdges = new List<ContourEdge>();
 
 		protected Contour(Piece piece, Face face)
 		{
-			_piece = piece;
+			mPiece = piece;
 			Face = face;
 		}
 
@@ -25,12 +25,12 @@ namespace TALLENEX.StruCam
 
 		public List<ContourEdge> Edges
 		{
-			get { return _edges; }
+			get { return mEdges; }
 		}
 
 		public void AddEdge(ContourEdge edge)
 		{
-			_edges.Add(edge);
+			mEdges.Add(edge);
 		}
 
 		/// <summary>
@@ -39,7 +39,7 @@ namespace TALLENEX.StruCam
 		public Contour Clone()
 		{
 			Contour copy = (Contour)MemberwiseClone();
-			copy._edges = _edges.ConvertAll(e => e.Clone());
+			copy.mEdges = mEdges.ConvertAll(e => e.Clone());
 			return copy;
 		}
 
@@ -49,7 +49,7 @@ namespace TALLENEX.StruCam
 		/// </summary>
 		public void FlipInFaceXAxis(bool keepWinding)
 		{
-			Mirror(true, _piece.Length, keepWinding);
+			Mirror(true, mPiece.Length, keepWinding);
 		}
 
 		/// <summary>
@@ -57,7 +57,7 @@ namespace TALLENEX.StruCam
 		/// </summary>
 		public void FlipInFaceYAxis(bool keepWinding)
 		{
-			Mirror(false, _piece.GetFaceDepth(Face), keepWinding);
+			Mirror(false, mPiece.GetFaceDepth(Face), keepWinding);
 		}
 
 		/// <summary>
@@ -65,8 +65,8 @@ namespace TALLENEX.StruCam
 		/// </summary>
 		public void FlipDirection()
 		{
-			_edges.Reverse();
-			foreach (ContourEdge edge in _edges)
+			mEdges.Reverse();
+			foreach (ContourEdge edge in mEdges)
 			{
 				Vector2 start = edge.Start;
 				edge.Start = edge.End;
@@ -85,7 +85,7 @@ namespace TALLENEX.StruCam
 		public List<Vector2> GetTessellatedPoints()
 		{
 			List<Vector2> points = new List<Vector2>();
-			foreach (ContourEdge edge in _edges)
+			foreach (ContourEdge edge in mEdges)
 			{
 				if (points.Count == 0)
 				{
@@ -113,7 +113,7 @@ namespace TALLENEX.StruCam
 
 		private void Mirror(bool inX, double size, bool keepWinding)
 		{
-			foreach (ContourEdge edge in _edges)
+			foreach (ContourEdge edge in mEdges)
 			{
 				edge.Start = MirrorPoint(edge.Start, inX, size);
 				edge.End = MirrorPoint(edge.End, inX, size);

@@ -10,11 +10,11 @@ namespace TALLENEX.StruCam
 	[Serializable]
 	public class Hole
 	{
-		private readonly Piece _piece;
+		private readonly Piece mPiece;
 
 		public Hole(Piece piece)
 		{
-			_piece = piece;
+			mPiece = piece;
 			HoleCode = 'R';
 			ToolType = ToolType.Regular;
 		}
@@ -81,11 +81,11 @@ namespace TALLENEX.StruCam
 
 		private Hole FindSlotEnd()
 		{
-			if (!IsSlot || _piece == null)
+			if (!IsSlot || mPiece == null)
 			{
 				return null;
 			}
-			return _piece.HoleList.Find(h => h != this && h.IsVirtual && h.SlotId == SlotId);
+			return mPiece.HoleList.Find(h => h != this && h.IsVirtual && h.SlotId == SlotId);
 		}
 	}
 

@@ -22,11 +22,11 @@ namespace TALLENEX.StruCam
 			AntiClockwise
 		}
 
-		private readonly Piece _piece;
+		private readonly Piece mPiece;
 
 		public Profile(Piece piece)
 		{
-			_piece = piece;
+			mPiece = piece;
 			ProfilePoints = new List<ProfilePoint>();
 			ProfileTypeSetting = ProfileType.OUTSIDE;
 			ScribeProfileType = ScribeType.None;
@@ -91,7 +91,7 @@ namespace TALLENEX.StruCam
 		/// </summary>
 		public double GetDepthOfFace()
 		{
-			return _piece.GetFaceDepth(Face);
+			return mPiece.GetFaceDepth(Face);
 		}
 	}
 

@@ -26,7 +26,7 @@ namespace TALLENEX.Shared.Imports
 			public int y;
 		}
 
-		private static readonly Dictionary<IntPtr, BinaryRasterOperation> _modes = new Dictionary<IntPtr, BinaryRasterOperation>();
+		private static readonly Dictionary<IntPtr, BinaryRasterOperation> mModes = new Dictionary<IntPtr, BinaryRasterOperation>();
 
 		/// <summary>
 		/// Sets the drawing mode of the device context and returns the previous one.
@@ -34,17 +34,17 @@ namespace TALLENEX.Shared.Imports
 		public static BinaryRasterOperation SetROP2(IntPtr hdc, BinaryRasterOperation mode)
 		{
 			BinaryRasterOperation previous;
-			if (!_modes.TryGetValue(hdc, out previous))
+			if (!mModes.TryGetValue(hdc, out previous))
 			{
 				previous = BinaryRasterOperation.R2_COPYPEN;
 			}
 			if (mode == BinaryRasterOperation.R2_COPYPEN)
 			{
-				_modes.Remove(hdc);
+				mModes.Remove(hdc);
 			}
 			else
 			{
-				_modes[hdc] = mode;
+				mModes[hdc] = mode;
 			}
 			return previous;
 		}
@@ -56,7 +56,7 @@ namespace TALLENEX.Shared.Imports
 				return false;
 			}
 			BinaryRasterOperation mode;
-			_modes.TryGetValue(hdc, out mode);
+			mModes.TryGetValue(hdc, out mode);
 			PointF[] line = new PointF[Math.Min(count, points.Length)];
 			for (int i = 0; i < line.Length; i++)
 			{

@@ -18,7 +18,7 @@ namespace TALLENEX.Shared.StruCad
 			Critical
 		}
 
-		private static readonly ErrorHandler _instance = new ErrorHandler();
+		private static readonly ErrorHandler mInstance = new ErrorHandler();
 
 		private ErrorHandler()
 		{
@@ -26,7 +26,7 @@ namespace TALLENEX.Shared.StruCad
 
 		public static ErrorHandler Instance
 		{
-			get { return _instance; }
+			get { return mInstance; }
 		}
 
 		/// <summary>

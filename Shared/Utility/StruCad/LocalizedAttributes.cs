@@ -25,16 +25,16 @@ namespace TALLENEX.Shared.StruCad
 	[AttributeUsage(AttributeTargets.All)]
 	public class LocalizedDisplayNameAttribute : DisplayNameAttribute
 	{
-		private readonly string _stringKey;
+		private readonly string mStringKey;
 
 		public LocalizedDisplayNameAttribute(string stringKey)
 		{
-			_stringKey = stringKey;
+			mStringKey = stringKey;
 		}
 
 		public override string DisplayName
 		{
-			get { return SystemStringHandler.GetString(_stringKey); }
+			get { return SystemStringHandler.GetString(mStringKey); }
 		}
 	}
 
@@ -44,16 +44,16 @@ namespace TALLENEX.Shared.StruCad
 	[AttributeUsage(AttributeTargets.All)]
 	public class LocalizedDescriptionAttribute : DescriptionAttribute
 	{
-		private readonly string _stringKey;
+		private readonly string mStringKey;
 
 		public LocalizedDescriptionAttribute(string stringKey)
 		{
-			_stringKey = stringKey;
+			mStringKey = stringKey;
 		}
 
 		public override string Description
 		{
-			get { return SystemStringHandler.GetString(_stringKey); }
+			get { return SystemStringHandler.GetString(mStringKey); }
 		}
 	}
 }

@@ -9,17 +9,17 @@ namespace TALLENEX.Shared.StruCad
 	/// </summary>
 	public static class StruCadErrorStrings
 	{
-		private static ResourceManager _resourceManager;
+		private static ResourceManager mResourceManager;
 
 		public static ResourceManager ResourceManager
 		{
 			get
 			{
-				if (_resourceManager == null)
+				if (mResourceManager == null)
 				{
-					_resourceManager = new ResourceManager("TALLENEX.Shared.StruCad.StruCadErrorStrings", typeof(StruCadErrorStrings).Assembly);
+					mResourceManager = new ResourceManager("TALLENEX.Shared.StruCad.StruCadErrorStrings", typeof(StruCadErrorStrings).Assembly);
 				}
-				return _resourceManager;
+				return mResourceManager;
 			}
 		}
 

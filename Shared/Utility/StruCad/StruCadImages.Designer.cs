@@ -10,17 +10,17 @@ namespace TALLENEX.Shared.StruCad
 	/// </summary>
 	public static class StruCadImages
 	{
-		private static ResourceManager _resourceManager;
+		private static ResourceManager mResourceManager;
 
 		public static ResourceManager ResourceManager
 		{
 			get
 			{
-				if (_resourceManager == null)
+				if (mResourceManager == null)
 				{
-					_resourceManager = new ResourceManager("TALLENEX.Shared.StruCad.StruCadImages", typeof(StruCadImages).Assembly);
+					mResourceManager = new ResourceManager("TALLENEX.Shared.StruCad.StruCadImages", typeof(StruCadImages).Assembly);
 				}
-				return _resourceManager;
+				return mResourceManager;
 			}
 		}
 

@@ -9,17 +9,17 @@ namespace TALLENEX.Shared.StruCad
 	/// </summary>
 	public static class StruCadSystemStrings
 	{
-		private static ResourceManager _resourceManager;
+		private static ResourceManager mResourceManager;
 
 		public static ResourceManager ResourceManager
 		{
 			get
 			{
-				if (_resourceManager == null)
+				if (mResourceManager == null)
 				{
-					_resourceManager = new ResourceManager("TALLENEX.Shared.StruCad.StruCadSystemStrings", typeof(StruCadSystemStrings).Assembly);
+					mResourceManager = new ResourceManager("TALLENEX.Shared.StruCad.StruCadSystemStrings", typeof(StruCadSystemStrings).Assembly);
 				}
-				return _resourceManager;
+				return mResourceManager;
 			}
 		}
 

@@ -17,15 +17,15 @@ namespace TALLENEX.Shared.Utility
 		public const int DefaultImperialPrecision = 16;
 
 		// Feet, then inches, then a fraction, each optional: 1'-3 1/2", 3 1/2", 1/2", 15, 1'.
-		private static readonly Regex _imperialPattern = new Regex(
+		private static readonly Regex mImperialPattern = new Regex(
 			@"^(?:(?<ft>\d+(?:\.\d+)?)\s*')?\s*-?\s*(?:(?<in>\d+(?:\.\d+)?)(?:\s+|-)?)?(?:(?<num>\d+)\s*/\s*(?<den>\d+))?\s*""?$",
 			RegexOptions.CultureInvariant);
 
-		private double _millimeters;
+		private double mMillimeters;
 
 		public Length(double millimeters)
 		{
-			_millimeters = millimeters;
+			mMillimeters = millimeters;
 		}
 
 		public static Length Zero
@@ -35,12 +35,12 @@ namespace TALLENEX.Shared.Utility
 
 		public double Millimeters
 		{
-			get { return _millimeters; }
+			get { return mMillimeters; }
 		}
 
 		public double Inches
 		{
-			get { return _millimeters / MillimetersPerInch; }
+			get { return mMillimeters / MillimetersPerInch; }
 		}
 
 		/// <summary>
@@ -54,27 +54,27 @@ namespace TALLENEX.Shared.Utility
 
 		public static implicit operator double(Length length)
 		{
-			return length._millimeters;
+			return length.mMillimeters;
 		}
 
 		public static explicit operator float(Length length)
 		{
-			return (float)length._millimeters;
+			return (float)length.mMillimeters;
 		}
 
 		public override bool Equals(object obj)
 		{
-			return obj is Length && ((Length)obj)._millimeters == _millimeters;
+			return obj is Length && ((Length)obj).mMillimeters == mMillimeters;
 		}
 
 		public override int GetHashCode()
 		{
-			return _millimeters.GetHashCode();
+			return mMillimeters.GetHashCode();
 		}
 
 		public int CompareTo(object obj)
 		{
-			return obj is Length ? _millimeters.CompareTo(((Length)obj)._millimeters) : 1;
+			return obj is Length ? mMillimeters.CompareTo(((Length)obj).mMillimeters) : 1;
 		}
 
 		/// <summary>
@@ -87,82 +87,82 @@ namespace TALLENEX.Shared.Utility
 
 		bool IConvertible.ToBoolean(IFormatProvider provider)
 		{
-			return Convert.ToBoolean(_millimeters, provider);
+			return Convert.ToBoolean(mMillimeters, provider);
 		}
 
 		char IConvertible.ToChar(IFormatProvider provider)
 		{
-			return Convert.ToChar(_millimeters, provider);
+			return Convert.ToChar(mMillimeters, provider);
 		}
 
 		sbyte IConvertible.ToSByte(IFormatProvider provider)
 		{
-			return Convert.ToSByte(_millimeters, provider);
+			return Convert.ToSByte(mMillimeters, provider);
 		}
 
 		byte IConvertible.ToByte(IFormatProvider provider)
 		{
-			return Convert.ToByte(_millimeters, provider);
+			return Convert.ToByte(mMillimeters, provider);
 		}
 
 		short IConvertible.ToInt16(IFormatProvider provider)
 		{
-			return Convert.ToInt16(_millimeters, provider);
+			return Convert.ToInt16(mMillimeters, provider);
 		}
 
 		ushort IConvertible.ToUInt16(IFormatProvider provider)
 		{
-			return Convert.ToUInt16(_millimeters, provider);
+			return Convert.ToUInt16(mMillimeters, provider);
 		}
 
 		int IConvertible.ToInt32(IFormatProvider provider)
 		{
-			return Convert.ToInt32(_millimeters, provider);
+			return Convert.ToInt32(mMillimeters, provider);
 		}
 
 		uint IConvertible.ToUInt32(IFormatProvider provider)
 		{
-			return Convert.ToUInt32(_millimeters, provider);
+			return Convert.ToUInt32(mMillimeters, provider);
 		}
 
 		long IConvertible.ToInt64(IFormatProvider provider)
 		{
-			return Convert.ToInt64(_millimeters, provider);
+			return Convert.ToInt64(mMillimeters, provider);
 		}
 
 		ulong IConvertible.ToUInt64(IFormatProvider provider)
 		{
-			return Convert.ToUInt64(_millimeters, provider);
+			return Convert.ToUInt64(mMillimeters, provider);
 		}
 
 		float IConvertible.ToSingle(IFormatProvider provider)
 		{
-			return (float)_millimeters;
+			return (float)mMillimeters;
 		}
 
 		double IConvertible.ToDouble(IFormatProvider provider)
 		{
-			return _millimeters;
+			return mMillimeters;
 		}
 
 		decimal IConvertible.ToDecimal(IFormatProvider provider)
 		{
-			return Convert.ToDecimal(_millimeters, provider);
+			return Convert.ToDecimal(mMillimeters, provider);
 		}
 
 		DateTime IConvertible.ToDateTime(IFormatProvider provider)
 		{
-			return Convert.ToDateTime(_millimeters, provider);
+			return Convert.ToDateTime(mMillimeters, provider);
 		}
 
 		string IConvertible.ToString(IFormatProvider provider)
 		{
-			return _millimeters.ToString("0.###", provider);
+			return mMillimeters.ToString("0.###", provider);
 		}
 
 		object IConvertible.ToType(Type conversionType, IFormatProvider provider)
 		{
-			return conversionType == typeof(Length) ? this : Convert.ChangeType(_millimeters, conversionType, provider);
+			return conversionType == typeof(Length) ? this : Convert.ChangeType(mMillimeters, conversionType, provider);
 		}
 
 		/// <summary>
@@ -170,7 +170,7 @@ namespace TALLENEX.Shared.Utility
 		/// </summary>
 		public override string ToString()
 		{
-			return _millimeters.ToString("0.###", CultureInfo.CurrentCulture);
+			return mMillimeters.ToString("0.###", CultureInfo.CurrentCulture);
 		}
 
 		public string ToString(IUnitsProvider unitsProvider)
@@ -206,7 +206,7 @@ namespace TALLENEX.Shared.Utility
 				return GetFeetAndInches(unitsProvider.ImperialPrecision);
 			}
 			string numberFormat = format != null && format.StartsWith("M") ? format.Substring(1) : format;
-			return _millimeters.ToString(numberFormat, formatProvider);
+			return mMillimeters.ToString(numberFormat, formatProvider);
 		}
 
 		/// <summary>
@@ -245,7 +245,7 @@ namespace TALLENEX.Shared.Utility
 				inchText = inches + " " + numerator + "/" + reducedDenominator;
 			}
 			string text = feet > 0 ? feet + "'-" + inchText + "\"" : inchText + "\"";
-			return parts > 0 && _millimeters < 0 ? "-" + text : text;
+			return parts > 0 && mMillimeters < 0 ? "-" + text : text;
 		}
 
 		public static bool TryParse(string text, IUnitsProvider unitsProvider, out Length length)
@@ -299,7 +299,7 @@ namespace TALLENEX.Shared.Utility
 		private static bool TryParseInches(string text, out double inches)
 		{
 			inches = 0.0;
-			Match match = _imperialPattern.Match(text.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, "."));
+			Match match = mImperialPattern.Match(text.Replace(CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, "."));
 			if (text.Length == 0 || !match.Success)
 			{
 				return false;

@@ -9,21 +9,21 @@ namespace TALLENEX.Shared.Utility
 	[Serializable]
 	public struct Area : IUnit, IComparable
 	{
-		private double _millimetersSquared;
+		private double mMillimetersSquared;
 
 		public Area(double millimetersSquared)
 		{
-			_millimetersSquared = millimetersSquared;
+			mMillimetersSquared = millimetersSquared;
 		}
 
 		public double MillimetersSquared
 		{
-			get { return _millimetersSquared; }
+			get { return mMillimetersSquared; }
 		}
 
 		public double MetersSquared
 		{
-			get { return _millimetersSquared / 1.0e6; }
+			get { return mMillimetersSquared / 1.0e6; }
 		}
 
 		public static explicit operator Area(double millimetersSquared)
@@ -33,12 +33,12 @@ namespace TALLENEX.Shared.Utility
 
 		public static explicit operator double(Area area)
 		{
-			return area._millimetersSquared;
+			return area.mMillimetersSquared;
 		}
 
 		public int CompareTo(object obj)
 		{
-			return obj is Area ? _millimetersSquared.CompareTo(((Area)obj)._millimetersSquared) : 1;
+			return obj is Area ? mMillimetersSquared.CompareTo(((Area)obj).mMillimetersSquared) : 1;
 		}
 
 		public override string ToString()
@@ -55,10 +55,10 @@ namespace TALLENEX.Shared.Utility
 			if (units == UnitsOfMeasurement.Imperial)
 			{
 				return unitsOfArea == UnitsOfArea.Metres
-					? UnitText.Format(_millimetersSquared / (144.0 * inch * inch), "ft²")
-					: UnitText.Format(_millimetersSquared / (inch * inch), "in²");
+					? UnitText.Format(mMillimetersSquared / (144.0 * inch * inch), "ft²")
+					: UnitText.Format(mMillimetersSquared / (inch * inch), "in²");
 			}
-			return unitsOfArea == UnitsOfArea.Metres ? UnitText.Format(MetersSquared, "m²") : UnitText.Format(_millimetersSquared, "mm²");
+			return unitsOfArea == UnitsOfArea.Metres ? UnitText.Format(MetersSquared, "m²") : UnitText.Format(mMillimetersSquared, "mm²");
 		}
 	}
 
@@ -68,21 +68,21 @@ namespace TALLENEX.Shared.Utility
 	[Serializable]
 	public struct Volume : IUnit, IComparable
 	{
-		private double _millimetersCubed;
+		private double mMillimetersCubed;
 
 		public Volume(double millimetersCubed)
 		{
-			_millimetersCubed = millimetersCubed;
+			mMillimetersCubed = millimetersCubed;
 		}
 
 		public double MillimetersCubed
 		{
-			get { return _millimetersCubed; }
+			get { return mMillimetersCubed; }
 		}
 
 		public double MetersCubed
 		{
-			get { return _millimetersCubed / 1.0e9; }
+			get { return mMillimetersCubed / 1.0e9; }
 		}
 
 		public static explicit operator Volume(double millimetersCubed)
@@ -92,12 +92,12 @@ namespace TALLENEX.Shared.Utility
 
 		public static explicit operator double(Volume volume)
 		{
-			return volume._millimetersCubed;
+			return volume.mMillimetersCubed;
 		}
 
 		public int CompareTo(object obj)
 		{
-			return obj is Volume ? _millimetersCubed.CompareTo(((Volume)obj)._millimetersCubed) : 1;
+			return obj is Volume ? mMillimetersCubed.CompareTo(((Volume)obj).mMillimetersCubed) : 1;
 		}
 
 		public override string ToString()
@@ -111,10 +111,10 @@ namespace TALLENEX.Shared.Utility
 			if (units == UnitsOfMeasurement.Imperial)
 			{
 				return unitsOfVolume == UnitsOfVolume.Metres
-					? UnitText.Format(_millimetersCubed / (1728.0 * inch * inch * inch), "ft³")
-					: UnitText.Format(_millimetersCubed / (inch * inch * inch), "in³");
+					? UnitText.Format(mMillimetersCubed / (1728.0 * inch * inch * inch), "ft³")
+					: UnitText.Format(mMillimetersCubed / (inch * inch * inch), "in³");
 			}
-			return unitsOfVolume == UnitsOfVolume.Metres ? UnitText.Format(MetersCubed, "m³") : UnitText.Format(_millimetersCubed, "mm³");
+			return unitsOfVolume == UnitsOfVolume.Metres ? UnitText.Format(MetersCubed, "m³") : UnitText.Format(mMillimetersCubed, "mm³");
 		}
 	}
 
@@ -126,16 +126,16 @@ namespace TALLENEX.Shared.Utility
 	{
 		public const double KilogramsPerPound = 0.45359237;
 
-		private double _kilograms;
+		private double mKilograms;
 
 		public Mass(double kilograms)
 		{
-			_kilograms = kilograms;
+			mKilograms = kilograms;
 		}
 
 		public double Kilograms
 		{
-			get { return _kilograms; }
+			get { return mKilograms; }
 		}
 
 		public static explicit operator Mass(double kilograms)
@@ -145,12 +145,12 @@ namespace TALLENEX.Shared.Utility
 
 		public static explicit operator double(Mass mass)
 		{
-			return mass._kilograms;
+			return mass.mKilograms;
 		}
 
 		public int CompareTo(object obj)
 		{
-			return obj is Mass ? _kilograms.CompareTo(((Mass)obj)._kilograms) : 1;
+			return obj is Mass ? mKilograms.CompareTo(((Mass)obj).mKilograms) : 1;
 		}
 
 		public override string ToString()
@@ -163,15 +163,15 @@ namespace TALLENEX.Shared.Utility
 			switch (unitsOfMass)
 			{
 				case UnitsOfMass.MetricTons:
-					return UnitText.Format(_kilograms / 1000.0, "t");
+					return UnitText.Format(mKilograms / 1000.0, "t");
 				case UnitsOfMass.Pounds:
-					return UnitText.Format(_kilograms / KilogramsPerPound, "lb");
+					return UnitText.Format(mKilograms / KilogramsPerPound, "lb");
 				case UnitsOfMass.ShortTons:
-					return UnitText.Format(_kilograms / (2000.0 * KilogramsPerPound), "short tn");
+					return UnitText.Format(mKilograms / (2000.0 * KilogramsPerPound), "short tn");
 				case UnitsOfMass.LongTons:
-					return UnitText.Format(_kilograms / (2240.0 * KilogramsPerPound), "long tn");
+					return UnitText.Format(mKilograms / (2240.0 * KilogramsPerPound), "long tn");
 				default:
-					return UnitText.Format(_kilograms, "kg");
+					return UnitText.Format(mKilograms, "kg");
 			}
 		}
 	}

@@ -12,12 +12,12 @@ namespace TALLENEX.Shared.Utility
 	/// </summary>
 	public class SettingsFile
 	{
-		private readonly string _path;
-		private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+		private readonly string mPath;
+		private readonly Dictionary<string, object> mValues = new Dictionary<string, object>();
 
 		public SettingsFile(string path)
 		{
-			_path = path;
+			mPath = path;
 		}
 
 		/// <summary>
@@ -25,29 +25,29 @@ namespace TALLENEX.Shared.Utility
 		/// </summary>
 		public bool Read()
 		{
-			_values.Clear();
-			if (!File.Exists(_path))
+			mValues.Clear();
+			if (!File.Exists(mPath))
 			{
 				return false;
 			}
 			try
 			{
-				foreach (XElement element in XDocument.Load(_path).Root.Elements())
+				foreach (XElement element in XDocument.Load(mPath).Root.Elements())
 				{
 					string text = element.Value.Trim();
 					bool flag;
 					double number;
 					if (bool.TryParse(text, out flag))
 					{
-						_values[element.Name.LocalName] = flag;
+						mValues[element.Name.LocalName] = flag;
 					}
 					else if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
 					{
-						_values[element.Name.LocalName] = number;
+						mValues[element.Name.LocalName] = number;
 					}
 					else
 					{
-						_values[element.Name.LocalName] = text;
+						mValues[element.Name.LocalName] = text;
 					}
 				}
 				return true;
@@ -63,7 +63,7 @@ namespace TALLENEX.Shared.Utility
 		/// </summary>
 		public object this[string name]
 		{
-			get { return _values[name]; }
+			get { return mValues[name]; }
 		}
 	}
 }

@@ -7,16 +7,16 @@ namespace TALLENEX.Shared.Utility
 	/// </summary>
 	public class WeakReference<T> where T : class
 	{
-		private readonly WeakReference _reference;
+		private readonly WeakReference mReference;
 
 		public WeakReference(T target)
 		{
-			_reference = new WeakReference(target);
+			mReference = new WeakReference(target);
 		}
 
 		public T Target
 		{
-			get { return _reference.Target as T; }
+			get { return mReference.Target as T; }
 		}
 	}
 }

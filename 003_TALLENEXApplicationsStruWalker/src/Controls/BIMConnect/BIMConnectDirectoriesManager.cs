@@ -12,7 +12,7 @@ namespace BIMConnect
     /// </summary>
     public class BIMConnectDirectoriesManager
     {
-        private static readonly BIMConnectDirectoriesManager _instance = new BIMConnectDirectoriesManager();
+        private static readonly BIMConnectDirectoriesManager mInstance = new BIMConnectDirectoriesManager();
 
         private BIMConnectDirectoriesManager()
         {
@@ -20,7 +20,7 @@ namespace BIMConnect
 
         public static BIMConnectDirectoriesManager Instance
         {
-            get { return _instance; }
+            get { return mInstance; }
         }
 
         /// <summary>True when the BIMConnect executable was found.</summary>

@@ -107,16 +107,16 @@ namespace BIMConnect
             public const int Error = (int)BIMConnection.STATUS_TYPE.STATUS_ERROR_PARAMETERS;
         }
 
-        private readonly List<BIMConnectionMember> _members = new List<BIMConnectionMember>();
+        private readonly List<BIMConnectionMember> mMembers = new List<BIMConnectionMember>();
 
         public List<BIMConnectionMember> Members
         {
-            get { return _members; }
+            get { return mMembers; }
         }
 
         public IEnumerator<BIMConnectionMember> GetEnumerator()
         {
-            return _members.GetEnumerator();
+            return mMembers.GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator()

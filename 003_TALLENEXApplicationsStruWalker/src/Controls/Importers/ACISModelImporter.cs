@@ -45,7 +45,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Importers
     /// <summary>The contents of an ACIS file: its version, bodies and the type of each entity record.</summary>
     public class ACISSolidModel
     {
-        private readonly List<string> _records = new List<string>();
+        private readonly List<string> mRecords = new List<string>();
 
         public int Version { get; set; }
 
@@ -55,7 +55,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.Importers
 
         public List<string> Records
         {
-            get { return _records; }
+            get { return mRecords; }
         }
     }
 }

@@ -29,7 +29,7 @@ namespace TALLENEX.Shared.Utility.Commands
 	/// </summary>
 	public class CompoundCommand : ICommand
 	{
-		private readonly List<ICommand> _commandList = new List<ICommand>();
+		private readonly List<ICommand> mCommandList = new List<ICommand>();
 
 		public CompoundCommand(string caption)
 		{
@@ -40,12 +40,12 @@ namespace TALLENEX.Shared.Utility.Commands
 
 		public List<ICommand> CommandList
 		{
-			get { return _commandList; }
+			get { return mCommandList; }
 		}
 
 		public void Execute()
 		{
-			foreach (ICommand command in _commandList)
+			foreach (ICommand command in mCommandList)
 			{
 				command.Execute();
 			}
@@ -53,9 +53,9 @@ namespace TALLENEX.Shared.Utility.Commands
 
 		public void Rollback()
 		{
-			for (int i = _commandList.Count - 1; i >= 0; i--)
+			for (int i = mCommandList.Count - 1; i >= 0; i--)
 			{
-				_commandList[i].Rollback();
+				mCommandList[i].Rollback();
 			}
 		}
 	}
@@ -67,19 +67,19 @@ namespace TALLENEX.Shared.Utility.Commands
 	/// </summary>
 	public class CommandManager
 	{
-		private readonly List<ICommand> _undoList = new List<ICommand>();
-		private readonly List<ICommand> _redoList = new List<ICommand>();
+		private readonly List<ICommand> mUndoList = new List<ICommand>();
+		private readonly List<ICommand> mRedoList = new List<ICommand>();
 
 		public event EventHandler CommandEvent;
 
 		public bool CanUndo
 		{
-			get { return _undoList.Count > 0; }
+			get { return mUndoList.Count > 0; }
 		}
 
 		public bool CanRedo
 		{
-			get { return _redoList.Count > 0; }
+			get { return mRedoList.Count > 0; }
 		}
 
 		/// <summary>
@@ -87,12 +87,12 @@ namespace TALLENEX.Shared.Utility.Commands
 		/// </summary>
 		public string UndoCaption
 		{
-			get { return CanUndo ? _undoList[_undoList.Count - 1].Caption : string.Empty; }
+			get { return CanUndo ? mUndoList[mUndoList.Count - 1].Caption : string.Empty; }
 		}
 
 		public string RedoCaption
 		{
-			get { return CanRedo ? _redoList[_redoList.Count - 1].Caption : string.Empty; }
+			get { return CanRedo ? mRedoList[mRedoList.Count - 1].Caption : string.Empty; }
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace TALLENEX.Shared.Utility.Commands
 		/// </summary>
 		public IEnumerable<ICommand> UndoCommandList
 		{
-			get { return _undoList.AsReadOnly(); }
+			get { return mUndoList.AsReadOnly(); }
 		}
 
 		/// <summary>
@@ -108,8 +108,8 @@ namespace TALLENEX.Shared.Utility.Commands
 		/// </summary>
 		public void Store(ICommand command)
 		{
-			_undoList.Add(command);
-			_redoList.Clear();
+			mUndoList.Add(command);
+			mRedoList.Clear();
 			OnCommandEvent();
 		}
 
@@ -125,10 +125,10 @@ namespace TALLENEX.Shared.Utility.Commands
 			{
 				return;
 			}
-			ICommand command = _undoList[_undoList.Count - 1];
-			_undoList.RemoveAt(_undoList.Count - 1);
+			ICommand command = mUndoList[mUndoList.Count - 1];
+			mUndoList.RemoveAt(mUndoList.Count - 1);
 			command.Rollback();
-			_redoList.Add(command);
+			mRedoList.Add(command);
 			OnCommandEvent();
 		}
 
@@ -138,17 +138,17 @@ namespace TALLENEX.Shared.Utility.Commands
 			{
 				return;
 			}
-			ICommand command = _redoList[_redoList.Count - 1];
-			_redoList.RemoveAt(_redoList.Count - 1);
+			ICommand command = mRedoList[mRedoList.Count - 1];
+			mRedoList.RemoveAt(mRedoList.Count - 1);
 			command.Execute();
-			_undoList.Add(command);
+			mUndoList.Add(command);
 			OnCommandEvent();
 		}
 
 		public void Clear()
 		{
-			_undoList.Clear();
-			_redoList.Clear();
+			mUndoList.Clear();
+			mRedoList.Clear();
 			OnCommandEvent();
 		}
 

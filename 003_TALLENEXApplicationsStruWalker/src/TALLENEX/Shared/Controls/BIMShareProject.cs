@@ -18,16 +18,16 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare
     {
         public delegate void ChangeDetectedDelegate(object o);
 
-        private readonly StruWalkerDocument _document;
-        private readonly List<BIMShare_ModelController> _models = new List<BIMShare_ModelController>();
+        private readonly StruWalkerDocument mDocument;
+        private readonly List<BIMShare_ModelController> mModels = new List<BIMShare_ModelController>();
 
         public BIMShareProject(StruWalkerDocument document, string projectFile)
         {
-            _document = document;
+            mDocument = document;
             ProjectFile = projectFile;
-            Markups = new BIMShareItemSet(this, "Markups", () => _document.MarkUps.Select(item => Item(item.Identifier, item.Overview + "|" + item.ModifiedDateTime.Ticks)));
-            Clashes = new BIMShareItemSet(this, "Clashes", () => _document.ClashJobs.Select(item => Item(item.Identifier, item.Name)));
-            Viewpoints = new BIMShareItemSet(this, "Viewpoints", () => _document.ViewPoints.Select(item => Item(item.Identifier, item.Name)));
+            Markups = new BIMShareItemSet(this, "Markups", () => mDocument.MarkUps.Select(item => Item(item.Identifier, item.Overview + "|" + item.ModifiedDateTime.Ticks)));
+            Clashes = new BIMShareItemSet(this, "Clashes", () => mDocument.ClashJobs.Select(item => Item(item.Identifier, item.Name)));
+            Viewpoints = new BIMShareItemSet(this, "Viewpoints", () => mDocument.ViewPoints.Select(item => Item(item.Identifier, item.Name)));
             ProjectFileMonitor = new ProjectFileMonitor(projectFile);
             ProjectFileMonitor.FileChanged += (sender, e) => OnChangeDetected();
             if (File.Exists(projectFile))
@@ -47,12 +47,12 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare
         {
             get
             {
-                foreach (StruWalkerModel model in _document.Models.Where(model => _models.All(controller => controller.ID != model.Identifier)))
+                foreach (StruWalkerModel model in mDocument.Models.Where(model => mModels.All(controller => controller.ID != model.Identifier)))
                 {
-                    _models.Add(new BIMShare_ModelController(this, model));
+                    mModels.Add(new BIMShare_ModelController(this, model));
                 }
-                _models.RemoveAll(controller => !_document.Models.Contains(controller.StruWalkerModel));
-                return _models.ToList();
+                mModels.RemoveAll(controller => !mDocument.Models.Contains(controller.StruWalkerModel));
+                return mModels.ToList();
             }
         }
 
@@ -143,19 +143,19 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare
     /// <summary>Watches the project file for changes written by others.</summary>
     public class ProjectFileMonitor
     {
-        private readonly FileSystemWatcher _watcher;
+        private readonly FileSystemWatcher mWatcher;
 
         public ProjectFileMonitor(string projectFile)
         {
             string folder = Path.GetDirectoryName(Path.GetFullPath(projectFile));
             if (Directory.Exists(folder))
             {
-                _watcher = new FileSystemWatcher(folder, Path.GetFileName(projectFile));
-                _watcher.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.Size | NotifyFilters.FileName;
-                _watcher.Changed += Watcher_Event;
-                _watcher.Created += Watcher_Event;
-                _watcher.Renamed += Watcher_Event;
-                _watcher.EnableRaisingEvents = true;
+                mWatcher = new FileSystemWatcher(folder, Path.GetFileName(projectFile));
+                mWatcher.NotifyFilter = NotifyFilters.LastWrite | NotifyFilters.Size | NotifyFilters.FileName;
+                mWatcher.Changed += Watcher_Event;
+                mWatcher.Created += Watcher_Event;
+                mWatcher.Renamed += Watcher_Event;
+                mWatcher.EnableRaisingEvents = true;
             }
         }
 
@@ -169,17 +169,17 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare
 
         internal void Pause()
         {
-            if (_watcher != null)
+            if (mWatcher != null)
             {
-                _watcher.EnableRaisingEvents = false;
+                mWatcher.EnableRaisingEvents = false;
             }
         }
 
         internal void Resume()
         {
-            if (_watcher != null)
+            if (mWatcher != null)
             {
-                _watcher.EnableRaisingEvents = true;
+                mWatcher.EnableRaisingEvents = true;
             }
         }
 
@@ -203,34 +203,34 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare.Models
     /// </summary>
     public class BIMShareItemSet
     {
-        private readonly BIMShareProject _project;
-        private readonly string _name;
-        private readonly Func<IEnumerable<KeyValuePair<string, string>>> _localItems;
-        private Dictionary<string, string> _shared = new Dictionary<string, string>();
+        private readonly BIMShareProject mProject;
+        private readonly string mName;
+        private readonly Func<IEnumerable<KeyValuePair<string, string>>> mLocalItems;
+        private Dictionary<string, string> mShared = new Dictionary<string, string>();
 
         public BIMShareItemSet(BIMShareProject project, string name, Func<IEnumerable<KeyValuePair<string, string>>> localItems)
         {
-            _project = project;
-            _name = name;
-            _localItems = localItems;
+            mProject = project;
+            mName = name;
+            mLocalItems = localItems;
         }
 
         /// <summary>Items of the document that the project file lacks.</summary>
         public int NewItemsCount
         {
-            get { return Local.Keys.Count(id => !_shared.ContainsKey(id)); }
+            get { return Local.Keys.Count(id => !mShared.ContainsKey(id)); }
         }
 
         /// <summary>Items in both whose content differs.</summary>
         public int ChangedItemsCount
         {
-            get { return Local.Count(item => _shared.ContainsKey(item.Key) && _shared[item.Key] != item.Value); }
+            get { return Local.Count(item => mShared.ContainsKey(item.Key) && mShared[item.Key] != item.Value); }
         }
 
         /// <summary>Items in the project file that the document no longer has.</summary>
         public int DeletedItemsCount
         {
-            get { return _shared.Keys.Count(id => !Local.ContainsKey(id)); }
+            get { return mShared.Keys.Count(id => !Local.ContainsKey(id)); }
         }
 
         public int TotalItemsCount
@@ -246,19 +246,19 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare.Models
         {
             try
             {
-                XElement root = _project.ReadProjectFile();
+                XElement root = mProject.ReadProjectFile();
                 XElement parent = ParentIn(root, true);
-                parent.Elements("Set").Where(set => (string)set.Attribute("Name") == _name).Remove();
+                parent.Elements("Set").Where(set => (string)set.Attribute("Name") == mName).Remove();
                 parent.Add(LocalToXml());
-                _project.WriteProjectFile(root);
-                _shared = new Dictionary<string, string>(Local);
+                mProject.WriteProjectFile(root);
+                mShared = new Dictionary<string, string>(Local);
                 FailedUpdate = false;
             }
             catch (IOException)
             {
                 FailedUpdate = true;
             }
-            _project.OnChangeDetected();
+            mProject.OnChangeDetected();
         }
 
         internal virtual XElement ParentIn(XElement root, bool create)
@@ -268,19 +268,19 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare.Models
 
         internal XElement LocalToXml()
         {
-            return new XElement("Set", new XAttribute("Name", _name),
+            return new XElement("Set", new XAttribute("Name", mName),
                 Local.Select(item => new XElement("Item", new XAttribute("ID", item.Key), new XAttribute("Signature", item.Value))));
         }
 
         internal void Load(XElement parent)
         {
-            _shared = new Dictionary<string, string>();
-            XElement set = parent == null ? null : parent.Elements("Set").FirstOrDefault(element => (string)element.Attribute("Name") == _name);
+            mShared = new Dictionary<string, string>();
+            XElement set = parent == null ? null : parent.Elements("Set").FirstOrDefault(element => (string)element.Attribute("Name") == mName);
             if (set != null)
             {
                 foreach (XElement item in set.Elements("Item"))
                 {
-                    _shared[(string)item.Attribute("ID")] = (string)item.Attribute("Signature");
+                    mShared[(string)item.Attribute("ID")] = (string)item.Attribute("Signature");
                 }
             }
         }
@@ -290,7 +290,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare.Models
             get
             {
                 Dictionary<string, string> items = new Dictionary<string, string>();
-                foreach (KeyValuePair<string, string> item in _localItems())
+                foreach (KeyValuePair<string, string> item in mLocalItems())
                 {
                     items[item.Key] = item.Value;
                 }
@@ -302,11 +302,11 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare.Models
     /// <summary>The shared state of one model: its record and its annotations and measurements.</summary>
     public class BIMShare_ModelController
     {
-        private readonly BIMShareProject _project;
+        private readonly BIMShareProject mProject;
 
         public BIMShare_ModelController(BIMShareProject project, StruWalkerModel model)
         {
-            _project = project;
+            mProject = project;
             StruWalkerModel = model;
             Model = new BIMShareModelState(model);
             Annotations = new ModelItemSet(project, this, "Annotations", () => model.ParentDocument == null
@@ -346,20 +346,20 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare.Models
         /// <summary>A set kept inside the model's element of the project file.</summary>
         private class ModelItemSet : BIMShareItemSet
         {
-            private readonly BIMShare_ModelController _controller;
+            private readonly BIMShare_ModelController mController;
 
             public ModelItemSet(BIMShareProject project, BIMShare_ModelController controller, string name, Func<IEnumerable<KeyValuePair<string, string>>> localItems)
                 : base(project, name, localItems)
             {
-                _controller = controller;
+                mController = controller;
             }
 
             internal override XElement ParentIn(XElement root, bool create)
             {
-                XElement element = root.Elements("Model").FirstOrDefault(model => (string)model.Attribute("ID") == _controller.ID);
+                XElement element = root.Elements("Model").FirstOrDefault(model => (string)model.Attribute("ID") == mController.ID);
                 if (element == null && create)
                 {
-                    element = new XElement("Model", new XAttribute("ID", _controller.ID), new XAttribute("Signature", _controller.Model.LocalSignature));
+                    element = new XElement("Model", new XAttribute("ID", mController.ID), new XAttribute("Signature", mController.Model.LocalSignature));
                     root.Add(element);
                 }
                 return element;
@@ -370,11 +370,11 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare.Models
     /// <summary>Whether a model differs from its record in the project file (name and entity count).</summary>
     public class BIMShareModelState
     {
-        private readonly StruWalkerModel _model;
+        private readonly StruWalkerModel mModel;
 
         public BIMShareModelState(StruWalkerModel model)
         {
-            _model = model;
+            mModel = model;
         }
 
         public bool Changed
@@ -392,7 +392,7 @@ namespace TALLENEX.Applications.StruWalker.Controls.BIMShare.Models
 
         internal string LocalSignature
         {
-            get { return _model.Name + "|" + _model.Entities.Count; }
+            get { return mModel.Name + "|" + mModel.Entities.Count; }
         }
     }
 }
