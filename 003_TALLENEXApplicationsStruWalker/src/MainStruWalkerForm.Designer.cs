@@ -2,6 +2,7 @@ namespace TALLENEX.Applications.StruWalker
 {
     using System;
     using System.ComponentModel;
+    using System.Collections.Generic;
     using System.Linq;
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
@@ -280,10 +281,22 @@ namespace TALLENEX.Applications.StruWalker
                 .Concat(line.Substring(colon + 1).Split(',').Select(key => key.Trim()).Where(key => key.Length > 0)).ToArray();
         }
 
-        /// <summary>"FitViewToSelection" becomes "Fit View To Selection".</summary>
+        /// <summary>Captions of the keys whose words the split below can't find.</summary>
+        private static readonly Dictionary<string, string> JoinedKeyCaptions = new Dictionary<string, string>
+        {
+            { "DisplayCoG", "Display Centre Of Gravity" },
+            { "ResultsAlwaysonTop", "Results Always On Top" },
+            { "AllEdgesandFaces", "All Edges And Faces" },
+            { "SelectionEdgesandFaces", "Selection Edges And Faces" },
+            { "RFIMenu", "RFI" },
+            { "AllCAMFiles", "All CAM Files" },
+        };
+
+        /// <summary>"FitViewToSelection" becomes "Fit View To Selection", "NormalXPlane" "Normal X Plane"; "StruWalker" stays one word.</summary>
         private static string CaptionFromKey(string key)
         {
-            return Regex.Replace(key, "(?<=[a-z0-9])(?=[A-Z])", " ");
+            string caption;
+            return JoinedKeyCaptions.TryGetValue(key, out caption) ? caption : Regex.Replace(key, "(?<=[a-z0-9])(?<!Stru)(?=[A-Z])|(?<=[a-z][A-Z])(?=[A-Z][a-z])", " ");
         }
     }
 }
