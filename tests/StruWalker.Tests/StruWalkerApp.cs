@@ -65,7 +65,7 @@ namespace StruWalker.Tests
             }
         }
 
-        /// <summary>Opens the menu, clicks the item in it (or in a popup menu it holds) and closes the menu.</summary>
+        /// <summary>Opens the menu, clicks the item in it (or in a popup or group menu it holds) and closes the menu.</summary>
         private bool ClickIn(ToolStripMenuItem menu, string caption)
         {
             menu.ShowDropDown();
@@ -82,7 +82,8 @@ namespace StruWalker.Tests
                 item.PerformClick();
                 return true;
             }
-            return menu.Items.OfType<ToolStripMenuItem>().Where(i => i.Available && Ribbon.Tools.Any(t => t is PopupMenuTool && t.CaptionResolved == i.Text)).ToList().Any(i => ClickIn(i, caption));
+            return menu.Items.OfType<ToolStripMenuItem>().Where(i => i.Available && (Ribbon.Tools.Any(t => t is PopupMenuTool && t.CaptionResolved == i.Text)
+                || Ribbon.Ribbon.Tabs.SelectMany(tab => tab.Groups).Any(group => group.Caption == i.Text))).ToList().Any(i => ClickIn(i, caption));
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using TALLENEX.Applications.StruWalker.Controls;
 using TALLENEX.Applications.StruWalker.Controls.AttributeTemplates;
 using TALLENEX.Shared.Controls.Forms;
+using TALLENEX.Shared.StruCad;
 
 namespace TALLENEX.Applications.StruWalker.Forms
 {
@@ -23,7 +24,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
         private readonly TextBox mItemName = new TextBox { Dock = DockStyle.Fill };
         private readonly ComboBox mItemKind = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
         private readonly ComboBox mAttribute = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
-        private readonly ComboBox mCondition = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
+        private readonly ComboBox mCondition = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
         private readonly TextBox mValue = new TextBox { Dock = DockStyle.Fill };
         private readonly ListBox mConditions = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
         private readonly ComboBox mItems = new ComboBox { Dock = DockStyle.Fill, DropDownStyle = ComboBoxStyle.DropDownList };
@@ -40,6 +41,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
             mAttribute.Items.AddRange(document.GetAllUniqueAttributes().Cast<object>().ToArray());
             mCondition.Items.AddRange(Enum.GetValues(typeof(ColourByAttributeTemplateItem.ComparisonCondtionEnum)).Cast<object>().ToArray());
             mCondition.SelectedIndex = 0;
+            mCondition.Format += (sender, e) => e.Value = e.Value.GetLocalisedEnumValue();
             mComponents.Columns.Add("Item", 160);
             mComponents.Columns.Add("Colour", 90);
             mComponents.Columns.Add("Transparency", 90);
@@ -143,7 +145,7 @@ namespace TALLENEX.Applications.StruWalker.Forms
             condition.Condition = (ColourByAttributeTemplateItem.ComparisonCondtionEnum)mCondition.SelectedItem;
             condition.Value = AttributeTemplateItemCondition.ParseValue(mValue.Text, attribute.DataType);
             mItem.ItemConditions.Add(condition);
-            mConditions.Items.Add(condition.Item + ": " + attribute + " " + condition.Condition + " " + mValue.Text);
+            mConditions.Items.Add(condition.Item + ": " + attribute + " " + condition.Condition.GetLocalisedEnumValue() + " " + mValue.Text);
         }
 
         private void SaveItem_Click(object sender, EventArgs e)

@@ -508,6 +508,17 @@ namespace Infragistics.Win.UltraWinToolbars
                         tabItem.DropDownItems.Add(new ToolStripLabel(group.Caption ?? group.Key) { Font = new Font(strip.Font, FontStyle.Bold) });
                         AddItems(tabItem.DropDownItems, group.Tools);
                     }
+                    if (tabItem.DropDown.PreferredSize.Height > Screen.FromControl(strip).WorkingArea.Height)
+                    {
+                        // Taller than the screen: each group becomes a menu of its own.
+                        ClearItems(tabItem.DropDownItems);
+                        foreach (RibbonGroup group in (shownTab.UnderlyingTab ?? shownTab).OwnGroups)
+                        {
+                            ToolStripMenuItem groupItem = new ToolStripMenuItem(group.Caption ?? group.Key);
+                            AddItems(groupItem.DropDownItems, group.Tools);
+                            tabItem.DropDownItems.Add(groupItem);
+                        }
+                    }
                 };
                 strip.Items.Add(tabItem);
             }
