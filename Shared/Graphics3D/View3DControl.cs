@@ -75,9 +75,9 @@ namespace TALLENEX.Shared.Graphics3D
 
         public UserTool CurrentUserTool { get { return _currentUserTool; } }
 
-        public string CurrentFontFamily { get; private set; }
+        public string CurrentFontFamily { get { return Font.Name; } }
 
-        public float CurrentFontSize { get; private set; }
+        public float CurrentFontSize { get { return Font.Size; } }
 
         public bool DrawFullDetailAfterDelay { get; set; }
 
@@ -107,10 +107,10 @@ namespace TALLENEX.Shared.Graphics3D
             };
         }
 
+        /// <summary>Puts the view's font back to Tahoma 9 (the family the system gives for it where Tahoma is not installed).</summary>
         public void SetDefaultFonts()
         {
-            CurrentFontFamily = "Tahoma";
-            CurrentFontSize = 9f;
+            Font = new Font("Tahoma", 9f);
         }
 
         public void InitializeCamera(Box box)
@@ -305,6 +305,16 @@ namespace TALLENEX.Shared.Graphics3D
                 case ".tif":
                 case ".tiff": return ImageFormat.Tiff;
                 default: return ImageFormat.Png;
+            }
+        }
+
+        /// <summary>A font set on a shown view becomes the one the renderer draws labels in; the constructor's default leaves the renderer's own.</summary>
+        protected override void OnFontChanged(EventArgs e)
+        {
+            base.OnFontChanged(e);
+            if (IsHandleCreated)
+            {
+                Impl.SetFontAndSize(CurrentFontFamily, CurrentFontSize);
             }
         }
 

@@ -376,6 +376,7 @@ namespace Infragistics.Win.UltraWinToolbars
     public class ComboBoxTool : ToolBase
     {
         private ValueList _valueList = new ValueList();
+        private object _value;
 
         public ComboBoxTool(string key)
             : base(key)
@@ -400,13 +401,14 @@ namespace Infragistics.Win.UltraWinToolbars
             set { ValueList.SelectedItem = value as ValueListItem; SharedProps.OnChanged(); }
         }
 
-        /// <summary>The data value of the selected item; setting it selects the item holding that value.</summary>
+        /// <summary>The data value of the selected item; setting it selects the item holding that value, else the box shows the value as its text.</summary>
         public object Value
         {
-            get => ValueList.SelectedItem?.DataValue;
+            get => ValueList.SelectedItem?.DataValue ?? ((ComboBoxTool)Root)._value;
             set
             {
                 ValueList.SelectedItem = ValueList.ValueListItems.FirstOrDefault(i => Equals(i.DataValue, value));
+                ((ComboBoxTool)Root)._value = value;
                 SharedProps.OnChanged();
             }
         }
@@ -439,7 +441,12 @@ namespace Infragistics.Win.UltraWinToolbars
             ToolStripComboBox combo = (ToolStripComboBox)item;
             combo.Items.Clear();
             combo.Items.AddRange(ValueList.ValueListItems.Cast<object>().ToArray());
+            combo.DropDownStyle = SelectedIndex < 0 && Value != null ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
             combo.SelectedIndex = SelectedIndex;
+            if (combo.DropDownStyle == ComboBoxStyle.DropDown)
+            {
+                combo.Text = Value.ToString();
+            }
         }
     }
 
