@@ -129,6 +129,9 @@ namespace TALLENEX.Applications.StruWalker
             "GroundSet: NoGround, DisplayGroundPlane, DisplayTerrain",
         };
 
+        /// <summary>Option sets of which one tool is always checked: clicking the checked one leaves it checked.</summary>
+        private static readonly string[] ExclusiveOptionSetKeys = { "ViewModeSet", "SelectionModeSet", "BackgroundSet", "GroundSet" };
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -169,7 +172,7 @@ namespace TALLENEX.Applications.StruWalker
             foreach (string line in OptionSetLayout)
             {
                 string[] parts = SplitLayout(line);
-                this.mToolbarsManager.OptionSets.Add(new OptionSet(parts[0]));
+                this.mToolbarsManager.OptionSets.Add(new OptionSet(parts[0]) { AllowAllUp = !ExclusiveOptionSetKeys.Contains(parts[0]) });
                 foreach (string key in parts.Skip(1))
                 {
                     ((StateButtonTool)this.mToolbarsManager.Tools[key]).OptionSetKey = parts[0];

@@ -37,6 +37,13 @@ namespace TALLENEX.Shared.Controls
             "SaveGridLayout", "LoadGridLayout", "ResetGridLayout", "ResetSortOrder", "SavedFilters"
         };
 
+        private static readonly string[] StandardCaptions =
+        {
+            "Select All", "Expand All", "Collapse All", "Print Preview", "Export", "Copy to Clipboard",
+            "Auto Fit Columns", "Group By", "Filter Columns", "Row Summaries", "Show/Hide Columns",
+            "Save Grid Layout", "Load Grid Layout", "Reset Grid Layout", "Reset Sort Order", "Saved Filters"
+        };
+
         private static readonly string[] StateTools = { "AutoFitColumns", "GroupBy", "FilterColumns", "RowSummaries" };
 
         public ACGridOptionsControl()
@@ -53,7 +60,7 @@ namespace TALLENEX.Shared.Controls
             foreach (string key in StandardTools)
             {
                 ToolBase tool = StateTools.Contains(key) ? (ToolBase)new StateButtonTool(key, string.Empty) : new ButtonTool(key);
-                tool.SharedProps.Caption = key;
+                tool.SharedProps.Caption = StandardCaptions[Array.IndexOf(StandardTools, key)];
                 this.mGridOptionsToolbarsManager.Tools.Add(tool);
                 dropDown.Tools.AddTool(key);
             }
@@ -279,6 +286,18 @@ namespace TALLENEX.Shared.Controls
         }
 
         #endregion
+
+        /// <summary>
+        /// Moves the standard tools' handler behind the handlers the derived panels' designers
+        /// attach, so the options apply after a panel's own work (ModelDataControl rebuilds its
+        /// grid on every tool click).
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            this.mGridOptionsToolbarsManager.ToolClick -= this.GridOptionsToolbarsManager_ToolClick;
+            this.mGridOptionsToolbarsManager.ToolClick += this.GridOptionsToolbarsManager_ToolClick;
+        }
 
         protected override void Dispose(bool disposing)
         {
