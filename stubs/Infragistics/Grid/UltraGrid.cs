@@ -616,6 +616,8 @@ namespace Infragistics.Win.UltraWinGrid
                 List<UltraGridRow> rows = DisplayedRows().ToList();
                 List<UltraGridColumn> headers = Rows.Band?.VisibleColumns ?? new List<UltraGridColumn>();
                 int count = Math.Max(headers.Count, rows.Count == 0 ? 0 : rows.Max(r => r.Band.VisibleColumns.Count));
+                // The shown bands' columns share the view's columns; fitted into the grid, each keeps the width of its widest header and the view scrolls.
+                List<List<UltraGridColumn>> bandColumns = rows.Select(r => r.Band).Distinct().Select(b => b.VisibleColumns).Concat(new[] { headers }).ToList();
                 UltraGridOverride o = DisplayLayout.Override;
                 _view.Rows.Clear();
                 _view.Columns.Clear();
@@ -625,6 +627,7 @@ namespace Infragistics.Win.UltraWinGrid
                     {
                         HeaderText = i < headers.Count ? headers[i].Header.Caption : string.Empty,
                         Width = i < headers.Count ? Math.Max(headers[i].Width, 20) : 100,
+                        MinimumWidth = DisplayLayout.AutoFitStyle == AutoFitStyle.ResizeAllColumns ? bandColumns.Where(c => i < c.Count).Max(c => TextRenderer.MeasureText(c[i].Header.Caption, _view.ColumnHeadersDefaultCellStyle.Font).Width + 8) : 5,
                         SortMode = DataGridViewColumnSortMode.NotSortable,
                     });
                 }
@@ -937,11 +940,15 @@ namespace Infragistics.Win.UltraWinGrid
             }
         }
 
-        /// <summary>The first button of the cell's editor (shown as the cell's button).</summary>
+        /// <summary>The first button of the cell's editor, or of its editor component (shown as the cell's button).</summary>
         private static UltraWinEditors.EditorButtonBase EditorButtonOf(UltraGridCell cell) => EditorButtonOf(cell.Column);
 
         private static UltraWinEditors.EditorButtonBase EditorButtonOf(UltraGridColumn column)
         {
+            if (column.EditorComponent is UltraWinEditors.EditorButtonControlBase component)
+            {
+                return component.ButtonsLeft.Concat(component.ButtonsRight).FirstOrDefault();
+            }
             var editor = column.Editor as UltraWinEditors.EmbeddableEditorButtonBase;
             return editor == null ? null : editor.ButtonsLeft.Concat(editor.ButtonsRight).FirstOrDefault();
         }
