@@ -816,9 +816,10 @@ namespace TALLENEX.Applications.Cam
         }
 
         /// <summary>
-        /// Moves every face's outline, holes and scribes to the face it becomes, mirrored across
-        /// the face (Y) and, for end-for-end turns, along the length (X); the copes are then
-        /// detected again from the turned outlines.
+        /// Moves every face's outline, holes and scribes to the face it becomes, mirrored along the
+        /// length (X) and across the face (Y) for end-for-end turns; the member-axis turn mirrors
+        /// nothing, as the opposite face runs Y the other way. The copes are then detected again
+        /// from the turned outlines.
         /// </summary>
         private void RotatePiece(Func<FaceType, FaceType> faceMap, bool endForEnd)
         {
@@ -826,7 +827,7 @@ namespace TALLENEX.Applications.Cam
             Func<FaceType, Vector2, Vector2> mirror = (face, p) =>
             {
                 Vector2 size = sizes.ContainsKey(face) ? sizes[face] : Vector2.Zero;
-                return new Vector2(endForEnd ? size.X - p.X : p.X, size.Y - p.Y);
+                return endForEnd ? new Vector2(size.X - p.X, size.Y - p.Y) : p;
             };
 
             foreach (ProfileView profileView in mProfileViews)
@@ -844,17 +845,7 @@ namespace TALLENEX.Applications.Cam
                             if (arc != null)
                             {
                                 arc.Centre = mirror(oldFace, arc.Centre);
-                                if (!endForEnd)
-                                {
-                                    arc.Direction = arc.Direction == CurveDirection.Clockwise ? CurveDirection.AntiClockwise : CurveDirection.Clockwise;
-                                }
                             }
-                        }
-                        if (!endForEnd)
-                        {
-                            // A mirror in Y alone turns the loop's winding over: it is run backwards to keep it.
-                            loop.Edges.Reverse();
-                            loop.Edges.ForEach(edge => edge.FlipDirection());
                         }
                     }
                 }

@@ -36,8 +36,8 @@ namespace TALLENEX.Applications.Cam.Controls
 
             mExtendLeft.ValueChanged += (s, e) => Push(t => t.ExtendLeft = Bounded(t.GetExtendLeftBounds, mExtendLeft));
             mExtendRight.ValueChanged += (s, e) => Push(t => t.ExtendRight = Bounded(t.GetExtendRightBounds, mExtendRight));
-            mLeftOrigin.ValueChanged += (s, e) => Push(t => t.ExtendLeftOrigin = (double)mLeftOrigin.Value);
-            mRightOrigin.ValueChanged += (s, e) => Push(t => t.ExtendRightOrigin = (double)mRightOrigin.Value);
+            mLeftOrigin.ValueChanged += (s, e) => Push(t => t.ExtendLeftOrigin = Bounded(t.GetExtendLeftOriginBounds, mLeftOrigin));
+            mRightOrigin.ValueChanged += (s, e) => Push(t => t.ExtendRightOrigin = Bounded(t.GetExtendRightOriginBounds, mRightOrigin));
             mShiftLeft.CheckedChanged += (s, e) => Push(t => t.ShiftLeftFeatures = mShiftLeft.Checked);
             mShiftRight.CheckedChanged += (s, e) => Push(t => t.ShiftRightFeatures = mShiftRight.Checked);
             mLockOrigins.CheckedChanged += (s, e) => Push(t => t.LockOriginsToCentre = mLockOrigins.Checked);
