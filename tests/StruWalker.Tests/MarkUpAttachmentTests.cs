@@ -36,7 +36,7 @@ namespace StruWalker.Tests
                 int column = cells.Columns.Cast<DataGridViewColumn>().Single(c => c.HeaderText == caption).Index;
                 cells.FirstDisplayedScrollingColumnIndex = column;
                 System.Drawing.Rectangle cell = cells.GetCellDisplayRectangle(column, 0, false);
-                var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+                var click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + Math.Min(cell.Width, cells.ClientSize.Width - cell.X) / 2, cell.Y + cell.Height / 2, 0);
                 Raise(cells, "OnMouseDown", click);
                 Raise(cells, "OnMouseUp", click);
                 Raise(cells, "OnMouseClick", click);
