@@ -32,6 +32,8 @@ namespace Infragistics.Win.UltraWinToolbars
     /// <summary>A toolbar: the tools it shows, docked at a side of its container.</summary>
     public class UltraToolbar
     {
+        private bool _visible = true;
+
         public UltraToolbar(string key)
         {
             Key = key;
@@ -48,7 +50,7 @@ namespace Infragistics.Win.UltraWinToolbars
         public Point FloatingLocation { get; set; }
         public Size FloatingSize { get; set; }
         public bool ShowInToolbarList { get; set; }
-        public bool Visible { get; set; } = true;
+        public bool Visible { get => _visible; set { _visible = value; Manager?.RefreshUI(); } }
         public ToolbarSettings Settings { get; } = new ToolbarSettings();
         public ToolsCollection Tools { get; }
         public ToolsCollection NonInheritedTools => Tools;
@@ -346,7 +348,7 @@ namespace Infragistics.Win.UltraWinToolbars
                     else if (shown != null)
                     {
                         ToolStripItem[] items = CreateRibbonStrip().Items.Cast<ToolStripItem>().ToArray();
-                        shown.Items.Clear();
+                        ClearItems(shown.Items);
                         shown.Items.AddRange(items);
                     }
                     else if (!container.IsDisposed)
@@ -370,7 +372,9 @@ namespace Infragistics.Win.UltraWinToolbars
 
         public void ShowPopup(string key, Point screenLocation)
         {
-            CreateContextMenu(key).Show(screenLocation);
+            ContextMenuStrip menu = CreateContextMenu(key);
+            menu.Closed += (s, e) => menu.BeginInvoke((MethodInvoker)menu.Dispose);
+            menu.Show(screenLocation);
         }
 
         private ContextMenuStrip CreateContextMenu(string key)

@@ -466,7 +466,16 @@ namespace Infragistics.Win.UltraWinToolbars
                     RaiseAfterDropdown(false);
                 }
             };
-            item.DropDownClosed += (s, e) => RaiseAfterDropdown(true);
+            item.DropDownClosed += (s, e) =>
+            {
+                if (this is PopupControlContainerTool)
+                {
+                    // The shown control goes back to its container, as when the drop-down is cleared.
+                    UltraToolbarsManager.ClearItems(item.DropDownItems);
+                    item.DropDownItems.Add(new ToolStripSeparator());
+                }
+                RaiseAfterDropdown(true);
+            };
             if (((BasePopupTool)Root).DropDownArrowStyle == DropDownArrowStyle.Segmented)
             {
                 item.Click += (s, e) => PressButton();
@@ -554,7 +563,7 @@ namespace Infragistics.Win.UltraWinToolbars
             e.IsInputKey = e.KeyCode != Keys.Escape && ((Control)sender).ContainsFocus;
         }
 
-        /// <summary>Takes the control out of a cleared drop-down: back, hidden, into the container it is kept in (disposed if that is being disposed); the host is not finalized, which would dispose the control.</summary>
+        /// <summary>Takes the control out of a closed or cleared drop-down: back, hidden, into the container it is kept in (disposed if that is being disposed); the host is not finalized, which would dispose the control.</summary>
         internal static void Release(ToolStripControlHost host)
         {
             Control home = host.Tag as Control;
