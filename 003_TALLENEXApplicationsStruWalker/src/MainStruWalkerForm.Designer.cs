@@ -32,7 +32,7 @@ namespace TALLENEX.Applications.StruWalker
         {
             "Clip", "DisplayAxes", "DisplayGrid", "EntityPopupMenu", "Imperial", "Select", "SelectAssembly", "SelectSimilar",
             "ViewModeMenu", "Clash", "ShowAll", "Visibility", "BackgroundType", "GroundPlaneType", "PrintMenu", "RFIMenu",
-            "Screenshots", "Extract", "SelectionMode",
+            "Screenshots", "Extract", "SelectionMode", "Weld Popup Menu",
         };
 
         /// <summary>Drop-down tools with a button part that the form toggles.</summary>
@@ -110,6 +110,7 @@ namespace TALLENEX.Applications.StruWalker
             "RFIMenu: Send RFI StruWalker, Send RFI Screenshot",
             "Screenshots: TakeScreenshot, EmailScreenshot",
             "Extract: AllDrawingFiles, AllCAMFiles",
+            "Weld Popup Menu: Create Weld, Delete Selected, Delete All",
             "EntityPopupMenu: AttributeDisplay, ShowAll, Transparency, EdgeTransparency, ResetView, HighlightColour, SelectionMode, FitViewToSelection, Isolate, Visibility, SelectedDisplayColour, EntityTransparency, EntityEdgeTransparency, HighlightShopFittings, ShowCentresOfGravity, DisplayAssemblyCentreofGravity, ShowDrawings, ShowShaftDrawings, ShowFittingDrawings, ShowAssemblyDrawings, PrintDrawing, PrintAssembly, ShowCamFile, SelectAssembly, SelectSimilar, FileAttachments, LinkAttachments, EnquireEntities, EditAttributes, Assembly Welding, Delete Selected",
         };
 

@@ -12,11 +12,11 @@ using Entity = TALLENEX.Applications.StruWalker.Controls.Entity;
 
 namespace StruWalker.Tests
 {
-    /// <summary>S23's welding session (below the licence): its weld grid.</summary>
+    /// <summary>S23's welding session (below the licence): its weld grid and the grid's weld menu.</summary>
     public class WeldSessionGridTests
     {
         [Fact]
-        public void S23_TheWeldGridShowsEachColumnAsWideAsItsHeaderAndScrolls()
+        public void S23_TheWeldGridShowsEachColumnAsWideAsItsHeaderScrollsAndOffersItsWeldMenu()
         {
             using (var app = new StruWalkerApp())
             {
@@ -44,6 +44,10 @@ namespace StruWalker.Tests
                     }
                 }
                 Assert.True(cells.Controls.OfType<HScrollBar>().Single().Visible);
+
+                grid.ContextMenuStrip.Show(grid, System.Drawing.Point.Empty);
+                Assert.Contains(grid.ContextMenuStrip.Items.Cast<ToolStripItem>(), item => item.Text == "Delete Selected");
+                grid.ContextMenuStrip.Close();
             }
         }
 

@@ -217,6 +217,7 @@ namespace Infragistics.Win.UltraWinToolbars
         private static readonly List<WeakReference<UltraToolbarsManager>> Managers = new List<WeakReference<UltraToolbarsManager>>();
         private readonly List<UltraToolbarsDockArea> _dockAreas = new List<UltraToolbarsDockArea>();
         private bool _mdiChildActivateHandled;
+        private Font _groupFont;
 
         public UltraToolbarsManager(IContainer container)
         {
@@ -509,7 +510,7 @@ namespace Infragistics.Win.UltraWinToolbars
                         {
                             tabItem.DropDownItems.Add(new ToolStripSeparator());
                         }
-                        tabItem.DropDownItems.Add(new ToolStripLabel(group.Caption ?? group.Key) { Font = new Font(strip.Font, FontStyle.Bold) });
+                        tabItem.DropDownItems.Add(new ToolStripLabel(group.Caption ?? group.Key) { Font = _groupFont ?? (_groupFont = new Font(strip.Font, FontStyle.Bold)) });
                         AddItems(tabItem.DropDownItems, group.Tools);
                     }
                     if (tabItem.DropDown.PreferredSize.Height > Screen.FromControl(strip).WorkingArea.Height)
