@@ -19,8 +19,9 @@ namespace Cam.Tests
 		public CamHolesGridTests()
 		{
 			_host.Controls.Add(_container);
-			_host.Show();
+			// Loaded before the first show: the shown 2D tab makes the holes grid editable, which CamForm does on each load.
 			_container.CamControl.LoadCamFile(CamJobTests.Sample);
+			_host.Show();
 			Application.DoEvents();
 		}
 

@@ -51,6 +51,7 @@ namespace StruWalker.Tests
                 app.Click("Clash");
                 var clash = Field<ClashToolControl>(app.Form, "mClashTool");
                 UltraToolbarsManager tools = Field<UltraToolbarsManager>(clash, "mClashToolbarsManager");
+                Assert.Single(Items(clash), item => item.Text == tools.Tools["StartClashJob"].CaptionResolved);
                 Items(clash).First(item => item.Text == tools.Tools["AddClashJob"].CaptionResolved).PerformClick();
                 var jobs = Field<DataGridView>(Field<Infragistics.Win.UltraWinGrid.UltraGrid>(clash, "mJobGrid"), "_view");
                 jobs.CurrentCell = jobs.Rows[0].Cells[0];

@@ -109,6 +109,7 @@ namespace Infragistics.Win.UltraWinTabControl
     {
         private readonly ToolStrip _header = new ToolStrip { Dock = DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
         private UltraTab _selectedTab;
+        private bool _selectionAnnounced;
 
         public UltraTabControl()
         {
@@ -146,7 +147,19 @@ namespace Infragistics.Win.UltraWinTabControl
                 }
                 _selectedTab = value;
                 ShowSelected();
+                _selectionAnnounced = true;
                 SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(value));
+            }
+        }
+
+        /// <summary>The tab selected while the control was set up is announced when the control is first shown.</summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            if (!_selectionAnnounced && _selectedTab != null)
+            {
+                _selectionAnnounced = true;
+                SelectedTabChanged?.Invoke(this, new SelectedTabChangedEventArgs(_selectedTab));
             }
         }
 
