@@ -35,7 +35,7 @@ namespace StruWalker.Tests
                 app.Form.Controls.Add(panel);
                 panel.PopulateDataSource();
                 Field<Infragistics.Win.UltraWinGrid.UltraGrid>(panel, "mGrid").Rows[0].Cells[0].Activate();
-                typeof(ToolBase).GetMethod("PerformClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<UltraToolbarsManager>(panel, "mGridOptionsToolbarsManager").Tools["Assembly Welding"], new object[] { null });
+                WorkJobTests.ClickTool(panel, "Assembly Welding");
                 Application.DoEvents();
                 shown.AddRange(ribbon.Items.Cast<ToolStripItem>());
                 app.Click("Close Welding");

@@ -63,6 +63,37 @@ namespace StruWalker.Tests
         }
 
         [Fact]
+        public void S23_TheWeldGridShowsEachColumnAsWideAsItsHeaderScrollsAndOffersItsWeldMenu()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                AddWeld(app, "C1", "R1");
+                var panel = new AssemblyWeldGridControl(app.Form.StruWalkerControl, new CommandManager());
+                app.Form.Controls.Add(panel);
+                panel.PopulateDataSource();
+                FieldOf<Infragistics.Win.UltraWinGrid.UltraGrid>(panel).Rows[0].Cells[0].Activate();
+                ClickTool(panel, "Assembly Welding");
+                Application.DoEvents();
+
+                var grid = FieldOf<Infragistics.Win.UltraWinGrid.UltraGrid>(FieldOf<WeldGridControl>(app.Form));
+                DataGridView cells = FieldOf<DataGridView>(grid);
+                foreach (Infragistics.Win.UltraWinGrid.UltraGridBand band in grid.DisplayLayout.Bands)
+                {
+                    var columns = band.Columns.Where(column => !column.Hidden).OrderBy(column => column.Header.VisiblePosition).ToArray();
+                    for (int i = 0; i < columns.Length; i++)
+                    {
+                        Assert.True(cells.Columns[i].Width >= TextRenderer.MeasureText(columns[i].Header.Caption, cells.ColumnHeadersDefaultCellStyle.Font).Width, columns[i].Header.Caption);
+                    }
+                }
+                Assert.True(cells.Controls.OfType<HScrollBar>().Single().Visible);
+
+                grid.ContextMenuStrip.Show(grid, System.Drawing.Point.Empty);
+                Assert.Contains(grid.ContextMenuStrip.Items.Cast<ToolStripItem>(), item => item.Text == "Delete Selected");
+                grid.ContextMenuStrip.Close();
+            }
+        }
+
+        [Fact]
         public void S24_MaterialsPanelAppliesANewMaterialToTheSelection()
         {
             using (var app = new StruWalkerApp())
@@ -240,7 +271,7 @@ namespace StruWalker.Tests
         }
 
         /// <summary>Clicks the tool of a panel's own toolbars (the one of its toolbars managers that has the key).</summary>
-        private static void ClickTool(Control panel, string key)
+        internal static void ClickTool(Control panel, string key)
         {
             for (Type type = panel.GetType(); type != null; type = type.BaseType)
             {
