@@ -87,9 +87,10 @@ namespace Infragistics.Win.UltraWinEditors
             BeforeEditorButtonDropDown?.Invoke(this, e);
         }
 
+        /// <summary>Mono draws no text on a button as low as an editor (21 px) unless its padding gives the line room.</summary>
         internal void ShowButton(EditorButtonBase button, DockStyle side)
         {
-            Button view = new Button { Dock = side, Text = button.DisplayText, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, TabStop = false };
+            Button view = new Button { Dock = side, Text = button.DisplayText, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, TabStop = false, Padding = new Padding(0, -2, 0, -2) };
             view.Click += (s, e) => button.PerformClick();
             button.Owner = this;
             button.View = view;
