@@ -1,6 +1,6 @@
 // Stand-in for the control suite's grid control (outside code not available here): binds to a DataTable, a list or an
 // UltraDataSource, keeps rows, selection and the active row/cell, raises the events the callers handle, and shows the
-// rows (band 0 and expanded child rows) in a plain DataGridView inside.
+// rows (band 0 and expanded child rows, each child band under a row of its captions) in a plain DataGridView inside.
 using Infragistics.Win.UltraWinDataSource;
 
 namespace Infragistics.Win.UltraWinGrid
@@ -636,8 +636,14 @@ namespace Infragistics.Win.UltraWinGrid
                 _view.MultiSelect = o.SelectTypeRow != SelectType.Single;
                 _view.SelectionMode = o.CellClickAction == CellClickAction.RowSelect ? DataGridViewSelectionMode.FullRowSelect : DataGridViewSelectionMode.RowHeaderSelect;
                 _view.AutoSizeColumnsMode = DisplayLayout.AutoFitStyle == AutoFitStyle.ResizeAllColumns ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+                UltraGridBand band = Rows.Band;
                 foreach (UltraGridRow row in rows)
                 {
+                    if (row.Band != band && row.Band.ColHeadersVisible)
+                    {
+                        _view.Rows.Add(MakeHeaderRow(row, count));
+                    }
+                    band = row.Band;
                     _view.Rows.Add(MakeViewRow(row, count));
                 }
                 if (o.AllowAddNew != AllowAddNew.Default && o.AllowAddNew != AllowAddNew.No && Rows.Band != null && Rows.List != null)
@@ -646,7 +652,7 @@ namespace Infragistics.Win.UltraWinGrid
                 }
                 foreach (DataGridViewRow viewRow in _view.Rows)
                 {
-                    viewRow.Selected = viewRow.Tag is UltraGridRow shown && Selected.Rows.Contains(shown);
+                    viewRow.Selected = RowAt(viewRow.Index) is UltraGridRow shown && Selected.Rows.Contains(shown);
                 }
             }
             finally
@@ -715,6 +721,25 @@ namespace Infragistics.Win.UltraWinGrid
             return viewRow;
         }
 
+        /// <summary>A read-only row styled as a header, with the captions of the row's band, above the band's rows where the shown band changes.</summary>
+        private DataGridViewRow MakeHeaderRow(UltraGridRow row, int count)
+        {
+            var viewRow = new DataGridViewRow { Tag = row.Band, ReadOnly = true, DefaultCellStyle = _view.ColumnHeadersDefaultCellStyle.Clone() };
+            viewRow.DefaultCellStyle.SelectionBackColor = viewRow.DefaultCellStyle.BackColor;
+            viewRow.DefaultCellStyle.SelectionForeColor = viewRow.DefaultCellStyle.ForeColor;
+            List<UltraGridColumn> columns = row.Band.VisibleColumns;
+            for (int i = 0; i < count; i++)
+            {
+                var viewCell = new DataGridViewTextBoxCell { Value = i < columns.Count ? columns[i].Header.Caption : string.Empty };
+                if (i == 0)
+                {
+                    viewCell.Style.Padding = new Padding(16 * Depth(row), 0, 0, 0);
+                }
+                viewRow.Cells.Add(viewCell);
+            }
+            return viewRow;
+        }
+
         private static int Depth(UltraGridRow row) => row.ParentRow == null ? 0 : 1 + Depth(row.ParentRow);
 
         private bool IsEditable(UltraGridCell cell)
@@ -776,18 +801,17 @@ namespace Infragistics.Win.UltraWinGrid
 
         private UltraGridCell CellAt(int rowIndex, int columnIndex)
         {
-            if (rowIndex < 0 || columnIndex < 0 || rowIndex >= _view.Rows.Count)
-            {
-                return null;
-            }
-            var row = _view.Rows[rowIndex].Tag as UltraGridRow;
-            if (row == null)
+            UltraGridRow row = RowAt(rowIndex);
+            if (row == null || columnIndex < 0)
             {
                 return null;
             }
             List<UltraGridColumn> columns = row.Band.VisibleColumns;
             return columnIndex < columns.Count ? row.Cells[columns[columnIndex]] : null;
         }
+
+        /// <summary>The grid row a view row shows (its tag): none for the band header rows and the add-row template.</summary>
+        private UltraGridRow RowAt(int rowIndex) => rowIndex < 0 || rowIndex >= _view.Rows.Count ? null : _view.Rows[rowIndex].Tag as UltraGridRow;
 
         private void SyncCurrentCell()
         {
@@ -827,7 +851,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 SetActiveCell(cell);
             }
-            else if (_view.Rows[_view.CurrentCell.RowIndex].Tag is UltraGridRow row)
+            else if (RowAt(_view.CurrentCell.RowIndex) is UltraGridRow row)
             {
                 SetActiveRow(row);
             }
@@ -839,7 +863,7 @@ namespace Infragistics.Win.UltraWinGrid
             {
                 return;
             }
-            Selected.Rows.Set(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Tag as UltraGridRow).Where(r => r != null));
+            Selected.Rows.Set(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => RowAt(r.Index)).Where(r => r != null));
             Selected.Cells.Set(_view.SelectedCells.Cast<DataGridViewCell>().Where(c => !c.OwningRow.Selected).Select(c => CellAt(c.RowIndex, c.ColumnIndex)).Where(c => c != null));
             AfterSelectChange?.Invoke(this, new AfterSelectChangeEventArgs());
         }
@@ -958,13 +982,13 @@ namespace Infragistics.Win.UltraWinGrid
             e.Cancel = true;
             if (!_syncing)
             {
-                DeleteRows(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Tag as UltraGridRow).Where(r => r != null).Distinct().ToArray(), false);
+                DeleteRows(_view.SelectedRows.Cast<DataGridViewRow>().Select(r => RowAt(r.Index)).Where(r => r != null).Distinct().ToArray(), false);
             }
         }
 
         private void View_RowHeaderMouseDoubleClick(object sender, DataGridViewCellMouseEventArgs e)
         {
-            var row = e.RowIndex < 0 ? null : _view.Rows[e.RowIndex].Tag as UltraGridRow;
+            UltraGridRow row = RowAt(e.RowIndex);
             if (row != null && row.ChildBands.Any(c => c.Rows.Count > 0))
             {
                 row.Expanded = !row.Expanded;
@@ -1019,7 +1043,7 @@ namespace Infragistics.Win.UltraWinGrid
         /// <summary>The text element of the cell (inside the cell's and the row's elements) at a view position, or the grid's element.</summary>
         internal UIElement ElementAt(int rowIndex, int columnIndex)
         {
-            var row = rowIndex < 0 || rowIndex >= _view.Rows.Count ? null : _view.Rows[rowIndex].Tag as UltraGridRow;
+            UltraGridRow row = RowAt(rowIndex);
             if (row == null)
             {
                 return DisplayLayout.UIElement;
