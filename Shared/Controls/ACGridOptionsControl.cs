@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -7,6 +10,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using Infragistics.Win;
+using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
 using TALLENEX.Shared.Controls.BaseControls;
@@ -40,7 +44,7 @@ namespace TALLENEX.Shared.Controls
         private static readonly string[] StandardCaptions =
         {
             "Select All", "Expand All", "Collapse All", "Print Preview", "Export", "Copy to Clipboard",
-            "Auto Fit Columns", "Group By", "Filter Columns", "Row Summaries", "Show/Hide Columns",
+            "Auto Fit Columns", "Group By", "Filter Columns", "Row Summaries", ControlStrings.ShowHideColumnsCaption,
             "Save Grid Layout", "Load Grid Layout", "Reset Grid Layout", "Reset Sort Order", "Saved Filters"
         };
 
@@ -345,6 +349,9 @@ namespace TALLENEX.Shared.Controls
                         row.Expanded = false;
                     }
                     break;
+                case "PrintPreview":
+                    this.PrintPreview(grid);
+                    break;
                 case "Export":
                     this.ExportToCsv(grid);
                     break;
@@ -393,6 +400,27 @@ namespace TALLENEX.Shared.Controls
             }
         }
 
+        /// <summary>
+        /// Shows the grid's visible columns and rows in the shell's print preview, or in the
+        /// preview dialog when the panel is not hosted in a shell.
+        /// </summary>
+        private void PrintPreview(ACUltraGrid grid)
+        {
+            PrintDocument document = new GridPrintDocument(GridLines(grid, false).ToArray(), grid.Font);
+            BaseRibbonForm ribbonForm = this.ParentForm as BaseRibbonForm;
+            IShellInterface shell = ribbonForm != null ? ribbonForm.ShellForm as IShellInterface : null;
+            IPrintPreviewInterface preview = this.ParentForm as IPrintPreviewInterface ?? (shell != null ? shell.GetApplicationInterface<IPrintPreviewInterface>() : null);
+            if (preview != null)
+            {
+                preview.ShowPrintPreview(document);
+                return;
+            }
+            using (UltraPrintPreviewDialog dialog = new UltraPrintPreviewDialog { Document = document })
+            {
+                dialog.ShowDialog(this);
+            }
+        }
+
         private void ExportToCsv(ACUltraGrid grid)
         {
             using (SaveFileDialog dialog = new SaveFileDialog { Filter = ControlStrings.CsvFilter })
@@ -411,19 +439,31 @@ namespace TALLENEX.Shared.Controls
         internal static string GridText(ACUltraGrid grid, char separator, bool selectedOnly)
         {
             StringBuilder text = new StringBuilder();
+            foreach (string[] line in GridLines(grid, selectedOnly))
+            {
+                text.AppendLine(string.Join(separator.ToString(), line.Select(value => Quote(value, separator))));
+            }
+            return text.ToString();
+        }
+
+        /// <summary>
+        /// The captions of the first band's visible columns, then the shown text of those
+        /// columns in each visible (or selected) row of the band.
+        /// </summary>
+        private static IEnumerable<string[]> GridLines(ACUltraGrid grid, bool selectedOnly)
+        {
             if (grid.DisplayLayout.Bands.Count == 0)
             {
-                return string.Empty;
+                yield break;
             }
             UltraGridBand band = grid.DisplayLayout.Bands[0];
             UltraGridColumn[] columns = band.Columns.Where(c => !c.Hidden).ToArray();
-            text.AppendLine(string.Join(separator.ToString(), columns.Select(c => Quote(c.Header.Caption, separator))));
+            yield return columns.Select(c => c.Header.Caption).ToArray();
             var rows = selectedOnly ? grid.Selected.Rows.Cast<UltraGridRow>() : grid.Rows.Where(r => !r.Hidden);
             foreach (UltraGridRow row in rows.Where(r => r.Band == band))
             {
-                text.AppendLine(string.Join(separator.ToString(), columns.Select(c => Quote(DisplayText(row.Cells[c]), separator))));
+                yield return columns.Select(c => DisplayText(row.Cells[c])).ToArray();
             }
-            return text.ToString();
         }
 
         private static string DisplayText(UltraGridCell cell)
@@ -444,5 +484,58 @@ namespace TALLENEX.Shared.Controls
         }
 
         #endregion
+
+        /// <summary>
+        /// Prints lines of cells as a table that fits the page's width, the first line as the
+        /// header of every page.
+        /// </summary>
+        private class GridPrintDocument : PrintDocument
+        {
+            private readonly string[][] mLines;
+            private readonly Font mFont;
+            private int mNextLine = 1;
+
+            public GridPrintDocument(string[][] lines, Font font)
+            {
+                this.mLines = lines;
+                this.mFont = font;
+            }
+
+            protected override void OnBeginPrint(PrintEventArgs e)
+            {
+                base.OnBeginPrint(e);
+                this.mNextLine = 1;
+            }
+
+            protected override void OnPrintPage(PrintPageEventArgs e)
+            {
+                base.OnPrintPage(e);
+                if (this.mLines.Length == 0)
+                {
+                    return;
+                }
+                Rectangle bounds = e.MarginBounds;
+                float lineHeight = this.mFont.GetHeight(e.Graphics);
+                // Each column is as wide as its widest text and a line's height of space.
+                float[] widths = Enumerable.Range(0, this.mLines[0].Length).Select(i => this.mLines.Max(line => e.Graphics.MeasureString(line[i], this.mFont).Width) + lineHeight).ToArray();
+                float scale = Math.Min(1f, bounds.Width / Math.Max(1f, widths.Sum()));
+                float y = bounds.Top;
+                this.DrawLine(e.Graphics, this.mLines[0], widths, scale, bounds.Left, y);
+                for (y += lineHeight; this.mNextLine < this.mLines.Length && y + lineHeight <= bounds.Bottom; y += lineHeight)
+                {
+                    this.DrawLine(e.Graphics, this.mLines[this.mNextLine++], widths, scale, bounds.Left, y);
+                }
+                e.HasMorePages = this.mNextLine < this.mLines.Length;
+            }
+
+            private void DrawLine(Graphics graphics, string[] cells, float[] widths, float scale, float x, float y)
+            {
+                for (int i = 0; i < cells.Length; i++)
+                {
+                    graphics.DrawString(cells[i], this.mFont, Brushes.Black, new RectangleF(x, y, widths[i] * scale, this.mFont.GetHeight(graphics)));
+                    x += widths[i] * scale;
+                }
+            }
+        }
     }
 }

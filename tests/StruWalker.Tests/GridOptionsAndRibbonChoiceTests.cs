@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -30,6 +32,38 @@ namespace StruWalker.Tests
                 GridOptionsMenu(panel).First(item => item.Text == panel.ToolbarsManager.Tools["ShowHideColumns"].CaptionResolved).PerformClick();
                 Application.DoEvents();
                 Assert.True(grid.DisplayLayout.Bands[0].Columns.Cast<UltraGridColumn>().Single(column => column.Header.Caption == "Length (mm)").Hidden);
+            }
+        }
+
+        [Fact]
+        public void S15_PrintPreviewInTheGridOptionsMenuHandsTheShellAPageWithALineForTheHeaderAndForEachRow()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                app.Click("ShowGridPanel");
+                var panel = Get<ModelDataControl>(app.Form, "mModelDataControl");
+                var grid = (UltraGrid)panel.UnitsProvider;
+                GridOptionsMenu(panel).First(item => item.Text == panel.ToolbarsManager.Tools["PrintPreview"].CaptionResolved).PerformClick();
+                PrintDocument document;
+                using (PrintPreviewDialog preview = app.Shell.OwnedForms.OfType<PrintPreviewDialog>().Single())
+                {
+                    document = preview.Document;
+                }
+
+                var page = new Bitmap(850, 1100);
+                PrintPageEventArgs e;
+                float lineHeight;
+                using (Graphics graphics = Graphics.FromImage(page))
+                {
+                    graphics.Clear(Color.White);
+                    lineHeight = grid.Font.GetHeight(graphics);
+                    e = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), new PageSettings());
+                    typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(document, new object[] { e });
+                }
+                Assert.False(e.HasMorePages);
+                int lines = grid.Rows.Count(row => !row.Hidden) + 1;
+                Assert.All(Enumerable.Range(0, lines), line => Assert.True(Inked(page, 100 + line * lineHeight, 100 + (line + 1) * lineHeight), "line " + line));
+                Assert.False(Inked(page, 100 + lines * lineHeight, 1100));
             }
         }
 
@@ -86,6 +120,12 @@ namespace StruWalker.Tests
             ToolStripMenuItem menu = Descendants(panel).OfType<ToolStrip>().SelectMany(strip => strip.Items.OfType<ToolStripMenuItem>()).Single(item => item.Text == "Grid Options");
             menu.ShowDropDown();
             return menu.DropDownItems.Cast<ToolStripItem>().ToArray();
+        }
+
+        /// <summary>Whether the page has a dark pixel between the two heights.</summary>
+        private static bool Inked(Bitmap page, float top, float bottom)
+        {
+            return Enumerable.Range((int)top, (int)bottom - (int)top).Any(y => Enumerable.Range(0, page.Width).Any(x => page.GetPixel(x, y).GetBrightness() < 0.5f));
         }
 
         private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)

@@ -18,9 +18,10 @@ namespace TALLENEX.Shared.Controls.Forms
             this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
             this.ShowInTaskbar = false;
             this.ClientSize = new Size(260, 360);
+            this.Text = ControlStrings.ShowHideColumnsCaption;
 
             this.mColumnsListBox = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true };
-            Panel buttonPanel = new Panel { Dock = DockStyle.Bottom, Height = 34 };
+            Panel buttonPanel = new Panel { Size = new Size(this.ClientSize.Width, 34), Dock = DockStyle.Bottom };
             Button okButton = new Button { Text = ControlStrings.OkCaption, DialogResult = DialogResult.OK, Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(96, 6) };
             Button cancelButton = new Button { Text = ControlStrings.CancelCaption, DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Top | AnchorStyles.Right, Location = new Point(177, 6) };
             buttonPanel.Controls.Add(okButton);

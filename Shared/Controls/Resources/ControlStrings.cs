@@ -9,6 +9,7 @@ namespace TALLENEX.Shared.Controls.Resources
         public const string CancelCaption = "Cancel";
         public const string TranslateApiKeyCaption = "Translation service key";
         public const string GridOptionsCaption = "Grid Options";
+        public const string ShowHideColumnsCaption = "Show/Hide Columns";
         public const string GridLayoutFilter = "Grid layout (*.xml)|*.xml";
         public const string CsvFilter = "CSV (*.csv)|*.csv";
     }
