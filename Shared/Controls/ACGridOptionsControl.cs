@@ -409,7 +409,7 @@ namespace TALLENEX.Shared.Controls
             PrintDocument document = new GridPrintDocument(GridLines(grid, false).ToArray(), grid.Font);
             BaseRibbonForm ribbonForm = this.ParentForm as BaseRibbonForm;
             IShellInterface shell = ribbonForm != null ? ribbonForm.ShellForm as IShellInterface : null;
-            IPrintPreviewInterface preview = this.ParentForm as IPrintPreviewInterface ?? (shell != null ? shell.GetApplicationInterface<IPrintPreviewInterface>() : null);
+            IPrintPreviewInterface preview = shell != null ? shell.GetApplicationInterface<IPrintPreviewInterface>() : null;
             if (preview != null)
             {
                 preview.ShowPrintPreview(document);
