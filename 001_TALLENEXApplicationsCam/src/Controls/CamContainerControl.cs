@@ -114,6 +114,9 @@ namespace TALLENEX.Applications.Cam.Controls
 
             Office2007ColorTable.ColorSchemeChanged += this.Office2007ColorTable_ColorSchemeChanged;
 
+            if (this.CAM3DView == null)
+                return;
+
             // initialize to rotation tool
             CAM3DView.SelectUserTool(new TALLENEX.Shared.Graphics3D.RotateTool(CAM3DView));
 
@@ -1458,7 +1461,7 @@ namespace TALLENEX.Applications.Cam.Controls
                                     vertexIndex = (uint)results.GetMinDepthChild();
                                     // When no plane intersection is found, the drag point keeps
                                     // its previous value, but the view is still repainted.
-                                    Vector3? position = GetPerpendicular3DCoord(vertexIndex, mMeasureStartPos);
+                                    Vector3? position = GetPerpendicular3DCoord(solidLeaf, vertexIndex, mMeasureStartPos);
                                     if (position.HasValue)
                                     {
                                         mMeasureDragPos = position.Value;
@@ -1514,44 +1517,27 @@ namespace TALLENEX.Applications.Cam.Controls
         }
         /// <summary>
         /// Returns the foot of the perpendicular from startpoint onto the plane of the triangle
-        /// whose first index is at startingindices. Returns null when there are no solids or no
-        /// intersection. The first plate with a solid and an intersection wins.
+        /// of the given plate solid whose first index is at startingindices. Returns null when
+        /// there is no intersection.
         /// </summary>
-        Vector3? GetPerpendicular3DCoord(uint startingindices, Vector3 startpoint)
+        Vector3? GetPerpendicular3DCoord(RenderableSolid rSolid, uint startingindices, Vector3 startpoint)
         {
-            CamSolids camSolids = this.mCamControl.SolidUpdater;
-            if (camSolids != null)
+            List<uint> fullIndicesList = rSolid.GetSafeIndicesList();
+
+            Vector3 t1 = rSolid.GetVertexPos(fullIndicesList[(int)startingindices]);
+            Vector3 t2 = rSolid.GetVertexPos(fullIndicesList[(int)startingindices + 1]);
+            Vector3 t3 = rSolid.GetVertexPos(fullIndicesList[(int)startingindices + 2]);
+            Vector3 normal = GetTriangleNormal(t1, t2, t3);
+            Plane plane = new Plane(t1, t2, t3);
+
+            // A ray along the plane normal meets the plane at the point nearest to startpoint.
+            Ray ray = new Ray(startpoint, normal);
+            double rayParameter;
+            Vector3 result;
+            if (plane.GetIntersection(ray, out result, out rayParameter))
             {
-                for (int i = 0; i < camSolids.RendrablePlates.Count; i++)
-                {
-
-                    RenderableSolid rSolid = camSolids.RendrablePlates[i].RenderableSolid;
-
-                    if (rSolid != null)
-                    {
-                        List<uint> fullIndicesList = rSolid.GetSafeIndicesList();
-
-                        Vector3 t1 = rSolid.GetVertexPos(fullIndicesList[(int)startingindices]);
-                        Vector3 t2 = rSolid.GetVertexPos(fullIndicesList[(int)startingindices + 1]);
-                        Vector3 t3 = rSolid.GetVertexPos(fullIndicesList[(int)startingindices + 2]);
-                        Vector3 normal = GetTriangleNormal(t1, t2, t3);
-                        Plane plane = new Plane(t1, t2, t3);
-
-
-                        // A ray along the plane normal meets the plane at the point nearest to
-                        // startpoint.
-                        Ray ray = new Ray(startpoint, normal);
-                        double rayParameter;
-                        Vector3 result;
-                        if (plane.GetIntersection(ray, out result, out rayParameter))
-                        {
-                            // The point is rebuilt from rayParameter, so result is not used.
-                            return startpoint + rayParameter * normal;
-                        }
-
-
-                    }
-                }
+                // The point is rebuilt from rayParameter, so result is not used.
+                return startpoint + rayParameter * normal;
             }
             return null;
 
@@ -1823,6 +1809,19 @@ namespace TALLENEX.Applications.Cam.Controls
                                         }
                                         CAM3DView.Invalidate();
                                     }
+                                }
+                                break;
+                            case SnapGroupType.Face:
+                                {
+                                    uint vertexIndex;
+                                    vertexIndex = (uint)results.GetMinDepthChild();
+                                    Vector3? position = GetPerpendicular3DCoord(solidLeaf, vertexIndex, mMeasureStartPos);
+                                    if (mMeasuringActive && position.HasValue)
+                                    {
+                                        mMeasureEndPos = position.Value;
+                                        mMeasuringActive = false;
+                                    }
+                                    CAM3DView.Invalidate();
                                 }
                                 break;
                         }
