@@ -842,7 +842,7 @@ namespace TALLENEX.Applications.Cam.Controls
 						
 						// This could be cached in the holeView.
 						IEnumerable<HoleView> groupHoles = mPieceView.GetAllHolesInGroup(holeView.Group);
-						selectables = groupHoles.AsEnumerable();
+						selectableRearHoles = groupHoles.Cast<ISelectable>();
 					}
 				}
 
