@@ -115,9 +115,10 @@ namespace TALLENEX.Applications.Cam.Controls
 		{ 
 			get 
 			{ 
-				// Unlike the other members this does not check the index; the indexer returns null
-				// past Count, and GetType on it then throws.
-				return collection[index].GetType(); 
+				// Like the other members this allows for an index past Count, where the indexer
+				// returns null; such an entry reports the base entry type.
+				HoleArrayComponent h = collection[index];
+				return h != null ? h.GetType() : typeof(HoleArrayComponent); 
 			}
 		}
 
