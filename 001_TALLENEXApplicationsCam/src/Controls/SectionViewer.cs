@@ -229,9 +229,8 @@ namespace TALLENEX.Applications.Cam.Controls
                 mTransMatrix = Matrix4.Identity;
             }
 
-            // Built with whichever camera was chosen above, so in 3D mode the measurements hold
-            // the 3D camera.
-            mFaceMeasurements = new DSTVFaceMeasurements(mCamData, Matrix4.ScaleMatrix(new Vector3(m2DCamera.Scale / this.Height, m2DCamera.Scale / this.Width, 0)), CAM3DView.Camera);
+            // Built with the 2D camera, since the measurements are drawn only in 2D.
+            mFaceMeasurements = new DSTVFaceMeasurements(mCamData, Matrix4.ScaleMatrix(new Vector3(m2DCamera.Scale / this.Height, m2DCamera.Scale / this.Width, 0)), m2DCamera);
             Render.Impl.SetFontAndSize("Tahoma", 11.0f);
             mCamerasInitialised = true;
         }
