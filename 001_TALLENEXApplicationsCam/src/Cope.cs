@@ -978,8 +978,8 @@ namespace TALLENEX.Applications.Cam
                         else
                         {
                             // Ends offset in both axes are joined by a step at the midpoint.
-                            // Example: ends at Y 10 and Y 30 with different X step at Y 20, then
-                            // the equality test below adds the horizontal piece between them.
+                            // Example: ends at Y 10 and Y 30 with different X step at Y 20, and
+                            // the horizontal piece is added between the two vertical connectors.
                             double halfY = prevEndPos.Y + ( paramEndPos.Y - prevEndPos.Y ) * 0.5;
                             Vector2 connectFrom = prevEndPos;
                             Vector2 connectFromFix = new Vector2( prevEndPos.X, halfY );
@@ -988,9 +988,11 @@ namespace TALLENEX.Applications.Cam
                             Edge2D connector1 = new Edge2D( new Vertex2D( connectFrom ), new Vertex2D( connectFromFix ), new Bevel2D(), new Bevel2D() ); // Between 2 cope edges
                             Edge2D connector2 = new Edge2D( new Vertex2D( connectToFix ), new Vertex2D( connectTo ), new Bevel2D(), new Bevel2D() ); // Between 2 cope edges
                             buildEdges.Add( connector1 );
+                            buildEdges.Add( new Edge2D( new Vertex2D( connectFromFix ), new Vertex2D( connectToFix ), new Bevel2D(), new Bevel2D() ) ); // Between 2 cope edges
                             buildEdges.Add( connector2 );
                             prevEndPos.Y = halfY;
                             paramEndPos.Y = halfY;
+                            prevEndPos.X = paramEndPos.X;
                         }
                     }
                     else if ( prevEndPos.Y > paramEndPos.Y )
@@ -1029,9 +1031,11 @@ namespace TALLENEX.Applications.Cam
                             Edge2D connector1 = new Edge2D( new Vertex2D( connectFrom ), new Vertex2D( connectFromFix ), new Bevel2D(), new Bevel2D() ); // Between 2 cope edges
                             Edge2D connector2 = new Edge2D( new Vertex2D( connectToFix ), new Vertex2D( connectTo ), new Bevel2D(), new Bevel2D() ); // Between 2 cope edges
                             buildEdges.Add( connector1 );
+                            buildEdges.Add( new Edge2D( new Vertex2D( connectFromFix ), new Vertex2D( connectToFix ), new Bevel2D(), new Bevel2D() ) ); // Between 2 cope edges
                             buildEdges.Add( connector2 );
                             prevEndPos.X = halfX;
                             paramEndPos.X = halfX;
+                            prevEndPos.Y = paramEndPos.Y;
                         }
                     }
                     if ( prevEndPos.X == paramEndPos.X )
