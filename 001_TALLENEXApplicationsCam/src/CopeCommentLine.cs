@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace TALLENEX.Applications.Cam
 {
@@ -141,10 +142,10 @@ namespace TALLENEX.Applications.Cam
                             // Validate variable name is a-zA-Z (and is therefore safe for script use)
                             gotCommentLine &= CopeLibrary.IsValidVarName(copeVarName);
                             double copeValue;
-                            // Double.TryParse uses the current culture, like the ToString that
-                            // wrote the value. Decimal separators only round-trip under the same
-                            // culture.
-                            gotCommentLine &= Double.TryParse(copeVarBits[1], out copeValue);
+                            // Values are written with the invariant culture. Lines written with
+                            // the current culture are still read by the second attempt.
+                            gotCommentLine &= Double.TryParse(copeVarBits[1], NumberStyles.Float, CultureInfo.InvariantCulture, out copeValue)
+                                || Double.TryParse(copeVarBits[1], out copeValue);
                             // After the first failure no more variables are added, and the whole
                             // line is rejected.
                             if (gotCommentLine)
@@ -176,7 +177,7 @@ namespace TALLENEX.Applications.Cam
             foreach (Tuple<string, double> copeVar in CopeVariables)
             {
                 // Each pair ends with '|', which gives the trailing empty part the reader skips.
-                commentLine += copeVar.Item1 + "=" + copeVar.Item2.ToString() + "|";
+                commentLine += copeVar.Item1 + "=" + copeVar.Item2.ToString(CultureInfo.InvariantCulture) + "|";
             }
             return commentLine;
         }
