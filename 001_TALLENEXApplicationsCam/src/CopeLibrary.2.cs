@@ -263,9 +263,14 @@ namespace TALLENEX.Applications.Cam
         public bool DelegateMatch_EdgeIntersectsAnyFaceOfAnyInnerPlate(Dictionary<FaceType, List<Edge2D>> extractedCopeEdges, CopePattern copePattern, Cope cope, CopeSide copeSide, List<ValueType> delegateParams)
         {
             List<int> intersectionCounts = GetNumIntersectionsToInnerPlateForEdgeOnFaces(extractedCopeEdges, copePattern, cope, copeSide, delegateParams);
-            // This is true whenever at least one plate was checked, whatever the counts are,
-            // because every checked plate adds an entry even when its count is zero.
-            bool matches = (intersectionCounts.Count > 0);
+            // This is true only when at least one checked plate has a non-zero count, because
+            // every checked plate adds an entry even when its count is zero.
+            bool matches = false;
+
+            foreach (int count in intersectionCounts)
+            {
+                matches |= (count > 0);
+            }
 
             return matches;
         }
@@ -536,8 +541,8 @@ namespace TALLENEX.Applications.Cam
                     int searchIndex = (copeSpan == CopeSpan.Bot) ? ((edges.Count - (1 + edgeIndex))) : (edgeIndex);
 
                     // An index past the end of a short edge list is skipped, so that face adds no
-                    // counts. A negative search index is not guarded against.
-                    if (searchIndex < edges.Count)
+                    // counts. A negative search index is skipped the same way.
+                    if (searchIndex >= 0 && searchIndex < edges.Count)
                     {
                         List<Edge2D> edgeList = new List<Edge2D>();
                         edgeList.Add(edges[searchIndex]);
