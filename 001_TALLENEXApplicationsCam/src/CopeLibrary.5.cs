@@ -456,12 +456,12 @@ namespace TALLENEX.Applications.Cam
         }
 
         /// <summary>
-        /// Matches only when edges were extracted on more than one face. Zero faces or a single
-        /// face fail this check.
+        /// Matches only when edges were extracted on at least one face. Zero faces fail this
+        /// check.
         /// </summary>
         public Boolean DelegateMatch_ChamferedNotch(Dictionary<FaceType, List<Edge2D>> extractedCopeEdges, CopePattern copePattern, Cope cope, CopeSide copeSide, List<ValueType> delegateParams)
         {
-            Boolean validPattern = extractedCopeEdges.Count > 1;
+            Boolean validPattern = extractedCopeEdges.Count > 0;
 
             return validPattern;
         }
