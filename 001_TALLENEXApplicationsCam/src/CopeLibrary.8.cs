@@ -227,9 +227,9 @@ namespace TALLENEX.Applications.Cam {
 								double angleTSel0 = copeSide == CopeSide.Left ? t1deg : t0deg;
 
 								// Angles are compared in degrees with a fixed tolerance of 1.
-								// Atan2 wraps at ±180, so two nearly equal directions either side
-								// of the wrap would be compared as far apart.
-								if (Math.Abs(angleL0Start - angleTSel0) > angleBoundsMargin)
+								// The difference is wrapped into ±180, so nearly equal directions
+								// either side of the Atan2 wrap are compared as close.
+								if (AngleDifferenceDegrees(angleL0Start, angleTSel0) > angleBoundsMargin)
 									{
 									// If the [configured] selected tangent does not work for this line then not a match..
 									isMatch = false;
@@ -256,7 +256,7 @@ namespace TALLENEX.Applications.Cam {
 								// Bottom angle is a little different for left/right
 								double angleBSelL2 = copeSide == CopeSide.Left ? b0deg : b1deg;
 
-								if (Math.Abs(angleL2Start - angleBSelL2) > angleBoundsMargin)
+								if (AngleDifferenceDegrees(angleL2Start, angleBSelL2) > angleBoundsMargin)
 									{
 									// If the [configured] selected tangent does not work for this line then not a match..
 									isMatch = false;
@@ -522,6 +522,21 @@ namespace TALLENEX.Applications.Cam {
 
 			arcStartAngle = aStart;
 			arcEndAngle = aEnd;
+			}
+
+		/// <summary>Absolute difference between two angles in degrees, wrapped into the range 0 to 180.</summary>
+		private static double AngleDifferenceDegrees(double a, double b)
+			{
+			double d = (a - b) % 360.0;
+			if (d > 180)
+				{
+				d -= 360;
+				}
+			else if (d < -180)
+				{
+				d += 360;
+				}
+			return Math.Abs(d);
 			}
 
 		/// <summary>Utility function for working out the Tangents for an arc at a point. Finds T1 and T2 that travel canonically around the circle.</summary>
