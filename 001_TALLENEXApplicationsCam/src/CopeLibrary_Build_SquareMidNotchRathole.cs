@@ -118,7 +118,7 @@ namespace TALLENEX.Applications.Cam
 
             //----------------------------------
             mBuildCopePattern = new CopePattern(IDNotchCentreRathole_WF_Full_I,
-                                                CutTypeFlags.MiddleNotchSquareRathole,
+                                                CutTypeFlags.MiddleNotchSquareRatholeFullDepth,
                                                 mProfilesI,
                                                 mSidesLeftRight,
                                                 mCopingAxisWeb);
