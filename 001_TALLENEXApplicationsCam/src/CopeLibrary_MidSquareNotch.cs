@@ -535,9 +535,9 @@ namespace TALLENEX.Applications.Cam
                         profileParameters.GetBounds(out boundsL, false);
                         double prfBoundsLX = boundsL[0].X;
                         if (prfBoundsLX > displacement)
-                            distMax = boundsL[0].X;
+                            distMax = Math.Min(distMax, boundsL[0].X);
                         else if (boundsL[1].X < displacement)
-                            distMin = boundsL[1].X;
+                            distMin = Math.Max(distMin, boundsL[1].X);
                     }
                 }
                 // Width must fit twice the radius, and it must fit symmetrically about the centre
