@@ -1038,11 +1038,11 @@ namespace TALLENEX.Applications.Cam
                         if (intersection.NumFaceIntersectionsFound > 0)
                         {
                             foundIntersection = true;
-                            // Every matching plate overwrites the result, so the last plate with
-                            // an intersection wins rather than the extreme one.
+                            // Each matching plate is compared with the result so far, so the
+                            // extreme intersection across all plates is kept.
                             xIntersect = (copeSide == CopeSide.Left
-                                              ? intersection.IntersectMin.X
-                                              : intersection.IntersectMax.X);
+                                              ? Math.Min(xIntersect, intersection.IntersectMin.X)
+                                              : Math.Max(xIntersect, intersection.IntersectMax.X));
                         }
                     }
                 }
