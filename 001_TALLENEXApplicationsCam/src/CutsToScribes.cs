@@ -160,7 +160,7 @@ namespace TALLENEX.Applications.Cam
         {
             numCutsFullyClippedByClash = 0;
             bool retBool = false;
-            if (mCope != null && mCope.Editable)
+            if (mCope != null && mCope.Editable && mCope.SelectedParameters != null)
             {
                 Dictionary<FaceType, List<Edge2D>> scribeEdges = new Dictionary<FaceType, List<Edge2D>>();
                 int mainCopeUID = mCope.SelectedParameters.UID;
@@ -1026,21 +1026,19 @@ namespace TALLENEX.Applications.Cam
                     if (Functions.LineIntersectsWithCircle(sourcePosS, sourceLn, circlePos, circleRadius, out pt0, out pt1))
                     {
                         double lineLen = scribeEdge.DirectionVector.Length();
-                        // Both distances are divided by the edge length, so they are fractions of
+                        // The distances are divided by the edge length, so they are fractions of
                         // the edge.
                         double dist0 = (pt0 - sourcePosS).Length() / lineLen;
-                        double dist0E = (pt0 - sourcePosE).Length() / lineLen;
-                        // A point lies on the segment only when its distances to the two ends add
-                        // up to at most the whole length. For example, on an edge of length 10, a
-                        // point 4 from the start and 6 from the end gives 0.4 + 0.6 = 1.0 and is
-                        // kept. A point beyond either end gives a sum above 1.
-                        if (dist0 + dist0E <= 1.0)
+                        // A point lies on the segment only when, along the edge direction, it is
+                        // not before the start and not past the end. For example, on an edge of
+                        // length 10, a point 4 from the start and 6 from the end is kept. A point
+                        // beyond either end is not.
+                        if ((pt0 - sourcePosS) % sourceLn >= 0 && (pt0 - sourcePosE) % sourceLn <= 0)
                         {
                             circledists.Add(dist0);
                         }
                         double dist1 = (pt1 - sourcePosS).Length() / lineLen;
-                        double dist1E = (pt1 - sourcePosE).Length() / lineLen;
-                        if (dist1 + dist1E <= 1.0)
+                        if ((pt1 - sourcePosS) % sourceLn >= 0 && (pt1 - sourcePosE) % sourceLn <= 0)
                         {
                             circledists.Add(dist1);
                         }
