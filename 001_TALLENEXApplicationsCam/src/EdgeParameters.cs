@@ -330,6 +330,8 @@ namespace TALLENEX.Applications.Cam
             // the direction is kept rather than flipped.
             if (Cope.LeftRightSides.Contains(fromSide)) {
                 edge = new ArcEdgeParameters(mPattern, mDirection, MirrorArcAngleToOppositeYQuadrant(mEndAngle), MirrorArcAngleToOppositeYQuadrant(mStartAngle), mRadius);
+                edge.FirstBevel = FirstBevel.Clone();
+                edge.SecondBevel = SecondBevel.Clone();
             } else {
                 edge = GenerateYFlippedCopy() as ArcEdgeParameters;
             }
@@ -393,7 +395,7 @@ namespace TALLENEX.Applications.Cam
             end += offset;
             centre += offset;
 
-            Edge2D edge = new ArcEdge2D(new Vertex2D(start), new Vertex2D(end), centre, mDirection, new Bevel2D(), new Bevel2D());
+            Edge2D edge = new ArcEdge2D(new Vertex2D(start), new Vertex2D(end), centre, mDirection, FirstBevel.Clone(), SecondBevel.Clone());
             return edge;
         }
     } 
