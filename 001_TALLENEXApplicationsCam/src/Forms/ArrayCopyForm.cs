@@ -10,7 +10,7 @@ namespace TALLENEX.Applications.Cam.Forms
     public class ArrayCopyForm : BaseForm
     {
         /// <summary>
-        /// Leaves mUnitsProvider unset, so the spacing properties need the other constructor.
+        /// Leaves mUnitsProvider unset, so the spacing properties read the text as metric.
         /// </summary>
         public ArrayCopyForm()
         {
@@ -51,12 +51,22 @@ namespace TALLENEX.Applications.Cam.Forms
         /// </summary>
         public int NumColumns
         {
-            get { return (int)mNumColumnsNumericEditor.Value; }
+            get { return ToCount(mNumColumnsNumericEditor); }
         }
 
         public int NumRows
         {
-            get { return (int)mNumRowsNumericEditor.Value; }
+            get { return ToCount(mNumRowsNumericEditor); }
+        }
+
+        private static int ToCount(ACUltraNumericEditor editor)
+        {
+            object value = editor.Value;
+            if (value == null || value is DBNull)
+            {
+                return Convert.ToInt32(editor.MinValue);
+            }
+            return Convert.ToInt32(value);
         }
 
         /// <summary>
@@ -83,7 +93,7 @@ namespace TALLENEX.Applications.Cam.Forms
 
             // In metric a plain number is returned as typed. Imperial units skip that step, so
             // feet-and-inches text always goes through Length.TryParse.
-            if (mUnitsProvider.Units != UnitsOfMeasurement.Metric || !Double.TryParse(editor.Text, out value))
+            if ((mUnitsProvider != null && mUnitsProvider.Units != UnitsOfMeasurement.Metric) || !Double.TryParse(editor.Text, out value))
             {
                 if (Length.TryParse(editor.Text, mUnitsProvider, out distance))
                 {
