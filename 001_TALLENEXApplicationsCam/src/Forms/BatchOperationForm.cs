@@ -317,6 +317,9 @@ namespace TALLENEX.Applications.Cam.Forms {
                     break;
                 case FeatureType.Cuts:
                     PopulateValueListWithEnum(filterParameterList.ValueListItems, typeof(CutsFilters));
+                    if (mActionComboEditor.Value != null && (ActionType)mActionComboEditor.Value == ActionType.CutsToScribes) {
+                        PopulateValueListWithEnum(actionParameterList.ValueListItems, typeof(CutsToScribesParameters));
+                    }
                     break;
             }
 
@@ -398,7 +401,6 @@ namespace TALLENEX.Applications.Cam.Forms {
         private void FilterDataSource_CellDataUpdated(object sender, Infragistics.Win.UltraWinDataSource.CellDataUpdatedEventArgs e) {
             // Only a change of the parameter column resets the row's operation and value editors.
             if (e.Column.Index == 0) {
-                this.UpdateSummaryTextBox();
                 Infragistics.Win.UltraWinGrid.UltraGridRow gridRow = this.mFilterGrid.Rows.GetRowWithListIndex(e.Row.Index);
                 Type parameterType = this.GetRowParameterType(e.Row);
                 UpdateRowParameterType(gridRow, parameterType);
@@ -424,6 +426,7 @@ namespace TALLENEX.Applications.Cam.Forms {
 
                 this.Refresh();
             }
+            this.UpdateSummaryTextBox();
         }
 
         private Type GetRowParameterType(UltraDataRow row) {
