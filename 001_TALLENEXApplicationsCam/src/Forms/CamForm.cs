@@ -308,6 +308,10 @@ namespace TALLENEX.Applications.Cam.Forms
                         {
                             bExitApp = parameterValue == "true";
                         }
+                        else
+                        {
+                            this.HandleBatchOperationParameters(parameterPart, parameterValue, ref bOperations, ref bCurrentOperation, ref bCurrentAction);
+                        }
                     }
                 }
 
@@ -394,17 +398,19 @@ namespace TALLENEX.Applications.Cam.Forms
                     currentAction = new BatchAction();
                     if (currentOperation.Feature == FeatureType.PieceDimensions)
                     {
+                        currentAction.Parameter = ExtendLengthParameters.PieceLength;
+                        currentAction.Operation = ActionOperation.Add;
                         if (value == BatchAction_ExtendLeft)
                         {
-                            currentAction.Parameter = ActionType.ExtendLeft;
+                            currentAction.ActionType = ActionType.ExtendLeft;
                         }
                         if (value == BatchAction_ExtendRight)
                         {
-                            currentAction.Parameter = ActionType.ExtendRight;
+                            currentAction.ActionType = ActionType.ExtendRight;
                         }
                         if (value == BatchAction_ExtendCentre)
                         {
-                            currentAction.Parameter = ActionType.ExtendCentre;
+                            currentAction.ActionType = ActionType.ExtendCentre;
                         }
                     }
                 }
@@ -1595,7 +1601,7 @@ namespace TALLENEX.Applications.Cam.Forms
 
             Length length;
             TextBoxTool tool = (TextBoxTool)sender;
-            if (Length.TryParse(tool.Text, this.mCamContainerControl.CamControl, out length))
+            if (Length.TryParse(tool.Text, this.mCamContainerControl.CamControl, out length) && this.mCamContainerControl.CamControl.PieceView != null)
             {
                 this.mCamContainerControl.CamControl.PieceView.SetPieceLength((float)length.Millimeters, true); // SLT-3463, force it if weve actually entered a value
                 this.mCamContainerControl.CamControl.Invalidate2DAndFlagSolidsForRegeneration();
