@@ -47,7 +47,7 @@ namespace TALLENEX.Applications.Cam.Forms
 
 			// Metric text is taken as typed; text that fails this parse still goes on to
 			// Length.TryParse.
-			if(mUnitsProvider.Units == UnitsOfMeasurement.Metric && double.TryParse(this.mTextBox.Text, out distance))
+			if((mUnitsProvider == null || mUnitsProvider.Units == UnitsOfMeasurement.Metric) && double.TryParse(this.mTextBox.Text, out distance))
 			{
 				return true;
 			}
