@@ -853,7 +853,7 @@ namespace TALLENEX.Applications.Cam.Geometry
                
                 if (startDist.HasValue)
                 {
-                    faceStartPos += axisDirection * startDist.Value;
+                    faceStartPos += axisDirection * (startDist.Value - 0.2);
                 }
 
                 Vector3 faceEndPos = faceStartPos + globalMachineCutDirection;
