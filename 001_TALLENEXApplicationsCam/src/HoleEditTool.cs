@@ -510,10 +510,12 @@ namespace TALLENEX.Applications.Cam
 
                             }
 
-                            // Restart with this row's hole count. The gap lists are not cleared
-                            // here, so modal values keep history from earlier arrays.
+                            // Restart with this row's hole count, and drop the gap history of the
+                            // closed array.
                             arrayXSize = currentHoleRow.Count;
                             arrayYSize = 0;
+                            arrayGapsX.Clear();
+                            arrayGapsY.Clear();
                         }
 
                         if (i != 0)
