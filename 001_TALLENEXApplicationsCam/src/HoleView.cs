@@ -606,12 +606,13 @@ namespace TALLENEX.Applications.Cam
                 {
                     double length = SlotLength;
                     double slotDepth = 0;
-                    bounds.Add(new Vector2(length, dia));
-                    bounds.Add(new Vector2(0, dia));
+                    double endExtension = HoleType == HoleType.SquareSlot ? dia : 0;
+                    bounds.Add(new Vector2(length + endExtension, dia));
+                    bounds.Add(new Vector2(-endExtension, dia));
                     // slotDepth is 0, so these corners span the slot's length by its full width,
-                    // starting at the hole centre.
-                    bounds.Add(new Vector2(0, -(dia + slotDepth)));
-                    bounds.Add(new Vector2(length, -(dia + slotDepth)));
+                    // starting at the hole centre; a square slot also reaches a radius past each end.
+                    bounds.Add(new Vector2(-endExtension, -(dia + slotDepth)));
+                    bounds.Add(new Vector2(length + endExtension, -(dia + slotDepth)));
                     slotLinePoint1 = new Vector2(0, slotDepth * 0.5);
                     slotLinePoint2 = new Vector2(length, slotDepth * 0.5);
                     double angle = SlotAngleRadians;
