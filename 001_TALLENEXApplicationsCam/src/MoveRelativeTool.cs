@@ -88,7 +88,7 @@ namespace TALLENEX.Applications.Cam
 				else
 				{
 					//second click sets the final move
-					FinalizeMove();
+					DoMove(mSnapPoint - ((Vector2)mReferencePoint));
 				}
 
 				// Positions are recorded after the state change, so moves are always relative to
