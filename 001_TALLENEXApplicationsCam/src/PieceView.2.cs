@@ -168,7 +168,7 @@ namespace TALLENEX.Applications.Cam
 
 						// Variable names that the matched pattern does not define are skipped
 						// silently.
-						if (wCopeParameters.Variables.ContainsKey(wVariableName))
+						if (wCopeParameters != null && wCopeParameters.Variables.ContainsKey(wVariableName))
 						{
 							CopeVariable wParameterV = wCopeParameters.Variables[wVariableName];
 
@@ -198,7 +198,7 @@ namespace TALLENEX.Applications.Cam
 						CopeParameters wCopeParameters = mCope.GetParametersImplementingPattern( wCopeCommentLine.CopeSide, wCopeCommentLine.CopePatternID);
 						string wVariableName = wCopeVariable.Item1;
 
-						if (wCopeParameters.Variables.ContainsKey(wVariableName))
+						if (wCopeParameters != null && wCopeParameters.Variables.ContainsKey(wVariableName))
 						{				
 							// This pass runs in the same order as the comment lines, so when two
 							// lines set the same variable, the later line wins.
@@ -536,7 +536,7 @@ namespace TALLENEX.Applications.Cam
 					// session, so they are resolved together before any mitre pattern is added.
 					mCope.PrepareToEdit();
 					mCope.ApplyPatternWithDefaults(CopeLibrary.IDNone + FaceType.WebFront + CopeSpan.Top, CopeSide.Left, true);
-					mCope.ApplyPatternWithDefaults(CopeLibrary.IDNone + FaceType.BotFlange + CopeSpan.Top, CopeSide.Right, true);
+					mCope.ApplyPatternWithDefaults(CopeLibrary.IDNone + FaceType.WebFront + CopeSpan.Top, CopeSide.Right, true);
 					mCope.ApplyPatternWithDefaults(CopeLibrary.IDNone + FaceType.WebFront + CopeSpan.Mid, CopeSide.Top, true);
 					mCope.ApplyPatternWithDefaults(CopeLibrary.IDNone + FaceType.WebFront + CopeSpan.Mid, CopeSide.Bot, true);
 					mCope.ResolveEdits(false /*not allowing automatic ABD variable adjustments*/);
