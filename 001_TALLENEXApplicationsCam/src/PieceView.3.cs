@@ -544,7 +544,7 @@ namespace TALLENEX.Applications.Cam
             feniceWriter.Output(filename);
 
             // False tells the caller that some end cope could not be expressed as a notch macro.
-            return fullNotchesApplied;
+            return fullNotchesApplied && topBottomNotchesApplied;
         }
 
         private void PrepareNotchVariablesForFeniceMacro(ref double a, ref double b)
