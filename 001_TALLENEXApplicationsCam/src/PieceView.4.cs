@@ -771,8 +771,8 @@ namespace TALLENEX.Applications.Cam
             // Convert the outer loop cadprofile to a simpler list of points for further analysis.
             List<Vector2> externalPoints = new List<Vector2>();
 
-            // The outer points are taken before any splicing. Seam searches for later internal
-            // loops therefore use the original outer edge and not edges created by earlier seams.
+            // The outer points are taken before any splicing and refreshed after each seam, so
+            // segment indices always match the current outer profile.
             foreach (StruCam.ProfilePoint pp in camProfile.ProfilePoints)
             {
                 Vector2 pt = new Vector2(pp.X, pp.Y);
@@ -892,6 +892,13 @@ namespace TALLENEX.Applications.Cam
                     camProfile.ProfilePoints.Insert(outerSegmentIndex + 1, cp);
 
                     outerSegmentIndex += 1;
+                }
+
+                externalPoints.Clear();
+
+                foreach (StruCam.ProfilePoint pp in camProfile.ProfilePoints)
+                {
+                    externalPoints.Add(new Vector2(pp.X, pp.Y));
                 }
 
             }
