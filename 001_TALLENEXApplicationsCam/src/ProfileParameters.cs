@@ -173,6 +173,7 @@ namespace TALLENEX.Applications.Cam
                 clone.AddEdgeParameter(param.Clone());
             }
             clone.DefaultEdgesApplied = mDefaultEdgesApplied;
+            clone.BevelsInternalFaces = mBevelsInternalFaces;
 
             //clone generated edges
             List<Edge2D> newEdges = null;
@@ -326,7 +327,7 @@ namespace TALLENEX.Applications.Cam
 
             if (mGeneratedPartEdges != null)
             {
-                found = (mGeneratedPartEdges.Count > 0);
+                found = mGeneratedPartEdges.Any(e => !(ignoreArcEdges && e is ArcEdge2D));
                 foreach (Edge2D edge in mGeneratedPartEdges)
                 {
                     if (ignoreArcEdges && edge is ArcEdge2D)
