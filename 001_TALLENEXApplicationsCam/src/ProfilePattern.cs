@@ -103,9 +103,9 @@ namespace TALLENEX.Applications.Cam
 
                 Vector2 profileSize = buildCopeParams.PieceView.GetProfileView(mFaceType).ProfileSize;
 
-                // The walk starts from the first edge in both directions; going backward this is
-                // its end vertex.
-                Vector2 startPosition = direction > 0 ? edges[0].StartVertex.Position : edges[0].EndVertex.Position;
+                // The walk starts from the start edge; going forward this is the first edge's start
+                // vertex, going backward the last edge's end vertex.
+                Vector2 startPosition = direction > 0 ? edges[startEdgeIndex].StartVertex.Position : edges[startEdgeIndex].EndVertex.Position;
 
                 int currentEdgeIndex = startEdgeIndex;
                 int currentPatternIndex = startPatternIndex;
@@ -169,10 +169,9 @@ namespace TALLENEX.Applications.Cam
                                     Edge2D relativeEdge2D = optionalEdgeParams.GenerateEdge(startPosition, profileSize, true);
                                     startPosition = relativeEdge2D.EndVertex.Position;
 
-                                    // This edge is generated from the start position already
-                                    // advanced past the optional edge, not from the one computed
-                                    // just above.
-                                    missingOptionalEdges.Add(currentEdgeIndex + missingOptionalEdges.Count, optionalEdgeParams.GenerateEdge(startPosition, profileSize, true));
+                                    // The stored edge is the one computed just above, generated
+                                    // before the start position was advanced.
+                                    missingOptionalEdges.Add(currentEdgeIndex + missingOptionalEdges.Count, relativeEdge2D);
                                 }
                                 else
                                 {
