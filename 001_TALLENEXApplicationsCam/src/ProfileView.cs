@@ -938,7 +938,7 @@ namespace TALLENEX.Applications.Cam
 
                             nextStackBadEdgeJoin = new Edge2D( loopCloseVert, newStackEndPoint, new Bevel2D(), new Bevel2D() );
 
-                            lastNewEdge = new Edge2D( loopCloseVert, new Vertex2D( interSectionPos2 ), new Bevel2D(), new Bevel2D() ); // Stack distance == 0          
+                            lastNewEdge = new Edge2D( new Vertex2D( interSectionPos2 ), edgeCloseVert, new Bevel2D(), new Bevel2D() ); // Stack distance == 0          
                         }
                     }
                 }
@@ -1343,7 +1343,7 @@ namespace TALLENEX.Applications.Cam
 				        }
 				        else if ( alignSide == ProfileSide.Right && v2 >= foundAxisExtent )
 				        {
-					        bool edgeChangeIsMoreRecentlyGrindable = v1 == foundAxisExtent;
+					        bool edgeChangeIsMoreRecentlyGrindable = v2 == foundAxisExtent;
 
 					        if ( edgeChangeIsMoreRecentlyGrindable )
 					        {
@@ -1355,13 +1355,13 @@ namespace TALLENEX.Applications.Cam
 						        if ( ( xAxis && edgeIsNext ) || ( ! xAxis && edgeIsPrev ) )
 						        {
 							        result = edgeIndex;
-							        foundAxisExtent = v1;
+							        foundAxisExtent = v2;
 						        }
 					        }
 					        else
 					        {
 						        result = edgeIndex;
-						        foundAxisExtent = v1;
+						        foundAxisExtent = v2;
 					        }
 				        }
 				        else if ( alignSide == ProfileSide.Top && v3 <= foundAxisExtent )
@@ -2416,7 +2416,7 @@ namespace TALLENEX.Applications.Cam
                                             double a1 = Math.Atan2( split.Points[v].Position.Y - cy, split.Points[v].Position.X - cx );
                                             double a2 = Math.Atan2( split.Points[v + 1].Position.Y - cy, split.Points[v + 1].Position.X - cx );
 
-                                            if ( radius*1 <0 )
+                                            if ( split.Points[v].Radius < 0 )
                                             {
                                                 if ( a1 < a2 && a1*a2<0 )
                                                 {
