@@ -316,6 +316,7 @@ namespace TALLENEX.Applications.Cam
 			mCoordsEditor.KeyDown += CoordsEditor_KeyDown;
 
 			//--- Make sure we don't have any scribes selected
+			if (CamParent.PieceView != null)
 			foreach (Scribe s in CamParent.PieceView.Scribes)
 			{
 				if (s.Selected)
