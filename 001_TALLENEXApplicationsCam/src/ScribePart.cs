@@ -380,11 +380,11 @@ namespace TALLENEX.Applications.Cam
                     else
                     {
                         ChopExtendTool.ChopExtendPosition(startPoint.Y, out newCoordinate, out wasChopExtended, leftOrigin,
-                            leftDistance, true, rightOrigin, rightDistance, shiftRightFeatures, true);
+                            leftDistance, shiftLeftFeatures, rightOrigin, rightDistance, shiftRightFeatures, true);
                         startPoint.Y = newCoordinate;
 
                         ChopExtendTool.ChopExtendPosition(endPoint.Y, out newCoordinate, out wasChopExtended, leftOrigin,
-                            leftDistance, true, rightOrigin, rightDistance, shiftRightFeatures, true);
+                            leftDistance, shiftLeftFeatures, rightOrigin, rightDistance, shiftRightFeatures, true);
                         endPoint.Y = newCoordinate;
 
                         Contour.SetEdge(i, new ContourEdge(startPoint, endPoint));
