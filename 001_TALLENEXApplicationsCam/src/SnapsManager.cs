@@ -653,7 +653,8 @@ namespace TALLENEX.Applications.Cam
                     // The intersection point is computed on the first edge of the pair from
                     // fraction1, within 0 to 1.
                     if (Functions.LineLineIntersectionFractions2D(point1, point2, point3, point4, out fraction1, out fraction2, 1e-6)
-                        && fraction1 >= 0 && fraction1 <= 1)
+                        && fraction1 >= 0 && fraction1 <= 1
+                        && fraction2 >= 0 && fraction2 <= 1)
                     {
                         Vector2 intersectionPoint = point1 + vector * fraction1;
                         intersectionPoints.Add(intersectionPoint);
