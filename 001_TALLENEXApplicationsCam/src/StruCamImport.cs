@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.IO;
+using System.Globalization;
 using TALLENEX.Shared.Geometry;
 
 namespace TALLENEX.Applications.Cam
@@ -50,7 +51,7 @@ namespace TALLENEX.Applications.Cam
 					string primaCustDesc = GetNextLine();
 					string revisionName1 = GetNextLine();
 					string revisionName2 = GetNextLine();
-					double unitNumber = double.Parse(GetNextLine());
+					double unitNumber = double.Parse(GetNextLine(), CultureInfo.InvariantCulture);
 					string extractionUnit = GetNextLine();
 					string unitType = GetNextLine();
 					string attribute = GetNextLine();
@@ -122,7 +123,7 @@ namespace TALLENEX.Applications.Cam
 			// Shape string.
 			string shapeLine = GetNextLine();
 			// Manufacturing Length
-			double manufacturingLength = double.Parse(GetNextLine());
+			double manufacturingLength = double.Parse(GetNextLine(), CultureInfo.InvariantCulture);
 			// N lines of processing.
 			int numLines = int.Parse(GetNextLine());
 			for (int i = 0; i < numLines; i++)
@@ -135,6 +136,10 @@ namespace TALLENEX.Applications.Cam
 		private void ParseScribeData()
 		{
 			int numScribePoints = int.Parse(GetNextLine());
+			for (int i = 0; i < numScribePoints; i++)
+			{
+				string point = GetNextLine();
+			}
 		}
 
 		private string GetNextLine()
