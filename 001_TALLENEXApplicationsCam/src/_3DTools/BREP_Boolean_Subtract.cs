@@ -185,8 +185,11 @@ namespace TALLENEX.Applications.Cam._3DTools
 		private static LorviVia_BREP ConvertToLorviViaBREP(BrepSolid brep)
 		{
 			LorviVia_BREP lorviVia_BREP = new LorviVia_BREP();
-			LorviVia_BREP_Lump lump = BREP_Boolean_Subtract.ConvertToLorviViaBrepLump(brep.LumpList[0]);
-			lorviVia_BREP.AddLump(lump);
+			foreach (Lump current in brep.LumpList)
+			{
+				LorviVia_BREP_Lump lump = BREP_Boolean_Subtract.ConvertToLorviViaBrepLump(current);
+				lorviVia_BREP.AddLump(lump);
+			}
 			return lorviVia_BREP;
 		}
 		private static LorviVia_BREP_Lump ConvertToLorviViaBrepLump(Lump lump)
