@@ -101,7 +101,7 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
             set
             {
                 _showColors = value;
-                if (_tdDatabase != null && _tgDatabase != null)
+                if (_tdDatabase != null || _tgDatabase != null)
                     ResetDevice(_isDWG);
             }
             get { return _showColors; }
@@ -209,7 +209,7 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
 
             // Change viewport borders visibility depending on TILEMODE
             bool TILEMODE = _tdDatabase.getTILEMODE();
-            // Must run after SetViewColours, because it reads _currentPalette[7]. When TILEMODE is
+            // Must run after SetViewColours, because it reads entry 7 of the active palette. When TILEMODE is
             // off, true is passed and borders start from view 0.
             SetViewportBorderProperties(_gsDevice, !TILEMODE);
 
@@ -226,16 +226,16 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
 
         private void SetViewColours(bool showColours, Color backgroundColour)
         {
-            // A background brighter than 127 selects getDarkPalette, so white (255) takes the dark
-            // palette and black (0) takes the light one.
+            // A background brighter than 127 selects getLightPalette, so white (255) takes the light
+            // palette and black (0) takes the dark one.
             if (showColours)
             {
                 // This colour brightness check determines whether the background colour of the
                 // viewer is dark. If it is, we use the dark palette, otherwise the light palette.
                 if (CalculateColourBrightness(backgroundColour) > 127)
-                    _currentPalette = AllPalettes.getDarkPalette();
-                else
                     _currentPalette = AllPalettes.getLightPalette();
+                else
+                    _currentPalette = AllPalettes.getDarkPalette();
 
                 // The first colour in all palettes is the background colour. Allow this to be set
                 // by the end user.
@@ -264,6 +264,7 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
             // Set the color and lineweight of viewport borders
 
             int cViews = pDevice.numViews();
+            uint[] palette = _showColors ? _currentPalette : _monoPalette;
             if (cViews > 1)
             {
                 // Starting at 1 leaves view 0's border untouched.
@@ -272,7 +273,7 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
                 {
                     OdGsView pView = pDevice.viewAt(iView);
                     pView.setViewportBorderVisibility(true);
-                    pView.setViewportBorderProperties(_currentPalette[7], 1);
+                    pView.setViewportBorderProperties(palette[7], 1);
                 }
             }
         }
@@ -392,9 +393,8 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
         }
 
         /// <summary>
-        /// The offset comes from Cursor.Position, which is in screen coordinates, and is passed to
-        /// dolly without pixel scaling. For example, X = 400 at zoom 1.5 gives num1 = −200, so
-        /// dolly x = 200.
+        /// The offset is the cursor's distance from the control centre, converted to drawing units
+        /// with the pixel density measured after the zoom, so the point under the cursor stays put.
         /// </summary>
         internal void Zoom(double zoom)
         {
@@ -409,8 +409,9 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
                 Math.Round(position.y);
                 view.getNumPixelsInUnitSquare(point1, point2);
                 double num1, num2;
-                num1 = Cursor.Position.X - Cursor.Position.X * zoom;
-                num2 = Cursor.Position.Y - Cursor.Position.Y * zoom;
+                Point cursor = PointToClient(Cursor.Position);
+                num1 = (cursor.X - this.Width / 2.0) * (1 - zoom) / point2.x;
+                num2 = (cursor.Y - this.Height / 2.0) * (1 - zoom) / point2.y;
                 view.position();
                 view.dolly(-num1, num2, 0);
                 Invalidate();

@@ -5,16 +5,16 @@ namespace Teigha.Core
 {
     public static class AllPalettes
     {
-        /// <summary>Dark colours for a light background: entry 0 white, entry 7 black.</summary>
+        /// <summary>Bright colours for a dark background: entry 0 black, entry 7 white.</summary>
         public static uint[] getDarkPalette()
         {
-            return MakePalette(0.55, 0x000000);
+            return MakePalette(1.0, 0xFFFFFF);
         }
 
-        /// <summary>Bright colours for a dark background: entry 0 black, entry 7 white.</summary>
+        /// <summary>Dark colours for a light background: entry 0 white, entry 7 black.</summary>
         public static uint[] getLightPalette()
         {
-            return MakePalette(1.0, 0xFFFFFF);
+            return MakePalette(0.55, 0x000000);
         }
 
         private static uint[] MakePalette(double value, uint foreground)
