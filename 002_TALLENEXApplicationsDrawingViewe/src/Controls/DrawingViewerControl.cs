@@ -101,8 +101,8 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
                 _mouseMode = value;
                 if (_viewer != null)
                 {
-                    // Only the current viewer gets the mode. Views created later start at Pan, the
-                    // enum default.
+                    // Only the current viewer gets the mode. Views created later take the stored
+                    // mode in CreateViews.
                     _viewer.MouseMode = _mouseMode;
                 }
             }
@@ -150,9 +150,9 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
         {
             DeleteViews();
  
-            // The comparison is case-sensitive, so ".DWG" is not treated as DWG.
+            // The comparison ignores case, so ".DWG" is treated as DWG.
             string strExtension = Path.GetExtension(fileName);
-            CreateViews((strExtension == ".dwg"), fileName);
+            CreateViews(string.Equals(strExtension, ".dwg", System.StringComparison.OrdinalIgnoreCase), fileName);
         }
         
         private void CreateViews(bool DWG, string fName)
@@ -163,6 +163,7 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
             _viewer.BackgroundColour = _backgroundColor;
             // A new view has no database, so ResetDevice stops after applying the palette.
             _viewer.ResetDevice(DWG);
+            _viewer.MouseMode = _mouseMode;
             _viewers.Add(_viewer);
 
             // DeleteViews emptied the list, so First() is the view just added.
