@@ -334,10 +334,10 @@ namespace TALLENEX.Applications.StruWalker
             // selected item expands to every raw value shown under that text.
             var values = mAttributeListView.SelectedItems.SelectMany(item => mDisplayTextValueMap[item.Key]);
 
-            // With nothing selected this returns early, and mActiveEntities keeps the query from
-            // the previous selection.
+            // With nothing selected this clears mActiveEntities and returns early.
             if (values.Count() == 0)
             {
+                mActiveEntities = null;
                 return;
             }
             #endregion // Retrieve Selected Attribute Values...
@@ -554,9 +554,8 @@ namespace TALLENEX.Applications.StruWalker
 
         #region Control Button Events...
         /// <summary>
-        /// Only a tool becoming checked changes anything. FacesOnly, EdgesOnly and Hidden share the
-        /// "Visibility" option set, so checking one unchecks the others. EdgesandFaces has no
-        /// option set.
+        /// Only a tool becoming checked changes anything. EdgesandFaces, FacesOnly, EdgesOnly and
+        /// Hidden share the "Visibility" option set, so checking one unchecks the others.
         /// </summary>
         private void ToolbarsManager_ToolClick(object sender, ToolClickEventArgs e)
         {
@@ -902,6 +901,7 @@ namespace TALLENEX.Applications.StruWalker
             stateButtonTool3,
             stateButtonTool4});
             popupMenuTool1.ForceApplyResources = "SharedPropsInternal";
+            stateButtonTool5.OptionSetKey = "Visibility";
             resources.ApplyResources(stateButtonTool5.SharedPropsInternal, "stateButtonTool1.SharedPropsInternal");
             stateButtonTool5.ForceApplyResources = "SharedPropsInternal";
             stateButtonTool6.OptionSetKey = "Visibility";
