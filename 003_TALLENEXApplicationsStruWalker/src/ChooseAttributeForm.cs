@@ -65,6 +65,10 @@ namespace TALLENEX.Applications.StruWalker
 		{
 			get
 			{
+				if (this.mSecondaryAttributeComboEditor.SelectedItem == null)
+				{
+					return null;
+				}
 				return (AttributeDefinition)this.mSecondaryAttributeComboEditor.SelectedItem.DataValue;
 			}
 		}
@@ -74,6 +78,10 @@ namespace TALLENEX.Applications.StruWalker
             // Assumes an item is selected and that every model item carries a StruWalkerModel as
             // its data.
             StruWalkerModel model = (StruWalkerModel)mSelectedModelComboEditor.SelectedItem.DataValue;
+            this.mPrimaryAttributeComboEditor.Items.Clear();
+            this.mSecondaryAttributeComboEditor.Items.Clear();
+            // Secondary - null entry allows choosing none
+            this.mSecondaryAttributeComboEditor.Items.Add(null, "(None)");
             foreach (AttributeDefinition definition in model.AttributeDefinitions)
             {
                 // Primary - has no null entry
