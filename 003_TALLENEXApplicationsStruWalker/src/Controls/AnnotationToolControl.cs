@@ -443,6 +443,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                         IEnumerable<Annotation> annotationSelectedNodes =
                             from UltraTreeNode node in mAnnotationsTree.SelectedNodes.All
                             let annotation = this.GetAnnotationFromNode(node)
+                            where annotation != null
                             select annotation;
 
                         if (annotationSelectedNodes.Count() > 0)
@@ -484,6 +485,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                         IEnumerable<Annotation> annotationSelectedNodes =
                             from UltraTreeNode node in mAnnotationsTree.SelectedNodes.All
                             let annotation = this.GetAnnotationFromNode(node)
+                            where annotation != null
                             select annotation;
 
                         if (annotationSelectedNodes.Count() > 0)
@@ -713,6 +715,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                     {
                         annotation = this.GetAnnotationFromNode(node);
                         annotation.Hidden = (e.TreeNode.CheckedState == CheckState.Unchecked);
+                        node.CheckedState = annotation.Hidden ? CheckState.Unchecked : CheckState.Checked;
                     }
 
                     StruWalkerControl.View3DControl.Invalidate(true);
