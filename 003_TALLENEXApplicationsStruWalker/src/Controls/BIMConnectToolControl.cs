@@ -153,7 +153,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 			bool exePathFound = BIMConnectDirectoriesManager.Instance.BIMConenctExePathResolved;
 			// Without a resolved BIMConnect executable, the toolbar, list and grid all stay
 			// disabled and the error text is shown.
-			this.mUltraToolbarsManager.Enabled = this.ulvConnectionsList.Enabled = this.mConnectionsPropertyGrid.Enabled = exePathFound;
+			this.mUltraToolbarsManager.Enabled = this.ulvConnectionsList.Enabled = exePathFound;
+			this.mConnectionsPropertyGrid.Enabled = exePathFound && this.ulvConnectionsList.SelectedItems.Count == 1;
 			if (!exePathFound)
       {
         string statusText = "Error!\r\nBIMConnect installation is not found.";
