@@ -130,10 +130,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
                     break;
 
                 case "RemoveKeyFrame":
-                    // Removes from the end of the selection backwards so that an earlier removal
+                    // Removes from the highest position downwards so that an earlier removal
                     // does not shift the positions of key frames still to be removed. The list is
                     // rebuilt only after all removals.
-                    foreach (UltraListViewItem item in mKeyFramesListView.SelectedItems.All.Reverse())
+                    foreach (UltraListViewItem item in mKeyFramesListView.SelectedItems.All.Cast<UltraListViewItem>().OrderByDescending(selected => selected.Index))
                     {
                         mCameraPathTool.RemoveKeyFrame(item.Index);
                     }
