@@ -315,7 +315,16 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 }
                 else if (clashFilter.AttributeType == ClashFilter.SimpleType.Enumeration)
                 {
-                    return SystemStringHandler.ParseLocalisedEnumValue(typeof(Body.BodyType), cellText);
+                    Type enumType = typeof(Body.BodyType);
+                    if (!string.IsNullOrEmpty(clashFilter.AttributeKey))
+                    {
+                        string attributeKey = GetAttributeKeyPlusType(clashFilter.Source, clashFilter.AttributeKey);
+                        if (mFilterAttributeMap.ContainsKey(attributeKey) && mFilterAttributeMap[attributeKey].Key.DataType.IsEnum)
+                        {
+                            enumType = mFilterAttributeMap[attributeKey].Key.DataType;
+                        }
+                    }
+                    return SystemStringHandler.ParseLocalisedEnumValue(enumType, cellText);
                 }
             }
             return null;
@@ -404,7 +413,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                         {
                             if (filter.AttributeType == ClashFilter.SimpleType.String)
                             {
-                                return filter.FilterValue.ToString() == value || filter.FilterValue.ToString().StartsWith(value);
+                                return filter.FilterValue != null && (filter.FilterValue.ToString() == value || filter.FilterValue.ToString().StartsWith(value));
                             }
                         }
                     }
