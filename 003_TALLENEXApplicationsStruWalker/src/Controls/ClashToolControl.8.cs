@@ -394,7 +394,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 			IEnumerable<ClashJob> newJobs = mClashJobs.Where(new Func<ClashJob, bool>((ClashJob job) =>
 				{
 					return job.New;
-				}));
+				})).ToList();
 			// The first new row is only auto-selected when exactly one job is flagged New. With
 			// zero or several new jobs, nothing is selected and the New flags are left as they
 			// are.
@@ -406,8 +406,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 					newClashJob = row.Tag as ClashJob;
 					if (newClashJob != null)
 					{
-						// ElementAt re-runs the Where query on each row. This is harmless for one
-						// match.
+						// The new jobs are taken once before the loop, so clearing New below does
+						// not change the match.
 						if (newClashJob == newJobs.ElementAt(0))
 						{
 							row.Selected = true;
@@ -555,8 +555,12 @@ namespace TALLENEX.Applications.StruWalker.Controls
 			{
 				if (e.Cell.Column.Key == FilterAttributeColumnKey)
 				{
-					// The cast relies on the value list built in InitializeRow. A selected index
-					// of -1 is not guarded here, unlike in BeforeExitEditMode.
+					// The cast relies on the value list built in InitializeRow. Without a list or
+					// a selected item there is nothing to take yet.
+					if ((mFiltersGrid.ActiveCell.ValueListResolved == null) || (mFiltersGrid.ActiveCell.ValueListResolved.SelectedItemIndex < 0))
+					{
+						return;
+					}
 					KeyValuePair<AttributeDefinition, StruWalkerModel> entityAttributeMap = (KeyValuePair<AttributeDefinition, StruWalkerModel>)mFiltersGrid.ActiveCell.ValueListResolved.GetValue(
 						mFiltersGrid.ActiveCell.ValueListResolved.SelectedItemIndex);
 
@@ -610,6 +614,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
 				}
 				else if (e.Cell.Column.Key == FilterConditionColumnKey)
 				{
+					if ((mFiltersGrid.ActiveCell.ValueListResolved == null) || (mFiltersGrid.ActiveCell.ValueListResolved.SelectedItemIndex < 0))
+					{
+						return;
+					}
 					ClashFilter.FilterOperator operatorType =
 						(ClashFilter.FilterOperator)mFiltersGrid.ActiveCell.ValueListResolved.GetValue(
 						mFiltersGrid.ActiveCell.ValueListResolved.SelectedItemIndex);
