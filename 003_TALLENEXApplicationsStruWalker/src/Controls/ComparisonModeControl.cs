@@ -563,6 +563,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                     {
                         //add the ones we need 
                         row = rows.Add(new object[] {type});
+                        row.Tag = entity;
                         // Only the Change column is filled by position here. Attribute values are
                         // set by column key, and attributes the entity lacks keep the column
                         // default.
@@ -653,6 +654,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                     else
                     {
                         row = rows.Add(new object[] { type });
+                        row.Tag = assembly;
 
                         foreach (AttributeDefinition attributeDefinition in attributes)
                         {
@@ -1229,8 +1231,17 @@ namespace TALLENEX.Applications.StruWalker.Controls
                 // Tag 0 is the main document, which is never removed.
                 if (!item.Tag.Equals(0))
                 {
-                    (this.StruWalkerForm as MainStruWalkerForm).ComparisonDocumentList.RemoveAt(index - 1);
+                    (this.StruWalkerForm as MainStruWalkerForm).ComparisonDocumentList.RemoveAt(index);
                     this.ListViewModels.Items.Remove(item);
+                    // Keys above the removed one move down with the document list.
+                    foreach (UltraListViewItem other in this.ListViewModels.Items)
+                    {
+                        if ((int)other.Tag > index)
+                        {
+                            other.Tag = (int)other.Tag - 1;
+                        }
+                    }
+                    (this.StruWalkerForm as MainStruWalkerForm).ComparisonToolCounter--;
                 }
             }            
         }
