@@ -248,7 +248,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             {
                 // Going back from index 0 wraps to the last match. With 3 matches it goes to index
                 // 2.
-                if (mCurrentIndex < 0)
+                if (mCurrentIndex < 0 || mCurrentIndex > selectedEntities.Count - 1)
                 {
                     mCurrentIndex = selectedEntities.Count - 1;
                 }
