@@ -631,7 +631,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                                 // enters the loop, so numWeeks stays at 1 and the task gets 7
                                 // days.
                                 int numWeeks = 1;
-                                double numDays = 0;
+                                double numDays = 7;
                                 for (numWeeks = 1; numDays < taskDurationTimeSpan.TotalDays; numWeeks++)
                                     numDays += 7;                                
 
@@ -843,8 +843,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
                                     // reason as in ImportGanttChart.
                                     this.PopulateAvailableChartsCombo ();
                                     ((ComboBoxTool)this.mToolbarsManager.Tools["AvailableCharts"]).ToolValueChanged += new ToolEventHandler (this.AvailableChartsCombo_ToolValueChanged);
-                                    this.mChildFormOpen = false;
                                 }
+                                this.mChildFormOpen = false;
                             }
                         }
 
@@ -853,7 +853,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
                 case "ImportChart":
                     {
-                        this.ImportGanttChart ();                        
+                        if (!(this.mSelectedModel == null))
+                            this.ImportGanttChart ();                        
                         break;
                     }
 
