@@ -237,6 +237,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                     }
                     this.mLightPropertyGrid.SelectedObject = this.mLightTool.CurrentLight;
                     this.StruWalkerControl.StruWalkerDocument.Lights[selectedIndex] = this.mLightTool.CurrentLight;
+                    this.StruWalkerControl.ChangesMade = true;
 
                     this.mLightTool.CurrentLight.DiffuseColor = preserveDiffuseColour;
                     this.mLightTool.CurrentLight.SpecularColor = preserveSpecularColour;
@@ -346,7 +347,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private void mCurrentLightTypeCombo_ValueChanged(object sender, EventArgs e)
         {
-            this.mLightPropertyGrid.SelectedObject = mLightPropertyGrid;
+            this.mLightPropertyGrid.SelectedObject = this.mLightTool != null ? this.mLightTool.CurrentLight : null;
             this.mLightPropertyGrid.ExpandAllGridItems();
 
         }
