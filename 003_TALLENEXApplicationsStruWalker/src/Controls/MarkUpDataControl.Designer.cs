@@ -147,6 +147,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
         private void ClearReplies()
         {
+            while (this.flowLayoutReply.Controls.Count > 0)
+                this.flowLayoutReply.Controls[0].Dispose();
             this.flowLayoutReply.Controls.Clear();
         }
         private void MarkUpDataControl_Resize(object sender, EventArgs e)
