@@ -956,7 +956,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
             // Lines can only be parsed once a viewpoint is known, so the viewpoint file is read
             // before the image. Only then is the markup added.
-            if (existMu == null)
+            if (existMu == null && markupFile != null)
             {
                 ZipEntry viewpointFile = bcfZipFile[Path.Combine(bcfTopic, MarkUpToolControl.BCF_VIEWPOINT_FILE_NAME)];
                 if (viewpointFile != null)
@@ -976,7 +976,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
             // Removes the whole temporary BCF folder after each topic. Every topic therefore
             // extracts into a fresh folder, and nothing remains after an import or an
             // exception-free export.
-            Directory.Delete(tempDirectoryPath, true);
+            if (Directory.Exists(tempDirectoryPath))
+                Directory.Delete(tempDirectoryPath, true);
         }
 
         /// <summary>
@@ -1274,7 +1275,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
             if (File.Exists(bcfImageFilePath))
                 using (System.IO.Stream readStream = new System.IO.FileStream(bcfImageFilePath, System.IO.FileMode.Open))
                 {
-                    markup.ViewPointImage = Image.FromStream(readStream);
+                    using (Image streamImage = Image.FromStream(readStream))
+                        markup.ViewPointImage = new Bitmap(streamImage);
                     readStream.Close();
                 }
         }
@@ -1304,6 +1306,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
             {
                 string tempDirectoryPath = Path.Combine(System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"BrivoRix Ltd\BIMReview\BCF\");
                 string tempTopicDirectoryPath = Path.Combine(tempDirectoryPath, markup.Identifier);
+                if (!MarkUpToolControl.IsInsideDirectory(tempDirectoryPath, Path.Combine(tempTopicDirectoryPath, MarkUpToolControl.BCF_MARKUP_FILE_NAME)))
+                    return;
                 Directory.CreateDirectory(tempTopicDirectoryPath);
 
                 using (ZipFile outputZip = new ZipFile())
@@ -1632,7 +1636,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         /// </summary>
         public void AddViewPoint(bool mode)
         {
-            this.mMarkUpTool = (MarkUpTool)this.mStruWalkerControl.View3DControl.CurrentUserTool;
+            this.mMarkUpTool = this.mStruWalkerControl.View3DControl.CurrentUserTool as MarkUpTool;
             if (this.mMarkUpTool != null)
             {
                 this.mMarkUpTool.AddViewPointEnabled = mode;
