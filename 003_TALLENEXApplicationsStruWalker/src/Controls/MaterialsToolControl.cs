@@ -331,7 +331,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                     case "DeleteMaterial":
                         ValueListItem valueItemToDelete = mCurrentMaterialCombo.SelectedItem;
 
-                        if (valueItemToDelete.DataValue is Material)
+                        if (valueItemToDelete != null && valueItemToDelete.DataValue is Material)
                         {
                             this.DeleteMaterial((Material)valueItemToDelete.DataValue);
                             this.PopulateMaterialCombo();
@@ -350,7 +350,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
                     case "ApplyMaterial":
                         ValueListItem valueItemToApply = mCurrentMaterialCombo.SelectedItem;
-                        if (valueItemToApply.DataValue is Material)
+                        if (valueItemToApply != null && valueItemToApply.DataValue is Material)
                         {
                             this.ApplyMaterial((Material)valueItemToApply.DataValue);
                         }
