@@ -453,7 +453,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             AutoMeasureSolid.Enabled = true;
             AutoMeasureFace.Enabled = true;
             ((ButtonTool)(this.ToolsToolbar.Tools["DeleteSelected"])).SharedProps.Enabled = false;
-            ((ButtonTool)(this.ToolsToolbar.Tools["AutoMeasure"])).SharedProps.Enabled = false;
+            ((StateButtonTool)(this.ToolsToolbar.Tools["AutoMeasure"])).SharedProps.Enabled = false;
             ((ButtonTool)(this.ToolsToolbar.Tools["CreateNew"])).SharedProps.Enabled = false;
             ((StateButtonTool)(this.ToolsToolbar.Tools["EditExisting"])).SharedProps.Enabled = false;
             ((ButtonTool)(this.ToolsToolbar.Tools["SaveMeasurement"])).SharedProps.Enabled = false;
@@ -487,7 +487,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             ((StateButtonTool)(this.ToolsToolbar.Tools["EditExisting"])).SharedProps.Enabled = true;
             ((StateButtonTool)(ToolsToolbar.Tools["LineTool"])).Checked = true;
             ((ButtonTool)(this.ToolsToolbar.Tools["DeleteSelected"])).SharedProps.Enabled = true;
-            ((ButtonTool)(this.ToolsToolbar.Tools["AutoMeasure"])).SharedProps.Enabled = true;
+            ((StateButtonTool)(this.ToolsToolbar.Tools["AutoMeasure"])).SharedProps.Enabled = true;
             ((ButtonTool)(this.ToolsToolbar.Tools["CreateNew"])).SharedProps.Enabled = true;
             ((ButtonTool)(this.ToolsToolbar.Tools["SaveMeasurement"])).SharedProps.Enabled = true;
         }
@@ -514,7 +514,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
             ((StateButtonTool)(this.ToolsToolbar.Tools["EditExisting"])).SharedProps.Enabled = true;
             ((StateButtonTool)(ToolsToolbar.Tools["EditExisting"])).Checked = true;
             ((ButtonTool)(this.ToolsToolbar.Tools["DeleteSelected"])).SharedProps.Enabled = true;
-            ((ButtonTool)(this.ToolsToolbar.Tools["AutoMeasure"])).SharedProps.Enabled = true;
+            ((StateButtonTool)(this.ToolsToolbar.Tools["AutoMeasure"])).SharedProps.Enabled = true;
             ((ButtonTool)(this.ToolsToolbar.Tools["CreateNew"])).SharedProps.Enabled = true;
             ((ButtonTool)(this.ToolsToolbar.Tools["SaveMeasurement"])).SharedProps.Enabled = true;
         }
