@@ -834,8 +834,8 @@ namespace TALLENEX.Applications.StruWalker.Controls {
         /// <param name="attributes">List of attributes, used to query element objects and set matching columns.</param>
         /// <param name="assemblies">Assemblies to process into data display.</param>
         private void PopulateGridRows(UltraDataRowsCollection rows, IEnumerable<AttributeDefinition> attributes, IEnumerable<Assembly> assemblies, bool createChildRows, bool assignTags) {
-            // Assemblies-only variant. Unlike the other overload, it passes all of an assembly's
-            // entities to the child rows, not only the root ones.
+            // Assemblies-only variant. Like the other overload, it passes only an assembly's root
+            // entities to the child rows.
             if (assemblies != null) {
                 foreach (var assembly in assemblies) {
                     UltraDataRow row = rows.Add();
@@ -862,9 +862,9 @@ namespace TALLENEX.Applications.StruWalker.Controls {
                         if (childAssemblies.Count > 0) {
                             PopulateGridRows(childRows, attributes, childAssemblies, createChildRows, assignTags);
                         }
-                        // Each entity of the assembly is passed here, including ones that have a
-                        // parent entity.
-                        PopulateGridRows(childRows, attributes, assembly.Entities, null, createChildRows, assignTags);
+                        // Only the assembly's root entities are passed here. Their child entities
+                        // come through mChildEntitiesMap during recursion.
+                        PopulateGridRows(childRows, attributes, assembly.Entities.Where(entity => entity.ParentEntity == null), null, createChildRows, assignTags);
                     }
                 }
             }
@@ -1500,7 +1500,7 @@ namespace TALLENEX.Applications.StruWalker.Controls {
 
             foreach (UltraGridRow selectedRow in mUltraGrid.Selected.Rows) {
                 if (selectedRow.IsDeleted) {
-                    return;
+                    continue;
                 }
 
                 object target = GetTagTarget(selectedRow.ListObject as UltraDataRow);
@@ -1533,6 +1533,13 @@ namespace TALLENEX.Applications.StruWalker.Controls {
 
         private void StruWalkerControl_SelectionChanged(Object sender, EventArgs e) {
             ShowHideGridRowsBasedOnSelection();
+        }
+
+        private UltraGridRow GetGridRow(UltraDataRow row) {
+            if (row.ParentRow == null) {
+                return this.mUltraGrid.Rows.GetRowWithListIndex(row.Index);
+            }
+            return GetGridRow(row.ParentRow).ChildBands[row.Band.Index].Rows.GetRowWithListIndex(row.Index);
         }
 
         private void UpdateEntity(Entity entity, UltraDataColumn column, UltraDataRow row) {
@@ -1576,9 +1583,9 @@ namespace TALLENEX.Applications.StruWalker.Controls {
                         }
                         if ((oldValue == null && (value != null)) || ((oldValue != null || value != System.DBNull.Value) && !oldValue.Equals(value))) {
                             // A top-level row is found by its list index. Otherwise the parent's
-                            // list index and the band index find the row inside the parent's child
-                            // band.
-                            UltraGridRow gridRow = row.ParentRow == null ? this.mUltraGrid.Rows.GetRowWithListIndex(row.Index) : this.mUltraGrid.Rows.GetRowWithListIndex(row.ParentRow.Index).ChildBands[row.Band.Index].Rows.GetRowWithListIndex(row.Index);
+                            // grid row, found the same way, and the band index find the row inside
+                            // the parent's child band.
+                            UltraGridRow gridRow = GetGridRow(row);
                             // The band 0 column stands for the attribute, because every band uses
                             // the same positional key for it.
                             UpdateGrid.Update(this.mUltraGrid.DisplayLayout.Bands[0].Columns[column.Key], gridRow, this.mUltraGrid, this.mStruWalkerControl.StruWalkerDocument, oldValue, value);
@@ -1614,7 +1621,7 @@ namespace TALLENEX.Applications.StruWalker.Controls {
                         assembly.Attributes[attributeDef] = value;
                     }
                     if ((oldValue == null && (value != null)) || ((oldValue != null || value != System.DBNull.Value) && !oldValue.Equals(value))) {
-                        UltraGridRow gridRow = row.ParentRow == null ? this.mUltraGrid.Rows.GetRowWithListIndex(row.Index) : this.mUltraGrid.Rows.GetRowWithListIndex(row.ParentRow.Index).ChildBands[row.Band.Index].Rows.GetRowWithListIndex(row.Index);
+                        UltraGridRow gridRow = GetGridRow(row);
                         // Same propagation as for entities, starting from the band 0 column with
                         // the same key.
                         UpdateGrid.Update(this.mUltraGrid.DisplayLayout.Bands[0].Columns[column.Key], gridRow, this.mUltraGrid, this.mStruWalkerControl.StruWalkerDocument, oldValue, value);
