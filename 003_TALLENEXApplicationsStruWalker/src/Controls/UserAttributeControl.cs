@@ -247,7 +247,10 @@ namespace TALLENEX.Applications.StruWalker.Controls
             // Committing an existing row without a name change does nothing, so the type cell
             // cannot alter a definition.
             if(!newType && (string)e.Row[AttributeNameColumnIndex] == ((AttributeDefinition)e.Row.Tag).Name)
+            {
+                mCancelUpdate = false;
                 return;
+            }
 
             this.Cursor = Cursors.WaitCursor;
 
@@ -302,10 +305,17 @@ namespace TALLENEX.Applications.StruWalker.Controls
             }
             else
             {
-                // The flag is cleared here so the next edit is checked afresh. The rejected or
-                // incomplete row is dropped.
+                // The flag is cleared here so the next edit is checked afresh. A rejected or
+                // incomplete new row is dropped, and an existing row gets its name back.
                 mCancelUpdate = false;
-                mUserAttributesDataSource.Rows.Remove(e.Row);
+                if(newType)
+                    mUserAttributesDataSource.Rows.Remove(e.Row);
+                else
+                {
+                    mPopulating = true;
+                    e.Row[AttributeNameColumnIndex] = ((AttributeDefinition)e.Row.Tag).Name;
+                    mPopulating = false;
+                }
             }
 
             this.Cursor = Cursors.Default;
