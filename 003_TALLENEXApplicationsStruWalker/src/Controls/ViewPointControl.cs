@@ -305,6 +305,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                         viewPoint.ParentModelIdentifiers = this.StruWalkerControl.StruWalkerDocument.Models.Select(model => model.Identifier).ToList();
                         viewPoint.EnabledClipPlanes = this.StruWalkerControl.StruWalkerDocument.EnabledClipPlanes;
                         viewPoint.HiddenEntities = this.StruWalkerControl.StruWalkerDocument.HiddenEntities;
+                        viewPoint.SetEntityVisualSettings(this.StruWalkerControl.StruWalkerDocument);
 
                         // Rebuilds the active tile in its present mode so the new thumbnail or
                         // data is shown.
