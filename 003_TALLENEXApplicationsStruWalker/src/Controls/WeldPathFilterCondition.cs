@@ -32,7 +32,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 				{
 					Length compareValue = 0.0;
 					// If the text does not parse in the user's units, CompareValue stays a string
-					// and the cast in MeetsCriteria will throw.
+					// and MeetsCriteria matches no values.
 					if (Length.TryParse(compareString, unitsProvider, out compareValue))
 					{
 						base.CompareValue = compareValue;
@@ -64,6 +64,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
 			if (base.Column.DataType == typeof(Length))
 			{
+				if (!(this.CompareValue is Length))
+					return false;
 				Length compValue = (Length)this.CompareValue; //value typed by user
 				Length cellLength = (Length)cellValue; //value in cell
 
@@ -104,6 +106,8 @@ namespace TALLENEX.Applications.StruWalker.Controls
 			}
 			else if (base.Column.DataType == typeof(Double))
 			{
+				if (!(this.CompareValue is Double))
+					return false;
 				Double compValue = (Double)this.CompareValue; //value typed by user
 				Double cellDouble = (Double)cellValue; //value in cell
 
