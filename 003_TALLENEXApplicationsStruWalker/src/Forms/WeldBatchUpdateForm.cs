@@ -274,6 +274,10 @@ namespace TALLENEX.Applications.StruWalker.Forms
                         // parses the value from text.
                         value = l.ToString(mStruwalkerControl, "M#.##");
                     }
+                    else if (value is double)
+                    {
+                        value = ((double)value).ToString(NumberFormatInfo.CurrentInfo);
+                    }
 
                     valueComboEditor.Value = value;
                 }
@@ -317,6 +321,10 @@ namespace TALLENEX.Applications.StruWalker.Forms
                     {
                         Length l = (Length)value;
                         value = l.ToString(mStruwalkerControl, "M#.##");
+                    }
+                    else if (value is double)
+                    {
+                        value = ((double)value).ToString(NumberFormatInfo.CurrentInfo);
                     }
 
                     valueComboEditor.Value = value;
