@@ -202,6 +202,7 @@ namespace TALLENEX.Applications.StruWalker {
 			View3DControl.GetTexturesPath();
 
 			PopupGalleryTool tool = (PopupGalleryTool)mToolbarsManager.Tools["BackgroundGallery"];
+			tool.Items.Clear();
 			tool.Groups.Clear();
 
 			GalleryToolItemGroup texturesGroup = new GalleryToolItemGroup("texture",
