@@ -354,14 +354,14 @@ namespace TALLENEX.Applications.StruWalker
                     ValueListItem listItem = combo.ValueList.ValueListItems.Add( new TALLENEX.Shared.Utility.WeakReference<StruWalkerModel>( model ), model.Name );
                     listItem.CheckState = model.Visible ? System.Windows.Forms.CheckState.Checked : System.Windows.Forms.CheckState.Unchecked;
                 }
-                // Compares by reference, so a wrapper rebuilt in the loop above never equals the
-                // saved model object; combo.Value stays null here and the first item is selected
-                // below.
+                // Compares each rebuilt wrapper's target with the saved model; if none matches,
+                // combo.Value stays null here and the first item is selected below.
                 foreach ( ValueListItem item in combo.ValueList.ValueListItems )
                 {
-                    if ( item.DataValue == selectedModel )
+                    var itemRef = item.DataValue as TALLENEX.Shared.Utility.WeakReference<StruWalkerModel>;
+                    if ( itemRef != null && itemRef.Target == selectedModel )
                     {
-                        combo.Value = selectedModel;
+                        combo.Value = item.DataValue;
                         break;
                     }
                 }
