@@ -440,15 +440,14 @@ namespace TALLENEX.Applications.StruWalker
                 }
                 if (entity.GetAttribute("Material", out strValue))
                 {
-                    // Only the presence of Material is checked; the grade element is written empty
-                    // and the value read is not used.
-                    xmlWriter.WriteElementString("grade", "");
+                    // The grade element carries the Material value read.
+                    xmlWriter.WriteElementString("grade", strValue);
                 }
                 if (entity.GetAttribute("Mark", out strValue))
                 {
-                    // As with grade, the mark element is written empty whenever a Mark attribute
-                    // exists.
-                    xmlWriter.WriteElementString("mark", "");
+                    // As with grade, the mark element carries the Mark value whenever a Mark
+                    // attribute exists.
+                    xmlWriter.WriteElementString("mark", strValue);
                 }
 
                 Length lengthValue = new Length();
