@@ -308,7 +308,7 @@ namespace TALLENEX.Applications.StruWalker
                         // name.
                         config.Read(configurations[i]);
                         selectSimilar.Tools[i].SharedProps.Caption = config.ConfigurationName;
-                        selectSimilar.Tools[i].Tag = new TALLENEX.Shared.Utility.WeakReference<SimilarEntityConfiguration>(config);
+                        selectSimilar.Tools[i].Tag = configurations[i];
                         selectSimilar.Tools[i].SharedProps.Visible = true;
                         selectSimilar.Tools[i].ToolClick += SimilarSelect_ToolClick;
                     }
@@ -340,6 +340,7 @@ namespace TALLENEX.Applications.StruWalker
                 }
                 var userDirectory = basePath + "User";
                 directoryPaths.Add(userDirectory);
+                List<string> configurations = new List<string>();
                 foreach (var configs in directoryPaths)
                 {
                     if (!Directory.Exists(configs))
@@ -347,8 +348,9 @@ namespace TALLENEX.Applications.StruWalker
                         // Missing folders are created here so GetFiles can be called on them.
                         Directory.CreateDirectory(configs);
                     }
-                    List<string> configurations = Directory.GetFiles(configs).ToList();
-                    // Every folder writes into the same slots, starting from index zero.
+                    configurations.AddRange(Directory.GetFiles(configs));
+                }
+                    // The files of every folder fill the slots in turn, starting from index zero.
                     for (int i=0; i<MaxSubMenuItems;i++)
                     {
                         selectSimilar.Tools[i].ToolClick -= SimilarSelect_ToolClick;
@@ -357,7 +359,7 @@ namespace TALLENEX.Applications.StruWalker
                             var config = new SimilarEntityConfiguration();
                             config.Read(configurations[i]);
                             selectSimilar.Tools[i].SharedProps.Caption = config.ConfigurationName;
-                            selectSimilar.Tools[i].Tag = new TALLENEX.Shared.Utility.WeakReference<SimilarEntityConfiguration>(config);
+                            selectSimilar.Tools[i].Tag = configurations[i];
                             selectSimilar.Tools[i].SharedProps.Visible = true;
                             selectSimilar.Tools[i].ToolClick += SimilarSelect_ToolClick;
                         }
@@ -367,7 +369,6 @@ namespace TALLENEX.Applications.StruWalker
                             selectSimilar.Tools[i].SharedProps.Visible = false;
                         }
                     }
-                }
             }
 
             // Configure the assembly CofG options.
@@ -415,11 +416,9 @@ namespace TALLENEX.Applications.StruWalker
             var config = new SimilarEntityConfiguration();
             var program = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
             var configs = Path.Combine(program, @"BrivoRix Ltd\BIMReview\SimilarEntityConfigs\User");
-            // The file path is rebuilt from the menu caption inside the User folder. A rule read
-            // from a source-specific folder is found here only if a file with the same name exists
-            // under User.
-            string fileName = configs +@"\"+ e.Tool.SharedProps.Caption + ".xml";
-            if(File.Exists(fileName))
+            // The file path is the one stored in the tag when the menu was built.
+            string fileName = e.Tool.Tag as string;
+            if(fileName != null && File.Exists(fileName))
             {
                 config.Read(fileName);
                 foreach (Entity selectedEntity in mStruWalkerControl.StruWalkerDocument.SelectedEntities)
@@ -457,8 +456,8 @@ namespace TALLENEX.Applications.StruWalker
             else
             {
                 MessageBox.Show("Configuration no longer exists. Please select another.");
-                // A rule whose file has gone is removed from the menu as well.
-                mToolbarsManager.Tools.Remove(e.Tool);
+                // A rule whose file has gone is hidden in the menu as well.
+                e.Tool.SharedProps.Visible = false;
             }
         }
     }
