@@ -152,6 +152,12 @@ namespace TALLENEX.Applications.StruWalker
 
         private void SaveButton_Click(object sender, EventArgs e)
         {
+            //a size is needed unless capturing from the front buffer
+            if (!FrontBufferCapture &&
+                (mWidthNumericEditor.Value == null || mWidthNumericEditor.Value == DBNull.Value ||
+                 mHeightNumericEditor.Value == null || mHeightNumericEditor.Value == DBNull.Value))
+                return;
+
             // in case the user didn't select anything: show the file picker again
             if (FileName == String.Empty && OpenFileDialog() != System.Windows.Forms.DialogResult.OK)
                 return;
@@ -253,6 +259,10 @@ namespace TALLENEX.Applications.StruWalker
             ACUltraNumericEditor aNumericEditor = sender as ACUltraNumericEditor;
             if (aNumericEditor != null)
             {
+                if (aNumericEditor.Value == null || aNumericEditor.Value == DBNull.Value)
+                {
+                    return;
+                }
                 int aModulResult = (int)aNumericEditor.Value % 4;
                 if (aModulResult > 0)
                 {
@@ -266,6 +276,10 @@ namespace TALLENEX.Applications.StruWalker
             ACUltraNumericEditor aNumericEditor = sender as ACUltraNumericEditor;
             if (aNumericEditor != null)
             {
+                if (aNumericEditor.Value == null || aNumericEditor.Value == DBNull.Value)
+                {
+                    return;
+                }
                 int aModulResult = (int)aNumericEditor.Value % 4;
                 if (aModulResult > 0)
                 {
