@@ -303,6 +303,12 @@ namespace TALLENEX.Applications.StruWalker
 
     private void SaveButton_Click(object sender, System.EventArgs e)
     {
+      //a size is needed unless capturing from the front buffer
+      if (!FrontBufferCapture &&
+          (mWidthNumericEditor.Value == null || mWidthNumericEditor.Value is System.DBNull ||
+           mHeightNumericEditor.Value == null || mHeightNumericEditor.Value is System.DBNull))
+        return;
+
       if (FileName == string.Empty)
       {
         if (OpenFileDialog() != DialogResult.OK)
