@@ -156,6 +156,10 @@ namespace TALLENEX.Applications.StruWalker
                 }
 
             }
+            else if (mStruWalkerImage != null)
+            {
+                e.Graphics.DrawImage(mStruWalkerImage, e.MarginBounds);
+            }
 
         }
 
