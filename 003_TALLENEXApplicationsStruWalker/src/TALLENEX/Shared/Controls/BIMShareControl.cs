@@ -34,7 +34,7 @@ namespace TALLENEX.Shared.Controls
         private delegate void RefreshGridDelegate();
 
         /// <summary>
-        /// Set only by the constructor that takes a document. BIMShareItemChange passes it to
+        /// Set by both constructors. BIMShareItemChange passes it to
         /// Invoke.
         /// </summary>
         private RefreshGridDelegate RefreshGrid;
@@ -74,6 +74,8 @@ namespace TALLENEX.Shared.Controls
             mTitleFont = new Font(Font, FontStyle.Bold);
             document = null;
             PopulateTreeView();
+
+            RefreshGrid = new RefreshGridDelegate(RefreshGridView);
         }
         #endregion
 
