@@ -283,7 +283,7 @@ private static bool ClashArcEdgeWithConeFace(Edge edge, Face face, ref Vector3 i
                                 }
                             }
 
-                            if (bSame)
+                            if (bSame && clash != null)
                             {
                                 intersectionPoint = clash.Position;
                                 return true;
@@ -513,9 +513,9 @@ private static bool ClashArcEdgeWithConeFace(Edge edge, Face face, ref Vector3 i
 
             // Hits are walked in order while tracking the side in lastResult, which flips between
             // -1 and 1. Hits judged redundant for entering or leaving the solid are marked -1, and
-            // the later scan skips them. The loop stops before the last element, so the check for
-            // i == results.Count - 1 inside it never matches.
-            for (var i = 0; i < results.Count - 1; i++)
+            // the later scan skips them. The loop includes the last element, so a low-type hit
+            // there is marked redundant by the check for i == results.Count - 1.
+            for (var i = 0; i < results.Count; i++)
             {
                 var resultSet = results[i];
                 // Types are stored as doubles. Adding 0.001 before converting guards against
@@ -558,7 +558,7 @@ private static bool ClashArcEdgeWithConeFace(Edge edge, Face face, ref Vector3 i
                 if (Math.Abs(resultSet[1] + 1) > 0.5)
                 {
                     edge1 = resultSet[0];
-                    iTracker++;
+                    iTracker = i + 1;
                     break;
                 }
             }
