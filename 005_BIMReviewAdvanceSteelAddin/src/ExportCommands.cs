@@ -188,59 +188,64 @@ namespace BIMReviewAdvanceSteelAddin
 
             var activeEditor = AcadApp.DocumentManager.MdiActiveDocument.Editor;
             Dwg.DocumentManager.LockCurrentDocument();
-            using (var transaction = TransactionManager.StartTransaction())
+            try
             {
-                activeEditor.WriteMessage("Beginning export" + Environment.NewLine);
-
-                var document = new StruWalkerDocument();
-                var model = new Model(Model.ModelSource.AdvanceSteel);
-                model.Name = Path.GetFileNameWithoutExtension(AcadApp.DocumentManager.MdiActiveDocument.Name);
-                CreateAttributeDefinitions(model);
-
-                activeEditor.WriteMessage("Attributes created" + Environment.NewLine);
-
-                var classTypeFilter = new ClassTypeFilter();
-                classTypeFilter.AppendAcceptedBaseClass(FilerObject.eObjectType.kASGenericProductionObject);
-
-                var dbIterator = new DatabaseIterator(Dwg.CADDocumentManager.GetCurrentDwg(), classTypeFilter);
-                var numberOfObjects = dbIterator.NumberOfObjects;
-
-                // The DatabaseIterator needs to be reinitialised as otherwise it doesn't find any elements
-                dbIterator = new DatabaseIterator(Dwg.CADDocumentManager.GetCurrentDwg(), classTypeFilter);
-
-                // Counting starts at 1 so the progress line reads "Processing 1 of N" for the
-                // first part.
-                var objectCount = 1;
-                var currentPart = dbIterator.Next;
-                while (null != currentPart)
+                using (var transaction = TransactionManager.StartTransaction())
                 {
-                    activeEditor.WriteMessage(string.Format("Processing {0} of {1}", objectCount, numberOfObjects) + Environment.NewLine);
-                    ProcessEntity(model, currentPart, currentPart.Handle);
+                    activeEditor.WriteMessage("Beginning export" + Environment.NewLine);
 
-                    currentPart = dbIterator.Next;
-                    objectCount++;
+                    var document = new StruWalkerDocument();
+                    var model = new Model(Model.ModelSource.AdvanceSteel);
+                    model.Name = Path.GetFileNameWithoutExtension(AcadApp.DocumentManager.MdiActiveDocument.Name);
+                    CreateAttributeDefinitions(model);
+
+                    activeEditor.WriteMessage("Attributes created" + Environment.NewLine);
+
+                    var classTypeFilter = new ClassTypeFilter();
+                    classTypeFilter.AppendAcceptedBaseClass(FilerObject.eObjectType.kASGenericProductionObject);
+
+                    var dbIterator = new DatabaseIterator(Dwg.CADDocumentManager.GetCurrentDwg(), classTypeFilter);
+                    var numberOfObjects = dbIterator.NumberOfObjects;
+
+                    // The DatabaseIterator needs to be reinitialised as otherwise it doesn't find any elements
+                    dbIterator = new DatabaseIterator(Dwg.CADDocumentManager.GetCurrentDwg(), classTypeFilter);
+
+                    // Counting starts at 1 so the progress line reads "Processing 1 of N" for the
+                    // first part.
+                    var objectCount = 1;
+                    var currentPart = dbIterator.Next;
+                    while (null != currentPart)
+                    {
+                        activeEditor.WriteMessage(string.Format("Processing {0} of {1}", objectCount, numberOfObjects) + Environment.NewLine);
+                        ProcessEntity(model, currentPart, currentPart.Handle);
+
+                        currentPart = dbIterator.Next;
+                        objectCount++;
+                    }
+
+                    // Assemblies are gathered in the map while parts are processed and are added to
+                    // the model only after every part has been seen, so each main part yields one
+                    // assembly however many of its parts were visited.
+                    foreach (var assembly in mMainPartIdAssemblyMap.Values)
+                    {
+                        model.AddAssembly(assembly);
+                    }
+
+                    document.AddModel(model);
+
+                    activeEditor.WriteMessage("Writing file" + Environment.NewLine);
+
+                    SaveBIMReviewFile(document);
+
+                    // The transaction is committed only after the file dialog closes, so cancelling
+                    // the save still ends the transaction normally.
+                    transaction.Commit();
                 }
-
-                // Assemblies are gathered in the map while parts are processed and are added to
-                // the model only after every part has been seen, so each main part yields one
-                // assembly however many of its parts were visited.
-                foreach (var assembly in mMainPartIdAssemblyMap.Values)
-                {
-                    model.AddAssembly(assembly);
-                }
-
-                document.AddModel(model);
-
-                activeEditor.WriteMessage("Writing file" + Environment.NewLine);
-
-                SaveBIMReviewFile(document);
-
-                // The transaction is committed only after the file dialog closes, so cancelling
-                // the save still ends the transaction normally.
-                transaction.Commit();
             }
-
-            Dwg.DocumentManager.UnlockCurrentDocument();
+            finally
+            {
+                Dwg.DocumentManager.UnlockCurrentDocument();
+            }
 
             activeEditor.WriteMessage("Export complete" + Environment.NewLine);
             // These sets live on the command-class instance, so they are cleared after each export
@@ -254,73 +259,79 @@ namespace BIMReviewAdvanceSteelAddin
         {
             var activeEditor = AcadApp.DocumentManager.MdiActiveDocument.Editor;
             Dwg.DocumentManager.LockCurrentDocument();
-            using (var transaction = TransactionManager.StartTransaction())
+            try
             {
-                activeEditor.WriteMessage("Beginning export" + Environment.NewLine);
-
-                var document = new StruWalkerDocument();
-                var model = new Model(Model.ModelSource.AdvanceSteel);
-                model.Name = Path.GetFileNameWithoutExtension(AcadApp.DocumentManager.MdiActiveDocument.Name);
-                CreateAttributeDefinitions(model);
-
-                activeEditor.WriteMessage("Attributes created" + Environment.NewLine);
-
-                var objectCount = 1;
-
-                // First try SelectImplied as this selects objects with grips if available.
-                // If that doesn't work then revert to Select, which requires manual selection.
-                System.Collections.Generic.List<AssemblyCADLink.Database.ObjectId> selectedObjectIds;
-                var promptSelectionResult = AcadApp.DocumentManager.MdiActiveDocument.Editor.SelectImplied();
-                if (promptSelectionResult.Status == PromptStatus.OK)
+                using (var transaction = TransactionManager.StartTransaction())
                 {
-                    System.Windows.Forms.MessageBox.Show("Please note that the export can take several minutes. If the model is very large it can take even longer. Do not close Advance Steel until the export has completed.", "BIMReview Export", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
-                    var acadObjectIds = promptSelectionResult.Value.GetObjectIds().ToList();
-                    foreach (var acadObjectId in acadObjectIds)
+                    activeEditor.WriteMessage("Beginning export" + Environment.NewLine);
+
+                    var document = new StruWalkerDocument();
+                    var model = new Model(Model.ModelSource.AdvanceSteel);
+                    model.Name = Path.GetFileNameWithoutExtension(AcadApp.DocumentManager.MdiActiveDocument.Name);
+                    CreateAttributeDefinitions(model);
+
+                    activeEditor.WriteMessage("Attributes created" + Environment.NewLine);
+
+                    var objectCount = 1;
+
+                    // First try SelectImplied as this selects objects with grips if available.
+                    // If that doesn't work then revert to Select, which requires manual selection.
+                    System.Collections.Generic.List<AssemblyCADLink.Database.ObjectId> selectedObjectIds;
+                    var promptSelectionResult = AcadApp.DocumentManager.MdiActiveDocument.Editor.SelectImplied();
+                    if (promptSelectionResult.Status == PromptStatus.OK)
                     {
-                        // AutoCAD selection ids are turned into Advance Steel ids through the old
-                        // id pointer so the Advance Steel database can open them.
-                        var objectId = new AssemblyCADLink.Database.ObjectId(acadObjectId.OldIdPtr);
-                        var currentPart = DatabaseManager.Open(objectId, FilerObject.eOpenMode.kForRead);
-                        if (null != currentPart && currentPart.IsKindOf(FilerObject.eObjectType.kASGenericProductionObject))
+                        System.Windows.Forms.MessageBox.Show("Please note that the export can take several minutes. If the model is very large it can take even longer. Do not close Advance Steel until the export has completed.", "BIMReview Export", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                        var acadObjectIds = promptSelectionResult.Value.GetObjectIds().ToList();
+                        foreach (var acadObjectId in acadObjectIds)
                         {
-                            activeEditor.WriteMessage(string.Format("Processing {0} of {1}", objectCount, acadObjectIds.Count) + Environment.NewLine);
-                            ProcessEntity(model, currentPart, currentPart.Handle);
+                            // AutoCAD selection ids are turned into Advance Steel ids through the old
+                            // id pointer so the Advance Steel database can open them.
+                            var objectId = new AssemblyCADLink.Database.ObjectId(acadObjectId.OldIdPtr);
+                            var currentPart = DatabaseManager.Open(objectId, FilerObject.eOpenMode.kForRead);
+                            if (null != currentPart && currentPart.IsKindOf(FilerObject.eObjectType.kASGenericProductionObject))
+                            {
+                                activeEditor.WriteMessage(string.Format("Processing {0} of {1}", objectCount, acadObjectIds.Count) + Environment.NewLine);
+                                ProcessEntity(model, currentPart, currentPart.Handle);
+                            }
+                            // The counter moves on for every selected id, including ones that are
+                            // skipped, so the progress total matches the selection size.
+                            objectCount++;
                         }
-                        // The counter moves on for every selected id, including ones that are
-                        // skipped, so the progress total matches the selection size.
-                        objectCount++;
                     }
-                }
-                else
-                {
-                    selectedObjectIds = UserInteraction.SelectObjects();
-                    System.Windows.Forms.MessageBox.Show("Please note that the export can take several minutes. If the model is very large it can take even longer. Do not close Advance Steel until the export has completed.", "BIMReview Export", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
-                    foreach (var objectId in selectedObjectIds)
+                    else
                     {
-                        var currentPart = DatabaseManager.Open(objectId, FilerObject.eOpenMode.kForRead);
-                        if (null != currentPart && currentPart.IsKindOf(FilerObject.eObjectType.kASGenericProductionObject))
+                        selectedObjectIds = UserInteraction.SelectObjects();
+                        System.Windows.Forms.MessageBox.Show("Please note that the export can take several minutes. If the model is very large it can take even longer. Do not close Advance Steel until the export has completed.", "BIMReview Export", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
+                        foreach (var objectId in selectedObjectIds)
                         {
-                            activeEditor.WriteMessage(string.Format("Processing {0} of {1}", objectCount, selectedObjectIds.Count) + Environment.NewLine);
-                            ProcessEntity(model, currentPart, currentPart.Handle);
+                            var currentPart = DatabaseManager.Open(objectId, FilerObject.eOpenMode.kForRead);
+                            if (null != currentPart && currentPart.IsKindOf(FilerObject.eObjectType.kASGenericProductionObject))
+                            {
+                                activeEditor.WriteMessage(string.Format("Processing {0} of {1}", objectCount, selectedObjectIds.Count) + Environment.NewLine);
+                                ProcessEntity(model, currentPart, currentPart.Handle);
+                            }
+                            objectCount++;
                         }
-                        objectCount++;
                     }
+
+                    foreach (var assembly in mMainPartIdAssemblyMap.Values)
+                    {
+                        model.AddAssembly(assembly);
+                    }
+
+                    document.AddModel(model);
+
+                    activeEditor.WriteMessage("Writing file" + Environment.NewLine);
+
+                    SaveBIMReviewFile(document);
+
+                    transaction.Commit();
                 }
-
-                foreach (var assembly in mMainPartIdAssemblyMap.Values)
-                {
-                    model.AddAssembly(assembly);
-                }
-
-                document.AddModel(model);
-
-                activeEditor.WriteMessage("Writing file" + Environment.NewLine);
-
-                SaveBIMReviewFile(document);
-
-                transaction.Commit();
             }
-
+            finally
+            {
+                Dwg.DocumentManager.UnlockCurrentDocument();
+            }
             Dwg.DocumentManager.UnlockCurrentDocument();
 
             activeEditor.WriteMessage("Export complete" + Environment.NewLine);
@@ -575,7 +586,7 @@ namespace BIMReviewAdvanceSteelAddin
             // AutoCAD transaction can open the entity.
             ObjectId CadObjectId = new ObjectId(AsDbObjectId.AsOldId());
 
-            AcadApp.DocumentManager.MdiActiveDocument.LockDocument();
+            var documentLock = AcadApp.DocumentManager.MdiActiveDocument.LockDocument();
             Transaction CurrentTransaction = AcadApp.DocumentManager.CurrentDocument.TransactionManager.StartTransaction();
 
             if (ASObjectsHandle != IntPtr.Zero && ProcAddress != IntPtr.Zero)
@@ -606,6 +617,8 @@ namespace BIMReviewAdvanceSteelAddin
                 }
             }
             CurrentTransaction.Commit();
+            CurrentTransaction.Dispose();
+            documentLock.Dispose();
         }
 
         /// <summary>
@@ -635,6 +648,7 @@ namespace BIMReviewAdvanceSteelAddin
                     color = System.Drawing.Color.FromArgb(entity.Color.ColorValue.R, entity.Color.ColorValue.G, entity.Color.ColorValue.B);
             }
             CurrentTransaction.Commit();
+            CurrentTransaction.Dispose();
 
             return color;
         }
@@ -810,18 +824,18 @@ namespace BIMReviewAdvanceSteelAddin
             entity.SetAttribute(ApprovalStatusAttributeKey, ApprovalStatusStrings[mainAlias.ApprovalStatus]);
             entity.SetAttribute(ApprovalStatusCodeAttributeKey, mainAlias.ApprovalStatusCode);
             entity.SetAttribute(CarrierAttributeKey, mainAlias.Carrier);
-            // Dates are stored as DateTime only when text is present; DateTime.Parse uses the
-            // current culture and throws on text it cannot read.
-            if (!string.IsNullOrWhiteSpace(mainAlias.DeliveryDate))
-                entity.SetAttribute(DeliveryDateAttributeKey, DateTime.Parse(mainAlias.DeliveryDate));
+            // Dates are stored as DateTime only when text is present; DateTime.TryParse uses the
+            // current culture and text it cannot read is left out.
+            if (!string.IsNullOrWhiteSpace(mainAlias.DeliveryDate) && DateTime.TryParse(mainAlias.DeliveryDate, out DateTime deliveryDate))
+                entity.SetAttribute(DeliveryDateAttributeKey, deliveryDate);
             entity.SetAttribute(FabricationStationAttributeKey, mainAlias.FabricationStation);
             entity.SetAttribute(GalvanizingConfidenceAttributeKey, GalvanizingConfidenceStrings[mainAlias.GalvanizingConfidence]);
             entity.SetAttribute(GalvanizingConstructionClassAttributeKey, GalvanizingConstructionClassStrings[mainAlias.GalvanizingConstructionClass]);
             entity.SetAttribute(GalvanizingDetailClassAttributeKey, GalvanizingDetailClassStrings[mainAlias.GalvanizingDetailClass]);
             entity.SetAttribute(HeatNumberAttributeKey, mainAlias.HeatNumber);
             entity.SetAttribute(LoadNumberAttributeKey, mainAlias.LoadNumber);
-            if (!string.IsNullOrWhiteSpace(mainAlias.ShippedDate))
-                entity.SetAttribute(ShippedDateAttributeKey, DateTime.Parse(mainAlias.ShippedDate));
+            if (!string.IsNullOrWhiteSpace(mainAlias.ShippedDate) && DateTime.TryParse(mainAlias.ShippedDate, out DateTime shippedDate))
+                entity.SetAttribute(ShippedDateAttributeKey, shippedDate);
             entity.SetAttribute(PONumberAttributeKey, mainAlias.PONumber);
             entity.SetAttribute(RequisitionNumberAttributeKey, mainAlias.RequisitionNumber);
             entity.SetAttribute(SupplierAttributeKey, mainAlias.Supplier);

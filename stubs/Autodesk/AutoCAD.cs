@@ -148,7 +148,13 @@ namespace Autodesk.AutoCAD.ApplicationServices.Core
         public Autodesk.AutoCAD.EditorInput.Editor Editor { get; } = new Autodesk.AutoCAD.EditorInput.Editor();
         public Autodesk.AutoCAD.DatabaseServices.TransactionManager TransactionManager { get; } = new Autodesk.AutoCAD.DatabaseServices.TransactionManager();
         public Autodesk.AdvanceSteel.DocumentManagement.Dwg Drawing { get; } = new Autodesk.AdvanceSteel.DocumentManagement.Dwg();
-        public void LockDocument() { }
+        public DocumentLock LockDocument() => new DocumentLock();
+    }
+
+    /// <summary>Held while the document is locked; disposing it unlocks the document.</summary>
+    public sealed class DocumentLock : IDisposable
+    {
+        public void Dispose() { }
     }
 
     public class DocumentCollection
