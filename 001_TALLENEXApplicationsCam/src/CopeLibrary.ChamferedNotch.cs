@@ -60,7 +60,7 @@ namespace TALLENEX.Applications.Cam
 
         #region PROPERTIES
         #region Static Public Properties
-#if CAM_REPEATED_MEMBERS // the built copies: CopeLibrary.4.cs (the same IDs), CopeLibrary.7.cs (NotchComponentWidth/Height "notchWidth"/"notchHeight", not "Notch_W"/"Notch_H" as here) and CopeLibrary.10.cs (SpanVariableNames "a" to "n", not the three standard span settings as here)
+#if CAM_REPEATED_MEMBERS // the built copies: CopeLibrary.DoubleChamferAndCentreNotch.cs (the same IDs), CopeLibrary.SquareNotches.cs (NotchComponentWidth/Height "notchWidth"/"notchHeight", not "Notch_W"/"Notch_H" as here) and CopeLibrary.VariableNamesAndMidRatholeNotches.cs (SpanVariableNames "a" to "n", not the three standard span settings as here)
         // SHARED
         public static string[] SpanVariableNames = new[]
                                                        {
