@@ -4,6 +4,6 @@ namespace TALLENEX.Applications.Cam.Controls
 	{
 		StruCad,
 		Dstv,
-		Vcad // used by PieceView.4.cs; no file loads in this mode
+		Vcad // used by PieceView.OutputConversion.cs; no file loads in this mode
 	}
 }
