@@ -22,7 +22,7 @@ namespace Cam.Tests
 	public sealed class CamJobTests : IDisposable
 	{
 		/// <summary>The sample DSTV beam: 6000 long, a 100x50 notch at the left end, three holes.</summary>
-		internal static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../001_TALLENEXApplicationsCam/samples/beam.nc1");
+		internal static readonly string Sample = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../Applications/Cam/samples/beam.nc1");
 
 		private readonly string _file = Path.Combine(Path.GetTempPath(), "CamJob" + Guid.NewGuid().ToString("N") + ".nc1");
 		private readonly CamForm _form;

@@ -99,7 +99,7 @@ namespace StruWalker.Tests
                 string drawing = NewFile("C1.dwg");
                 File.WriteAllBytes(drawing, new byte[0]);
                 string camFile = NewFile("C1.nc1");
-                File.Copy(Path.Combine(AppContext.BaseDirectory, "../../../../001_TALLENEXApplicationsCam/samples/beam.nc1"), camFile);
+                File.Copy(Path.Combine(AppContext.BaseDirectory, "../../../../Applications/Cam/samples/beam.nc1"), camFile);
                 Entity column = app.Form.StruWalkerControl.GetAllEntities().First();
                 column.SetAttribute("Drawing", drawing);
                 column.SetAttribute("CamFile", camFile);

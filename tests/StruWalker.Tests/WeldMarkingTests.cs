@@ -19,7 +19,7 @@ namespace StruWalker.Tests
             StruWalkerModel model = SampleModel.Build().Models[0];
             Entity rafter = model.Entities.First(entity => { object mark; return entity.GetAttribute("Mark", out mark) && (string)mark == "R1"; });
             string nc = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".nc1");
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "../../../../001_TALLENEXApplicationsCam/samples/beam.nc1"), nc);
+            File.Copy(Path.Combine(AppContext.BaseDirectory, "../../../../Applications/Cam/samples/beam.nc1"), nc);
             rafter.SetAttribute("CamFile", nc);
             var weld = new Weld(model, rafter, model.Entities[0]) { Start = new Vector3(1000, 0, 3000), End = new Vector3(1100, 0, 3000), Sides = Weld.WeldLinePositionEnum.Both, ParentAssembly = rafter.ParentAssembly };
             weld.Above.WeldType = Weld.WeldTypeEnum.Fillet;
