@@ -422,11 +422,11 @@ namespace TALLENEX.Applications.StruWalker
             {
                 mGanttChartControl.SelectedModelChanged( GetSelectedModel() );
             }
-            // Notifies any subscriber to mr after the panels have been refreshed for the new
-            // model.
-            if ( mr != null )
+            // Notifies any subscriber to SelectedModelChanged after the panels have been
+            // refreshed for the new model.
+            if ( SelectedModelChanged != null )
             {
-                mr( this, new EventArgs() );
+                SelectedModelChanged( this, new EventArgs() );
             }
         }
 

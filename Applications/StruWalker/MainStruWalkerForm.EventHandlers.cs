@@ -32,18 +32,6 @@ namespace TALLENEX.Applications.StruWalker
             set { comparisonToolCounter = value; }
         }
 
-        /// <summary>Raised after the panels follow a newly chosen model.</summary>
-        private EventHandler mr
-        {
-            get { return SelectedModelChanged; }
-        }
-
-        /// <summary>Raised before the print preview opens.</summary>
-        private EventHandler ms
-        {
-            get { return BeforePrintPreviewOpen; }
-        }
-
         /// <summary>Shows a CAM (DSTV) file in the Cam viewer's window.</summary>
         public void ShowCamFile(string fileName)
         {

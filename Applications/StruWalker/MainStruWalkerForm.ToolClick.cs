@@ -41,9 +41,9 @@ namespace TALLENEX.Applications.StruWalker
                 case "BIMShare":
                     CreateBIMShare();
                     break;
-                 // Both operands of this test are the same, so ms is raised only when it is
-                 // non-null. The preview opens only when the shell exposes IShellInterface.
-                 case "PrintPreviewStruWalkerModel":  if ((ms != null) && (ms != null)) { ms(this, new EventArgs()); }
+                 // Both operands of this test are the same, so BeforePrintPreviewOpen is raised only
+                 // when it is non-null. The preview opens only when the shell exposes IShellInterface.
+                 case "PrintPreviewStruWalkerModel":  if ((BeforePrintPreviewOpen != null) && (BeforePrintPreviewOpen != null)) { BeforePrintPreviewOpen(this, new EventArgs()); }
                                                       IShellInterface shell = ShellForm as IShellInterface;
                                                         if (shell != null)
                                                         {
