@@ -481,22 +481,22 @@ private static bool ClashArcEdgeWithConeFace(Edge edge, Face face, ref Vector3 i
 
         private static bool CheckForZoneOverlap(double ptl1, double ptl2, List<double[]> results, out double clash)
         {
-            var bSortFinished = true;
+            var bSwapped = true;
             clash = 0.0;
 
             // This is a bubble sort on hit distance. The flag is set whenever a swap happens, so
             // the loop stops after one full pass with no swaps. Both the distance and the type are
             // swapped together so each pair stays intact.
-            while (bSortFinished)
+            while (bSwapped)
             {
-                bSortFinished = false;
+                bSwapped = false;
                 var temp = 0.0;
 
                 for (var i = 0; i < results.Count - 1; i++)
                 {
                     if (results[i + 1][0] < results[i][0])
                     {
-                        bSortFinished = true;
+                        bSwapped = true;
 
                         temp = results[i][0];
                         results[i][0] = results[i + 1][0];
