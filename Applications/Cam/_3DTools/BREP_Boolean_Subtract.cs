@@ -27,9 +27,9 @@ namespace TALLENEX.Applications.Cam._3DTools
 			{
 				masterBrep = BREP_Boolean_Subtract.ConvertToLorviViaBREP(master);
 				list = new System.Collections.Generic.List<LorviVia_BREP>();
-				foreach (BrepSolid current2 in cutSolids)
+				foreach (BrepSolid cutSolid in cutSolids)
 				{
-					item = BREP_Boolean_Subtract.ConvertToLorviViaBREP(current2);
+					item = BREP_Boolean_Subtract.ConvertToLorviViaBREP(cutSolid);
 					list.Add(item);
 				}
 				brep = BREPOperations.SubtractBREPFromBREP(masterBrep, list);
@@ -42,28 +42,28 @@ namespace TALLENEX.Applications.Cam._3DTools
 			}
 			BrepSolid brepSolid = new BrepSolid();
 			System.Collections.Generic.List<LorviVia_BREP_Vector3> vertexPositions = brep.VertexPositions();
-			System.Collections.Generic.List<Vertex> list2 = new System.Collections.Generic.List<Vertex>();
-			foreach (LorviVia_BREP_Vector3 current3 in vertexPositions)
+			System.Collections.Generic.List<Vertex> vertices = new System.Collections.Generic.List<Vertex>();
+			foreach (LorviVia_BREP_Vector3 vertexPosition in vertexPositions)
 			{
-				Vector3 position = new Vector3(current3.X(), current3.Y(), current3.Z());
-				Vertex item2 = new Vertex(position);
-				list2.Add(item2);
+				Vector3 position = new Vector3(vertexPosition.X(), vertexPosition.Y(), vertexPosition.Z());
+				Vertex vertex = new Vertex(position);
+				vertices.Add(vertex);
 			}
 			System.Collections.Generic.List<LorviVia_BREP_Lump> lumps = brep.Lumps();
 			int count = System.Linq.Enumerable.Count<LorviVia_BREP_Lump>(lumps);
 			for (int i = 0; i < count; i++)
 			{
-				brepSolid.AddLump(BREP_Boolean_Subtract.CreateLump(lumps[i], list2));
+				brepSolid.AddLump(BREP_Boolean_Subtract.CreateLump(lumps[i], vertices));
 			}
 			return brepSolid;
 		}
 		public static bool HasFirstLumpGotCurvedSurface(BrepSolid solid)
 		{
-			foreach (Shell current in solid.LumpList[0].ShellList)
+			foreach (Shell shell in solid.LumpList[0].ShellList)
 			{
-				foreach (Face current2 in current.FaceList)
+				foreach (Face face in shell.FaceList)
 				{
-					if (current2.HasCurvedSurface)
+					if (face.HasCurvedSurface)
 					{
 						bool result = true;
 						return result;
@@ -112,19 +112,19 @@ namespace TALLENEX.Applications.Cam._3DTools
 			Vector3 normal = new Vector3(x, y, z);
 			Plane plane = new Plane(normal, distance);
 			Vector3 position = list[0].CoedgeList[0].StartVertex.Position;
-			int num = -1;
-			for (int j = 1; num < 0 && j < count; j++)
+			int outerLoopIndex = -1;
+			for (int j = 1; outerLoopIndex < 0 && j < count; j++)
 			{
 				if (Functions.PointOnPolygon(position, list[j].GetLoopFacets(), 0.001, new Vector3?(normal)))
 				{
-					num = j;
+					outerLoopIndex = j;
 				}
 			}
-			if (num > 0)
+			if (outerLoopIndex > 0)
 			{
 				Loop value = list[0];
-				list[0] = list[num];
-				list[num] = value;
+				list[0] = list[outerLoopIndex];
+				list[outerLoopIndex] = value;
 			}
 			return new Face(plane, list.ToArray());
 		}
