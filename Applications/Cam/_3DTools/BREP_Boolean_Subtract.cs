@@ -15,8 +15,7 @@ namespace TALLENEX.Applications.Cam._3DTools
 			{
 				if (BREP_Boolean_Subtract.HasFirstLumpGotCurvedSurface(current))
 				{
-					BrepSolid result = master;
-					return result;
+					return master;
 				}
 			}
 			LorviVia_BREP masterBrep;
@@ -37,8 +36,7 @@ namespace TALLENEX.Applications.Cam._3DTools
 			catch (System.Exception ex)
 			{
 				System.Diagnostics.Trace.WriteLine("Exception occured when performing BRep cut operation: " + ex.Message);
-				BrepSolid result = master;
-				return result;
+				return master;
 			}
 			BrepSolid brepSolid = new BrepSolid();
 			System.Collections.Generic.List<LorviVia_BREP_Vector3> vertexPositions = brep.VertexPositions();
@@ -65,8 +63,7 @@ namespace TALLENEX.Applications.Cam._3DTools
 				{
 					if (face.HasCurvedSurface)
 					{
-						bool result = true;
-						return result;
+						return true;
 					}
 				}
 			}
@@ -115,7 +112,7 @@ namespace TALLENEX.Applications.Cam._3DTools
 			int outerLoopIndex = -1;
 			for (int j = 1; outerLoopIndex < 0 && j < count; j++)
 			{
-				if (Functions.PointOnPolygon(position, list[j].GetLoopFacets(), 0.001, new Vector3?(normal)))
+				if (Functions.PointOnPolygon(position, list[j].GetLoopFacets(), 0.001, normal))
 				{
 					outerLoopIndex = j;
 				}
