@@ -408,12 +408,12 @@ namespace TALLENEX.Applications.DrawingViewer.Controls
                 Math.Round(position.x);
                 Math.Round(position.y);
                 view.getNumPixelsInUnitSquare(point1, point2);
-                double num1, num2;
+                double dollyX, dollyY;
                 Point cursor = PointToClient(Cursor.Position);
-                num1 = (cursor.X - this.Width / 2.0) * (1 - zoom) / point2.x;
-                num2 = (cursor.Y - this.Height / 2.0) * (1 - zoom) / point2.y;
+                dollyX = (cursor.X - this.Width / 2.0) * (1 - zoom) / point2.x;
+                dollyY = (cursor.Y - this.Height / 2.0) * (1 - zoom) / point2.y;
                 view.position();
-                view.dolly(-num1, num2, 0);
+                view.dolly(-dollyX, dollyY, 0);
                 Invalidate();
             }
         }
