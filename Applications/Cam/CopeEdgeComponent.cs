@@ -345,7 +345,7 @@ namespace TALLENEX.Applications.Cam
                             // with Y = 10, X = 10·tan 45° = 10. At 90° the tangent grows without
                             // bound.
                             double vectorY = lineEdgeAngle.VectorY;
-                            double tharad = value * Math.PI / (double)180;
+                            double tharad = value * Math.PI / 180;
                             double vectorX = vectorY * Math.Tan(tharad);
                             lineEdgeAngle.Vector = new Vector2(vectorX, vectorY);
                         }

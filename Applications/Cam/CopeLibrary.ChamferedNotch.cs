@@ -499,7 +499,7 @@ namespace TALLENEX.Applications.Cam
             // delegate in this file receives.
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate, 
-                new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.TopFlange, FaceType.BotFlange, 0 });
 
             // Offset 0, so the default height equals the default width.
             this.AddChamferedNotch(0);
@@ -589,7 +589,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedBFTopComponents.Width, this.mNotchChamferedBFTopComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, 0 });
 
             this.AddChamferedNotch(0.5);
 
@@ -609,7 +609,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedBFBotComponents.Width, this.mNotchChamferedBFBotComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, 0 });
 
             this.AddChamferedNotch(0.5);
 
@@ -627,7 +627,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedBFTopComponents.Width, this.mNotchChamferedBFTopComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, 0 });
 
             this.AddChamferedNotch(0);
 
@@ -643,7 +643,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedBFBotComponents.Width, this.mNotchChamferedBFBotComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, 0 });
 
             this.AddChamferedNotch(0);
 
@@ -659,7 +659,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedTFTopComponents.Width, this.mNotchChamferedTFTopComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, 0 });
 
             this.AddChamferedNotch(0);
 
@@ -675,7 +675,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedTFBotComponents.Width, this.mNotchChamferedTFBotComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, 0 });
 
             this.AddChamferedNotch(0);
         }
@@ -697,7 +697,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedWFTopComponents.Width, this.mNotchChamferedWFTopComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, (Int32)0 });
+                new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, 0 });
 
             this.AddChamferedNotch(0);
 
@@ -715,7 +715,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedWFBotComponents.Width, this.mNotchChamferedWFBotComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, (Int32)0 });
+                new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, 0 });
 
             this.AddChamferedNotch(0);
 
@@ -733,7 +733,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedTFTopComponents.Width, this.mNotchChamferedTFTopComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, 0 });
 
             this.AddChamferedNotch(0);
 
@@ -749,7 +749,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedBFBotComponents.Width, this.mNotchChamferedBFBotComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, 0 });
 
             this.AddChamferedNotch(0);
         }
@@ -777,7 +777,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedWFBotComponents.Width, this.mNotchChamferedWFBotComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeIntersectsBothFacesOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, (Int32)0 });
+                new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, 0 });
 
             this.AddChamferedNotch(0);
 
@@ -794,7 +794,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedWFTopComponents.Width, this.mNotchChamferedWFTopComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, (Int32)0 });
+                new List<ValueType>() { FaceType.WebFront, FaceType.WebRear, 0 });
 
             this.AddChamferedNotch(0);
 
@@ -813,7 +813,7 @@ namespace TALLENEX.Applications.Cam
             this.mBuildCopePattern.AddEdgeComponents(this.mNotchChamferedTFTopComponents.Width, this.mNotchChamferedTFTopComponents.Depth);
             this.mBuildCopePattern.AddDelegateMatch(
                 this.DelegateMatch_EdgeDoesNotIntersectsAnyFaceOfAnyInnerPlate,
-                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, (Int32)0 });
+                new List<ValueType>() { FaceType.BotFlange, FaceType.TopFlange, 0 });
 
             this.AddChamferedNotch(0);
         }

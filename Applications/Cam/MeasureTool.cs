@@ -33,7 +33,7 @@ namespace TALLENEX.Applications.Cam
 		{
 			get
 			{
-				return mParentControl as CamControl;
+				return mParentControl;
 			}
 		}
 
@@ -69,7 +69,7 @@ namespace TALLENEX.Applications.Cam
 					// The third click commits the measurement at the current mouse position, then
 					// resets to wait for a new start point.
 					case ClickState.SecondPointDefined:
-						CamControl camControl = base.mParentControl as CamControl;
+						CamControl camControl = base.mParentControl;
 
 						Measurement m = camControl.PieceView.CreateMeasurement(mStartPosition, mEndPosition, mMouseSnapPosition, mMeasurementType);
 						// CreateMeasurement returns null for a point combination it cannot
@@ -125,7 +125,7 @@ namespace TALLENEX.Applications.Cam
 
 		private void DrawMeasurement(Graphics graphics, Vector2 start, Vector2 end, Vector2? linePosition)
 		{
-			CamControl camControl = (base.mParentControl as CamControl);
+			CamControl camControl = base.mParentControl;
 			Measurement m = camControl.PieceView.CreateMeasurement(start, end, linePosition, mMeasurementType);
 			if(m != null)
 			{

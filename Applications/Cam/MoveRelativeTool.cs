@@ -35,7 +35,7 @@ namespace TALLENEX.Applications.Cam
 		{
 			get
 			{
-				return mParentControl as CamControl;
+				return mParentControl;
 			}
 		}
 		#endregion
@@ -133,7 +133,7 @@ namespace TALLENEX.Applications.Cam
 		public override void Draw(Graphics graphics)
 		{
 			if(mSnapQuery != null && mSnapQuery.SnapPosition != null)
-				(mParentControl as CamControl).DrawSnapQueryResult(graphics, mSnapQuery);
+				mParentControl.DrawSnapQueryResult(graphics, mSnapQuery);
 
 			DrawReferenceLine(graphics, mSnapPoint);
 		}
@@ -163,7 +163,7 @@ namespace TALLENEX.Applications.Cam
 		{
 			// The layout is refreshed only when something was actually moved.
 			if(mSelectedPositions.Count() > 0)
-				(mParentControl as CamControl).PieceView.RefreshLayout();
+				mParentControl.PieceView.RefreshLayout();
 			RestorePreviousTool();
 		}
 

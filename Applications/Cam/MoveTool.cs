@@ -27,7 +27,7 @@ namespace TALLENEX.Applications.Cam
 		{
 			get
 			{
-				return mParentControl as CamControl;
+				return mParentControl;
 			}
 		}
 

@@ -91,7 +91,7 @@ namespace TALLENEX.Applications.Cam
                     list[i] = range;
                 }
                 // The merge below relies on the spans being ordered by start.
-                list.Sort((Comparison<Pair<float, float>>) ((x, y) => x.First.CompareTo(y.First)));
+                list.Sort((x, y) => x.First.CompareTo(y.First));
                 if (list.Count > 0)
                 {
                     // The end caps keep both piece ends visible. They reach 50 past each end,

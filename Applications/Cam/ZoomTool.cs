@@ -26,7 +26,7 @@ namespace TALLENEX.Applications.Cam
 				// Scales the drag by the control height, so a drag over the full height gives a
 				// delta of 1.0. For example, a 60-pixel drag on a 600-pixel view gives 0.1. The
 				// zoom always centres on the view centre, not on the cursor.
-				float zoomDelta = (float)delta.Y / (float)mParentControl.Height;
+				float zoomDelta = (float)delta.Y / mParentControl.Height;
 				mParentControl.Zoom(zoomDelta, mParentControl.Centre);
 			}
 

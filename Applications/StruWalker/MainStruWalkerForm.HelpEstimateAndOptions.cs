@@ -94,7 +94,7 @@ namespace TALLENEX.Applications.StruWalker
             }
             else
             {
-                Help.ShowHelp(this, helpFileName, HelpNavigator.TopicId, ((int)topicId).ToString());
+                Help.ShowHelp(this, helpFileName, HelpNavigator.TopicId, topicId.ToString());
             }
 
         }

@@ -1202,7 +1202,7 @@ namespace TALLENEX.Applications.Cam.Controls
                     else
                       camDot = ((camDot - minRange) / (maxRange - minRange));
 
-                    alpha = (byte)(camDot * (double)255);
+                    alpha = (byte)(camDot * 255);
                   }
                   labelColour = Color.FromArgb(alpha, labelColour);
 

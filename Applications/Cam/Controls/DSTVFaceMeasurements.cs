@@ -148,7 +148,7 @@ namespace TALLENEX.Applications.Cam.Controls
             // A half turn flips the thickness mark to face the left leg, whose thickness is
             // labelled "t".
             meas = new DSTVFaceMeasurement(DSTVFaceMeasurement.MeasurementType.Thickness, new Vector3(-camData.Header.FlangeWidth / 2 + camData.Header.WebThickness / 2, 0, 0),
-                                                             mCamera, mScale, Matrix4.RotationAboutAxis(Vector3.Zero, Vector3.ZAxis, (double)(Math.PI)),
+                                                             mCamera, mScale, Matrix4.RotationAboutAxis(Vector3.Zero, Vector3.ZAxis, Math.PI),
                                                              "t", camData.Header.WebThickness, 0);
             mMeasurements.Add(meas);
             // Both legs are taken to share WebThickness, so it is used in x and y to find the
@@ -175,7 +175,7 @@ namespace TALLENEX.Applications.Cam.Controls
                                                               "h", camData.Header.ProfileHeight, 0);
             mMeasurements.Add(meas);
             meas = new DSTVFaceMeasurement(DSTVFaceMeasurement.MeasurementType.Thickness, new Vector3(-camData.Header.FlangeWidth / 2 + camData.Header.WebThickness / 2, 0, 0),
-                                                             mCamera, mScale, Matrix4.RotationAboutAxis(Vector3.Zero, Vector3.ZAxis, (double)(Math.PI)),
+                                                             mCamera, mScale, Matrix4.RotationAboutAxis(Vector3.Zero, Vector3.ZAxis, Math.PI),
                                                              "t", camData.Header.WebThickness, 0);
             mMeasurements.Add(meas);
             meas = new DSTVFaceMeasurement(DSTVFaceMeasurement.MeasurementType.Radius, new Vector3(-camData.Header.FlangeWidth / 2 + camData.Header.WebThickness + camData.Header.RootRadius,
@@ -199,7 +199,7 @@ namespace TALLENEX.Applications.Cam.Controls
             // The wall thickness is placed on the left side of the section, centred within the
             // wall.
             meas = new DSTVFaceMeasurement(DSTVFaceMeasurement.MeasurementType.Thickness, new Vector3(-camData.Header.ProfileHeight / 2 + camData.Header.WebThickness / 2, 0, 0),
-                                                              mCamera, mScale, Matrix4.RotationAboutAxis(Vector3.Zero, Vector3.ZAxis, (double)(Math.PI)),
+                                                              mCamera, mScale, Matrix4.RotationAboutAxis(Vector3.Zero, Vector3.ZAxis, Math.PI),
                                                               "t", camData.Header.WebThickness, 0);
             mMeasurements.Add(meas);
         }

@@ -283,7 +283,7 @@ namespace TALLENEX.Applications.Cam.Controls {
 
       if (mActiveUserTool.AllowViewChange()) {
         // For example, a 120 wheel step on a 600 px view gives 0.2, a 20% zoom in.
-        float viewScale = (float)e.Delta / (float)Height;
+        float viewScale = (float)e.Delta / Height;
 
         Point zeroPoint;
 
@@ -315,7 +315,7 @@ namespace TALLENEX.Applications.Cam.Controls {
           } else {
             //% Zoom around camera focus point
 
-            Zoom((float)mouseMove.Y / (float)Height, Centre);
+            Zoom((float)mouseMove.Y / Height, Centre);
           }
         }
       }

@@ -193,7 +193,7 @@ namespace TALLENEX.Applications.Cam.Geometry
             // is produced by the angle sweep rather than copied from the end vertex.
             for (int i = 1; i <= numSegments; i++)
                 {
-                double fractionAlongArc = ((double)i / (double)numSegments);
+                double fractionAlongArc = ((double)i / numSegments);
                 Vector2 positionAlongArc = this.GetPositionAlongEdge(fractionAlongArc);
 
                 Edge2D segment = new Edge2D(new Vertex2D(previousPosition), new Vertex2D(positionAlongArc), mBevelA.Clone(), mBevelB.Clone());
@@ -385,7 +385,7 @@ namespace TALLENEX.Applications.Cam.Geometry
 
             for (int i=0; i<=numSegments; i++)
                 {
-                double fractionAlongArc = ((double)i / (double)numSegments);
+                double fractionAlongArc = ((double)i / numSegments);
                 tessellatedSegments.Add(this.GetPositionAlongEdge(fractionAlongArc));
                 }
 
