@@ -858,7 +858,7 @@ namespace BIMReviewAdvanceSteelAddin
             entity.SetAttribute(SectionTypeAttributeKey, beam.ProfSectionType);
             // Model units are metres and attribute lengths are millimetres, so a 6.5 m beam is
             // stored as 6500. Areas scale by 1000000, so 0.25 m² becomes 250000.
-            entity.SetAttribute(LengthAttributeKey, (Length)(beam.GetLength() * 1000));
+            entity.SetAttribute(LengthAttributeKey, (Length)(beam.GetLength() * MillimetresPerModelUnit));
 
             if (beam.IsKindOf(FilerObject.eObjectType.kCompoundBeamBaseWrap))
             {
@@ -883,9 +883,9 @@ namespace BIMReviewAdvanceSteelAddin
         private void ApplyAttributes(Entity entity, Modelling.PlateBase plateBase)
         {
             // Plate thickness is exported under Height.
-            entity.SetAttribute(LengthAttributeKey, (Length)(plateBase.Length * 1000));
-            entity.SetAttribute(WidthAttributeKey, (Length)(plateBase.Width * 1000));
-            entity.SetAttribute(HeightAttributeKey, (Length)(plateBase.Thickness * 1000));
+            entity.SetAttribute(LengthAttributeKey, (Length)(plateBase.Length * MillimetresPerModelUnit));
+            entity.SetAttribute(WidthAttributeKey, (Length)(plateBase.Width * MillimetresPerModelUnit));
+            entity.SetAttribute(HeightAttributeKey, (Length)(plateBase.Thickness * MillimetresPerModelUnit));
             entity.SetAttribute(AreaAttributeKey, (Area)(plateBase.GetArea() * 1000000));
             entity.SetAttribute(WeightAttributeKey, (Mass)plateBase.GetWeight());
 

@@ -230,8 +230,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
         {
           // Lengths within 0.01 of each other count as one key, so only the first cell text seen
           // for such a group is shown in the list.
-          Length tolerance = new Length( 1e-2 );
-          SortedDictionary<Length, string> orderedValueList = new SortedDictionary<Length, string>( new LengthComparer( tolerance ) );
+          SortedDictionary<Length, string> orderedValueList = new SortedDictionary<Length, string>( new LengthComparer( LengthEqualityTolerance ) );
 
           // An "Above" list holds values from both its own column and the matching "Below" column,
           // so one threshold list covers both sides.
