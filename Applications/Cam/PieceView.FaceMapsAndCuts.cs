@@ -103,7 +103,7 @@ namespace TALLENEX.Applications.Cam
       { ToolType.SquareSlot          , HoleType.SquareSlot},
       { ToolType.SpecialCountersink  , HoleType.Unknown},
       { ToolType.None                , HoleType.Unknown},
-      { ToolType.BlindHole           , HoleType.BlindHole } // CAT-1380 - Need to differentiate blind holes from the rest
+      { ToolType.BlindHole           , HoleType.BlindHole } // Need to differentiate blind holes from the rest
     };
 
     /// <summary>
@@ -134,7 +134,7 @@ namespace TALLENEX.Applications.Cam
     public static Dictionary<Face, List<PieceViewDebugRenderPrimitive>> ms_ConstructDebugRenderPrimitives = new Dictionary<StruCam.Face, List<PieceViewDebugRenderPrimitive>>();
 
     /// <summary>
-    /// CAT-3445 - Connection cuts are held within the collitionComponent in the profileView
+    /// Connection cuts are held within the collitionComponent in the profileView
     /// Therefore we must restore all face geometry and redetect all cuts
     /// </summary>
     internal void RemoveAllCuts(bool removeInternalCutsAlso = false)

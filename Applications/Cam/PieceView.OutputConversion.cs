@@ -265,12 +265,10 @@ namespace TALLENEX.Applications.Cam
 
                 global::TALLENEX.StruCam.Hole camHole = new global::TALLENEX.StruCam.Hole(outputPiece);
                 // CAPTURE - There were instances in StruCAM where a counter sunk hole (CS and CW) was being output in a DSTV file with a missing "d0" parameter.
-                // See issue #2448 in Issue Tracker.
                 camHole.Depth = 0.0;
 
                 camHole.CounterSunkAngle = 0.0;
                 // CAPTURE - Regular holes (type 1) were being unnecessarily created with a head diameter.
-                // See issue #2528 in Issue Tracker.
                 camHole.HeadDiameter = 0.0;
 
                 Vector2 position = hv.Position;

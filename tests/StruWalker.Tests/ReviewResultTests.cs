@@ -20,7 +20,7 @@ using Xunit;
 
 namespace StruWalker.Tests
 {
-    /// <summary>Jobs that stopped part way (issue 22), each carried to its result from the main window.</summary>
+    /// <summary>Jobs that stopped part way, each carried to its result from the main window.</summary>
     public class ReviewResultTests
     {
         [Fact]

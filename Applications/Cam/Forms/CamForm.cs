@@ -1603,7 +1603,7 @@ namespace TALLENEX.Applications.Cam.Forms
             TextBoxTool tool = (TextBoxTool)sender;
             if (Length.TryParse(tool.Text, this.mCamContainerControl.CamControl, out length) && this.mCamContainerControl.CamControl.PieceView != null)
             {
-                this.mCamContainerControl.CamControl.PieceView.SetPieceLength((float)length.Millimeters, true); // SLT-3463, force it if weve actually entered a value
+                this.mCamContainerControl.CamControl.PieceView.SetPieceLength((float)length.Millimeters, true); // force it if weve actually entered a value
                 this.mCamContainerControl.CamControl.Invalidate2DAndFlagSolidsForRegeneration();
             }
         }

@@ -30,7 +30,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
       }
       set
       {
-        // #50035 - Don't update this if the weld is the same.
+        // Don't update this if the weld is the same.
         if (mWeldInputData == null || value == null || mWeldInputData.SelectedWeld != value.SelectedWeld)
         {
           mWeldInputData = value;
@@ -96,7 +96,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
 
     private void PropertyGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
     {
-      // #59363 - These attributes change the list of visible attributes.
+      // These attributes change the list of visible attributes.
 
       if (e.ChangedItem.PropertyDescriptor.Name == "Sides" ||
           e.ChangedItem.PropertyDescriptor.Name == "Stitch" ||
@@ -135,7 +135,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
           || e.ChangedItem.PropertyDescriptor.Name == "EffectiveThroat"
           || e.ChangedItem.PropertyDescriptor.Name == "SizeDefinition")
         {
-          // #50387 - When these values are updated, we should update the rest. 
+          // When these values are updated, we should update the rest. 
           mWeldInputData.UpdateFromWeld();
           mPropertyGrid.SelectedObject = mWeldInputData;
         }
