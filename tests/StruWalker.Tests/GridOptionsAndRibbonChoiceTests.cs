@@ -117,7 +117,7 @@ namespace StruWalker.Tests
         /// <summary>Opens the panel's Grid Options menu, as a person does, and gives its items.</summary>
         private static ToolStripItem[] GridOptionsMenu(Control panel)
         {
-            ToolStripMenuItem menu = Descendants(panel).OfType<ToolStrip>().SelectMany(strip => strip.Items.OfType<ToolStripMenuItem>()).Single(item => item.Text == "Grid Options");
+            ToolStripMenuItem menu = StruWalkerApp.Descendants(panel).OfType<ToolStrip>().SelectMany(strip => strip.Items.OfType<ToolStripMenuItem>()).Single(item => item.Text == "Grid Options");
             menu.ShowDropDown();
             return menu.DropDownItems.Cast<ToolStripItem>().ToArray();
         }
@@ -126,11 +126,6 @@ namespace StruWalker.Tests
         private static bool Inked(Bitmap page, float top, float bottom)
         {
             return Enumerable.Range((int)top, (int)bottom - (int)top).Any(y => Enumerable.Range(0, page.Width).Any(x => page.GetPixel(x, y).GetBrightness() < 0.5f));
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
 
         private static T Get<T>(object owner, string field)

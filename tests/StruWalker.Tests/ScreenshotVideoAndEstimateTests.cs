@@ -22,7 +22,7 @@ namespace StruWalker.Tests
         private static void ClearWidthSaveThenCancel(Form dialog)
         {
             // As a person deleting the digits in the width box.
-            Descendants(Field<Control>(dialog, "mWidthNumericEditor")).OfType<TextBox>().Single().Text = "";
+            StruWalkerApp.Descendants(Field<Control>(dialog, "mWidthNumericEditor")).OfType<TextBox>().Single().Text = "";
             dialog.ValidateChildren();
             Assert.Null(Field<Infragistics.Win.UltraWinEditors.UltraNumericEditor>(dialog, "mWidthNumericEditor").Value);
             Field<Infragistics.Win.Misc.UltraButton>(dialog, "mSaveButton").PerformClick();
@@ -53,7 +53,7 @@ namespace StruWalker.Tests
             using (var app = new StruWalkerApp())
             {
                 app.Click("CameraPath");
-                Control path = Descendants(app.Form).OfType<CameraPathToolControl>().First();
+                Control path = StruWalkerApp.Descendants(app.Form).OfType<CameraPathToolControl>().First();
                 var manager = (Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)typeof(CameraPathToolControl).GetFields(BindingFlags.NonPublic | BindingFlags.Instance)
                     .Single(field => field.FieldType == typeof(Infragistics.Win.UltraWinToolbars.UltraToolbarsManager)).GetValue(path);
                 MethodInfo click = typeof(Infragistics.Win.UltraWinToolbars.ToolBase).GetMethod("PerformClick", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -84,11 +84,6 @@ namespace StruWalker.Tests
                 Assert.Equal("S355", (string)item.Element("grade"));
                 Assert.Equal("C1", (string)item.Element("mark"));
             }
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
     }
 }

@@ -86,7 +86,7 @@ namespace StruWalker.Tests
                 || Ribbon.Ribbon.Tabs.SelectMany(tab => tab.Groups).Any(group => group.Caption == i.Text))).ToList().Any(i => ClickIn(i, caption));
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        internal static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(Descendants(child)));
         }
