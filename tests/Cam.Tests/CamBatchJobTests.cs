@@ -321,6 +321,25 @@ namespace Cam.Tests
 		}
 
 		[Fact]
+		public void OperationSetNamingAnotherTypeIsRefused()
+		{
+			BatchOperation operation = new BatchOperation { Feature = FeatureType.Hole };
+			operation.Filters.Add(new BatchFilter { FilterBy = HoleParameters.Diameter, Operation = FilterOperation.EqualTo, Value = new Version(1, 0) });
+			string set = Path.Combine(_dir, "other.bat");
+			using (BatchProcessForm saved = new BatchProcessForm(new List<string>()))
+			{
+				Call(saved, "SetBatchOperations", new List<BatchOperation> { operation });
+				Call(saved, "SaveBatchOperations", set);
+			}
+			using (BatchProcessForm loaded = new BatchProcessForm(new List<string>()))
+			{
+				TargetInvocationException refused = Assert.Throws<TargetInvocationException>(() => Call(loaded, "LoadBatchOperations", set));
+				Assert.IsType<System.Runtime.Serialization.SerializationException>(refused.InnerException);
+				Assert.Empty((List<BatchOperation>)Call(loaded, "GetBatchOperations"));
+			}
+		}
+
+		[Fact]
 		public void OutputNameTakesPathThenPrefixThenExtension()
 		{
 			BatchProcessor processor = new BatchProcessor { OutputFileType = BatchProcessor.FileOutputType.DSTV, OutputPath = "/out", OutputFilenamePrefix = "X_" };

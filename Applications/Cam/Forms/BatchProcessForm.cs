@@ -194,8 +194,33 @@ namespace TALLENEX.Applications.Cam.Forms {
 		private void LoadBatchOperations(string filename) {
 			using (System.IO.Stream stream = new System.IO.FileStream(filename, System.IO.FileMode.Open)) {
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+				formatter.Binder = new BatchOperationsBinder();
 				var operationsList = (List<TALLENEX.Applications.Cam.BatchProcessing.BatchOperation>)formatter.Deserialize(stream);
 				this.SetBatchOperations(operationsList);
+			}
+		}
+
+		/// <summary>
+		/// Lets the formatter build only what a saved operation set holds: the program's own types,
+		/// primitives, strings, enums and lists or arrays of them. A file that names any other type is refused.
+		/// </summary>
+		private sealed class BatchOperationsBinder : System.Runtime.Serialization.SerializationBinder {
+			public override Type BindToType(string assemblyName, string typeName) {
+				Type type = System.Reflection.Assembly.Load(assemblyName).GetType(typeName);
+				if (type == null || !IsAllowed(type)) {
+					throw new System.Runtime.Serialization.SerializationException("A batch operations file can't hold " + typeName + ".");
+				}
+				return type;
+			}
+
+			private static bool IsAllowed(Type type) {
+				if (type.IsArray) {
+					return IsAllowed(type.GetElementType());
+				}
+				if (type.IsGenericType) {
+					return type.GetGenericTypeDefinition() == typeof(List<>) && Array.TrueForAll(type.GetGenericArguments(), IsAllowed);
+				}
+				return type.Assembly.GetName().Name.StartsWith("TALLENEX.") || type.IsPrimitive || type.IsEnum || type == typeof(string);
 			}
 		}
 
