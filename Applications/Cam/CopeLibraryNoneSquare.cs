@@ -44,8 +44,8 @@ namespace TALLENEX.Applications.Cam
                                                             false,
                                                             mEdgeLineVerticalDown ));
 
-                    // This binds component a0 to the y of the face's first vertex. The mid-span
-                    // loop binds x instead.
+                    // This binds component a0 to the y of edge 0's vector, the length of the
+                    // vertical edge. The mid-span loop binds x, the length of its horizontal edge.
                     string compname = FaceTypeToFaceCode[faceType] + "0.y";
                     mBuildCopePattern.AddEdgeComponents( new string[] { "a0" + "=" + compname } );
 
@@ -63,7 +63,7 @@ namespace TALLENEX.Applications.Cam
             }
 
             // The mid span runs along the length, so its single edge is horizontal and its
-            // position is x.
+            // length is x.
             foreach (FaceType faceType in Cope.AllFaces)
             {
                 foreach (CopeSpan span in new CopeSpan[] { CopeSpan.Mid })
@@ -156,8 +156,8 @@ namespace TALLENEX.Applications.Cam
                                     double endPos = profileSide == ProfileSide.Left ? 0 : pv.PieceLength;
 
                                     bool foundFaceAtTop = copePattern.ImplementsFaceAndSpan(face, CopeSpan.Top, false);
-                                    // The bottom check asks for the cut-through variant, unlike
-                                    // the top check.
+                                    // The bottom check asks for the exact span, unlike the top
+                                    // check. None patterns have no Full span, so both find theirs.
                                     bool foundFaceAtBot = copePattern.ImplementsFaceAndSpan(face, CopeSpan.Bot, true);
 
                                     if (foundFaceAtTop)
