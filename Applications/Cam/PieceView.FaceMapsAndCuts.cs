@@ -23,13 +23,12 @@ namespace TALLENEX.Applications.Cam
     {
       var retVal = false;
 
-      // Shape types not listed here, such as circular sections and rolled steel joists, never flip
-      // any face.
+      // Shape types not listed here, such as circular sections, never flip any face.
       switch (mShapeType)
       {
         case ShapeType.UniversalBeam:
         case ShapeType.UniversalColumn:
-
+        case ShapeType.RolledSteelJoists:
         case ShapeType.AsymmetricBeamSection:
         case ShapeType.SquareHollowSection:
         case ShapeType.RectangularHollowSection:

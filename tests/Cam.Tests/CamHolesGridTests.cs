@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using TALLENEX.Applications.Cam;
@@ -50,6 +52,27 @@ namespace Cam.Tests
 			_container.CamControl.ActiveUserTool.OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
 			_container.CamControl.ActiveUserTool.OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
 			Assert.False(hole.Selected);
+		}
+
+		[Fact]
+		public void TheHolesGridShowsARearWebHoleOfAJoistFromTheTopAsOnABeam()
+		{
+			// The sample beam turned into a rolled steel joist with a hole 80 up its rear web.
+			List<string> lines = File.ReadAllLines(CamJobTests.Sample).Select(l => l == "  I" ? "  RSJ" : l).ToList();
+			lines.Insert(lines.IndexOf("EN"), "  h    300.00u    80.00  22.00   0.00");
+			string joist = Path.Combine(Path.GetTempPath(), "Joist" + Guid.NewGuid().ToString("N") + ".nc1");
+			File.WriteAllLines(joist, lines);
+			try
+			{
+				_container.CamControl.LoadCamFile(joist);
+				Application.DoEvents();
+				var row = _container.HolesViewControl.Grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>().Single(r => (FaceType)r.Cells[(int)HolesViewControl.HoleColumn.FaceType].Value == FaceType.WebRear);
+				Assert.Equal(303.4 - 80.0, (double)(Length)row.Cells[(int)HolesViewControl.HoleColumn.Y].Value, 6);
+			}
+			finally
+			{
+				File.Delete(joist);
+			}
 		}
 
 		[Fact]
