@@ -138,8 +138,7 @@ namespace TALLENEX.Applications.Cam.Controls
             DstvHeader header = mCamData.Header;
 
             BrepSolid solid = new BrepSolid();
-            // An unrecognised shape leaves mFace as it was, whether that is the previous section's
-            // face or null, before the sweep.
+            // An unrecognised shape has no face, so the solid stays empty and nothing is shown.
             switch (header.Shape)
             {
                 case DstvUtility.Shape.I:
@@ -173,11 +172,15 @@ namespace TALLENEX.Applications.Cam.Controls
                     Construct.MakeUShapeFace(header.ProfileHeight, header.FlangeWidth, header.WebThickness, header.FlangeThickness, header.RootRadius, 0, 0, out mFace);
                     break;
                 default:
+                    mFace = null;
                     break;
             }
 
             // The face lies in the XY plane and is extruded along +Z by the profile length.
-            Sweep.SweepFace(mFace, new Vector3(0, 0, header.Length), out solid);
+            if (mFace != null)
+            {
+                Sweep.SweepFace(mFace, new Vector3(0, 0, header.Length), out solid);
+            }
 
             mRenderableSolid = RenderableSolid.FromBrepSolid(solid);
 
