@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TALLENEX.Applications.Cam;
 using TALLENEX.Applications.Cam.Controls;
@@ -11,8 +12,8 @@ using Xunit;
 namespace Cam.Tests
 {
 	/// <summary>
-	/// Piece loading and the relative move and scribe line tools, driven on a CamContainerControl
-	/// hosted in a plain form, as CamEditJobTests does.
+	/// Piece loading, the cope editor and the relative move and scribe line tools, driven on a
+	/// CamContainerControl hosted in a plain form, as CamEditJobTests does.
 	/// </summary>
 	public sealed class CamPieceToolsTests : IDisposable
 	{
@@ -72,6 +73,17 @@ namespace Cam.Tests
 			PieceView piece = PieceView.LoadCamFile(file, false, false);
 			Assert.NotNull(piece);
 			Assert.Equal(3, piece.Holes.Count);
+		}
+
+		[Fact]
+		public void CopePickedBeforeTheDiagramFirstDrawsFillsTheVariableGrid()
+		{
+			LoadSample();
+			View2D.SelectUserTool(new CopeEditTool());
+			// No events run between choosing the tool and the click, so the diagram has not drawn yet.
+			ClickAt(Web(50, 280));
+			var grid = (Infragistics.Win.UltraWinGrid.UltraGrid)typeof(CopeEditControl).GetField("mUltraGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(View2D.CopeEditControl);
+			Assert.Contains(grid.Rows.Cast<Infragistics.Win.UltraWinGrid.UltraGridRow>(), r => (string)r.Cells[0].Value == "\u2194a");
 		}
 
 		[Fact]

@@ -755,8 +755,8 @@ namespace TALLENEX.Applications.Cam.Controls
 
     /// <summary>
     /// Works out the camera view and the bounds for one cope, then moves the camera. It does
-    /// nothing unless a piece view and solids both exist. The face, side, span and UID are stored
-    /// at the end so SetDiagramViewMode can refocus on the same cope later.
+    /// nothing unless a piece view, solids and a profile for the cope all exist. The face, side,
+    /// span and UID are stored at the end so SetDiagramViewMode can refocus on the same cope later.
     /// </summary>
     private void SetDiagramFocus(bool updateCameraViewDirection, CopeSide copeSide, FaceType faceType, CopeSpan copeSpan, int selectedCopeUID)
     {
@@ -835,8 +835,8 @@ namespace TALLENEX.Applications.Cam.Controls
           }
 
           // The profile is looked up in order: by UID, then by side, face and span, then with a
-          // Full span for Top and Bot. If all three lookups fail, profile is null and the
-          // dereference below throws NullReferenceException.
+          // Full span for Top and Bot. If all three lookups fail, there is no cope to focus on,
+          // so the camera is not moved and the stored focus is kept.
           ProfileParameters profile = null;
           if (selectedCopeUID != -1)
           {
@@ -855,6 +855,8 @@ namespace TALLENEX.Applications.Cam.Controls
             if (copeSpan == CopeSpan.Top || copeSpan == CopeSpan.Bot)
               profile = pieceView.Cope.GetParametersForFace(copeSide, faceType, CopeSpan.Full);
           }
+          if (profile == null)
+            return;
 
           CopeParameters selectedCopeParameters = profile.CopeParameters;
 
