@@ -62,6 +62,31 @@ namespace Cam.Tests
 		}
 
 		[Fact]
+		public void BevelSketchOfAnEdgeWithOnlyOutOfPlaneBevelsDraws()
+		{
+			string file = Path.Combine(_folder, "plate.nc1");
+			File.WriteAllLines(file, new[]
+			{
+				"ST", "** plate", "  P1", "  D1", "  1", "  PL1", "  S275", "  1", "  PL200*10", "  B",
+				"  1000.00", "  200.00", "  10.00", "  10.00", "  10.00", "  0.00", "  15.70", "  0.00", "  0.00", "  0.00", "  0.00", "  0.00",
+				"EN",
+			});
+			PieceView piece = PieceView.LoadCamFile(file, false, false);
+			piece.Cope.PrepareToEdit();
+			piece.Cope.ApplyPatternWithDefaults(CopeLibrary.IDBevelledMitre, CopeSide.Left);
+			Assert.True(piece.Cope.ResolveEdits(true));
+			var outOfPlane = piece.Cope.GetParametersImplementingPattern(CopeSide.Left, CopeLibrary.IDBevelledMitre).Variables.Values
+				.Where(v => v.PrimaryEdgeComponent.ComponentType == CopeEdgeComponent.Component.BevelAngleB || v.PrimaryEdgeComponent.ComponentType == CopeEdgeComponent.Component.BevelDepthB)
+				.ToDictionary(v => v.PrimaryEdgeComponent.ComponentType);
+			Assert.Equal(2, outOfPlane.Count);
+
+			// No pattern of the library bevels an edge on its B side alone, so the sketch is asked
+			// for the mitre's B pair directly.
+			typeof(CopeEditControl).GetMethod("DrawBevelDiagram", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(View2D.CopeEditControl,
+				new object[] { piece, new Vector2(6, 10), new Vector2(60, 60), "[1]", outOfPlane.Values.First().PrimaryEdgeComponent.FindAssociatedEdge(false), outOfPlane });
+		}
+
+		[Fact]
 		public void CopeCommentLineWhosePatternALaterLineReplacesStillLoads()
 		{
 			// The end mitre takes the left end over, so the first line's pattern is gone from the

@@ -1322,7 +1322,8 @@ namespace TALLENEX.Applications.Cam.Controls
       string bevelLengthBRef = "";
       string bevelAngleARef = "";
       string bevelAngleBRef = "";
-      variables[CopeEdgeComponent.Component.BevelDepthA].GetCopingFace();
+      if (variables.ContainsKey(CopeEdgeComponent.Component.BevelDepthA))
+        variables[CopeEdgeComponent.Component.BevelDepthA].GetCopingFace();
       // Depth and angle names are read as a pair for each side. A depth entry without the matching
       // angle entry throws KeyNotFoundException.
       if (variables.ContainsKey(CopeEdgeComponent.Component.BevelDepthA))
