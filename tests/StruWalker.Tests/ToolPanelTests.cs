@@ -20,7 +20,7 @@ using Xunit;
 
 namespace StruWalker.Tests
 {
-    /// <summary>Edits made in StruWalker's tool panels (mark-ups, viewpoints, Gantt chart, comparison, user attributes, find by attribute), carried to what the user sees or what is stored.</summary>
+    /// <summary>Edits made in StruWalker's tool panels (mark-ups, viewpoints, Gantt chart, comparison, materials, user attributes, find by attribute), carried to what the user sees or what is stored.</summary>
     public class ToolPanelTests
     {
         [Fact]
@@ -126,6 +126,22 @@ namespace StruWalker.Tests
                 File.Delete(revision);
                 app.Click("Compare");
                 Assert.Equal(Color.PaleGoldenrod, document.Models[0].Entities[1].DisplayColor);
+            }
+        }
+
+        [Fact]
+        public void S24_AMaterialWhoseTextureHasAnImageButNoFileShowsTheImageInThePreview()
+        {
+            using (var app = new StruWalkerApp())
+            {
+                app.Click("Materials");
+                MaterialsToolControl panel = Panel<MaterialsToolControl>(app);
+                var image = new Bitmap(16, 16);
+                app.Form.GetSelectedModel().Materials.Add(new Material { MaterialName = "Rust", Texture = TALLENEX.Render.Factory.CreateTexture(image, false, false) });
+                panel.PopulateMaterialCombo();
+                var combo = Field<UltraComboEditor>(panel, "mCurrentMaterialCombo");
+                combo.SelectedIndex = combo.Items.Count - 1;
+                Assert.Same(image, Field<UltraPictureBox>(panel, "mMaterialPreview").Image);
             }
         }
 

@@ -187,7 +187,7 @@ namespace TALLENEX.Applications.StruWalker.Controls
                         }
                         else if (model.Materials[materialIndex].Texture.Image != null)
                         {
-                            mMaterialPreview.Image = model.Materials[materialIndex].Texture;
+                            mMaterialPreview.Image = model.Materials[materialIndex].Texture.Image;
                         }
                     }
                     else
