@@ -1,3 +1,6 @@
+// One test at a time: Mono crashed now and then when these tests ran side by side.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Clash.Tests
 {
     using System;

@@ -2,6 +2,9 @@ using System.Globalization;
 using TALLENEX.Shared.Utility;
 using Xunit;
 
+// One test at a time: Mono crashed now and then when these tests ran side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace TALLENEX.Shared.Tests
 {
 	public class LengthTests
